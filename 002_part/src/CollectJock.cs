@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+public class CollectJock : MonoBehaviour {
+    private NPCController npc;
+    public  GameObject saved;
+
+	// Use this for initialization
+	void Start () {
+		if(CharacterSelect.jock)
+		{
+			Destroy (this.gameObject);
+		}
+        npc = GetComponent<NPCController>();
+	}
+
+    private void Update()
+    {
+            if (MapManager.currentMap == 0 && npc.target != null)
+            {
+                Instantiate(saved, transform.localPosition, Quaternion.identity);
+            CharacterSelect.jock = true;
+            Destroy(this.gameObject);
+             }
+        
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class DestroyLitter : MonoBehaviour {
+	
+	public int map;
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if(MapManager.currentMap != map)
+        {
+            Destroy (this.gameObject);
+        }
+	}
+	
+}

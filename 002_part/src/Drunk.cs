@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Drunk : MonoBehaviour {
+
+	public Players PlayerFunctions;
+	public float speed;
+	public int player;
+	public float rotateSpeed;
+
+	public Death deathScript;
+	
+	void Start () {
+	}
+	
+	void FixedUpdate () {
+		if (PlayerFunctions != null) {
+			PlayerFunctions.Move (player, speed, rotateSpeed);
+		}
+		DrunkHUD.lowhealth = deathScript.health.Remap(4,0,0,.5f);
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DrunkHUD : MonoBehaviour {
+
+	public static float coolDown;
+	public static float color;
+	public static float lowhealth;
+	public int player = 1;
+	private GameObject Cam;
+	public Image health;
+	public Image image;
+	public bool split;
+	
+	void Start () {
+		Cam = GameObject.Find ("Cam" + player + "HUD");
+		transform.SetParent (Cam.transform);
+		if (!split) {
+			transform.localPosition = new Vector3 (-160f, -85, -180f);
+			} else {
+			transform.localPosition = new Vector3 (-160f, -85, 0);
+		
+			}
+		transform.localScale = new Vector3 (1, 1, 1);
+	}
+	
+	void Update () {
+		health.color = new Color (health.color.r, health.color.g, health.color.b, lowhealth);
+		image.fillAmount = coolDown;
+		image.color = new Color (image.color.r, image.color.g, image.color.b, color / 2);
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class IgnoreCol : MonoBehaviour {
+
+    public Collider col;
+
+    void Start()
+    {
+        Physics.IgnoreCollision(col, GetComponent<Collider>());
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,100 @@
+using UnityEngine;
+using System.Collections;
+
+public class Jock : MonoBehaviour {
+
+    public Players PlayerFunctions;
+    public int player;
+    public float rotateSpeed;
+    public Death deathScript;
+    public Tackle weaponScript;
+    public JockAnim animScript;
+    public PlayerHUD hudScript;
+    public bool zombie;
+    public float zSpeed = 100;
+
+    void Start ()
+    {
+        if (gameObject.name == "Player1")
+        {
+            player = 1;
+        }
+        if (gameObject.name == "Player2")
+        {
+            player = 2;
+        }
+        if (gameObject.name == "Player3")
+        {
+            player = 3;
+        }
+        if (gameObject.name == "Player4")
+        {
+            player = 4;
+        }
+
+        if (weaponScript != null)
+            weaponScript.player = player;
+        if (animScript != null)
+            animScript.player = player;
+        if (hudScript != null)
+            hudScript.player = player;
+    }
+
+    void FixedUpdate ()
+    {
+        if (player == 1 && PlayerManager.p1SettingsBox == false ||
+            player == 2 && PlayerManager.p2SettingsBox == false ||
+            player == 3 && PlayerManager.p3SettingsBox == false ||
+            player == 4 && PlayerManager.p4SettingsBox == false)
+        {
+            if (!zombie)
+            {
+                if (PlayerFunctions != null)
+                {
+                    PlayerFunctions.Move(player, weaponScript.speed, rotateSpeed);
+                }
+            }
+
+            else
+            {
+                if (PlayerFunctions != null)
+                {
+                    PlayerFunctions.Move(player, zSpeed, rotateSpeed);
+                }
+            }
+        }
+    }
+    
+    IEnumerator OptOut()
+    {
+        yield return new WaitForSeconds(2);
+
+        if (player == 1)
+        {
+            PlayerManager.playerOne = 0;
+        }
+        if (player == 2)
+        {
+            PlayerManager.playerTwo = 0;
+        }
+        if (player == 3)
+        {
+            PlayerManager.playerThree = 0;
+        }
+        if (player == 4)
+        {
+            PlayerManager.playerFour = 0;
+        }
+    }
+
+    void Update()
+    {
+        if (Input.GetButtonDown("P" + player + "_Triangle"))
+        {
+            StartCoroutine("OptOut");
+
+            deathScript.health = 0;
+            deathScript.optOut = true;
+        }
+    }
+}

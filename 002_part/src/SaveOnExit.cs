@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class SaveOnExit : MonoBehaviour
+{
+    void Start()
+    {
+
+
+    }
+
+    void Update()
+    {
+       
+    }
+
+
+
+}
