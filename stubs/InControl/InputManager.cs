@@ -47,6 +47,15 @@ namespace InControl
                 set.Update();
         }
 
+        // A clean start for a host or a test: no pads, no action sets, no listeners.
+        public static void Reset()
+        {
+            devices.Clear();
+            actionSets.Clear();
+            activeDevice = null;
+            OnDeviceDetached = null;
+        }
+
         internal static void AddActionSet(PlayerActionSet set) { actionSets.Add(set); }
         internal static void RemoveActionSet(PlayerActionSet set) { actionSets.Remove(set); }
     }

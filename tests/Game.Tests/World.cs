@@ -38,6 +38,7 @@ public abstract class WorldTest : IDisposable
 	protected WorldTest()
 	{
 		PlayerLoop.Reset();
+		InControl.InputManager.Reset();
 		foreach (KeyValuePair<FieldInfo, object> p in initial) p.Key.SetValue(null, Copy(p.Value));
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
 	}
