@@ -293,6 +293,7 @@ public class CharacterSelect : MonoBehaviour {
 			}	
 		}		
 		if (Game.newGame) {
+			ReadCSV();
 		}
 	}
 

@@ -56,6 +56,16 @@ public abstract class WorldTest : IDisposable
 		return condition();
 	}
 
+	// The shipped table data/<file> as the CSVTable of the object (set before it is awoken).
+	protected static CSVTable AddTable(GameObject go, string file)
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!System.IO.File.Exists(System.IO.Path.Combine(dir, "data", file))) dir = System.IO.Path.GetDirectoryName(dir);
+		CSVTable table = go.AddComponent<CSVTable>();
+		table.file = new TextAsset(System.IO.File.ReadAllText(System.IO.Path.Combine(dir, "data", file)));
+		return table;
+	}
+
 	protected static void Press(string button, int frames)
 	{
 		Input.SetButton(button, true);
