@@ -238,7 +238,7 @@ public class SaveVariables : MonoBehaviour
         }
 
         //SaveOptions
-        if (Game.newGame || SaveOptions.music != 3 || SaveOptions.sfx != 5 || !SaveOptions.shake || !SaveOptions.blur || !SaveOptions.blood)
+        if (Game.newGame || SaveOptions.music != 7 || SaveOptions.sfx != 5 || !SaveOptions.shake || !SaveOptions.blur || !SaveOptions.blood)
         {
             SaveOptionsmusic = SaveOptions.music;
             SaveOptionssfx = SaveOptions.sfx;

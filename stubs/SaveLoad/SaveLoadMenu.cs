@@ -1,8 +1,39 @@
-// Stand-in for the save asset's menu component, written from its callers.
+// Stand-in for the save asset's menu component, written from its callers: when the pause menu sets save, it
+// saves the current slot (summary and world) through the SaveLoadUtility and clears the flag.
 using UnityEngine;
 
 public class SaveLoadMenu : MonoBehaviour
 {
+	// Set once the continued slot's save has been brought back; the game clears it when it goes back to the menus.
 	public static bool started;
 	public static bool save;
+
+	void Update()
+	{
+		if (!save)
+		{
+			return;
+		}
+		save = false;
+		SaveLoadUtility slu = FindObjectOfType<SaveLoadUtility>();
+		if (!slu)
+		{
+			return;
+		}
+		if (Game.saveA)
+		{
+			slu.SaveSlot();
+			slu.SaveGame(slu.saveA);
+		}
+		else if (Game.saveB)
+		{
+			slu.SaveSlot();
+			slu.SaveGame(slu.saveB);
+		}
+		else if (Game.saveC)
+		{
+			slu.SaveSlot();
+			slu.SaveGame(slu.saveC);
+		}
+	}
 }
