@@ -55,7 +55,7 @@ public class SaveTests : WorldTest
 		g.save = variables;
 		g.freshStart = new GameObject[0];
 		GameObject system = Child(game, "SYSTEM");
-		SaveLoadUtility slu = system.AddComponent<SaveLoadUtility>();
+		system.AddComponent<SaveLoadUtility>();
 		system.AddComponent<SaveLoadMenu>();
 
 		GameObject hide = Child(new GameObject("WorldConstant"), "Hide");
@@ -64,7 +64,8 @@ public class SaveTests : WorldTest
 		GameObject hud = Child(new GameObject("Cameras"), "HUD CAM");
 		Child(hud, "Save").SetActive(false);
 		SceneTransition st = Child(hud, "SceneTransition").AddComponent<SceneTransition>();
-		st.slu = slu;
+		// As HerdSystem finds it: on a return to the camp the kept Game's SYSTEM, not the duplicate that goes.
+		st.slu = GameObject.Find("Game/SYSTEM").GetComponent<SaveLoadUtility>();
 		Fill(st);
 		Fill(Child(hud, "Pause").AddComponent<PauseScreen>());
 	}
@@ -247,5 +248,65 @@ public class SaveTests : WorldTest
 		Assert.True(File.Exists(Saved("DBMB_Slot_A.sav")));
 		Assert.True(File.Exists(Saved("DBMB_SaveA.sav")));
 		Assert.True(Menu().save1.activeSelf);
+	}
+	[Fact]
+	public void PauseSaveIsRefusedBeforeTheTutorialEndsAndOnPS4()
+	{
+		NewCamp();
+		TutorialQuest.finished = false;
+		Pause(2);
+		Assert.False(File.Exists(Saved("DBMB_Slot_A.sav")));
+		TutorialQuest.finished = true;
+		Platform.PS4 = true;
+		Players.p1X = true;
+		PlayerLoop.RunFrames(2);
+		Assert.False(File.Exists(Saved("DBMB_Slot_A.sav")));
+		Assert.False(File.Exists(Saved("DBMB_SaveA.sav")));
+	}
+
+	[Fact]
+	public void TakingAShardAndLeavingTheCampAutosaveButNotOnPS4()
+	{
+		NewCamp();
+		Platform.PS4 = true;
+		Shards.cave = true;
+		PlayerLoop.RunFrames(2);
+		Assert.False(File.Exists(Saved("DBMB_Slot_A.sav")));
+		Platform.PS4 = false;
+		PlayerLoop.RunFrame();
+		Assert.True(File.Exists(Saved("DBMB_Slot_A.sav")));
+		Assert.True(File.Exists(Saved("DBMB_SaveA.sav")));
+		Assert.True(SceneTransition.cave);
+
+		File.Delete(Saved("DBMB_Slot_A.sav"));
+		File.Delete(Saved("DBMB_SaveA.sav"));
+		SceneManager.LoadScene(2);
+		PlayerLoop.RunFrames(2);
+		GameObject.Find("/Cameras/HUD CAM/SceneTransition").GetComponent<SceneTransition>().targetScene = 3;
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 10));
+		Assert.True(File.Exists(Saved("DBMB_Slot_A.sav")));
+		Assert.True(File.Exists(Saved("DBMB_SaveA.sav")));
+	}
+
+	[Fact]
+	public void AHerdWaveWonOrLostAutosavesOnlyAfterTheTutorial()
+	{
+		NewCamp();
+		PlayerLoop.Build(() =>
+		{
+			HerdSystem herd = new GameObject("HerdSystem").AddComponent<HerdSystem>();
+			Fill(herd);
+			herd.slu = null;
+		});
+		TutorialQuest.finished = false;
+		HerdSystem.zomAmount = 0;
+		PlayerLoop.RunFrames(600);
+		Assert.Equal(2, HerdSystem.level);
+		Assert.False(File.Exists(Saved("DBMB_Slot_A.sav")));
+
+		TutorialQuest.finished = true;
+		HerdSystem.fail = true;
+		Assert.True(RunUntil(() => File.Exists(Saved("DBMB_Slot_A.sav")), 600));
+		Assert.True(File.Exists(Saved("DBMB_SaveA.sav")));
 	}
 }
