@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class SaveLoadMenu : MonoBehaviour
 {
-	// Set once the continued slot's save has been brought back; the game clears it when it goes back to the menus.
+	// Set when scene 2 first starts (a continued slot's save comes back then, once); the game's resets clear it.
 	public static bool started;
 	public static bool save;
 
