@@ -54,9 +54,8 @@ public class Cinematic : MonoBehaviour {
             st = stobj.GetComponent<SceneTransition>();
         }
 
-        // P1_Start adds time, but when InControl reports an active device, the branch below resets
-        // the timer on any frame its Command button is up. So P1_Start alone counts only when
-        // ActiveDevice is null, and holding both adds twice the frame time.
+        // P1_Start and the pad's Command each add time (holding both adds twice the frame time); the
+        // timer resets on a frame when neither is held.
         if (Input.GetButton("P1_Start")) {
             timer += 1 * Time.deltaTime;
         }
@@ -65,7 +64,7 @@ public class Cinematic : MonoBehaviour {
         	if(device.Command.IsPressed) {
         		timer += 1 * Time.deltaTime;
         	}
-        	else {
+        	else if(!Input.GetButton("P1_Start")) {
         		timer = 0;
         	}
         }

@@ -1,0 +1,321 @@
+// The scenes the host knows, built as the scripts look them up: objects named by the paths the scripts
+// Find, the real components with the fields the Inspector would set, art as blank placeholders (a
+// sprite or a clip that only has a name), CSV tables read from data/. Not full levels.
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+	public const int Splash = 0, Title = 1, Camp = 2, Intro = 16;
+
+	public static void Register()
+	{
+		UnityEngine.SceneManagement.SceneManager.RegisterScene(Splash, BuildSplash);
+		UnityEngine.SceneManagement.SceneManager.RegisterScene(Title, BuildTitle);
+		UnityEngine.SceneManagement.SceneManager.RegisterScene(Intro, BuildIntro);
+		UnityEngine.SceneManagement.SceneManager.RegisterScene(Camp, BuildCamp);
+	}
+
+	// ---- scene 0: the splash logos ----
+	public static void BuildSplash()
+	{
+		Transform canvas = Obj("Canvas", null).transform;
+		Image flame = Obj("Flame", canvas, typeof(Image)).GetComponent<Image>();
+		flame.sprite = new Sprite("flame");
+		GameObject soldera = Obj("Soldera", canvas, typeof(Image), typeof(AudioSource));
+		soldera.GetComponent<Image>().sprite = new Sprite("Soldera logo");
+		soldera.GetComponent<AudioSource>().clip = new AudioClip("logo sound", 1f);
+		soldera.AddComponent<Soldera>().flame = flame;
+		GameObject parsons = Obj("Parsons", canvas, typeof(Image), typeof(AudioSource));
+		parsons.GetComponent<Image>().sprite = new Sprite("Parsons logo");
+		parsons.GetComponent<AudioSource>().clip = new AudioClip("logo sound", 1f);
+		parsons.AddComponent<Parsons>();
+		GameObject fade = Obj("Fade", canvas, typeof(Image));
+		fade.AddComponent<Fade>().image = fade.GetComponent<Image>();
+		Obj("Mouse", null, typeof(ShowMouse));
+	}
+
+	// ---- scene 1: the title menu (language, slots, options, credits) and the music ----
+	public static void BuildTitle()
+	{
+		GameObject music = Obj("Music", null, typeof(AudioSource));
+		music.GetComponent<AudioSource>().loop = true;
+		Audio audio = music.AddComponent<Audio>();
+		audio.theme = new AudioClip("theme", 120f);
+		audio.bg = new AudioClip("bg", 120f);
+		music.AddComponent<SoundVolume>();
+
+		GameObject menuObj = Obj("TitleMenu", null);
+		TitleMenu menu = menuObj.AddComponent<TitleMenu>();
+		Transform t = menuObj.transform;
+		Transform prefabs = Off(Obj("Prefabs", t)).transform;
+		menu.white = new Material("white");
+		menu.dark = new Material("dark");
+		menu.selected = new Material("selected");
+		menu.notselected = new Material("notselected");
+		menu.toneA = Tone("ToneA", prefabs);
+		menu.toneB = Tone("ToneB", prefabs);
+		menu.quitsure = Label("QuitSure", prefabs, "ARE YOU SURE?").gameObject;
+		menu.areyousure = Label("AreYouSure", prefabs, "DELETE? ARE YOU SURE?").gameObject;
+
+		menu.english = Off(Label("English", t, "ENGLISH").gameObject);
+		menu.englishrend = menu.english.GetComponent<Renderer>();
+		menu.espanol = Off(Label("Espanol", t, "ESPAÑOL").gameObject);
+		menu.espanolrend = menu.espanol.GetComponent<Renderer>();
+		menu.start = Off(Label("Start", t, "START").gameObject);
+		menu.startrend = menu.start.GetComponent<Renderer>();
+		menu.empezar = Off(Label("Empezar", t, "EMPEZAR").gameObject);
+		menu.empezarrend = menu.empezar.GetComponent<Renderer>();
+		menu.options = Off(Label("Options", t, "OPTIONS").gameObject);
+		menu.optionsrend = menu.options.GetComponent<Renderer>();
+		menu.opciones = Off(Label("Opciones", t, "OPCIONES").gameObject);
+		menu.opcionesrend = menu.opciones.GetComponent<Renderer>();
+		menu.title = Off(Picture("Title", t, "title logo (English)"));
+		menu.titlespanish = Off(Picture("TitleSpanish", t, "title logo (Spanish)"));
+		menu.version = Off(Obj("Version", t));
+		menu.credits = Off(Obj("Credits", t));
+		menu.hud = Off(Obj("Hud", t));
+		menu.hudbuttons = new GameObject[] { Obj("Buttons", menu.hud.transform) };
+
+		Transform slots = Obj("Slots", t).transform;
+		menu.slot1 = Slot(menu, slots, 1, out menu.empty1, out menu.save1, out menu.box1);
+		menu.slot2 = Slot(menu, slots, 2, out menu.empty2, out menu.save2, out menu.box2);
+		menu.slot3 = Slot(menu, slots, 3, out menu.empty3, out menu.save3, out menu.box3);
+
+		menu.optionbox = Off(Obj("OptionBox", t));
+		Transform box = menu.optionbox.transform;
+		Option(box, "OptionsTitle").option = true;
+		Option(box, "MusicLabel").music = true;
+		box.Find("MusicLabel").GetComponent<Options>().title = true;
+		Option(box, "Music").music = true;
+		Option(box, "SfxLabel").sfx = true;
+		box.Find("SfxLabel").GetComponent<Options>().title = true;
+		Option(box, "Sfx").sfx = true;
+		Option(box, "ShakeLabel").shake = true;
+		box.Find("ShakeLabel").GetComponent<Options>().title = true;
+		Option(box, "Shake").shake = true;
+		Option(box, "BlurLabel").blur = true;
+		box.Find("BlurLabel").GetComponent<Options>().title = true;
+		Option(box, "Blur").blur = true;
+		Option(box, "BloodLabel").blood = true;
+		box.Find("BloodLabel").GetComponent<Options>().title = true;
+		Option(box, "Blood").blood = true;
+		Option(box, "Credits").credit = true;
+		Options quit = Option(box, "Quit");
+		quit.quit = true;
+		menu.quitoption = quit.gameObject;
+
+		menu.creditbox = Off(Obj("CreditBox", t));
+		menu.scroll = Label("Scroll", menu.creditbox.transform, "CREDITS").gameObject;
+		menu.minY = 0;
+		menu.maxY = 10;
+		menu.scrollSpeed = 1;
+
+		menu.load = Off(Obj("Load", t));
+		menu.bar = Obj("Bar", menu.load.transform);
+		menu.eng = Off(Label("Eng", menu.load.transform, "LOADING").gameObject);
+		menu.spa = Off(Label("Spa", menu.load.transform, "CARGANDO").gameObject);
+	}
+
+	// ---- scene 16: the intro cinematic ----
+	public static void BuildIntro()
+	{
+		Transform cameras = Obj("Cameras", null).transform;
+		GameObject cam = Obj("Main Camera", cameras, typeof(Camera));
+		cam.tag = "MainCamera";
+		Curtain(cameras, cam);
+
+		Cinematic cinematic = Obj("Cinematic", null).AddComponent<Cinematic>();
+		Transform set = Obj("Set", null).transform;
+		cinematic.cam = cam;
+		cinematic.target = Obj("Target", null);
+		cinematic.town = Picture("Town", set, "town");
+		cinematic.monolith = Off(Picture("Monolith", set, "monolith"));
+		cinematic.space = Off(Picture("Space", set, "space"));
+		cinematic.earth = Off(Picture("Earth", set, "earth"));
+		cinematic.city = Off(Picture("City", set, "city"));
+		cinematic.land = Off(Picture("Land", set, "land"));
+		cinematic.highway = Off(Picture("Highway", set, "highway"));
+		cinematic.landcity = Off(Picture("LandCity", set, "land city"));
+		cinematic.people = Off(Picture("People", set, "people"));
+		cinematic.deadPeople = Off(Picture("DeadPeople", set, "dead people"));
+		cinematic.apocalypse = Off(Picture("Apocalypse", set, "apocalypse"));
+		cinematic.hospital = Off(Picture("Hospital", set, "hospital"));
+		cinematic.church = Off(Picture("Church", set, "church"));
+		cinematic.cave = Off(Picture("Cave", set, "cave"));
+		cinematic.ball = Picture("Ball", set, "ball");
+		cinematic.car = Off(Picture("Car", set, "car"));
+		cinematic.stationary = Picture("Stationary", set, "stationary car");
+	}
+
+	// ---- scene 2: the camp, what a new game needs to land in it ----
+	public static void BuildCamp()
+	{
+		Transform cameras = Obj("Cameras", null).transform;
+		GameObject cam = Obj("Main Camera", cameras, typeof(Camera));
+		cam.tag = "MainCamera";
+		Transform hudCam = Obj("HUD CAM", cameras).transform;
+		SceneTransition st = Curtain(hudCam, cam);
+		Transform hud = Obj("HUD", hudCam).transform;
+		for (int i = 1; i <= 4; i++)
+		{
+			Obj("Player" + i + "Settings", hud);
+			Transform p = Obj("Player" + i + "Hud", hud).transform;
+			Obj("Stats", p);
+			Obj("Join", p);
+		}
+
+		Obj("Hide", Obj("WorldConstant", null).transform);
+		Transform prefabs = Off(Obj("Prefabs", null)).transform;
+		GameObject gameObj = Obj("Game", null);
+		Game game = gameObj.AddComponent<Game>();
+		game.save = Obj("Save", prefabs, typeof(SaveVariables));
+		game.freshStart = new GameObject[] { Off(Obj("FreshStart", null)) };
+		st.slu = Obj("SYSTEM", gameObj.transform, typeof(SaveLoadUtility)).GetComponent<SaveLoadUtility>();
+
+		Obj("Players", null);
+		GameObject pm = Obj("PlayerManager", null);
+		pm.AddComponent<PlayerManager>().hand = Obj("Hand", null);
+
+		GameObject homeObj = Obj("Home", null);
+		Table(homeObj, "Home.csv");
+		Home home = homeObj.AddComponent<Home>();
+		home.bubble = Obj("Bubble", homeObj.transform);
+		home.bubbleGhost = Off(Obj("BubbleGhost", homeObj.transform));
+		home.planks = Obj("Planks", homeObj.transform);
+		home.ghostplanks = Off(Obj("GhostPlanks", homeObj.transform));
+
+		GameObject cutObj = Obj("Cutscene", null);
+		Cutscene cut = cutObj.AddComponent<Cutscene>();
+		cut.tutorial = true;
+		cut.hud = hud.gameObject;
+		cut.cutscenesurvivor = Obj("CutsceneSurvivor", cutObj.transform);
+		cut.bounds = Obj("Bounds", cutObj.transform);
+		cut.bigbounds = Off(Obj("BigBounds", cutObj.transform));
+		cut.mountainman = Obj("Mountainman", cutObj.transform);
+		cut.herd = Obj("Herd", cutObj.transform);
+		cut.gas = Obj("Gas", cutObj.transform);
+		cut.arrow = Off(Obj("Arrow", cutObj.transform));
+	}
+
+	// ---- parts ----
+	// The loading curtain and its SceneTransition; the curtain starts down and lifts once the scene is in.
+	static SceneTransition Curtain(Transform parent, GameObject cam)
+	{
+		GameObject obj = Obj("SceneTransition", parent);
+		SceneTransition st = obj.AddComponent<SceneTransition>();
+		st.cam = cam;
+		st.load = Obj("Load", obj.transform, typeof(Transition)).GetComponent<Transition>();
+		st.overlay = Obj("Overlay", obj.transform, typeof(Transition)).GetComponent<Transition>();
+		st.load.transform.localPosition = Vector3.zero;
+		st.overlay.transform.localPosition = Vector3.zero;
+		st.bar = Obj("Bar", st.load.transform);
+		st.eng = Label("Eng", st.load.transform, "LOADING").gameObject;
+		st.spa = Off(Label("Spa", st.load.transform, "CARGANDO").gameObject);
+		st.saveicon = Off(Picture("SaveIcon", obj.transform, "save icon"));
+		return st;
+	}
+
+	static GameObject Slot(TitleMenu menu, Transform parent, int n, out GameObject empty, out GameObject save, out Renderer box)
+	{
+		GameObject slot = Off(Obj("Slot" + n, parent));
+		box = Obj("Box", slot.transform, typeof(MeshRenderer)).GetComponent<Renderer>();
+		empty = Off(Label("Empty", slot.transform, "NEW GAME").gameObject);
+		save = Off(Obj("Save", slot.transform));
+		SaveSlot s = save.AddComponent<SaveSlot>();
+		s.menu = menu;
+		s.SaveA = n == 1;
+		s.SaveB = n == 2;
+		s.SaveC = n == 3;
+		s.herd = Label("Herd", save.transform, "");
+		s.resource = Label("Resource", save.transform, "");
+		s.food = Label("Food", save.transform, "");
+		s.bones = Label("Bones", save.transform, "");
+		s.time = Label("Time", save.transform, "");
+		s.percent = Label("Percent", save.transform, "");
+		s.survivors = new SpriteRenderer[12];
+		for (int i = 0; i < 12; i++) s.survivors[i] = Obj("Survivor" + i, save.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		s.cave = Obj("Cave", save.transform);
+		s.crypt = Obj("Crypt", save.transform);
+		s.hospital = Obj("Hospital", save.transform);
+		s.gas1 = Obj("Gas1", save.transform);
+		s.gas2 = Obj("Gas2", save.transform);
+		s.gas3 = Obj("Gas3", save.transform);
+		s.gas4 = Obj("Gas4", save.transform);
+		s.shards = Obj("Shards", save.transform);
+		s.ng = Obj("NG", save.transform);
+		return slot;
+	}
+
+	static Options Option(Transform parent, string name)
+	{
+		Options o = Label(name, parent, "").gameObject.AddComponent<Options>();
+		o.lit = new Material("lit");
+		o.notlit = new Material("notlit");
+		return o;
+	}
+
+	// A menu sound: plays once at the CSV's volume, then follows the sfx level, then goes.
+	static GameObject Tone(string name, Transform parent)
+	{
+		GameObject tone = Obj(name, parent, typeof(AudioSource));
+		tone.GetComponent<AudioSource>().clip = new AudioClip(name, 0.2f);
+		Table(tone, "Sound.csv");
+		tone.AddComponent<PlaySound>();
+		tone.AddComponent<SoundVolume>().sfx = true;
+		return tone;
+	}
+
+	static TextMesh Label(string name, Transform parent, string text)
+	{
+		TextMesh mesh = Obj(name, parent, typeof(TextMesh), typeof(MeshRenderer)).GetComponent<TextMesh>();
+		mesh.text = text;
+		return mesh;
+	}
+
+	static GameObject Picture(string name, Transform parent, string sprite)
+	{
+		GameObject go = Obj(name, parent, typeof(Image));
+		go.GetComponent<Image>().sprite = new Sprite(sprite);
+		return go;
+	}
+
+	static void Table(GameObject go, string file)
+	{
+		go.AddComponent<CSVTable>().file = new TextAsset(File.ReadAllText(Path.Combine(DataDir, file)));
+	}
+
+	static GameObject Obj(string name, Transform parent, params Type[] types)
+	{
+		GameObject go = new GameObject(name, types);
+		if (parent != null) go.transform.SetParent(parent, false);
+		return go;
+	}
+
+	static GameObject Off(GameObject go)
+	{
+		go.SetActive(false);
+		return go;
+	}
+
+	// data/ beside the executable or the current directory, or in a folder above them.
+	static string dataDir;
+	public static string DataDir
+	{
+		get
+		{
+			if (dataDir == null) dataDir = FindData(AppContext.BaseDirectory) ?? FindData(Directory.GetCurrentDirectory());
+			if (dataDir == null) throw new DirectoryNotFoundException("data/ not found above " + AppContext.BaseDirectory + " or the current directory");
+			return dataDir;
+		}
+	}
+
+	static string FindData(string from)
+	{
+		for (DirectoryInfo d = new DirectoryInfo(from); d != null; d = d.Parent)
+			if (File.Exists(Path.Combine(d.FullName, "data", "Home.csv"))) return Path.Combine(d.FullName, "data");
+		return null;
+	}
+}
