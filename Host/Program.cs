@@ -20,6 +20,7 @@ public static class Program
 {
 	static InputDevice pad = new InputDevice("Pad");
 	static Dictionary<UnityEngine.Object, string> shown = new Dictionary<UnityEngine.Object, string>();
+	static bool loaded;
 
 	public static void Main()
 	{
@@ -28,7 +29,7 @@ public static class Program
 		InputManager.AttachDevice(pad);
 		PlayerLoop.Build(() => UnityEngine.Object.DontDestroyOnLoad(new GameObject("InControl", typeof(InControlManager))));
 		Scenes.Register();
-		SceneManager.sceneLoaded += index => Say("scene " + index + " loaded");
+		SceneManager.sceneLoaded += index => { Say("scene " + index + " loaded"); loaded = true; };
 		SceneManager.LoadScene(Scenes.Splash);
 		if (!Frames(1)) return;
 
@@ -87,7 +88,9 @@ public static class Program
 		for (int i = 0; i < count; i++)
 		{
 			PlayerLoop.RunFrame();
-			Poll();
+			// A scene loaded at the end of this frame is seen after its first frame has run.
+			if (loaded) loaded = false;
+			else Poll();
 			if (Application.isQuitting)
 			{
 				Say("quit");

@@ -222,7 +222,7 @@ public static class Scenes
 	{
 		GameObject slot = Off(Obj("Slot" + n, parent));
 		box = Obj("Box", slot.transform, typeof(MeshRenderer)).GetComponent<Renderer>();
-		empty = Off(Label("Empty", slot.transform, "NEW GAME").gameObject);
+		empty = Off(Label("Empty", slot.transform, "EMPTY").gameObject);
 		save = Off(Obj("Save", slot.transform));
 		SaveSlot s = save.AddComponent<SaveSlot>();
 		s.menu = menu;
