@@ -55,18 +55,15 @@ public static class Program
 		{
 			case "key":
 				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);
-				Input.SetKey(key, true);
-				return Hold(w, 2, () => Input.SetKey(key, false));
+				return Hold(Count(w, 2), () => Input.SetKey(key, true), () => Input.SetKey(key, false));
 			case "button":
-				Input.SetButton(w[1], true);
-				return Hold(w, 2, () => Input.SetButton(w[1], false));
+				return Hold(Count(w, 2), () => Input.SetButton(w[1], true), () => Input.SetButton(w[1], false));
 			case "axis":
-				Input.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture));
-				return Hold(w, 3, () => Input.SetAxis(w[1], 0));
+				float value = float.Parse(w[2], CultureInfo.InvariantCulture);
+				return Hold(Count(w, 3), () => Input.SetAxis(w[1], value), () => Input.SetAxis(w[1], 0));
 			case "pad":
 				InputControlType control = (InputControlType)Enum.Parse(typeof(InputControlType), w[1]);
-				pad.SetControl(control, 1);
-				return Hold(w, 2, () => pad.SetControl(control, 0));
+				return Hold(Count(w, 2), () => pad.SetControl(control, 1), () => pad.SetControl(control, 0));
 			case "wait":
 				return Frames(int.Parse(w[1]));
 			case "quit":
@@ -75,10 +72,13 @@ public static class Program
 		throw new ArgumentException("unknown command");
 	}
 
-	// Held for the given frames (default 1), then released for one frame.
-	static bool Hold(string[] w, int at, Action release)
+	static int Count(string[] w, int at) { return w.Length > at ? int.Parse(w[at]) : 1; }
+
+	// Held for the given frames, then released for one frame.
+	static bool Hold(int frames, Action press, Action release)
 	{
-		bool going = Frames(w.Length > at ? int.Parse(w[at]) : 1);
+		press();
+		bool going = Frames(frames);
 		release();
 		return going && Frames(1);
 	}
