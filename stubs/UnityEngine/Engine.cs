@@ -316,6 +316,7 @@ namespace UnityEngine
 			RunInvokes();
 			ResumeCoroutines(false);
 			Each("LateUpdate", true);
+			Each("OnGUI", true);
 			ResumeCoroutines(true);
 			RunDestroys();
 			SceneManagement.SceneManager.EndFrame();

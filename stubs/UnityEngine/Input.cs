@@ -30,6 +30,7 @@ namespace UnityEngine
 		static HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysBefore = new HashSet<KeyCode>();
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		static Vector3 mouse;
+		static string typed = "";
 
 		// ---- what the host and tests set ----
 		public static void SetButton(string name, bool down) { if (down) buttons.Add(name); else buttons.Remove(name); }
@@ -37,17 +38,21 @@ namespace UnityEngine
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		public static void SetMouseButton(int button, bool down) { SetKey(KeyCode.Mouse0 + button, down); }
 		public static void SetMousePosition(Vector3 position) { mouse = position; }
+		// The characters typed this frame ('\b' is a backspace), as Unity gives them in inputString.
+		public static void SetInputString(string text) { typed = text ?? ""; }
 
 		internal static void EndFrame()
 		{
 			buttonsBefore = new HashSet<string>(buttons);
 			keysBefore = new HashSet<KeyCode>(keys);
+			typed = "";
 		}
 
 		internal static void Reset()
 		{
 			buttons.Clear(); buttonsBefore.Clear(); keys.Clear(); keysBefore.Clear(); axes.Clear();
 			mouse = Vector3.zero;
+			typed = "";
 		}
 
 		// ---- what the scripts read ----
@@ -63,6 +68,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static Vector3 mousePosition { get { return mouse; } }
+		public static string inputString { get { return typed; } }
 		public static bool anyKey { get { return keys.Count > 0 || buttons.Count > 0; } }
 	}
 }

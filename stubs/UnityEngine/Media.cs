@@ -211,9 +211,16 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		// No one types here: the field keeps the text it is given, cut to its length.
+		// The field keeps the text it is given, edited by the characters typed this frame (Input.inputString,
+		// '\b' deletes the last one) and cut to its length.
 		public static string TextField(Rect position, string text, int maxLength)
 		{
+			foreach (char c in Input.inputString)
+			{
+				if (text == null) text = "";
+				if (c == '\b') { if (text.Length > 0) text = text.Substring(0, text.Length - 1); }
+				else if (text.Length < maxLength) text += c;
+			}
 			return text != null && text.Length > maxLength ? text.Substring(0, maxLength) : text;
 		}
 	}
