@@ -63,7 +63,7 @@ public class ArenaTests : WorldTest
 	static void Load(int scene)
 	{
 		SceneManager.LoadScene(scene);
-		PlayerLoop.RunFrame();
+		PlayerLoop.RunFrames(2);
 	}
 
 	// ---- L1 title and mode select ----
@@ -140,5 +140,101 @@ public class ArenaTests : WorldTest
 		PlayerLoop.RunFrame();
 		Assert.True(load.activeSelf);
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+	}
+
+	// ---- L2 single-player character pick ----
+
+	static SinglePlayer Pick(out Choose spawner, out Selector[] slots)
+	{
+		SinglePlayer pick = null;
+		Choose choose = null;
+		Selector[] s = new Selector[3];
+		SceneManager.RegisterScene(2, () =>
+		{
+			pick = new GameObject("Select", typeof(AudioSource)).AddComponent<SinglePlayer>();
+			pick.bg = Img("Bg");
+			pick.title = Img("SelectTitle");
+			pick.pressStart = Img("Ready");
+			pick.chosenChar = Img("Portrait");
+			pick.grid = new GameObject("Grid");
+			pick.SceneCam = new GameObject("SceneCam");
+			pick.CharacterCam = new GameObject("CharacterCam");
+			pick.characters = new Sprite[] { new Sprite("Sheriff"), new Sprite("Farmer"), new Sprite("Camp") };
+			pick.loading = Off("Load");
+			for (int i = 0; i < 3; i++)
+			{
+				s[i] = new GameObject("Slot" + i).AddComponent<Selector>();
+				s[i].thisOne = i;
+				s[i].selector = Img("Cursor" + i);
+				s[i].selected = Img("Mark" + i);
+				s[i].transform.SetParent(pick.grid.transform);
+			}
+			GameObject cam = new GameObject("Camera");
+			SmoothFollow2D follow = cam.AddComponent<SmoothFollow2D>();
+			follow.startfollow = true;
+			follow.cam = true;
+			choose = new GameObject("Spawn").AddComponent<Choose>();
+			choose.transform.position = new Vector3(4, 0, 2);
+			choose.characterModel = new GameObject("Player").transform;
+			choose.character = new GameObject[] { Prefab("SheriffModel"), Prefab("FarmerModel"), Prefab("CampModel") };
+			choose.cam = follow;
+		});
+		Load(2);
+		spawner = choose;
+		slots = s;
+		return pick;
+	}
+
+	[Fact]
+	public void PickCyclesWithTheStickPicksWithActionAndStartBegins()
+	{
+		Choose choose;
+		Selector[] slots;
+		SinglePlayer pick = Pick(out choose, out slots);
+		Assert.Equal("Sheriff", pick.chosenChar.sprite.name);
+		Assert.True(slots[0].selector.enabled);
+
+		Axis("P1_Horizontal", 1);
+		Assert.Equal("Farmer", pick.chosenChar.sprite.name);
+		Assert.True(slots[1].selector.enabled);
+		Assert.False(slots[0].selector.enabled);
+
+		Press("P1_Action", 1);
+		Assert.Equal(1, Choose.choice);
+		Assert.True(slots[1].selected.enabled);
+		Assert.False(slots[1].selector.enabled);
+		Assert.False(TheHerd.started);
+
+		Press("Start", 1);
+		Assert.True(TheHerd.started);
+		Assert.False(pick.grid.activeSelf);
+		Assert.True(pick.CharacterCam.activeSelf);
+		Assert.Equal(1, choose.characterModel.childCount);
+		Transform model = choose.characterModel.GetChild(0);
+		Assert.Equal("FarmerModel(Clone)", model.name);
+		Assert.Same(model, choose.cam.target);
+		PlayerLoop.RunFrames(200);
+		Assert.True(Vector3.Distance(choose.cam.transform.position, new Vector3(4, 10, -8)) < 0.1f);
+		Assert.True(pick.bg.color.a <= 0f);
+	}
+
+	[Fact]
+	public void PickCancelUndoesThePickThenGoesBackToTheTitle()
+	{
+		Choose choose;
+		Selector[] slots;
+		SinglePlayer pick = Pick(out choose, out slots);
+		Axis("P1_Horizontal", -1);
+		Assert.Equal("Camp", pick.chosenChar.sprite.name);
+		Press("Start", 1);
+		Assert.Equal(2, Choose.choice);
+		Assert.False(TheHerd.started);
+
+		Press("Cancel", 1);
+		Assert.Equal(0, Choose.choice);
+		Assert.True(slots[2].selector.enabled);
+		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+		Press("Cancel", 1);
+		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
 	}
 }
