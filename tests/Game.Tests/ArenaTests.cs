@@ -237,4 +237,207 @@ public class ArenaTests : WorldTest
 		Press("Cancel", 1);
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
 	}
+
+	// ---- L3 practice ----
+
+	static PracticeEnd PracticeScene(out Practice practice, out GameObject[] cast)
+	{
+		PracticeEnd end = null;
+		Practice p = null;
+		GameObject[] c = new GameObject[3];
+		PlayerLoop.Build(() =>
+		{
+			new GameObject("TheHerd").AddComponent<TheHerd>();
+			p = new GameObject("Practice").AddComponent<Practice>();
+			p.game = new GameObject("Game");
+			p.construct = new GameObject("Construct");
+			end = Trigger("PracticeEnd", Vector3.zero).AddComponent<PracticeEnd>();
+			end.transform.SetParent(p.construct.transform);
+			string[] names = { "Sheriff", "Farmer", "Camp" };
+			for (int i = 0; i < 3; i++) c[i] = Body(names[i], "Player", new Vector3(10 + 3 * i, 0, 0));
+		});
+		PlayerLoop.RunFrames(2);
+		practice = p;
+		cast = c;
+		return end;
+	}
+
+	[Fact]
+	public void PracticeEndsWhenTheThreeCharactersStandInTheTrigger()
+	{
+		Practice practice;
+		GameObject[] cast;
+		PracticeScene(out practice, out cast);
+		Assert.True(TheHerd.practice);
+		Assert.False(practice.game.activeSelf);
+		Assert.True(practice.construct.activeSelf);
+
+		cast[0].transform.position = Vector3.zero;
+		cast[1].transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(5);
+		Assert.True(TheHerd.practice);
+
+		cast[2].transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(5);
+		Assert.False(TheHerd.practice);
+		Assert.True(TheHerd.started);
+		Assert.True(practice.game.activeSelf);
+		Assert.False(practice.construct.activeSelf);
+	}
+
+	[Fact]
+	public void PracticeGoesOnWhenACharacterLeavesTheTriggerBeforeTheOthersCome()
+	{
+		Practice practice;
+		GameObject[] cast;
+		PracticeScene(out practice, out cast);
+		cast[0].transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(5);
+		cast[0].transform.position = new Vector3(10, 0, 0);
+		PlayerLoop.RunFrames(5);
+		cast[1].transform.position = Vector3.zero;
+		cast[2].transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(5);
+		Assert.True(TheHerd.practice);
+		Assert.False(TheHerd.started);
+		Assert.True(practice.construct.activeSelf);
+	}
+
+	// ---- L4 arena escape and end screen ----
+
+	static EndGame Arena(out GameObject player, out GameObject pause)
+	{
+		EndGame end = null;
+		GameObject p = null, paused = null;
+		PlayerLoop.Build(() =>
+		{
+			Pause pauser = new GameObject("Pause").AddComponent<Pause>();
+			pauser.pause = paused = Off("PausePanel");
+			pauser.loading = Off("Load");
+			Titles titles = new GameObject("Curtain", typeof(Image)).AddComponent<Titles>();
+			titles.start = Img("PressStartImage");
+			itemTracker tracker = Trigger("EndGame", new Vector3(20, 0, 0)).AddComponent<itemTracker>();
+			tracker.keyIcon = new GameObject("KeyIcon");
+			tracker.gasIcon = new GameObject("GasIcon");
+			tracker.wrenchIcon = new GameObject("WrenchIcon");
+			tracker.carIcon = new GameObject("CarIcon");
+			Trigger("Key", new Vector3(5, 0, 0)).AddComponent<itemFound>().key = true;
+			Trigger("Gas", new Vector3(10, 0, 0)).AddComponent<itemFound>().gas = true;
+			Trigger("Wrench", new Vector3(15, 0, 0)).AddComponent<itemFound>().wrench = true;
+			GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
+			manager.scenePlayers = 1;
+			manager.menu = Off("Menu");
+			end = manager.menu.AddComponent<EndGame>();
+			manager.menu.AddComponent<AudioSource>();
+			end.winner = Txt("Winner");
+			end.restart = Txt("Restart");
+			end.quit = Txt("Quit");
+			end.loading = Off("Load");
+			end.single = true;
+			p = Body("Player1", "Player", new Vector3(-5, 0, 0));
+		});
+		// The round comes after the practice (L3), which leaves it off.
+		TheHerd.practice = false;
+		PlayerLoop.RunFrames(2);
+		player = p;
+		pause = paused;
+		return end;
+	}
+
+	static void Walk(GameObject player, float x)
+	{
+		player.transform.position = new Vector3(x, 0, 0);
+		PlayerLoop.RunFrames(3);
+	}
+
+	[Fact]
+	public void EscapeWithKeyGasAndWrenchAtTheCarEndsTheRoundAndRestartReloads()
+	{
+		GameObject player, pause;
+		EndGame end = Arena(out player, out pause);
+		Press("Start", 1);
+		Assert.True(TheHerd.started);
+		Walk(player, 20);
+		Assert.False(end.gameObject.activeSelf);
+
+		Walk(player, 5);
+		Walk(player, 10);
+		Assert.Null(GameObject.Find("CarIcon"));
+		Walk(player, 15);
+		Assert.Null(GameObject.Find("Key"));
+		Assert.Null(GameObject.Find("KeyIcon"));
+		Assert.True(GameObject.Find("CarIcon").activeSelf);
+		Walk(player, 20);
+		Assert.True(end.gameObject.activeSelf);
+		Assert.Equal("SURVIVOR WIN", end.winner.text);
+		Assert.Equal(30, end.restart.fontSize);
+
+		Press("P1_Action", 1);
+		Assert.True(end.loading.activeSelf);
+		Assert.False(TheHerd.started);
+		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+	}
+
+	[Fact]
+	public void EndScreenSaysTheHerdWinsWhenAllAreDeadAndQuitGoesToSceneZero()
+	{
+		GameObject player, pause;
+		EndGame end = Arena(out player, out pause);
+		Press("Start", 1);
+		GameManager.deadPlayers = 1;
+		PlayerLoop.RunFrames(2);
+		Assert.True(end.gameObject.activeSelf);
+		Assert.Equal("THE HERD WINS", end.winner.text);
+
+		Axis("P1_Vertical", -1);
+		Assert.Equal(30, end.quit.fontSize);
+		Assert.Equal(20, end.restart.fontSize);
+		Press("P1_Action", 1);
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+		Assert.Null(GameObject.Find("Menu"));
+	}
+
+	[Fact]
+	public void StartPausesAndResumesTheRoundAndCancelWhilePausedQuits()
+	{
+		GameObject player, pause;
+		Arena(out player, out pause);
+		Press("Start", 1);
+		Press("Start", 1);
+		Assert.True(pause.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		float at = Time.time;
+		PlayerLoop.RunFrames(10);
+		Assert.Equal(at, Time.time);
+
+		Press("Start", 1);
+		Assert.False(pause.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+
+		Press("Start", 1);
+		Press("Cancel", 1);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(TheHerd.started);
+		Assert.Null(GameObject.Find("PausePanel"));
+	}
+
+	[Fact]
+	public void RestartPromptWaitsASecondThenStartReloadsTheArena()
+	{
+		RestartLevel restart = null;
+		PlayerLoop.Build(() =>
+		{
+			restart = new GameObject("Restart").AddComponent<RestartLevel>();
+			restart.pressstart = Off("PressStart");
+		});
+		PlayerLoop.RunFrames(10);
+		Press("Start", 1);
+		Assert.False(restart.pressstart.activeSelf);
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+		PlayerLoop.RunFrames(50);
+		Assert.True(restart.pressstart.activeSelf);
+		Press("Start", 1);
+		Assert.Equal(2, Loading.targetScene);
+		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+	}
 }
