@@ -440,4 +440,150 @@ public class ArenaTests : WorldTest
 		Assert.Equal(2, Loading.targetScene);
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 	}
+
+	// ---- L5 online lobby ----
+
+	static OnlineTitleScreen OnlineTitle()
+	{
+		OnlineTitleScreen menu = null;
+		SceneManager.RegisterScene(4, () =>
+		{
+			menu = new GameObject("OnlineTitle", typeof(AudioSource)).AddComponent<OnlineTitleScreen>();
+			menu.title = Img("OnlineTitleText");
+			menu.startG = Img("Host");
+			menu.join = Img("Join");
+			menu.startGHLT = new Sprite("hostHLT");
+			menu.startGDES = new Sprite("hostDES");
+			menu.joinHLT = new Sprite("joinHLT");
+			menu.joinDes = new Sprite("joinDES");
+			menu.loading = Off("Load");
+		});
+		Load(4);
+		return menu;
+	}
+
+	class Lobby
+	{
+		public OnlinePlayer pick;
+		public Waiting waiting;
+		public OnlineSelector[] slots = new OnlineSelector[4];
+		public GameObject player, hostPlayer, full;
+		public Camera playerCam, hostCam;
+	}
+
+	static Lobby LobbyScene()
+	{
+		Lobby l = new Lobby();
+		SceneManager.RegisterScene(5, () =>
+		{
+			GameObject lobby = new GameObject("Lobby");
+			Overlay(true);
+			new GameObject("IP").AddComponent<IPGui>();
+			GameObject online = new GameObject("Online", typeof(TheHerdOnline));
+			l.waiting = online.AddComponent<Waiting>();
+			l.waiting.wait = new GameObject("Wait");
+			l.waiting.cont = Off("Continue");
+			l.waiting.waiting = Img("WaitingImage");
+			l.pick = online.AddComponent<OnlinePlayer>();
+			l.pick.bg = Img("Bg");
+			l.pick.title = Img("LobbyTitle");
+			l.pick.pressStart = Img("Ready");
+			l.pick.chosenChar = Img("Portrait");
+			l.pick.grid = new GameObject("Grid");
+			l.pick.characters = new Sprite[] { new Sprite("Sheriff"), new Sprite("Farmer"), new Sprite("Camp"), new Sprite("Kid") };
+			for (int i = 0; i < 4; i++)
+			{
+				l.slots[i] = new GameObject("Slot" + i).AddComponent<OnlineSelector>();
+				l.slots[i].thisOne = i;
+				l.slots[i].selector = Img("Cursor" + i);
+				l.slots[i].selected = Img("Mark" + i);
+				l.slots[i].transform.SetParent(l.pick.grid.transform);
+			}
+			GameObject mark = Prefab("LobbyMark");
+			l.player = LobbyPlayer("Player", false, mark, out l.playerCam);
+			l.hostPlayer = LobbyPlayer("HostPlayer", true, mark, out l.hostCam);
+			l.pick.player = l.player;
+			WatcherSwitch view = new GameObject("View").AddComponent<WatcherSwitch>();
+			view.full = l.full = Off("FullView");
+			view.cam1 = new GameObject("Cam1");
+			view.cam2 = new GameObject("Cam2");
+			view.cam3 = new GameObject("Cam3");
+			view.cam4 = new GameObject("Cam4");
+			view.border = new GameObject("Border");
+			view.zombies = new GameObject("Zombies");
+		});
+		return l;
+	}
+
+	static GameObject LobbyPlayer(string name, bool host, GameObject mark, out Camera cam)
+	{
+		GameObject go = new GameObject(name, typeof(SetPlayer), typeof(Camera));
+		ChosenOnline chosen = go.AddComponent<ChosenOnline>();
+		chosen.online = true;
+		chosen.mark = mark;
+		cam = go.GetComponent<Camera>();
+		PlayerSetup setup = go.AddComponent<PlayerSetup>();
+		setup.host = host;
+		typeof(PlayerSetup).GetField("disableComponents", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(setup, new Behaviour[] { cam });
+		return go;
+	}
+
+	[Fact]
+	public void JoinEditsTheAddressThenTheLobbyPicksACharacterAndStarts()
+	{
+		Lobby lobby = LobbyScene();
+		OnlineTitleScreen menu = OnlineTitle();
+		Assert.Equal("hostHLT", menu.startG.sprite.name);
+		Axis("P1_Vertical", -1);
+		Assert.Equal("joinHLT", menu.join.sprite.name);
+		Press("P1_Action", 1);
+		Assert.False(Waiting.host);
+		Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
+		PlayerLoop.RunFrame();
+
+		Input.SetInputString(new string('\b', IPGui.ipAddress.Length) + "127.0.0.1");
+		PlayerLoop.RunFrame();
+		Assert.Equal("127.0.0.1", IPGui.ipAddress);
+
+		Assert.Equal(2, GameObject.Find("Lobby").transform.childCount);
+		Assert.True(lobby.playerCam.enabled);
+		Assert.False(lobby.hostCam.enabled);
+		Assert.True(lobby.waiting.cont.activeSelf);
+		Assert.False(lobby.full.activeSelf);
+
+		Axis("P1_Horizontal", -1);
+		Assert.Equal("Kid", lobby.pick.chosenChar.sprite.name);
+		Assert.True(lobby.slots[3].selector.enabled);
+		// The continue prompt is up (no count of players holds it), so the pick also starts the game.
+		Press("P1_Action", 1);
+		Assert.Equal(3, lobby.player.GetComponent<ChosenOnline>().choice);
+		Assert.True(OnlinePlayer.selected);
+		Assert.True(TheHerd.started);
+		Assert.True(lobby.pick.GetComponent<TheHerdOnline>().started);
+		Assert.False(lobby.waiting.wait.activeSelf);
+		Assert.False(lobby.pick.grid.activeSelf);
+	}
+
+	[Fact]
+	public void HostKeepsTheHostPlayersPartsAndCancelLeavesTheLobbyAndTheTitle()
+	{
+		Lobby lobby = LobbyScene();
+		OnlineTitle();
+		Press("Cancel", 1);
+		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+
+		Load(4);
+		Press("Start", 1);
+		Assert.True(Waiting.host);
+		PlayerLoop.RunFrame();
+		Assert.True(lobby.hostCam.enabled);
+		Assert.False(lobby.playerCam.enabled);
+		lobby.player.SendMessage("Choose", 2);
+		Assert.Equal(2, lobby.player.GetComponent<ChosenOnline>().choice);
+
+		Assert.Equal(5, Loading.targetScene);
+		Press("Cancel", 1);
+		Assert.Equal(0, Loading.targetScene);
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+	}
 }
