@@ -419,7 +419,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component[]> pairs)
 		{
-			GameObject dst = new GameObject(src.name);
+			GameObject dst = src.transform is RectTransform ? new GameObject(src.name, typeof(RectTransform)) : new GameObject(src.name);
 			dst.tag = src.tag;
 			dst.layer = src.layer;
 			dst.activeSelfFlag = src.activeSelfFlag;

@@ -95,11 +95,12 @@ namespace UnityEngine
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
-			tr = new Transform();
+			// A UI object's transform is its RectTransform.
+			tr = Array.IndexOf(types, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();
 			tr.gameObject = this;
 			components.Add(tr);
 			Engine.Register(this);
-			foreach (Type t in types) AddComponent(t);
+			foreach (Type t in types) if (t != typeof(RectTransform)) AddComponent(t);
 		}
 
 		public Transform transform { get { return tr; } }

@@ -586,4 +586,259 @@ public class ArenaTests : WorldTest
 		Assert.Equal(0, Loading.targetScene);
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 	}
+
+	// ---- L6 watcher mode ----
+
+	[Fact]
+	public void WatcherSeesTheFullViewAndCountsTheUnitsOfDeadSpecialZombies()
+	{
+		// Nothing in the code raises the watcher flag: the lobby's watcher would arrive with it set.
+		Waiting.watcher = true;
+		WatcherSwitch view = null;
+		TextMesh count = null;
+		ButtonCooldowns zombieBar = null, screechBar = null;
+		GameObject abom = null, hand = null;
+		PlayerLoop.Build(() =>
+		{
+			new GameObject("WatcherSystem").AddComponent<WatcherSystem>();
+			view = new GameObject("View").AddComponent<WatcherSwitch>();
+			view.full = Off("FullView");
+			view.cam1 = new GameObject("Cam1");
+			view.cam2 = new GameObject("Cam2");
+			view.cam3 = new GameObject("Cam3");
+			view.cam4 = new GameObject("Cam4");
+			view.border = new GameObject("Border");
+			view.zombies = new GameObject("Zombies");
+			count = new GameObject("Units", typeof(TextMesh), typeof(MeshRenderer), typeof(UnitCount)).GetComponent<TextMesh>();
+			zombieBar = new GameObject("ZombieBar").AddComponent<ButtonCooldowns>();
+			zombieBar.zombie = true;
+			screechBar = new GameObject("ScreechBar").AddComponent<ButtonCooldowns>();
+			screechBar.screech = true;
+			abom = Body("Abomination", "Zombie", new Vector3(0, 0, 0));
+			abom.GetComponent<Rigidbody>().isKinematic = false;
+			abom.AddComponent<Abomination>().health = 3;
+			hand = Trigger("Hand", new Vector3(10, 0, 0));
+			hand.tag = "Hand";
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.True(view.full.activeSelf);
+		Assert.False(view.cam1.activeSelf || view.cam4.activeSelf || view.border.activeSelf || view.zombies.activeSelf);
+		Assert.Equal("0", count.text);
+		Assert.True(count.GetComponent<Renderer>().enabled);
+		Assert.Equal(0f, zombieBar.transform.localScale.y);
+
+		hand.transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(2);
+		Assert.True(abom == null);
+		Assert.Equal("1", count.text);
+
+		// A zombie placed: its bar fills and empties over the zombie's cool time; the others stay empty.
+		WatcherSystem.zomPlaced = true;
+		PlayerLoop.RunFrames(1 + (int)(WatcherSystem.zombCoolTime / 2 / Time.fixedDeltaTime));
+		Assert.InRange(zombieBar.transform.localScale.y, 0.4f, 0.6f);
+		Assert.Equal(0f, screechBar.transform.localScale.y);
+	}
+
+	[Fact]
+	public void ShotAbominationReturnsOneUnitOnTheFirstHitAndOneWhenItDies()
+	{
+		GameObject abom = null, bullet = null;
+		PlayerLoop.Build(() =>
+		{
+			abom = Body("Abomination", "Zombie", Vector3.zero);
+			abom.AddComponent<Abomination>().health = 2;
+			bullet = Body("Bullet", "Bullet", new Vector3(10, 0, 0));
+		});
+		PlayerLoop.RunFrames(2);
+		bullet.transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(1, WatcherSystem.zunits);
+		bullet.transform.position = new Vector3(10, 0, 0);
+		PlayerLoop.RunFrames(2);
+		bullet.transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(2);
+		Assert.True(abom == null);
+		Assert.Equal(2, WatcherSystem.zunits);
+	}
+
+	// ---- L7 hand and chosen-one modes ----
+
+	static GameObject Hud()
+	{
+		GameObject cams = new GameObject("Cameras");
+		GameObject hudCam = new GameObject("HUD CAM");
+		hudCam.transform.SetParent(cams.transform);
+		GameObject hud = new GameObject("HUD");
+		hud.transform.SetParent(hudCam.transform);
+		for (int i = 1; i <= 4; i++)
+		{
+			new GameObject("Player" + i + "Settings").transform.SetParent(hud.transform);
+			GameObject ph = new GameObject("Player" + i + "Hud");
+			ph.transform.SetParent(hud.transform);
+			new GameObject("Stats").transform.SetParent(ph.transform);
+			new GameObject("Join").transform.SetParent(ph.transform);
+		}
+		return hud;
+	}
+
+	[Fact]
+	public void HandCameraFollowsTheNextHandAndPassesOverADeadPlayer()
+	{
+		HandSmoothFollow2D follow = null;
+		GameObject[] players = new GameObject[4];
+		SceneManager.RegisterScene(2, () =>
+		{
+			Hud();
+			PlayerManager manager = new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			manager.hand = Off("Hand");
+			GameObject parent = new GameObject("Players");
+			for (int i = 0; i < 4; i++)
+			{
+				players[i] = new GameObject("Player" + (i + 1));
+				players[i].transform.SetParent(parent.transform);
+				players[i].transform.position = new Vector3(3 * i, 0, 0);
+			}
+			OldMapManager maps = new GameObject("MapManager").AddComponent<OldMapManager>();
+			maps.transition = new GameObject("Transition").AddComponent<Transition>();
+			maps.zoom = new GameObject("Zoom").AddComponent<ObjectiveZoom>();
+			maps.safeZone = new GameObject("SafeZone");
+			follow = new GameObject("HandCam").AddComponent<HandSmoothFollow2D>();
+		});
+		// The four have joined (J10), which marks them alive.
+		MapChooser.player1Dead = MapChooser.player2Dead = MapChooser.player3Dead = MapChooser.player4Dead = false;
+		Load(2);
+		PlayerLoop.RunFrames(150);
+		Assert.True(Vector3.Distance(follow.transform.position, new Vector3(9, 10, -10)) < 0.1f);
+
+		// Player 4 dies in the safe zone, where its object is removed (Death, PlayerManager.RemovePlayer).
+		MapChooser.player4Dead = true;
+		Object.Destroy(players[3]);
+		PlayerLoop.RunFrames(150);
+		Assert.Equal(1, PlayerManager.nextHand);
+		Assert.Equal(1, HandSmoothFollow2D.nextHand);
+		Assert.True(Vector3.Distance(follow.transform.position, new Vector3(0, 10, -10)) < 0.1f);
+	}
+
+	[Fact]
+	public void TripToTheTownResetsTheWatcherAndTheReturnPassesTheHand()
+	{
+		OldMapManager maps = null;
+		GameObject town = null, objective = null;
+		HandSmoothFollow2D follow = null;
+		PlayerLoop.Build(() =>
+		{
+			new GameObject("WatcherSystem").AddComponent<WatcherSystem>();
+			maps = new GameObject("MapManager").AddComponent<OldMapManager>();
+			GameObject curtain = new GameObject("Transition");
+			curtain.transform.localPosition = new Vector3(-3, 0, 0);
+			maps.transition = curtain.AddComponent<Transition>();
+			maps.zoom = new GameObject("Zoom").AddComponent<ObjectiveZoom>();
+			maps.safeZone = new GameObject("SafeZone");
+			maps.townOne = town = Off("Town");
+			objective = Prefab("Objective");
+			maps.obj = new GameObject[] { null, objective, null };
+			GameObject p2 = new GameObject("Player2");
+			p2.transform.SetParent(new GameObject("Players").transform);
+			follow = new GameObject("HandCam").AddComponent<HandSmoothFollow2D>();
+		});
+		MapChooser.player1Dead = MapChooser.player2Dead = false;
+		PlayerManager.nextHand = 2;
+		HandSmoothFollow2D.nextHand = 2;
+		WatcherSystem.zunits = 7;
+		PlayerLoop.RunFrames(5);
+		Assert.Equal("Player2", follow.target.name);
+
+		OldMapManager.targetMap = 1;
+		Assert.True(RunUntil(() => OldMapManager.currentMap == 1, 200));
+		PlayerLoop.RunFrame();
+		Assert.True(town.activeSelf);
+		Assert.False(maps.safeZone.activeSelf);
+		Assert.Equal(1, Objective.task);
+		Assert.Equal("Objective(Clone)", GameObject.Find("Objective(Clone)").name);
+		Assert.Equal(0, WatcherSystem.zunits);
+		Assert.True(HandSmoothFollow2D.setTarget);
+
+		// On a map the hand's camera ends once its player is gone.
+		Object.Destroy(GameObject.Find("/Players/Player2"));
+		PlayerLoop.RunFrames(2);
+		Assert.True(follow == null);
+
+		OldMapManager.targetMap = 0;
+		Assert.True(RunUntil(() => OldMapManager.currentMap == 0, 200));
+		Assert.True(maps.safeZone.activeSelf);
+		Assert.False(town.activeSelf);
+		Assert.Equal(3, PlayerManager.nextHand);
+		Assert.Equal(0, Objective.task);
+		PlayerLoop.RunFrame();
+		Assert.False(HandSmoothFollow2D.setTarget);
+	}
+
+	[Fact]
+	public void ChosenOneTakesItsModelAndDropsItWhenTheRisenZombiesBite()
+	{
+		ChosenDeath death = null;
+		GameObject model = null, hud = null;
+		PlayerLoop.Build(() =>
+		{
+			GameObject camera = new GameObject("Camera1");
+			hud = new GameObject("Cam1HUD");
+			hud.transform.SetParent(camera.transform);
+			new GameObject("Curtain", typeof(Image)).AddComponent<Titles>().start = Img("PressStartImage");
+			GameObject chosen = Body("Chosen", "Player", new Vector3(0, 1, 0));
+			chosen.GetComponent<Rigidbody>().isKinematic = false;
+			model = new GameObject("Model");
+			model.transform.SetParent(chosen.transform);
+			ChosenOne one = chosen.AddComponent<ChosenOne>();
+			one.characterModel = model.transform;
+			one.character = new GameObject[] { Prefab("Tank"), Prefab("Speedy"), Prefab("Slippery") };
+			one.characterHUD = new RectTransform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				one.characterHUD[i] = (RectTransform)new GameObject("Hud" + i, typeof(RectTransform)).transform;
+				one.characterHUD[i].SetParent(Off("Prefabs").transform);
+			}
+			death = chosen.AddComponent<ChosenDeath>();
+			death.character = model;
+			death.deadModel = new GameObject[] { Prefab("DeadTank"), Prefab("DeadSpeedy"), Prefab("DeadSlippery") };
+			Zombie(new Vector3(5, -1, 0));
+			Zombie(new Vector3(-5, -1, 0));
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(0, model.transform.childCount);
+		Press("Start", 1);
+		PlayerLoop.RunFrame();
+		Assert.Equal("Tank(Clone)", model.transform.GetChild(0).name);
+		Assert.Equal(1, hud.transform.childCount);
+
+		Assert.True(RunUntil(() => !model.activeSelf, 500));
+		Assert.False(hud.activeSelf);
+		Assert.False(death.GetComponent<BoxCollider>().enabled);
+		Assert.True(death.GetComponent<Rigidbody>().isKinematic);
+		PlayerLoop.RunFrames(5);
+		Assert.Single(System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "DeadTank(Clone)"));
+	}
+
+	// A test zombie rising from the ground, with its sight and its bite.
+	static void Zombie(Vector3 at)
+	{
+		GameObject z = Body("TestZombie", "Zombie", at);
+		Rigidbody rb = z.GetComponent<Rigidbody>();
+		rb.isKinematic = false;
+		rb.drag = 5;
+		TestZombie brain = z.AddComponent<TestZombie>();
+		brain.zombieSpeed = 20;
+		brain.wanderTime = 3;
+		TestzomRise rise = z.AddComponent<TestzomRise>();
+		rise.yPos = 1;
+		rise.riseSpeed = 0.05f;
+		rise.coolDown = 0.5f;
+		rise.particles = new GameObject("Dirt");
+		GameObject sight = new GameObject("Sight", typeof(SphereCollider), typeof(TestseePlayer));
+		sight.GetComponent<SphereCollider>().isTrigger = true;
+		sight.GetComponent<SphereCollider>().radius = 8;
+		sight.transform.SetParent(z.transform, false);
+		GameObject bite = new GameObject("Bite", typeof(BoxCollider), typeof(TestBite));
+		bite.GetComponent<BoxCollider>().isTrigger = true;
+		bite.transform.SetParent(z.transform, false);
+	}
 }
