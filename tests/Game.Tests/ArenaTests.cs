@@ -115,6 +115,7 @@ public class ArenaTests : WorldTest
 		PlayerLoop.RunFrames(2);
 		Loading[] overlays = Object.FindObjectsOfType<Loading>();
 		Assert.Single(overlays);
+		Assert.Same(menu.loading, overlays[0].gameObject);
 		Assert.Equal(0f, overlays[0].bg.color.a);
 	}
 
