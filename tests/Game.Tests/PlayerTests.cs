@@ -1,0 +1,343 @@
+using InControl;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class PlayerTests : WorldTest
+{
+	static System.IO.StringWriter errors;
+
+	public PlayerTests()
+	{
+		errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
+		Cutscene.started = true;
+	}
+
+	static void Key(KeyCode key, int frames)
+	{
+		Input.SetKey(key, true);
+		PlayerLoop.RunFrames(frames);
+		Input.SetKey(key, false);
+		PlayerLoop.RunFrame();
+	}
+
+	static void Pad(InputDevice pad, InputControlType control, int frames)
+	{
+		pad.SetControl(control, 1);
+		PlayerLoop.RunFrames(frames);
+		pad.SetControl(control, 0);
+		PlayerLoop.RunFrame();
+	}
+
+	[Fact]
+	public void JoinWithKeyboardAndPadThenLeaveByDetaching()
+	{
+		PlayerManager pm = Characters.LoadCamp(null);
+		GameObject join1 = GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join");
+		Assert.NotNull(join1);
+		Key(KeyCode.Return, 1);
+		GameObject p1 = Characters.Player(1);
+		Assert.NotNull(p1);
+		Assert.NotNull(p1.GetComponent<Survivor>());
+		PlayerLoop.RunFrames(3);
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+		Assert.False(join1.activeSelf);
+		Assert.True(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Stats").activeSelf);
+
+		InputDevice pad = new InputDevice("Xbox Controller");
+		InputManager.AttachDevice(pad);
+		Pad(pad, InputControlType.Action1, 1);
+		GameObject p2 = Characters.Player(2);
+		Assert.NotNull(p2);
+		Assert.Same(pad, p2.GetComponent<Players>().Actions.Device);
+		Assert.Equal(2, PlayerManager.playersactive);
+
+		InputManager.DetachDevice(pad);
+		PlayerLoop.RunFrames(2);
+		Assert.Null(Characters.Player(2));
+		Assert.True(MapChooser.player2Dead);
+		Assert.Equal(1, PlayerManager.playersactive);
+	}
+
+	[Fact]
+	public void TentOpensCharacterSelectThatSkipsLockedAndRespawnsWithTheSkin()
+	{
+		TutorialQuest.objective = 40;
+		CharacterSelect.farmer = true;
+		Characters.LoadCamp(() => Characters.Home());
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(5);
+		Key(KeyCode.Q, 1);
+		PlayerLoop.RunFrames(2);
+		GameObject box = GameObject.Find("/Cameras/HUD CAM/HUD/Player1Settings");
+		Assert.True(PlayerManager.p1SettingsBox);
+		Assert.NotNull(box);
+		CharacterSelect cs = box.GetComponent<CharacterSelect>();
+		Assert.Equal(0, cs.chosen);
+		Key(KeyCode.D, 1);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(2, cs.chosen);
+		Key(KeyCode.W, 1);
+		Assert.Equal(1, Players.p1Skin);
+		Key(KeyCode.Space, 1);
+		PlayerLoop.RunFrames(3);
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+		Assert.False(PlayerManager.p1SettingsBox);
+		Assert.Equal(3, PlayerManager.playerOne);
+		GameObject p1 = Characters.Player(1);
+		Assert.NotNull(p1.GetComponent<Farmer>());
+		Assert.Equal("Skin1", p1.GetComponentInChildren<CharacterSkins>().GetComponent<Renderer>().materials[1].name);
+	}
+
+	[Fact]
+	public void KeysMoveAndTurnThePlayerButNotWhileTalking()
+	{
+		Characters.LoadCamp(null);
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(3);
+		Transform p1 = Characters.Player(1).transform;
+		Vector3 start = p1.position;
+		Input.SetKey(KeyCode.D, true);
+		PlayerLoop.RunFrames(20);
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+		Assert.True(p1.position.x > start.x + 0.5f);
+		Assert.True(Mathf.Abs(p1.eulerAngles.y - 270) < 10);
+
+		Input.SetKey(KeyCode.D, false);
+		PlayerLoop.RunFrames(60);
+		TutorialQuest.talking = true;
+		Vector3 stopped = p1.position;
+		Input.SetKey(KeyCode.W, true);
+		PlayerLoop.RunFrames(20);
+		Assert.True(Vector3.Distance(stopped, p1.position) < 0.1f);
+	}
+
+	[Fact]
+	public void HudShowsHealthAndTheMapOpensOnTabAndMinimapIconsFollow()
+	{
+		TutorialQuest.objective = 33;
+		GameObject big = null, zombie = null;
+		Characters.LoadCamp(() =>
+		{
+			big = new GameObject("BigMap");
+			big.SetActive(false);
+			new GameObject("Map Toggle").AddComponent<Map>().map = big;
+			new GameObject("MiniZombie");
+			Transform prefabs = Characters.Prefabs();
+			GameObject icon = new GameObject("ZombieIcon", typeof(MiniMapZombie));
+			icon.transform.SetParent(prefabs);
+			zombie = new GameObject("Zombie");
+			zombie.transform.position = new Vector3(147.5f, 1, -104);
+			zombie.AddComponent<ZombieMM>().minimap = icon;
+		});
+		PlayerLoop.RunFrame();
+		Assert.False(big.activeSelf);
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(3);
+		Death death = Characters.Player(1).GetComponent<Death>();
+		Transform bar = GameObject.Find("/Players/HUD/Health").transform;
+		death.health = 6;
+		PlayerLoop.RunFrame();
+		Assert.Equal(death.health * 1.5f / 12, bar.localScale.x, 3);
+
+		Input.SetKey(KeyCode.Tab, true);
+		PlayerLoop.RunFrames(2);
+		Assert.True(big.activeSelf);
+		PlayerLoop.RunFrames(200);
+		Input.SetKey(KeyCode.Tab, false);
+		PlayerLoop.RunFrames(2);
+		Assert.False(big.activeSelf);
+
+		GameObject zicon = GameObject.Find("MiniZombie/ZombieIcon(Clone)");
+		Assert.Equal(0, zicon.transform.localPosition.x, 3);
+		Object.Destroy(zombie);
+		PlayerLoop.RunFrames(2);
+		Assert.Null(GameObject.Find("MiniZombie/ZombieIcon(Clone)"));
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+	}
+
+	static PauseScreen PauseMenu()
+	{
+		PauseScreen ps = null;
+		GameObject root = new GameObject("Pause");
+		ps = root.AddComponent<PauseScreen>();
+		Transform prefabs = Characters.Prefabs();
+		ps.toneA = new GameObject("ToneA"); ps.toneA.transform.SetParent(prefabs);
+		ps.toneB = new GameObject("ToneB"); ps.toneB.transform.SetParent(prefabs);
+		ps.quitbox = new GameObject("QuitBox"); ps.quitbox.transform.SetParent(prefabs);
+		ps.pause = Child(root, "Menu");
+		ps.pause.SetActive(false);
+		ps.contbox = Child(root, "Controls"); ps.contbox.SetActive(false);
+		ps.optionsbox = Child(root, "Options"); ps.optionsbox.SetActive(false);
+		PauseOptions music = Child(ps.optionsbox, "Music", typeof(TextMesh), typeof(MeshRenderer)).AddComponent<PauseOptions>();
+		music.music = true;
+		ps.herd = Text(root, "Herd"); ps.resource = Text(root, "Resource"); ps.food = Text(root, "Food");
+		ps.bones = Text(root, "Bones"); ps.time = Text(root, "Time"); ps.percent = Text(root, "Percent");
+		ps.resume = Text(ps.pause, "Resume"); ps.controls = Text(ps.pause, "ControlsItem"); ps.save = Text(ps.pause, "Save");
+		ps.options = Text(ps.pause, "OptionsItem"); ps.quit = Text(ps.pause, "Quit");
+		ps.survivors = new SpriteRenderer[12];
+		for (int i = 0; i < 12; i++) ps.survivors[i] = Child(root, "S" + i, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		ps.cave = Child(root, "Cave"); ps.crypt = Child(root, "Crypt"); ps.hospital = Child(root, "Hospital");
+		ps.gas1 = Child(root, "Gas1"); ps.gas2 = Child(root, "Gas2"); ps.gas3 = Child(root, "Gas3"); ps.gas4 = Child(root, "Gas4");
+		ps.shards = Child(root, "Shards"); ps.ng = Child(root, "NG");
+		ps.white = new Material("white"); ps.red = new Material("red"); ps.grey = new Material("grey"); ps.dark = new Material("dark");
+		return ps;
+	}
+
+	static GameObject Child(GameObject parent, string name, params System.Type[] types)
+	{
+		GameObject go = new GameObject(name, types);
+		go.transform.SetParent(parent.transform);
+		return go;
+	}
+
+	static TextMesh Text(GameObject parent, string name)
+	{
+		return Child(parent, name, typeof(TextMesh), typeof(MeshRenderer)).GetComponent<TextMesh>();
+	}
+
+	[Fact]
+	public void StartPausesAndTheMenuSetsOptionsSavesAndQuitsToTheTitle()
+	{
+		TutorialQuest.finished = true;
+		PauseScreen ps = null;
+		Characters.LoadCamp(() => ps = PauseMenu());
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(3);
+		Key(KeyCode.Return, 1);
+		Assert.True(PauseScreen.paused);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(ps.pause.activeSelf);
+		Assert.Equal("red", ps.resume.GetComponent<Renderer>().material.name);
+
+		Key(KeyCode.S, 1);
+		Key(KeyCode.S, 1);
+		Key(KeyCode.S, 1);
+		PlayerLoop.RunFrame();
+		Assert.Equal("red", ps.options.GetComponent<Renderer>().material.name);
+		Key(KeyCode.Space, 1);
+		Assert.True(ps.optionsbox.activeSelf);
+		PlayerLoop.RunFrame();
+		TextMesh music = ps.optionsbox.GetComponentInChildren<TextMesh>();
+		Assert.Equal("-------|--", music.text);
+		Key(KeyCode.D, 1);
+		Assert.Equal(8f, SaveOptions.music);
+		Assert.Equal("--------|-", music.text);
+		Key(KeyCode.S, 1);
+		Key(KeyCode.S, 1);
+		Key(KeyCode.Space, 1);
+		Assert.False(SaveOptions.shake);
+		Key(KeyCode.E, 1);
+		Assert.False(ps.optionsbox.activeSelf);
+
+		Key(KeyCode.W, 1);
+		PlayerLoop.RunFrame();
+		Assert.Equal("red", ps.save.GetComponent<Renderer>().material.name);
+		Key(KeyCode.Space, 1);
+		Assert.True(SaveLoadMenu.save);
+		Assert.False(PauseScreen.paused);
+		PlayerLoop.RunFrame();
+		Assert.Equal(1f, Time.timeScale);
+
+		Key(KeyCode.Return, 1);
+		Key(KeyCode.W, 1);
+		Key(KeyCode.Space, 1);
+		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+		Key(KeyCode.Escape, 1);
+		PlayerLoop.RunFrame();
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+		Assert.False(PauseScreen.paused);
+		Assert.True(SaveOptions.shake);
+		Assert.False(SaveLoadMenu.save);
+	}
+
+	[Fact]
+	public void HoldingAllFaceButtonsAndStartResetsToTheSplash()
+	{
+		Characters.LoadCamp(null);
+		InputDevice pad = new InputDevice("PlayStation 4 Controller");
+		InputManager.AttachDevice(pad);
+		Pad(pad, InputControlType.Action1, 1);
+		PlayerLoop.RunFrames(3);
+		Car.gas = 50;
+		Game.time = 100;
+		pad.SetControl(InputControlType.Action1, 1);
+		pad.SetControl(InputControlType.Action2, 1);
+		pad.SetControl(InputControlType.Action3, 1);
+		pad.SetControl(InputControlType.Action4, 1);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+		pad.SetControl(InputControlType.Options, 1);
+		PlayerLoop.RunFrames(2);
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal(0f, Car.gas);
+		Assert.Equal(0f, Game.time);
+		Assert.Null(Characters.Player(1));
+	}
+
+	[Fact]
+	public void F5GivesEverything()
+	{
+		Characters.LoadCamp(() => new GameObject("Game").AddComponent<Game>());
+		Assert.False(CharacterSelect.grimkey);
+		Key(KeyCode.F5, 1);
+		Assert.Equal(200f, Car.gas);
+		Assert.True(Gas.res1 && Gas.res2 && Gas.res3 && Gas.res4);
+		Assert.True(CharacterSelect.sheriff && CharacterSelect.nurse && CharacterSelect.grimkey);
+		Assert.Equal(9999, Home.resource);
+		Assert.Equal(999, Home.food);
+		Assert.Equal(999, PlayerResources.bones);
+		Assert.True(Shards.cave && Shards.crypt && Shards.hospital);
+		Assert.Equal(6, PlayerResources.player3loadedbullet);
+		Assert.Equal(999, PlayerResources.player4maxbullet);
+	}
+
+	[Fact]
+	public void CameraFollowsThePlayerZoomsAndShakes()
+	{
+		Characters.LoadCamp(null);
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(3);
+		GameObject cameras = GameObject.Find("/Cameras");
+		SmoothFollow2D follow = cameras.GetComponent<SmoothFollow2D>();
+		Transform p1 = Characters.Player(1).transform;
+		Assert.Same(p1, follow.target);
+		Assert.Equal(-31f, follow.distance);
+		Input.SetKey(KeyCode.D, true);
+		PlayerLoop.RunFrames(60);
+		Input.SetKey(KeyCode.D, false);
+		PlayerLoop.RunFrames(120);
+		Assert.Equal(p1.position.x, cameras.transform.position.x, 1);
+
+		Car.driver = 1;
+		PlayerLoop.RunFrame();
+		Assert.Equal(-32f, follow.distance);
+		Car.driver = 0;
+		CameraPan.zoom = true;
+		PlayerLoop.RunFrame();
+		Assert.Same(cameras.GetComponent<CameraPan>().zoomtarget, follow.target);
+		CameraPan.zoom = false;
+
+		Transform main = GameObject.Find("/Cameras/Main Camera").transform;
+		Vector3 rest = main.localPosition;
+		CameraShake.shakeDuration = 0.5f;
+		CameraShake.shakeAmount = 1;
+		PlayerLoop.RunFrame();
+		Assert.NotEqual(rest, main.localPosition);
+		PlayerLoop.RunFrames(40);
+		Assert.Equal(rest, main.localPosition);
+
+		GameObject still = new GameObject("Still", typeof(NoCamShake));
+		CameraShake.shakeDuration = 0.5f;
+		PlayerLoop.RunFrame();
+		Assert.Equal(rest, main.localPosition);
+		Object.Destroy(still);
+		SaveOptions.shake = false;
+		PlayerLoop.RunFrame();
+		Assert.Equal(rest, main.localPosition);
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+	}
+}
