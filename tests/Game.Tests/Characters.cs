@@ -91,6 +91,9 @@ public static class Characters
 
 		GameObject model = Child(body, "Model", typeof(Animator), typeof(Animation), typeof(AudioSource));
 		Component anim = model.AddComponent(kinds[n][1]);
+		death.character = model;
+		death.deadModel = new GameObject(names[n] + "Body");
+		death.deadModel.transform.SetParent(holder);
 		Set(controller, "animScript", anim);
 		GameObject mesh = Child(Child(model, "Rig"), "Skin", typeof(MeshRenderer));
 		mesh.GetComponent<MeshRenderer>().materials = new Material[2];
@@ -109,6 +112,7 @@ public static class Characters
 			blade.GetComponent<BoxCollider>().isTrigger = true;
 			GameObject trail = Child(weapon, "Trail");
 			trail.SetActive(false);
+			death.weapon = weapon;
 			Melee melee = weapon.AddComponent<Melee>();
 			melee.weapon = blade;
 			melee.trail = trail;
@@ -123,6 +127,7 @@ public static class Characters
 		PlayerHUD playerHud = hud.AddComponent<PlayerHUD>();
 		playerHud.DeathScript = death;
 		playerHud.health = health;
+		playerHud.firstbase = Child(hud, "Base");
 		Set(controller, "hudScript", playerHud);
 		return body;
 	}

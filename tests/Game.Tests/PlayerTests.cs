@@ -9,6 +9,7 @@ public class PlayerTests : WorldTest
 
 	public PlayerTests()
 	{
+		if (errors != null) System.IO.File.AppendAllText("/tmp/wt7all.txt", errors.ToString());
 		errors = new System.IO.StringWriter();
 		System.Console.SetError(errors);
 		Cutscene.started = true;
@@ -338,6 +339,146 @@ public class PlayerTests : WorldTest
 		SaveOptions.shake = false;
 		PlayerLoop.RunFrame();
 		Assert.Equal(rest, main.localPosition);
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+	}
+
+	[Fact]
+	public void HoldingTriangleOptsOutAndTheSeatCanBeTakenAgain()
+	{
+		Characters.LoadCamp(null);
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(3);
+		Key(KeyCode.Escape, 110);
+		PlayerLoop.RunFrames(2);
+		Assert.Null(Characters.Player(1));
+		Assert.True(MapChooser.player1Dead);
+		Assert.Equal(0, PlayerManager.playersactive);
+		Assert.True(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join").activeSelf);
+		Assert.NotNull(GameObject.Find("Player1body"));
+
+		Key(KeyCode.Space, 1);
+		Assert.NotNull(Characters.Player(1));
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+	}
+
+	[Fact]
+	public void NoJoinAwayFromCampOrAfterTheHerdTimeAndAtMostFourWithOneKeyboard()
+	{
+		Characters.LoadCamp(null);
+		MapManager.targetMap = 3;
+		Key(KeyCode.Space, 1);
+		Assert.Equal(0, PlayerManager.playersactive);
+		MapManager.targetMap = 0;
+		HerdSystem.started = true;
+		HerdSystem.time = 0;
+		Key(KeyCode.Space, 1);
+		Assert.Equal(0, PlayerManager.playersactive);
+		HerdSystem.time = 100;
+
+		Key(KeyCode.Space, 1);
+		Key(KeyCode.Space, 1);
+		Assert.Equal(1, PlayerManager.playersactive);
+		for (int i = 0; i < 4; i++)
+		{
+			InputDevice pad = new InputDevice("Pad" + i);
+			InputManager.AttachDevice(pad);
+			Pad(pad, InputControlType.Action2, 1);
+		}
+		Assert.Equal(4, PlayerManager.playersactive);
+		for (int n = 1; n <= 4; n++) Assert.NotNull(Characters.Player(n));
+		Assert.Null(Characters.Player(1).GetComponent<Players>().Actions.Device);
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+	}
+
+	[Fact]
+	public void TentOpensOnlyAfterTheTutorialStepAndTriangleClosesWithoutAChange()
+	{
+		TutorialQuest.objective = 10;
+		CharacterSelect.farmer = true;
+		Characters.LoadCamp(() => Characters.Home());
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(5);
+		Key(KeyCode.Q, 1);
+		PlayerLoop.RunFrames(2);
+		Assert.False(PlayerManager.p1SettingsBox);
+
+		TutorialQuest.objective = 40;
+		PlayerLoop.RunFrames(2);
+		Key(KeyCode.Q, 1);
+		PlayerLoop.RunFrames(2);
+		CharacterSelect cs = GameObject.Find("/Cameras/HUD CAM/HUD/Player1Settings").GetComponent<CharacterSelect>();
+		Key(KeyCode.A, 1);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(2, cs.chosen);
+		Key(KeyCode.Escape, 1);
+		PlayerLoop.RunFrames(2);
+		Assert.False(PlayerManager.p1SettingsBox);
+		Assert.Null(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Settings"));
+		Assert.Equal(1, PlayerManager.playerOne);
+		Assert.NotNull(Characters.Player(1).GetComponent<Survivor>());
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+	}
+
+	[Fact]
+	public void RightStickTurnsWithoutMovingAndTheEndStopsMoving()
+	{
+		Characters.LoadCamp(null);
+		InputDevice pad = new InputDevice("Pad");
+		InputManager.AttachDevice(pad);
+		Pad(pad, InputControlType.Action1, 1);
+		PlayerLoop.RunFrames(3);
+		Transform p1 = Characters.Player(1).transform;
+		Vector3 start = p1.position;
+		pad.SetControl(InputControlType.RightStickY, -1);
+		PlayerLoop.RunFrames(30);
+		pad.SetControl(InputControlType.RightStickY, 0);
+		Assert.True(Mathf.Abs(p1.eulerAngles.y) < 10 || Mathf.Abs(p1.eulerAngles.y - 360) < 10);
+		Assert.True(Vector3.Distance(start, p1.position) < 0.1f);
+
+		TheEnd.fin = true;
+		pad.SetControl(InputControlType.LeftStickX, 1);
+		PlayerLoop.RunFrames(30);
+		Assert.True(Vector3.Distance(start, p1.position) < 0.1f);
+		TheEnd.fin = false;
+		PlayerLoop.RunFrames(30);
+		Assert.True(p1.position.x > start.x + 0.5f);
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+	}
+
+	[Fact]
+	public void PauseRefusesToSaveBeforeTheTutorialEndsAndShowsTheControls()
+	{
+		PauseScreen ps = null;
+		Characters.LoadCamp(() => ps = PauseMenu());
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(3);
+		Key(KeyCode.Return, 1);
+		Key(KeyCode.S, 1);
+		Key(KeyCode.Space, 1);
+		Assert.True(ps.contbox.activeSelf);
+		Key(KeyCode.Space, 1);
+		Assert.False(ps.contbox.activeSelf);
+		Key(KeyCode.S, 1);
+		PlayerLoop.RunFrame();
+		Assert.Equal("grey", ps.save.GetComponent<Renderer>().material.name);
+		Key(KeyCode.Space, 1);
+		Assert.False(SaveLoadMenu.save);
+		Assert.True(PauseScreen.paused);
+		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
+	}
+
+	[Fact]
+	public void CameraGoesBackToTheCampTargetWithTwoPlayers()
+	{
+		Characters.LoadCamp(null);
+		Key(KeyCode.Return, 1);
+		InputDevice pad = new InputDevice("Pad");
+		InputManager.AttachDevice(pad);
+		Pad(pad, InputControlType.Action1, 1);
+		PlayerLoop.RunFrames(2);
+		SmoothFollow2D follow = GameObject.Find("/Cameras").GetComponent<SmoothFollow2D>();
+		Assert.Same(GameObject.Find("/Map/CameraTarget").transform, follow.target);
+		Assert.Equal(-30f, follow.distance);
 		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 	}
 }
