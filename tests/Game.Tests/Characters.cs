@@ -67,8 +67,10 @@ public static class Characters
 	}
 
 	// Character n as a prefab under holder: body with Rigidbody, collider, Players, its controller, Death and
-	// the Survivor table; the animation controller on "Model"; the survivor's Melee on "Weapon" with its
-	// "Blade" and "Trail"; the PlayerHUD with its health bar.
+	// the Survivor table; the animation controller on "Model" (Death's character) with the skinned "Rig/Skin";
+	// the dead body prefab; the survivor's Melee on "Weapon" with its "Blade", "Trail" and cooldown bar (the
+	// jock's Tackle there, which gives his speed); the sheriff's and counselor's "Aim"; the PlayerHUD with its
+	// health bar. The other weapons (Gun, Scythe, Bow, Bag) are left to the combat tests.
 	public static GameObject Character(int n, Transform holder)
 	{
 		GameObject body = new GameObject(names[n]);
@@ -121,6 +123,19 @@ public static class Characters
 			Set(controller, "weaponScript", melee);
 			Set(anim, "melee", melee);
 		}
+
+		if (controller is Jock)
+		{
+			GameObject weapon = Child(body, "Weapon");
+			GameObject tackle = Child(weapon, "Tackle", typeof(BoxCollider));
+			tackle.SetActive(false);
+			Tackle t = weapon.AddComponent<Tackle>();
+			t.tackle = tackle;
+			t.hud = Child(weapon, "Cooldown").AddComponent<TackleHUD>();
+			t.hud.coolBar = Child(t.hud.gameObject, "Bar", typeof(MeshRenderer));
+			Set(controller, "weaponScript", t);
+		}
+		Set(controller, "aim", Child(body, "Aim", typeof(MeshRenderer)).GetComponent<Renderer>());
 
 		GameObject hud = Child(body, "HUD");
 		GameObject health = Child(hud, "Health");

@@ -5,13 +5,9 @@ using Xunit;
 
 public class PlayerTests : WorldTest
 {
-	static System.IO.StringWriter errors;
-
+	// A continued game in the camp: the intro is over.
 	public PlayerTests()
 	{
-		if (errors != null) System.IO.File.AppendAllText("/tmp/wt7all.txt", errors.ToString());
-		errors = new System.IO.StringWriter();
-		System.Console.SetError(errors);
 		Cutscene.started = true;
 	}
 
@@ -34,15 +30,14 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void JoinWithKeyboardAndPadThenLeaveByDetaching()
 	{
-		PlayerManager pm = Characters.LoadCamp(null);
+		Characters.LoadCamp(null);
 		GameObject join1 = GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join");
-		Assert.NotNull(join1);
+		Assert.True(join1.activeSelf);
 		Key(KeyCode.Return, 1);
 		GameObject p1 = Characters.Player(1);
 		Assert.NotNull(p1);
 		Assert.NotNull(p1.GetComponent<Survivor>());
 		PlayerLoop.RunFrames(3);
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 		Assert.False(join1.activeSelf);
 		Assert.True(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Stats").activeSelf);
 
@@ -83,7 +78,6 @@ public class PlayerTests : WorldTest
 		Assert.Equal(1, Players.p1Skin);
 		Key(KeyCode.Space, 1);
 		PlayerLoop.RunFrames(3);
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 		Assert.False(PlayerManager.p1SettingsBox);
 		Assert.Equal(3, PlayerManager.playerOne);
 		GameObject p1 = Characters.Player(1);
@@ -101,7 +95,6 @@ public class PlayerTests : WorldTest
 		Vector3 start = p1.position;
 		Input.SetKey(KeyCode.D, true);
 		PlayerLoop.RunFrames(20);
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 		Assert.True(p1.position.x > start.x + 0.5f);
 		Assert.True(Mathf.Abs(p1.eulerAngles.y - 270) < 10);
 
@@ -119,8 +112,12 @@ public class PlayerTests : WorldTest
 	{
 		TutorialQuest.objective = 33;
 		GameObject big = null, zombie = null;
+		ResourceHud counts = null;
 		Characters.LoadCamp(() =>
 		{
+			counts = new GameObject("Counts").AddComponent<ResourceHud>();
+			foreach (System.Reflection.FieldInfo f in typeof(ResourceHud).GetFields())
+				if (f.FieldType == typeof(TextMesh)) f.SetValue(counts, Text(counts.gameObject, f.Name));
 			big = new GameObject("BigMap");
 			big.SetActive(false);
 			new GameObject("Map Toggle").AddComponent<Map>().map = big;
@@ -141,6 +138,13 @@ public class PlayerTests : WorldTest
 		death.health = 6;
 		PlayerLoop.RunFrame();
 		Assert.Equal(death.health * 1.5f / 12, bar.localScale.x, 3);
+		PlayerResources.player1resource = 7;
+		PlayerResources.player1rawfood = 3;
+		PlayerResources.player1maxbullet = 12;
+		PlayerLoop.RunFrame();
+		Assert.Equal("7", counts.p1Resource.text);
+		Assert.Equal("3", counts.p1Food.text);
+		Assert.Equal("/12", counts.p1Bullets.text);
 
 		Input.SetKey(KeyCode.Tab, true);
 		PlayerLoop.RunFrames(2);
@@ -155,7 +159,6 @@ public class PlayerTests : WorldTest
 		Object.Destroy(zombie);
 		PlayerLoop.RunFrames(2);
 		Assert.Null(GameObject.Find("MiniZombie/ZombieIcon(Clone)"));
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 	}
 
 	static PauseScreen PauseMenu()
@@ -247,7 +250,6 @@ public class PlayerTests : WorldTest
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 		Key(KeyCode.Escape, 1);
 		PlayerLoop.RunFrame();
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
 		Assert.False(PauseScreen.paused);
 		Assert.True(SaveOptions.shake);
@@ -272,7 +274,6 @@ public class PlayerTests : WorldTest
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 		pad.SetControl(InputControlType.Options, 1);
 		PlayerLoop.RunFrames(2);
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal(0f, Car.gas);
 		Assert.Equal(0f, Game.time);
@@ -339,7 +340,6 @@ public class PlayerTests : WorldTest
 		SaveOptions.shake = false;
 		PlayerLoop.RunFrame();
 		Assert.Equal(rest, main.localPosition);
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 	}
 
 	[Fact]
@@ -358,7 +358,6 @@ public class PlayerTests : WorldTest
 
 		Key(KeyCode.Space, 1);
 		Assert.NotNull(Characters.Player(1));
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 	}
 
 	[Fact]
@@ -387,7 +386,6 @@ public class PlayerTests : WorldTest
 		Assert.Equal(4, PlayerManager.playersactive);
 		for (int n = 1; n <= 4; n++) Assert.NotNull(Characters.Player(n));
 		Assert.Null(Characters.Player(1).GetComponent<Players>().Actions.Device);
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 	}
 
 	[Fact]
@@ -416,7 +414,6 @@ public class PlayerTests : WorldTest
 		Assert.Null(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Settings"));
 		Assert.Equal(1, PlayerManager.playerOne);
 		Assert.NotNull(Characters.Player(1).GetComponent<Survivor>());
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 	}
 
 	[Fact]
@@ -442,7 +439,6 @@ public class PlayerTests : WorldTest
 		TheEnd.fin = false;
 		PlayerLoop.RunFrames(30);
 		Assert.True(p1.position.x > start.x + 0.5f);
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 	}
 
 	[Fact]
@@ -464,7 +460,6 @@ public class PlayerTests : WorldTest
 		Key(KeyCode.Space, 1);
 		Assert.False(SaveLoadMenu.save);
 		Assert.True(PauseScreen.paused);
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 	}
 
 	[Fact]
@@ -479,6 +474,5 @@ public class PlayerTests : WorldTest
 		SmoothFollow2D follow = GameObject.Find("/Cameras").GetComponent<SmoothFollow2D>();
 		Assert.Same(GameObject.Find("/Map/CameraTarget").transform, follow.target);
 		Assert.Equal(-30f, follow.distance);
-		System.IO.File.WriteAllText("/tmp/wt7err.txt", errors.ToString());
 	}
 }
