@@ -318,6 +318,11 @@ public class PlayerTests : WorldTest
 		PlayerLoop.RunFrame();
 		Assert.Equal(-32f, follow.distance);
 		Car.driver = 0;
+		HerdSystem.time = 10;
+		PlayerLoop.RunFrame();
+		Assert.Equal(-30f, follow.distance);
+		Assert.Equal(-10f, follow.height);
+		HerdSystem.time = 100;
 		CameraPan.zoom = true;
 		PlayerLoop.RunFrame();
 		Assert.Same(cameras.GetComponent<CameraPan>().zoomtarget, follow.target);
@@ -474,5 +479,54 @@ public class PlayerTests : WorldTest
 		SmoothFollow2D follow = GameObject.Find("/Cameras").GetComponent<SmoothFollow2D>();
 		Assert.Same(GameObject.Find("/Map/CameraTarget").transform, follow.target);
 		Assert.Equal(-30f, follow.distance);
+	}
+
+	[Fact]
+	public void MouseTurnsThePlayerAsTheStickDoes()
+	{
+		Characters.LoadCamp(null);
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(3);
+		Transform p1 = Characters.Player(1).transform;
+		GameObject.Find("/Cameras/Main Camera").tag = "Untagged";
+		GameObject top = new GameObject("Top", typeof(Camera));
+		top.tag = "MainCamera";
+		top.transform.position = p1.position + new Vector3(0, 20, 0);
+		top.transform.rotation = Quaternion.Euler(90, 0, 0);
+		Vector3 start = p1.position;
+		Input.SetMousePosition(new Vector3(1900, 540, 0));
+		Input.SetAxis("Mouse X", 1);
+		PlayerLoop.RunFrames(3);
+		Assert.True(Mathf.Abs(p1.eulerAngles.y - 270) < 1);
+		Input.SetMousePosition(new Vector3(960, 1000, 0));
+		PlayerLoop.RunFrames(3);
+		Assert.True(Mathf.Abs(p1.eulerAngles.y - 180) < 1);
+		Assert.True(Vector3.Distance(start, p1.position) < 0.1f);
+	}
+
+	[Fact]
+	public void MapShowsOnlyWhileTabIsHeldBeforeTheTutorialStepAndNotWhilePaused()
+	{
+		TutorialQuest.objective = 20;
+		GameObject big = null;
+		Characters.LoadCamp(() =>
+		{
+			big = new GameObject("BigMap");
+			big.SetActive(false);
+			new GameObject("Map Toggle").AddComponent<Map>().map = big;
+		});
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(3);
+		Input.SetKey(KeyCode.Tab, true);
+		PlayerLoop.RunFrames(2);
+		Assert.True(big.activeSelf);
+		Input.SetKey(KeyCode.Tab, false);
+		PlayerLoop.RunFrames(2);
+		Assert.False(big.activeSelf);
+		Assert.False(Map.started);
+		PauseScreen.paused = true;
+		Input.SetKey(KeyCode.Tab, true);
+		PlayerLoop.RunFrames(2);
+		Assert.False(big.activeSelf);
 	}
 }
