@@ -234,13 +234,15 @@ public static class Characters
 		return s;
 	}
 
-	// Loads scene 2 as the camp, with what extra adds to it, and runs its first frame.
+	// Loads scene 2 as the camp, with what extra adds to it, and runs its first frame. Scene 2 is left empty
+	// for whatever loads it later (scene builders outlive a test).
 	public static PlayerManager LoadCamp(Action extra)
 	{
 		PlayerManager pm = null;
 		SceneManager.RegisterScene(2, () => { pm = Camp(); if (extra != null) extra(); });
 		SceneManager.LoadScene(2);
 		PlayerLoop.RunFrame();
+		SceneManager.RegisterScene(2, () => { });
 		return pm;
 	}
 
