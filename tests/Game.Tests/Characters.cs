@@ -70,7 +70,8 @@ public static class Characters
 	// the Survivor table; the animation controller on "Model" (Death's character) with the skinned "Rig/Skin";
 	// the dead body prefab; the survivor's Melee on "Weapon" with its "Blade", "Trail" and cooldown bar (the
 	// jock's Tackle there, which gives his speed); the sheriff's and counselor's "Aim"; the PlayerHUD with its
-	// health bar. The other weapons (Gun, Scythe, Bow, Bag) are left to the combat tests.
+	// health bar; the PlayerMM with its minimap icon. The other weapons (Gun, Scythe, Bow, Bag) are left to the
+	// combat tests.
 	public static GameObject Character(int n, Transform holder)
 	{
 		GameObject body = new GameObject(names[n]);
@@ -144,6 +145,10 @@ public static class Characters
 		playerHud.health = health;
 		playerHud.firstbase = Child(hud, "Base");
 		Set(controller, "hudScript", playerHud);
+
+		GameObject icon = new GameObject(names[n] + "Icon", typeof(SpriteRenderer), typeof(MiniMapPlayer));
+		icon.transform.SetParent(holder);
+		body.AddComponent<PlayerMM>().minimap = icon;
 		return body;
 	}
 

@@ -154,6 +154,10 @@ public class PlayerTests : WorldTest
 		PlayerLoop.RunFrames(2);
 		Assert.False(big.activeSelf);
 
+		Transform p1 = Characters.Player(1).transform;
+		Transform picon = GameObject.Find("/Map/SurvivorIcon(Clone)").transform;
+		Assert.Equal(p1.position.x.Remap(-103, 398, -0.672f, 0.672f), picon.localPosition.x, 4);
+		Assert.Equal(p1.position.z.Remap(-296.5f, 88.5f, -0.5f, 0.5f), picon.localPosition.y, 4);
 		GameObject zicon = GameObject.Find("MiniZombie/ZombieIcon(Clone)");
 		Assert.Equal(0, zicon.transform.localPosition.x, 3);
 		Object.Destroy(zombie);
