@@ -159,4 +159,237 @@ public class SurvivorTests : WorldTest
 		Assert.True(body == null);
 		Assert.Equal(1, SurvivorScene.Count("Zombie(Clone)"));
 	}
+
+	[Fact]
+	public void J29_FarmerQuestClearsTheDeadFixesTheFenceHarvestsAndGoesHome()
+	{
+		MapManager.currentMap = MapManager.targetMap = 7;
+		NPCController2 npc = null;
+		GameObject fence = null;
+		GameObject[] cobs = new GameObject[18 * 4];
+		PlayerLoop.Build(() =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			npc = SurvivorScene.Npc("Farmer", 2, new Vector3(30, 1, 0));
+			FarmerQuest quest = npc.gameObject.AddComponent<FarmerQuest>();
+			quest.text = SurvivorScene.Text(npc);
+			quest.hole = SurvivorScene.Prefab("Hole");
+			for (int i = 0; i < 12; i++) SurvivorScene.Child(quest.hole, "Zombie", typeof(FarmerObjectives)).GetComponent<FarmerObjectives>().zombie = true;
+			quest.randomspots = new Transform[] { new GameObject("Spot").transform };
+			GameObject line = new GameObject("FenceLine", typeof(BoxCollider), typeof(FarmerObjectives));
+			line.transform.position = new Vector3(30, 1, 10);
+			line.GetComponent<BoxCollider>().isTrigger = true;
+			line.GetComponent<FarmerObjectives>().fence = true;
+			fence = SurvivorScene.Prefab("Wood_Fence_Build", typeof(BoxCollider), typeof(Rigidbody));
+			for (int i = 0; i < 18; i++)
+			{
+				GameObject plant = new GameObject("Corn", typeof(Corn), typeof(FarmerObjectives));
+				plant.GetComponent<FarmerObjectives>().harvest = true;
+				Corn corn = plant.GetComponent<Corn>();
+				corn.corn1 = cobs[i * 4] = SurvivorScene.Child(plant, "Cob");
+				corn.corn2 = cobs[i * 4 + 1] = SurvivorScene.Child(plant, "Cob");
+				corn.corn3 = cobs[i * 4 + 2] = SurvivorScene.Child(plant, "Cob");
+				corn.corn4 = cobs[i * 4 + 3] = SurvivorScene.Child(plant, "Cob");
+			}
+		});
+		TextMesh text = SurvivorScene.Text(npc);
+		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
+		Assert.Equal("Clear the dead!\n12/12", text.text);
+		Transform hole = GameObject.Find("Hole(Clone)").transform;
+		Assert.Equal(12, hole.childCount);
+		GameObject[] zombies = new GameObject[12];
+		for (int i = 0; i < 12; i++) zombies[i] = hole.GetChild(i).gameObject;
+		for (int i = 0; i < 5; i++) UnityEngine.Object.Destroy(zombies[i]);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Clear the dead!\n7/12", text.text);
+		for (int i = 5; i < 12; i++) UnityEngine.Object.Destroy(zombies[i]);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Fix My Fence!", text.text);
+
+		UnityEngine.Object.Instantiate(fence, new Vector3(30, 1, 10), Quaternion.identity);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal("Harvest my crops!", text.text);
+		for (int i = 0; i < cobs.Length - 1; i++) UnityEngine.Object.Destroy(cobs[i]);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal("Harvest my crops!", text.text);
+		UnityEngine.Object.Destroy(cobs[cobs.Length - 1]);
+		PlayerLoop.RunFrames(4);
+		Assert.Equal("Take me\nTo Your Camp!", text.text);
+		Assert.True(npc.complete);
+		Escort(npc);
+		Assert.True(CharacterSelect.farmer);
+	}
+
+	[Fact]
+	public void J30_SheriffQuestFindsThePartnerADonutBuildsATowerAndGoesHome()
+	{
+		MapManager.currentMap = MapManager.targetMap = 9;
+		NPCController2 npc = null;
+		GameObject tower = null;
+		PlayerLoop.Build(() =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			npc = SurvivorScene.Npc("Sheriff", 1, new Vector3(30, 1, 0));
+			SheriffQuest quest = npc.gameObject.AddComponent<SheriffQuest>();
+			quest.text = SurvivorScene.Text(npc);
+			quest.partner = SurvivorScene.Prefab("Partner");
+			GameObject badge = SurvivorScene.Child(quest.partner, "Badge", typeof(SphereCollider), typeof(Pickup), typeof(SheriffObjectives));
+			badge.GetComponent<SphereCollider>().isTrigger = true;
+			badge.GetComponent<Pickup>().timed = false;
+			badge.GetComponent<SheriffObjectives>().badge = true;
+			GameObject spot = new GameObject("Spot");
+			spot.transform.position = new Vector3(30, 1, 20);
+			quest.randomspots = new Transform[] { spot.transform };
+			GameObject donut = SurvivorScene.Pickup("Donut", new Vector3(10, 1, 20));
+			SheriffObjectives d = donut.AddComponent<SheriffObjectives>();
+			d.donut = true;
+			d.arrow = SurvivorScene.Child(donut, "Arrow");
+			tower = SurvivorScene.Prefab("Tower", typeof(SheriffObjectives));
+			tower.GetComponent<SheriffObjectives>().tower = true;
+		});
+		TextMesh text = SurvivorScene.Text(npc);
+		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
+		Assert.Equal("Help Find\nmy partner!", text.text);
+		Assert.Equal(new Vector3(30, 1, 20), GameObject.Find("Partner(Clone)").transform.position);
+		SurvivorScene.Walk(player, new Vector3(30, 1, 20));
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Find a donut!", text.text);
+		SurvivorScene.Walk(player, new Vector3(10, 1, 20));
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Build a tower!", text.text);
+		UnityEngine.Object.Instantiate(tower, new Vector3(15, 1, 15), Quaternion.identity);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Take me\nTo Your Camp!", text.text);
+		Escort(npc);
+		Assert.True(CharacterSelect.sheriff);
+	}
+
+	[Fact]
+	public void J31_CounselorQuestGathersWoodAMushroomSavesTheKidsAndGoesHome()
+	{
+		MapManager.currentMap = MapManager.targetMap = 11;
+		NPCController2 npc = null;
+		GameObject wood = null, buskids = null;
+		PlayerLoop.Build(() =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			npc = SurvivorScene.Npc("Counselor", 3, new Vector3(30, 1, 0));
+			CounselorQuest quest = npc.gameObject.AddComponent<CounselorQuest>();
+			quest.text = SurvivorScene.Text(npc);
+			quest.kidsobj = SurvivorScene.Prefab("Kids");
+			for (int i = 0; i < 3; i++) SurvivorScene.Child(quest.kidsobj, "Kid", typeof(CounselorObjectives)).GetComponent<CounselorObjectives>().kid = true;
+			buskids = quest.buskids = new GameObject("BusKids");
+			quest.kidspos = new GameObject("KidsPos").transform;
+			quest.kidspos.position = new Vector3(60, 1, 0);
+			wood = new GameObject("Wood", typeof(Rigidbody), typeof(BoxCollider), typeof(WorldResources));
+			wood.transform.position = new Vector3(30, 1, 10);
+			wood.GetComponent<WorldResources>().wood = true;
+			wood.GetComponent<WorldResources>().timed = false;
+			GameObject mushroom = SurvivorScene.Pickup("Mushroom", new Vector3(10, 1, 10));
+			CounselorObjectives m = mushroom.AddComponent<CounselorObjectives>();
+			m.mushroom = true;
+			m.arrow = SurvivorScene.Child(mushroom, "Arrow");
+		});
+		TextMesh text = SurvivorScene.Text(npc);
+		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
+		Assert.Equal("Gather wood!", text.text);
+		SurvivorScene.Walk(player, wood.transform.position);
+		PlayerLoop.RunFrames(2);
+		Assert.True(wood == null);
+		Assert.Equal("Gather Mushroom!", text.text);
+		SurvivorScene.Walk(player, new Vector3(10, 1, 10));
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Save The Kids!", text.text);
+		Assert.True(buskids == null);
+		GameObject kids = GameObject.Find("Kids(Clone)");
+		Assert.Equal(new Vector3(60, 1, 0), kids.transform.position);
+
+		// The kids are led into the camp, where they are taken in.
+		kids.transform.position = new Vector3(0, 1, 5);
+		UnityEngine.Object.Destroy(kids);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Take me\nTo Your Camp!", text.text);
+		Assert.True(CounselorQuest.allsaved);
+		Escort(npc);
+		Assert.True(CharacterSelect.counselor);
+	}
+
+	[Fact]
+	public void J32_DrunkQuestGathersGasFindsPizzaSmashesBottlesAndGoesHome()
+	{
+		MapManager.currentMap = MapManager.targetMap = 13;
+		TutorialQuest.objective = 31;
+		NPCController2 npc = null;
+		GameObject attack = null;
+		PlayerLoop.Build(() =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			npc = SurvivorScene.Npc("Drunk", 4, new Vector3(30, 1, 0));
+			DrunkQuest quest = npc.gameObject.AddComponent<DrunkQuest>();
+			quest.text = SurvivorScene.Text(npc);
+			quest.fire = SurvivorScene.Prefab("Fire");
+			quest.firepos = new GameObject("FirePos").transform;
+			quest.bottlesobjs = SurvivorScene.Prefab("Bottles");
+			for (int i = 0; i < 40; i++)
+			{
+				GameObject b = SurvivorScene.Child(quest.bottlesobjs, "Bottle", typeof(BoxCollider), typeof(Renderer), typeof(BottleShatter), typeof(DrunkObjectives));
+				b.GetComponent<BoxCollider>().isTrigger = true;
+				b.GetComponent<DrunkObjectives>().bottles = true;
+				BottleShatter shatter = b.GetComponent<BottleShatter>();
+				shatter.bottle = b;
+				shatter.bottlerend = b.GetComponent<Renderer>();
+				shatter.glass = SurvivorScene.Child(b, "Glass");
+				shatter.glass.SetActive(false);
+			}
+			quest.bottlepos = new GameObject("BottlePos").transform;
+			quest.bottlepos.position = new Vector3(0, 1, 40);
+
+			GameObject car = new GameObject("StreetCar", typeof(Rigidbody), typeof(BoxCollider), typeof(StreetCar));
+			car.transform.position = new Vector3(30, 1, 10);
+			car.GetComponent<BoxCollider>().isTrigger = true;
+			car.GetComponent<BoxCollider>().size = new Vector3(3, 1, 3);
+			StreetCar sc = car.GetComponent<StreetCar>();
+			sc.mat = new Material[] { new Material() };
+			sc.rend = new Renderer[0];
+			sc.needle = SurvivorScene.Child(car, "Needle");
+			sc.options = SurvivorScene.Child(car, "Options");
+			sc.options.SetActive(false);
+
+			GameObject pizza = new GameObject("PizzaBox", typeof(Rigidbody), typeof(BoxCollider), typeof(PizzaBox), typeof(DrunkObjectives));
+			pizza.transform.position = new Vector3(10, 1, 10);
+			pizza.GetComponent<DrunkObjectives>().pizza = true;
+			pizza.GetComponent<DrunkObjectives>().arrow = SurvivorScene.Child(pizza, "Arrow");
+			attack = SurvivorScene.Prefab("Swing", typeof(BoxCollider), typeof(Rigidbody));
+			attack.tag = "Attack_Medium";
+			attack.GetComponent<Rigidbody>().isKinematic = true;
+		});
+		TextMesh text = SurvivorScene.Text(npc);
+		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
+		Assert.Equal("Gather some Gas!", text.text);
+		SurvivorScene.Walk(player, new Vector3(30, 1, 8));
+		Players.p1Square = true;
+		PlayerLoop.RunFrames(2);
+		Players.p1Square = false;
+		PlayerLoop.RunFrames(2);
+		Assert.True(Car.gas > 0);
+		Assert.Equal(1, SurvivorScene.Count("Fire(Clone)"));
+		Assert.Equal("Find Pizza!", text.text);
+
+		SurvivorScene.Walk(player, new Vector3(10, 1, 8));
+		GameObject swing = UnityEngine.Object.Instantiate(attack, new Vector3(10, 1, 9.5f), Quaternion.identity);
+		PlayerLoop.RunFrames(3);
+		UnityEngine.Object.Destroy(swing);
+		Assert.Equal("Smash bottles!", text.text);
+		Assert.Equal(40, SurvivorScene.Count("Bottle"));
+
+		swing = UnityEngine.Object.Instantiate(attack, new Vector3(0, 1, 40), Quaternion.identity);
+		PlayerLoop.RunFrames(3);
+		UnityEngine.Object.Destroy(swing);
+		Assert.Equal("Smash bottles!", text.text);
+		PlayerLoop.RunFrames(50);
+		Assert.Equal(0, SurvivorScene.Count("Bottle"));
+		Assert.Equal("Take me\nTo Your Camp!", text.text);
+		Escort(npc);
+		Assert.True(CharacterSelect.drunk);
+	}
 }
