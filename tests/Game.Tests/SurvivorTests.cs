@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The objects the survivors' scripts use, built with the game's own components: a player's body, a survivor
@@ -66,6 +67,44 @@ static class SurvivorScene
 		npc.dialog = Child(go, "Dialog", typeof(TextMesh));
 		npc.dialog.SetActive(false);
 		return npc;
+	}
+
+	// A survivor with no task, who only asks to be taken to the camp.
+	public static NPCController2 NoQuestNpc(string name, int character, Vector3 at)
+	{
+		NPCController2 npc = Npc(name, character, at);
+		NoQuest q = npc.gameObject.AddComponent<NoQuest>();
+		q.notrandom = true;
+		q.text = Text(npc);
+		return npc;
+	}
+
+	// A simple follower (jock, housewife) that calls for help and says "let's go".
+	public static NPCController Follower(string name, int map, Vector3 at, Type collect)
+	{
+		GameObject go = new GameObject(name, typeof(Rigidbody), typeof(SphereCollider), typeof(NPCController), collect);
+		go.transform.position = at;
+		go.GetComponent<SphereCollider>().isTrigger = true;
+		go.GetComponent<SphereCollider>().radius = 3;
+		NPCController npc = go.GetComponent<NPCController>();
+		npc.npcSpeed = 20;
+		npc.minDist = 2;
+		npc.map = map;
+		npc.help = Prefab("Help");
+		npc.letsgo = Prefab("LetsGo");
+		go.GetComponent(collect).GetType().GetField("saved").SetValue(go.GetComponent(collect), Prefab("Saved"));
+		return npc;
+	}
+
+	// A melee swing that hits what it touches.
+	public static GameObject Swing(Vector3 at)
+	{
+		GameObject go = new GameObject("Swing", typeof(BoxCollider), typeof(Rigidbody));
+		go.tag = "Attack_Medium";
+		go.GetComponent<Rigidbody>().isKinematic = true;
+		go.transform.position = at;
+		UnityEngine.Object.Destroy(go, 0.1f);
+		return go;
 	}
 
 	public static TextMesh Text(NPCController2 npc) { return npc.dialog.GetComponent<TextMesh>(); }
@@ -391,5 +430,130 @@ public class SurvivorTests : WorldTest
 		Assert.Equal("Take me\nTo Your Camp!", text.text);
 		Escort(npc);
 		Assert.True(CharacterSelect.drunk);
+	}
+
+	[Fact]
+	public void J33_JockNurseAndGravediggerAreRescuedOnce()
+	{
+		CharacterSelect.housewife = true;
+		MapManager.currentMap = MapManager.targetMap = 12;
+		NPCController jock = null, housewife = null;
+		PlayerLoop.Build(() =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			jock = SurvivorScene.Follower("Jock", 12, new Vector3(30, 1, 0), typeof(CollectJock));
+			housewife = SurvivorScene.Follower("Housewife", 12, new Vector3(-30, 1, 0), typeof(CollectHousewife));
+		});
+		PlayerLoop.RunFrames(60);
+		Assert.True(housewife == null);
+		Assert.Equal(1, SurvivorScene.Count("Help(Clone)"));
+		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
+		Assert.Equal(1, SurvivorScene.Count("LetsGo(Clone)"));
+		SurvivorScene.Walk(player, new Vector3(20, 1, 0));
+		Assert.True(jock.transform.position.x < 29);
+		MapManager.currentMap = 0;
+		PlayerLoop.RunFrames(2);
+		Assert.True(jock == null);
+		Assert.True(CharacterSelect.jock);
+		Assert.Equal(1, SurvivorScene.Count("Saved(Clone)"));
+
+		// The nurse, placed once in the hospital: the first rescue saves her, the rescue in the camp unlocks her.
+		NPCController2 nurse = null, copy = null;
+		SceneManager.RegisterScene(5, () =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			nurse = SurvivorScene.NoQuestNpc("Nurse", 7, new Vector3(30, 1, 0));
+			copy = SurvivorScene.NoQuestNpc("Nurse", 7, new Vector3(-30, 1, 0));
+		});
+		SceneManager.RegisterScene(2, () =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			nurse = SurvivorScene.NoQuestNpc("Nurse", 7, new Vector3(30, 1, 0));
+		});
+		MapManager.currentMap = MapManager.targetMap = 88;
+		SceneManager.LoadScene(5);
+		PlayerLoop.RunFrames(2);
+		Assert.True(copy == null);
+		Escort(nurse);
+		Assert.True(NPCController2.savednurse);
+		Assert.False(CharacterSelect.nurse);
+		SceneManager.LoadScene(2);
+		PlayerLoop.RunFrames(2);
+		Escort(nurse);
+		Assert.True(CharacterSelect.nurse);
+
+		// The gravedigger's coffin is placed once; breaking it lets him out.
+		GameObject second = null;
+		SceneManager.RegisterScene(4, () =>
+		{
+			GameObject digger = SurvivorScene.NoQuestNpc("Gravedigger", 9, Vector3.zero).gameObject;
+			GameObject holder = new GameObject("Prefabs");
+			holder.SetActive(false);
+			digger.transform.parent = holder.transform;
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject grave = new GameObject("Grave");
+				grave.transform.position = new Vector3(10 + 20 * i, 1, 0);
+				GameObject coffin = SurvivorScene.Child(grave, "Coffin", typeof(BoxCollider), typeof(Coffin));
+				coffin.GetComponent<Coffin>().obj = digger;
+				second = grave;
+			}
+		});
+		SceneManager.LoadScene(4);
+		PlayerLoop.RunFrames(2);
+		Assert.True(second == null);
+		SurvivorScene.Swing(new Vector3(10, 1, 0));
+		PlayerLoop.RunFrames(3);
+		Assert.True(GameObject.Find("Coffin") == null);
+		NPCController2 gravedigger = UnityEngine.Object.FindObjectOfType<NPCController2>();
+		Assert.Equal(9, gravedigger.character);
+		Assert.Equal(new Vector3(10, 1.25f, -3), gravedigger.transform.position);
+		Assert.Equal("Grave", gravedigger.transform.parent.name);
+		Assert.True(NPCController2.diggerplaced);
+	}
+
+	[Fact]
+	public void J40_FriendlyNpcAndTowerNpcShootZombiesInRange()
+	{
+		MapManager.currentMap = MapManager.targetMap = 5;
+		NPCController2 npc = null;
+		TowerNPC guard = null;
+		GameObject zombie = null;
+		PlayerLoop.Build(() =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			npc = SurvivorScene.NoQuestNpc("Sheriff", 1, new Vector3(30, 1, 0));
+			GameObject tower = new GameObject("Tower");
+			GameObject g = new GameObject("TowerNPC", typeof(SphereCollider), typeof(SurvivorAnim), typeof(TowerNPC));
+			g.transform.position = new Vector3(60, 1, 0);
+			g.GetComponent<SphereCollider>().isTrigger = true;
+			guard = g.GetComponent<TowerNPC>();
+			guard.tower = tower;
+			guard.cooldown = 0.5f;
+			guard.detectDistance = 8;
+			guard.anim = g.GetComponent<SurvivorAnim>();
+			guard.gun = SurvivorScene.Child(g, "Gun");
+			guard.bullet = SurvivorScene.Prefab("TowerBullet");
+			guard.sound = SurvivorScene.Prefab("Shot");
+			guard.flash = SurvivorScene.Prefab("Flash");
+			zombie = new GameObject("Zombie", typeof(Rigidbody), typeof(BoxCollider));
+			zombie.tag = "Zombie";
+			zombie.transform.position = new Vector3(30, 1, 30);
+		});
+		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
+		SurvivorScene.Walk(player, new Vector3(27, 1, 10));
+		Assert.True(npc.transform.position.z > 7);
+		Assert.Equal(0, SurvivorScene.Count("Bullet(Clone)"));
+
+		SurvivorScene.Walk(zombie, new Vector3(29, 1, 11));
+		PlayerLoop.RunFrames(60);
+		Assert.Same(zombie, npc.targetZombie);
+		Assert.True(SurvivorScene.Count("Bullet(Clone)") >= 2);
+		Assert.Equal(0, SurvivorScene.Count("TowerBullet(Clone)"));
+
+		SurvivorScene.Walk(zombie, new Vector3(55, 1, 0));
+		PlayerLoop.RunFrames(60);
+		Assert.Same(zombie, guard.target);
+		Assert.True(SurvivorScene.Count("TowerBullet(Clone)") >= 2);
 	}
 }
