@@ -556,4 +556,74 @@ public class SurvivorTests : WorldTest
 		Assert.Same(zombie, guard.target);
 		Assert.True(SurvivorScene.Count("TowerBullet(Clone)") >= 2);
 	}
+
+	[Fact]
+	public void J40_ShopKeeperAndTutorialGuideWalkTheirNodesAndStopForThePlayer()
+	{
+		ShopKeeperController keeper = null;
+		TutorialNPC guide = null;
+		GameObject[] nodes = new GameObject[3], path = new GameObject[8];
+		PlayerLoop.Build(() =>
+		{
+			new GameObject("Cameras", typeof(CameraPan)).GetComponent<CameraPan>().enabled = false;
+			player = SurvivorScene.Player(new Vector3(42, 1, 10));
+			GameObject k = new GameObject("ShopKeeper", typeof(SphereCollider), typeof(Animation), typeof(ShopkeeperAnim), typeof(ShopKeeperController));
+			k.transform.position = new Vector3(30, 1, 0);
+			k.GetComponent<SphereCollider>().isTrigger = true;
+			k.GetComponent<SphereCollider>().radius = 3;
+			keeper = k.GetComponent<ShopKeeperController>();
+			keeper.speed = 5;
+			for (int i = 0; i < 3; i++) nodes[i] = new GameObject("Node");
+			nodes[0].transform.position = new Vector3(40, 1, 0);
+			nodes[1].transform.position = new Vector3(40, 1, 10);
+			nodes[2].transform.position = new Vector3(30, 1, 10);
+			keeper.Nodes = nodes;
+			keeper.bone = SurvivorScene.Prefab("Bone");
+			keeper.boneSpots = new GameObject[] { new GameObject("BoneSpot") };
+			keeper.anim = k.GetComponent<ShopkeeperAnim>();
+			keeper.dialog = SurvivorScene.Child(k, "Dialog");
+			keeper.items = SurvivorScene.Child(k, "Items");
+			keeper.dialog.SetActive(false);
+			keeper.items.SetActive(false);
+
+			GameObject g = new GameObject("MountainMan", typeof(SphereCollider), typeof(SurvivorAnim), typeof(TutorialNPC));
+			g.transform.position = new Vector3(0, 1, -20);
+			g.GetComponent<SphereCollider>().isTrigger = true;
+			guide = g.GetComponent<TutorialNPC>();
+			guide.speed = 5;
+			guide.col = g.GetComponent<SphereCollider>();
+			guide.anim = g.GetComponent<SurvivorAnim>();
+			guide.dialog = SurvivorScene.Child(g, "Dialog");
+			guide.dialog.SetActive(false);
+			for (int i = 0; i < 8; i++)
+			{
+				path[i] = new GameObject("Node");
+				path[i].transform.position = new Vector3(1.5f * (i + 1), 1, -20);
+			}
+			guide.Nodes = path;
+		});
+		Animation walk = keeper.GetComponent<Animation>();
+		Assert.True(RunUntil(() => Vector3.Distance(keeper.transform.position, nodes[0].transform.position) < 1.5f, 300));
+		Assert.Equal("walk", walk.playing);
+		Assert.False(keeper.items.activeSelf);
+		Assert.Equal(1, SurvivorScene.Count("Bone(Clone)"));
+		Assert.True(RunUntil(() => keeper.items.activeSelf, 300));
+		Vector3 stop = keeper.transform.position;
+		PlayerLoop.RunFrames(20);
+		Assert.Equal(stop, keeper.transform.position);
+		Assert.True(keeper.dialog.activeSelf);
+		Assert.True(CameraPan.zoom);
+		Assert.Equal("idle", walk.playing);
+		SurvivorScene.Walk(player, new Vector3(42, 1, 30));
+		PlayerLoop.RunFrames(5);
+		Assert.False(keeper.items.activeSelf);
+		Assert.Equal("walk", walk.playing);
+
+		Assert.Equal(0, TutorialQuest.objective);
+		SurvivorScene.Walk(player, new Vector3(-2, 1, -20));
+		Assert.True(guide.dialog.activeSelf);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 5, 300));
+		Assert.True(Cutscene.started);
+		Assert.True(Vector3.Distance(guide.transform.position, path[7].transform.position) <= 2);
+	}
 }
