@@ -626,4 +626,106 @@ public class SurvivorTests : WorldTest
 		Assert.True(Cutscene.started);
 		Assert.True(Vector3.Distance(guide.transform.position, path[7].transform.position) <= 2);
 	}
+
+	[Fact]
+	public void FollowersShareThePlayerLoseHimWhenHeRunsOffOrDiesAndLeaveOnceUnlocked()
+	{
+		MapManager.currentMap = MapManager.targetMap = 5;
+		NPCController2 drunk = null, hermit = null, calm = null;
+		PlayerLoop.Build(() =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			drunk = SurvivorScene.NoQuestNpc("Drunk", 4, new Vector3(30, 1, 0));
+			hermit = SurvivorScene.NoQuestNpc("MountainMan", 10, new Vector3(30, 1, 8));
+			calm = SurvivorScene.NoQuestNpc("GrimKey", 11, new Vector3(30, 1, -8));
+			calm.dontshoot = true;
+		});
+		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
+		SurvivorScene.Walk(player, new Vector3(27, 1, 8));
+		Assert.Same(player, drunk.targetPlayer);
+		Assert.True(NPCController2.active);
+		Assert.Null(hermit.targetPlayer);
+
+		player.transform.position = new Vector3(27, 1, 30);
+		PlayerLoop.RunFrames(2);
+		Assert.Null(drunk.targetPlayer);
+		Assert.False(NPCController2.active);
+		CharacterSelect.drunk = true;
+		PlayerLoop.RunFrames(2);
+		Assert.True(drunk == null);
+
+		SurvivorScene.Walk(player, new Vector3(27, 1, -8));
+		Assert.Same(player, calm.targetPlayer);
+		MapChooser.player1Dead = true;
+		MapManager.targetMap = 0;
+		PlayerLoop.RunFrames(100);
+		Assert.Null(calm.targetPlayer);
+		Assert.False(calm.home);
+		Assert.False(CharacterSelect.grimkey);
+	}
+
+	[Fact]
+	public void KidsLostOutsideTheCampFailTheCallAndTheGirlScoutNeedsAllThree()
+	{
+		MapManager.currentMap = MapManager.targetMap = 11;
+		CounselorQuest.objective = 3;
+		CounselorQuest.started = true;
+		CounselorQuest.failed = true;
+		NPCController2 counselor = null, scout = null;
+		PlayerLoop.Build(() =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			counselor = SurvivorScene.Npc("Counselor", 3, new Vector3(30, 1, 0));
+			CounselorQuest quest = counselor.gameObject.AddComponent<CounselorQuest>();
+			quest.text = SurvivorScene.Text(counselor);
+			quest.kidsobj = SurvivorScene.Prefab("Kid", typeof(CounselorObjectives));
+			quest.kidsobj.GetComponent<CounselorObjectives>().kid = true;
+			quest.kidspos = new GameObject("KidsPos").transform;
+			quest.kidspos.position = new Vector3(60, 1, 0);
+			scout = SurvivorScene.NoQuestNpc("GirlScout", 8, new Vector3(27, 1, 20));
+			scout.dontshoot = true;
+		});
+		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
+		Assert.Equal("Save The Kids!", SurvivorScene.Text(counselor).text);
+		GameObject kid = GameObject.Find("Kid(Clone)");
+		Assert.Equal(new Vector3(60, 1, 0), kid.transform.position);
+		GameObject[] led = { UnityEngine.Object.Instantiate(kid, new Vector3(0, 1, 5), Quaternion.identity), UnityEngine.Object.Instantiate(kid, new Vector3(5, 1, 0), Quaternion.identity) };
+		UnityEngine.Object.Destroy(kid);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("...", SurvivorScene.Text(counselor).text);
+
+		foreach (GameObject k in led) UnityEngine.Object.Destroy(k);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal("Take me\nTo Your Camp!", SurvivorScene.Text(counselor).text);
+		Assert.Equal(2, CounselorQuest.kids);
+		Assert.False(CounselorQuest.allsaved);
+		Escort(scout);
+		Assert.False(CharacterSelect.girlscout);
+	}
+
+	[Fact]
+	public void ATowerNpcWhoseTowerFallsLeavesItsPostAndABody()
+	{
+		BuildHealth.counselor = true;
+		TowerNPC guard = null;
+		GameObject tower = null;
+		PlayerLoop.Build(() =>
+		{
+			tower = new GameObject("Tower");
+			GameObject g = new GameObject("TowerNPC", typeof(SphereCollider), typeof(SurvivorAnim), typeof(TowerNPC));
+			guard = g.GetComponent<TowerNPC>();
+			guard.tower = tower;
+			guard.character = 3;
+			guard.cooldown = 1;
+			guard.anim = g.GetComponent<SurvivorAnim>();
+			guard.body = SurvivorScene.Prefab("Body");
+		});
+		PlayerLoop.RunFrames(10);
+		Assert.True(BuildHealth.counselor);
+		UnityEngine.Object.Destroy(tower);
+		PlayerLoop.RunFrames(2);
+		Assert.False(BuildHealth.counselor);
+		Assert.True(guard == null);
+		Assert.Equal(1, SurvivorScene.Count("Body(Clone)"));
+	}
 }
