@@ -728,4 +728,29 @@ public class SurvivorTests : WorldTest
 		Assert.True(guard == null);
 		Assert.Equal(1, SurvivorScene.Count("Body(Clone)"));
 	}
+
+	[Fact]
+	public void AKidWalksWithItsPlayersMoves()
+	{
+		Cutscene.started = true;
+		Kid kid = null;
+		PlayerLoop.Build(() =>
+		{
+			new GameObject("InControl", typeof(InControl.InControlManager));
+			GameObject k = new GameObject("Kid", typeof(Rigidbody), typeof(Players), typeof(Kid));
+			k.GetComponent<Players>().enabled = false;
+			k.GetComponent<Players>().Actions = PlayerActions.CreateWithKeyboardBindings();
+			kid = k.GetComponent<Kid>();
+			kid.PlayerFunctions = k.GetComponent<Players>();
+			kid.player = 1;
+			kid.speed = 300;
+			kid.rotateSpeed = 10;
+		});
+		PlayerLoop.RunFrames(10);
+		Assert.Equal(Vector3.zero, kid.transform.position);
+		Input.SetKey(KeyCode.D, true);
+		PlayerLoop.RunFrames(30);
+		Assert.True(kid.transform.position.x > 1);
+		Assert.True(Mathf.Abs(kid.transform.position.z) < 0.01f);
+	}
 }
