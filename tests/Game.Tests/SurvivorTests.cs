@@ -96,6 +96,21 @@ static class SurvivorScene
 		return npc;
 	}
 
+	// A roadside car with fuel to siphon.
+	public static void StreetCar(Vector3 at)
+	{
+		GameObject car = new GameObject("StreetCar", typeof(Rigidbody), typeof(BoxCollider), typeof(StreetCar));
+		car.transform.position = at;
+		car.GetComponent<BoxCollider>().isTrigger = true;
+		car.GetComponent<BoxCollider>().size = new Vector3(3, 1, 3);
+		StreetCar sc = car.GetComponent<StreetCar>();
+		sc.mat = new Material[] { new Material() };
+		sc.rend = new Renderer[0];
+		sc.needle = Child(car, "Needle");
+		sc.options = Child(car, "Options");
+		sc.options.SetActive(false);
+	}
+
 	// A melee swing that hits what it touches.
 	public static GameObject Swing(Vector3 at)
 	{
@@ -383,16 +398,7 @@ public class SurvivorTests : WorldTest
 			quest.bottlepos = new GameObject("BottlePos").transform;
 			quest.bottlepos.position = new Vector3(0, 1, 40);
 
-			GameObject car = new GameObject("StreetCar", typeof(Rigidbody), typeof(BoxCollider), typeof(StreetCar));
-			car.transform.position = new Vector3(30, 1, 10);
-			car.GetComponent<BoxCollider>().isTrigger = true;
-			car.GetComponent<BoxCollider>().size = new Vector3(3, 1, 3);
-			StreetCar sc = car.GetComponent<StreetCar>();
-			sc.mat = new Material[] { new Material() };
-			sc.rend = new Renderer[0];
-			sc.needle = SurvivorScene.Child(car, "Needle");
-			sc.options = SurvivorScene.Child(car, "Options");
-			sc.options.SetActive(false);
+			SurvivorScene.StreetCar(new Vector3(30, 1, 10));
 
 			GameObject pizza = new GameObject("PizzaBox", typeof(Rigidbody), typeof(BoxCollider), typeof(PizzaBox), typeof(DrunkObjectives));
 			pizza.transform.position = new Vector3(10, 1, 10);
@@ -752,5 +758,27 @@ public class SurvivorTests : WorldTest
 		PlayerLoop.RunFrames(30);
 		Assert.True(kid.transform.position.x > 1);
 		Assert.True(Mathf.Abs(kid.transform.position.z) < 0.01f);
+	}
+
+	[Fact]
+	public void ThingsFoundBeforeTheirQuestHasStartedDoNotCount()
+	{
+		TutorialQuest.objective = 31;
+		PlayerLoop.Build(() =>
+		{
+			player = SurvivorScene.Player(new Vector3(20, 1, 0));
+			SurvivorScene.StreetCar(new Vector3(30, 1, 0));
+			GameObject donut = SurvivorScene.Pickup("Donut", new Vector3(20, 1, 10), typeof(SheriffObjectives));
+			donut.GetComponent<SheriffObjectives>().donut = true;
+			donut.GetComponent<SheriffObjectives>().arrow = SurvivorScene.Child(donut, "Arrow");
+		});
+		SurvivorScene.Walk(player, new Vector3(28, 1, 0));
+		Players.p1Square = true;
+		PlayerLoop.RunFrames(2);
+		Assert.True(Car.gas > 0);
+		Assert.False(DrunkQuest.gas);
+		SurvivorScene.Walk(player, new Vector3(20, 1, 10));
+		Assert.True(GameObject.Find("Donut") == null);
+		Assert.Equal(0, SheriffQuest.donuts);
 	}
 }
