@@ -374,7 +374,6 @@ public class SurvivorTests : WorldTest
 		MapManager.currentMap = MapManager.targetMap = 13;
 		TutorialQuest.objective = 31;
 		NPCController2 npc = null;
-		GameObject attack = null;
 		PlayerLoop.Build(() =>
 		{
 			player = SurvivorScene.Player(new Vector3(20, 1, 0));
@@ -404,9 +403,6 @@ public class SurvivorTests : WorldTest
 			pizza.transform.position = new Vector3(10, 1, 10);
 			pizza.GetComponent<DrunkObjectives>().pizza = true;
 			pizza.GetComponent<DrunkObjectives>().arrow = SurvivorScene.Child(pizza, "Arrow");
-			attack = SurvivorScene.Prefab("Swing", typeof(BoxCollider), typeof(Rigidbody));
-			attack.tag = "Attack_Medium";
-			attack.GetComponent<Rigidbody>().isKinematic = true;
 		});
 		TextMesh text = SurvivorScene.Text(npc);
 		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
@@ -421,15 +417,13 @@ public class SurvivorTests : WorldTest
 		Assert.Equal("Find Pizza!", text.text);
 
 		SurvivorScene.Walk(player, new Vector3(10, 1, 8));
-		GameObject swing = UnityEngine.Object.Instantiate(attack, new Vector3(10, 1, 9.5f), Quaternion.identity);
+		SurvivorScene.Swing(new Vector3(10, 1, 9.5f));
 		PlayerLoop.RunFrames(3);
-		UnityEngine.Object.Destroy(swing);
 		Assert.Equal("Smash bottles!", text.text);
 		Assert.Equal(40, SurvivorScene.Count("Bottle"));
 
-		swing = UnityEngine.Object.Instantiate(attack, new Vector3(0, 1, 40), Quaternion.identity);
+		SurvivorScene.Swing(new Vector3(0, 1, 40));
 		PlayerLoop.RunFrames(3);
-		UnityEngine.Object.Destroy(swing);
 		Assert.Equal("Smash bottles!", text.text);
 		PlayerLoop.RunFrames(50);
 		Assert.Equal(0, SurvivorScene.Count("Bottle"));
