@@ -167,13 +167,17 @@ public static class Scenes
 			Obj("Join", p);
 		}
 
-		Obj("Hide", Obj("WorldConstant", null).transform);
+		// The holders the saved objects are put under (SaveBuild, SaveFarm, SaveGas, SaveTrash, SaveTrees).
+		Transform hide = Obj("Hide", Obj("WorldConstant", null).transform).transform;
+		foreach (string n in new string[] { "BUILD", "Farm", "Gas", "Trash", "Trees" }) Obj(n, hide);
 		Transform prefabs = Off(Obj("Prefabs", null)).transform;
 		GameObject gameObj = Obj("Game", null);
 		Game game = gameObj.AddComponent<Game>();
 		game.save = Obj("Save", prefabs, typeof(SaveVariables));
 		game.freshStart = new GameObject[] { Off(Obj("FreshStart", null)) };
-		st.slu = Obj("SYSTEM", gameObj.transform, typeof(SaveLoadUtility)).GetComponent<SaveLoadUtility>();
+		Obj("SYSTEM", gameObj.transform, typeof(SaveLoadUtility), typeof(SaveLoadMenu));
+		// The kept Game's SYSTEM on a return to the camp (found first), not this copy that Game.Start destroys.
+		st.slu = GameObject.Find("Game/SYSTEM").GetComponent<SaveLoadUtility>();
 
 		Obj("Players", null);
 		GameObject pm = Obj("PlayerManager", null);

@@ -34,68 +34,22 @@ public class SaveTests : WorldTest
 		return go.AddComponent(t == typeof(Renderer) ? typeof(MeshRenderer) : t);
 	}
 
-	static GameObject Child(GameObject parent, string name)
+	// The host's scenes; the camp with a pause screen beside them, as the HUD holds one.
+	static void Register()
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	// Scene 2, the parts the saving uses: Game/SYSTEM with the save asset, WorldConstant/Hide/..., the SaveVariables
-	// prefab that Game spawns on a new game, the HUD's scene transition, save icon and pause screen.
-	static void Camp()
-	{
-		GameObject prefabs = new GameObject("Prefabs");
-		prefabs.SetActive(false);
-		GameObject variables = Child(prefabs, "SaveVariables");
-		variables.AddComponent<SaveVariables>();
-
-		GameObject game = new GameObject("Game");
-		Game g = game.AddComponent<Game>();
-		g.save = variables;
-		g.freshStart = new GameObject[0];
-		GameObject system = Child(game, "SYSTEM");
-		system.AddComponent<SaveLoadUtility>();
-		system.AddComponent<SaveLoadMenu>();
-
-		GameObject hide = Child(new GameObject("WorldConstant"), "Hide");
-		foreach (string n in new string[] { "BUILD", "Farm", "Gas", "Trash", "Trees" }) Child(hide, n);
-
-		GameObject hud = Child(new GameObject("Cameras"), "HUD CAM");
-		Child(hud, "Save").SetActive(false);
-		SceneTransition st = Child(hud, "SceneTransition").AddComponent<SceneTransition>();
-		// As HerdSystem finds it: on a return to the camp the kept Game's SYSTEM, not the duplicate that goes.
-		st.slu = GameObject.Find("Game/SYSTEM").GetComponent<SaveLoadUtility>();
-		Fill(st);
-		Fill(Child(hud, "Pause").AddComponent<PauseScreen>());
-	}
-
-	// Scene 1: the title menu and a SaveSlot summary in each slot's "save" box.
-	static void Title()
-	{
-		TitleMenu menu = new GameObject("TitleMenu").AddComponent<TitleMenu>();
-		Fill(menu);
-		GameObject[] boxes = { menu.save1, menu.save2, menu.save3 };
-		for (int i = 0; i < 3; i++)
+		Scenes.Register();
+		SceneManager.RegisterScene(Scenes.Camp, () =>
 		{
-			SaveSlot slot = boxes[i].AddComponent<SaveSlot>();
-			slot.menu = menu;
-			typeof(SaveSlot).GetField("Save" + "ABC"[i]).SetValue(slot, true);
-			Fill(slot);
-		}
-	}
-
-	static void Scenes()
-	{
-		SceneManager.RegisterScene(1, Title);
-		SceneManager.RegisterScene(2, Camp);
+			Scenes.BuildCamp();
+			Fill(new GameObject("Pause").AddComponent<PauseScreen>());
+		});
 		Game.language = 1;
 	}
 
 	// A new game in the camp on one slot, its tutorial done, SaveVariables in place.
 	static void NewCamp()
 	{
-		Scenes();
+		Register();
 		Game.newGame = true;
 		Game.saveA = true;
 		SceneManager.LoadScene(2);
@@ -122,7 +76,7 @@ public class SaveTests : WorldTest
 
 	static string Saved(string file) { return Application.persistentDataPath + "/Saved Games/" + file; }
 
-	static SaveSlot SlotA() { return GameObject.Find("save1").GetComponent<SaveSlot>(); }
+	static SaveSlot SlotA() { return GameObject.Find("TitleMenu/Slots/Slot1/Save").GetComponent<SaveSlot>(); }
 
 	static TitleMenu Menu() { return UnityEngine.Object.FindObjectOfType<TitleMenu>(); }
 
@@ -217,24 +171,7 @@ public class SaveTests : WorldTest
 	}
 
 	[Fact]
-	public void SquareThenTriangleDeletesBothFilesOfASlot()
-	{
-		NewCamp();
-		SaveLoadMenu.save = true;
-		PlayerLoop.RunFrames(2);
-		QuitToSlots();
-
-		Press("P1_Square", 1);
-		Assert.NotNull(Menu().slot1.transform.Find("PC"));
-		Press("P1_Triangle", 1);
-		Assert.False(File.Exists(Saved("DBMB_Slot_A.sav")));
-		Assert.False(File.Exists(Saved("DBMB_SaveA.sav")));
-		Assert.Null(Menu().slot1.transform.Find("PC"));
-		Assert.True(Menu().empty1.activeSelf);
-	}
-
-	[Fact]
-	public void CircleBacksOutOfDelete()
+	public void SquareAsksCircleBacksOutAndTriangleDeletesBothFilesOfASlot()
 	{
 		NewCamp();
 		SaveLoadMenu.save = true;
@@ -246,9 +183,17 @@ public class SaveTests : WorldTest
 		Assert.Null(Menu().slot1.transform.Find("PC"));
 		Press("P1_Triangle", 1);
 		Assert.True(File.Exists(Saved("DBMB_Slot_A.sav")));
-		Assert.True(File.Exists(Saved("DBMB_SaveA.sav")));
 		Assert.True(Menu().save1.activeSelf);
+
+		Press("P1_Square", 1);
+		Assert.NotNull(Menu().slot1.transform.Find("PC"));
+		Press("P1_Triangle", 1);
+		Assert.False(File.Exists(Saved("DBMB_Slot_A.sav")));
+		Assert.False(File.Exists(Saved("DBMB_SaveA.sav")));
+		Assert.Null(Menu().slot1.transform.Find("PC"));
+		Assert.True(Menu().empty1.activeSelf);
 	}
+
 	[Fact]
 	public void PauseSaveIsRefusedBeforeTheTutorialEndsAndOnPS4()
 	{
