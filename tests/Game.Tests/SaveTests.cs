@@ -34,7 +34,7 @@ public class SaveTests : WorldTest
 		return go.AddComponent(t == typeof(Renderer) ? typeof(MeshRenderer) : t);
 	}
 
-	// The host's scenes; the camp with a pause screen beside them, as the HUD holds one.
+	// The host's scenes, with a pause screen added to the camp (the host's camp has none).
 	static void Register()
 	{
 		Scenes.Register();
