@@ -55,7 +55,7 @@ public class MapManager : MonoBehaviour
     }
     void Start()
     {
-        ReadCSV();
+        
         if (Cutscene.started)
         {
             ResetPosition();

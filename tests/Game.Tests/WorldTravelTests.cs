@@ -56,17 +56,25 @@ public class WorldTravelTests : WorldTest
 		public MapChooser exit;
 	}
 
+	// A map with its camera target and tiles named by index, 60 apart along z.
+	static MapManager Map(int tiles)
+	{
+		GameObject map = Obj("Map", null, Vector3.zero, typeof(MapManager));
+		Csv(map, "MapManager");
+		MapManager m = map.GetComponent<MapManager>();
+		m.camTarget = Obj("CameraTarget", map.transform, Vector3.zero).transform;
+		m.map = new Transform[tiles];
+		for (int i = 0; i < tiles; i++) m.map[i] = Obj(i.ToString(), map.transform, new Vector3(0, 0, 60 * i)).transform;
+		return m;
+	}
+
 	static Overworld BuildOverworld()
 	{
 		Overworld w = new Overworld();
-		GameObject map = Obj("Map", null, Vector3.zero, typeof(MapManager));
-		Csv(map, "MapManager");
-		Transform target = Obj("CameraTarget", map.transform, Vector3.zero).transform;
-		Transform tile0 = Obj("0", map.transform, Vector3.zero).transform;
-		w.tile1 = Obj("1", map.transform, new Vector3(0, 0, 60)).transform;
-		w.manager = map.GetComponent<MapManager>();
-		w.manager.camTarget = target;
-		w.manager.map = new Transform[] { tile0, w.tile1 };
+		w.manager = Map(2);
+		GameObject map = w.manager.gameObject;
+		Transform target = w.manager.camTarget;
+		w.tile1 = w.manager.map[1];
 
 		GameObject cams = Obj("Cameras", null, Vector3.zero, typeof(SmoothFollow2D), typeof(CameraPan));
 		SmoothFollow2D follow = cams.GetComponent<SmoothFollow2D>();
@@ -109,8 +117,8 @@ public class WorldTravelTests : WorldTest
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 	}
 
-	// J22: the living player in the exit trigger sends the camera to tile 1; dead, the party goes
-	// home after 3 seconds and revives there.
+	// J22: the living player in the exit trigger sends the camera to tile 1, where a cleared
+	// obstacle opens its objective; dead, the party goes home after 3 seconds.
 	[Fact]
 	public void PlayerInAnExitTravelsToTheNextTileAndAnAllDeadPartyGoesHome()
 	{
@@ -153,7 +161,93 @@ public class WorldTravelTests : WorldTest
 		Assert.Equal(1, MapManager.currentMap);
 		Assert.True(RunUntil(() => MapManager.currentMap == 0, 60));
 		PlayerLoop.RunFrame();
-		Assert.False(MapChooser.player1Dead);
+		Assert.Equal(0, Objective.task);
 		Assert.Equal("DEV CAMP", w.title.text);
+	}
+
+	// The HUD camera's scene fader, found by the scripts at /Cameras/HUD CAM/SceneTransition, and
+	// player 1's settings box beside it.
+	static SceneTransition Fader()
+	{
+		GameObject cams = GameObject.Find("/Cameras") ?? new GameObject("Cameras");
+		GameObject hud = Obj("HUD CAM", cams.transform, Vector3.zero);
+		SceneTransition st = Obj("SceneTransition", hud.transform, Vector3.zero, typeof(SceneTransition)).GetComponent<SceneTransition>();
+		st.eng = Obj("Eng", st.transform, Vector3.zero);
+		st.spa = Obj("Spa", st.transform, Vector3.zero);
+		st.bar = Obj("Bar", st.transform, Vector3.zero);
+		st.saveicon = Obj("SaveIcon", st.transform, Vector3.zero);
+		st.load = Obj("Load", st.transform, new Vector3(-3, 0, 0), typeof(Transition)).GetComponent<Transition>();
+		st.overlay = Obj("Overlay", st.transform, new Vector3(-3, 0, 0), typeof(Transition)).GetComponent<Transition>();
+		GameObject settings = Obj("Player1Settings", Obj("HUD", hud.transform, Vector3.zero).transform, Vector3.zero, typeof(CharacterSelect));
+		settings.GetComponent<CharacterSelect>().enabled = false;
+		return st;
+	}
+
+	// Player 1 as the player manager keeps it across scenes: /Players/Player1 with its controller
+	// (Players, fed by a character script that moves it every fixed step).
+	static GameObject Survivor1(Vector3 pos)
+	{
+		GameObject root = new GameObject("Players");
+		UnityEngine.Object.DontDestroyOnLoad(root);
+		GameObject p = Body(1, pos);
+		Players controls = p.AddComponent<Players>();
+		controls.Actions = new PlayerActions();
+		Kid kid = p.AddComponent<Kid>();
+		kid.PlayerFunctions = controls;
+		kid.player = 1;
+		return p;
+	}
+
+	// J23: reaching the cave's entrance tile loads scene 3 with player 1 at its entrance; its exit
+	// brings the party back to scene 2 at the cave's tile, where the cave's kept root hides.
+	[Fact]
+	public void EnteringTheCaveAndLeavingItBringsThePartyBackToItsTile()
+	{
+		GameObject p1 = null;
+		GameObject caveRoot = null;
+		Cutscene.started = true;
+		MapChooser.neededPlayers = 1;
+		MapChooser.player1Dead = false;
+		Action world = () =>
+		{
+			Fader();
+			Map(3);
+			ChangeScene entrance = new GameObject("CaveEntrance", typeof(ChangeScene)).GetComponent<ChangeScene>();
+			entrance.targetmap = 2;
+			entrance.targetscene = 3;
+		};
+		SceneManager.RegisterScene(3, () =>
+		{
+			Fader();
+			Map(2);
+			ChangeScene exit = new GameObject("CaveExit", typeof(ChangeScene)).GetComponent<ChangeScene>();
+			exit.targetmap = 1;
+			exit.targetscene = 2;
+			new GameObject("Indoor", typeof(IndoorNoCutscene)).GetComponent<IndoorNoCutscene>().inside = true;
+			caveRoot = new GameObject("Cave", typeof(DontDestroy));
+			DontDestroy keep = caveRoot.GetComponent<DontDestroy>();
+			keep.hidden = Obj("Inside", caveRoot.transform, Vector3.zero);
+			keep.hide = true;
+			keep.activeScene = 3;
+		});
+		LoadScene(2, () => { world(); p1 = Survivor1(new Vector3(0, 1, 20)); });
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(new Vector3(-2.5f, 1, -3.5f), p1.transform.position);
+
+		MapManager.targetMap = 2;
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 300));
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(new Vector3(-2.5f, 1, -6.5f), p1.transform.position);
+		Assert.Equal(0, MapManager.targetMap);
+		Assert.True(caveRoot.transform.GetChild(0).gameObject.activeSelf);
+
+		MapManager.targetMap = 1;
+		SceneManager.RegisterScene(2, world);
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 300));
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(new Vector3(1.5f, 1, 45), p1.transform.position);
+		Assert.Equal(1, MapManager.currentMap);
+		Assert.Equal(new Vector3(0, 0, 60), GameObject.Find("/Map/CameraTarget").transform.position);
+		Assert.False(caveRoot.transform.GetChild(0).gameObject.activeSelf);
 	}
 }
