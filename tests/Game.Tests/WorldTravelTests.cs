@@ -250,4 +250,77 @@ public class WorldTravelTests : WorldTest
 		Assert.Equal(new Vector3(0, 0, 60), GameObject.Find("/Map/CameraTarget").transform.position);
 		Assert.False(caveRoot.transform.GetChild(0).gameObject.activeSelf);
 	}
+
+	// A dungeon tile prefab: a 30-long room with an "Entry" socket at each given side.
+	static GameObject Tile(Transform holder, string name, params Vector3[] sockets)
+	{
+		GameObject t = Obj(name, holder, Vector3.zero);
+		foreach (Vector3 s in sockets) Obj("Entry", t.transform, s);
+		GameObject dark = Obj("Dark", t.transform, Vector3.zero, typeof(MeshRenderer), typeof(DarkOverlay));
+		dark.GetComponent<DarkOverlay>().rogue = true;
+		return t;
+	}
+
+	// J24: a crypt level builds its chain of tiles from the entrance until no socket is left, then
+	// lifts the loading curtain; a room seals its door while an enemy is left in it.
+	[Fact]
+	public void ADungeonLevelBuildsItsTilesUntilNoSocketIsLeftThenLiftsTheCurtain()
+	{
+		MapManager m = null;
+		SceneTransition st = null;
+		Cutscene.started = true;
+		MapChooser.player1Dead = false;
+		LoadScene(12, () =>
+		{
+			st = Fader();
+			st.rogue = true;
+			st.load.transform.localPosition = Vector3.zero;
+			st.load.targetPos = 0;
+			m = Map(1);
+			m.map = new Transform[30];
+			m.generate = true;
+			m.size = 5;
+			GameObject holder = new GameObject("Prefabs");
+			holder.SetActive(false);
+			Vector3 ahead = new Vector3(0, 0, 30), left = new Vector3(-30, 0, 0), right = new Vector3(30, 0, 0);
+			m.Entrance = new GameObject[] { Tile(holder.transform, "Entrance", ahead) };
+			m.Straight = new GameObject[] { Tile(holder.transform, "Straight", ahead) };
+			m.Turn = new GameObject[] { Tile(holder.transform, "Turn", left) };
+			m.TwoEntry = new GameObject[] { Tile(holder.transform, "TwoEntry", ahead, right) };
+			m.ThreeEntry = new GameObject[] { Tile(holder.transform, "ThreeEntry", ahead, left, right) };
+			m.Exit = new GameObject[] { Tile(holder.transform, "Exit") };
+			m.End = new GameObject[] { Tile(holder.transform, "End") };
+		});
+		Assert.True(RunUntil(() => MapManager.started, 60));
+		Assert.Null(GameObject.Find("Entry"));
+		Assert.Equal(m.transform.position, m.map[0].position);
+		int tiles = 0, caps = 0;
+		for (; tiles < m.map.Length && m.map[tiles]; tiles++)
+		{
+			Assert.Equal(tiles.ToString(), m.map[tiles].name);
+			Assert.Equal(m.transform, m.map[tiles].parent);
+			if (m.map[tiles].childCount == 1) caps++;
+		}
+		Assert.True(tiles >= 6);
+		Assert.True(caps >= 1);
+		Assert.Equal(0.0f, st.load.targetPos);
+		Assert.True(RunUntil(() => st.bar.transform.localScale.x == 0, 200));
+		Assert.Equal(-3f, st.load.targetPos);
+
+		// A room with an enemy left in it seals its door until the enemy is gone.
+		GameObject zombie = null;
+		Collider door = null;
+		PlayerLoop.Build(() =>
+		{
+			zombie = Obj("Zombie", new GameObject("Room", typeof(SealRoom)).transform, Vector3.zero);
+			door = Obj("Door", null, new Vector3(0, 0, 5), typeof(ParticleSystem), typeof(DoorSeal)).AddComponent<BoxCollider>();
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.True(door.enabled);
+		Assert.True(door.GetComponent<ParticleSystem>().emission.enabled);
+		UnityEngine.Object.Destroy(zombie);
+		PlayerLoop.RunFrames(3);
+		Assert.False(DoorSeal.open);
+		Assert.False(door.enabled);
+	}
 }
