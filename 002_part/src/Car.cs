@@ -596,10 +596,10 @@ public class Car : MonoBehaviour {
         if (velocity > 15) {
             gameObject.tag = "Attack_Max";
             shake = .2f;
-        } if (velocity > 10) {
+        } else if (velocity > 10) {
             gameObject.tag = "Attack_Medium";
             shake = .05f;
-        } if (velocity > 5) {
+        } else if (velocity > 5) {
             gameObject.tag = "Attack_Low";
             shake = .03f;
         } if (velocity < 5) {

@@ -187,11 +187,11 @@ public class WorldTravelTests : WorldTest
 	// (Players, fed by a character script that moves it every fixed step).
 	static GameObject Survivor1(Vector3 pos)
 	{
-		GameObject root = new GameObject("Players");
+		GameObject root = new GameObject("Players", typeof(InControl.InControlManager));
 		UnityEngine.Object.DontDestroyOnLoad(root);
 		GameObject p = Body(1, pos);
 		Players controls = p.AddComponent<Players>();
-		controls.Actions = new PlayerActions();
+		controls.Actions = PlayerActions.CreateWithKeyboardBindings();
 		Kid kid = p.AddComponent<Kid>();
 		kid.PlayerFunctions = controls;
 		kid.player = 1;
@@ -322,5 +322,84 @@ public class WorldTravelTests : WorldTest
 		PlayerLoop.RunFrames(3);
 		Assert.False(DoorSeal.open);
 		Assert.False(door.enabled);
+	}
+
+	static void Key(KeyCode key, int frames)
+	{
+		Input.SetKey(key, true);
+		PlayerLoop.RunFrames(frames);
+		Input.SetKey(key, false);
+		PlayerLoop.RunFrames(2);
+	}
+
+	// The truck as the camp holds it: a heavy body, a wider door trigger, the HUD objects it shows,
+	// its seat and exits, and the hit sound and dust it leaves.
+	static Car Truck(Vector3 pos)
+	{
+		GameObject t = Obj("Truck", null, pos, typeof(Rigidbody), typeof(BoxCollider));
+		Rigidbody rb = t.GetComponent<Rigidbody>();
+		rb.mass = 1500;
+		rb.constraints = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation;
+		t.GetComponent<BoxCollider>().size = new Vector3(2, 2, 4);
+		Trigger(Obj("Door", t.transform, pos), 6);
+		Car car = t.AddComponent<Car>();
+		car.nogas = Obj("NoGas", t.transform, pos);
+		car.options = Obj("Options", t.transform, pos);
+		car.home = Obj("HomeArrow", t.transform, pos);
+		car.compass = Obj("Compass", t.transform, pos);
+		car.slotD = Obj("Seat", t.transform, pos).transform;
+		car.exit1 = Obj("Exit1", t.transform, pos + new Vector3(4, 0, 0)).transform;
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		car.sound = Obj("Crash", prefabs.transform, Vector3.zero);
+		car.particle = Obj("Dust", prefabs.transform, Vector3.zero);
+		return car;
+	}
+
+	// J25: player 1 in the truck's door gets in with Square, drives with W until the truck rams a
+	// zombie at full speed, burning gas, and gets out with Circle.
+	[Fact]
+	public void APlayerGetsInTheTruckDrivesIntoAZombieAndGetsOut()
+	{
+		Car car = null;
+		GameObject p1 = null, needle = null;
+		Cutscene.started = true;
+		MapChooser.neededPlayers = 1;
+		MapChooser.player1Dead = false;
+		TutorialQuest.objective = 50;
+		Car.gas = 30;
+		LoadScene(2, () =>
+		{
+			SceneTransition st = Fader();
+			needle = Obj("Needle", Obj("GasHud", Obj("Gas", st.transform.parent.Find("HUD"), Vector3.zero).transform, Vector3.zero).transform, Vector3.zero);
+			car = Truck(Vector3.zero);
+			p1 = Survivor1(new Vector3(2.5f, 0, 0));
+			GameObject zombie = Obj("Zombie", null, new Vector3(0, 0, 60), typeof(BoxCollider));
+			zombie.tag = "Zombie";
+		});
+		PlayerLoop.RunFrames(3);
+		Assert.True(car.options.activeSelf);
+		Assert.Equal("PC", car.options.name);
+		p1.transform.position = new Vector3(2.5f, 0, 0);
+
+		Key(KeyCode.Q, 1);
+		Assert.Equal(1, Car.driver);
+		Assert.Equal(car.slotD.position, p1.transform.position);
+		Assert.True(p1.transform.localScale.x < 0.01f);
+
+		Input.SetKey(KeyCode.W, true);
+		Assert.True(RunUntil(() => car.tag == "Attack_Max", 200));
+		Assert.True(RunUntil(() => CameraShake.shakeDuration > 0, 200));
+		Input.SetKey(KeyCode.W, false);
+		Assert.Equal(0.2f, CameraShake.shakeDuration);
+		Assert.NotNull(GameObject.Find("Crash(Clone)"));
+		Assert.True(car.transform.position.z > 50);
+		Assert.True(Car.gas < 30);
+		Assert.Equal(Car.gas * 162 / 100, needle.transform.localEulerAngles.z, 2);
+
+		Key(KeyCode.E, 1);
+		Assert.Equal(0, Car.driver);
+		Assert.Equal(car.exit1.position, p1.transform.position);
+		Assert.Equal(1f, p1.transform.localScale.x);
 	}
 }
