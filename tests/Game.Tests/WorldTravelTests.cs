@@ -402,4 +402,79 @@ public class WorldTravelTests : WorldTest
 		Assert.Equal(car.exit1.position, p1.transform.position);
 		Assert.Equal(1f, p1.transform.localScale.x);
 	}
+
+	// J26: holding Square at a roadside car siphons fuel into the truck up to 100; a reserve tank
+	// adds 25 and a fourth of the gauge, a can adds 25 more, and its marker on the map goes out.
+	[Fact]
+	public void SiphoningAndPickupsFillTheTruckUpToItsCapsAndTheReserveTanks()
+	{
+		GameObject p1 = null;
+		Gas gauge = null;
+		SpriteRenderer marker = null;
+		StreetCar street = null;
+		Cutscene.started = true;
+		MapChooser.player1Dead = false;
+		TutorialQuest.objective = 50;
+		Car.gas = 95;
+		LoadScene(2, () =>
+		{
+			SceneTransition st = Fader();
+			gauge = Obj("Gas", st.transform.parent.Find("HUD"), Vector3.zero, typeof(Gas)).GetComponent<Gas>();
+			gauge.res1obj = Obj("Res1", gauge.transform, Vector3.zero);
+			gauge.res2obj = Obj("Res2", gauge.transform, Vector3.zero);
+			gauge.res3obj = Obj("Res3", gauge.transform, Vector3.zero);
+			gauge.res4obj = Obj("Res4", gauge.transform, Vector3.zero);
+			gauge.fill1 = Obj("Fill1", gauge.transform, Vector3.zero);
+			gauge.fill2 = Obj("Fill2", gauge.transform, Vector3.zero);
+			gauge.fill3 = Obj("Fill3", gauge.transform, Vector3.zero);
+			gauge.fill4 = Obj("Fill4", gauge.transform, Vector3.zero);
+			p1 = Survivor1(Vector3.zero);
+
+			GameObject car = Obj("StreetCar", null, new Vector3(20, 0, 0), typeof(Rigidbody), typeof(BoxCollider));
+			street = car.AddComponent<StreetCar>();
+			street.options = Obj("Options", car.transform, car.transform.position);
+			street.needle = Obj("Needle", car.transform, car.transform.position);
+			street.mat = new Material[] { new Material("Paint") };
+			street.rend = new Renderer[0];
+			street.col = car.GetComponent<BoxCollider>();
+			street.trig = Trigger(Obj("Door", car.transform, car.transform.position), 6);
+
+			Obj("Gas", Obj("Hide", new GameObject("WorldConstant").transform, Vector3.zero).transform, Vector3.zero);
+			GameObject vfx = Obj("Spark", new GameObject("Prefabs").transform, Vector3.zero);
+			vfx.transform.parent.gameObject.SetActive(false);
+			GameObject tank = Obj("Tank", null, new Vector3(40, 0, 0), typeof(GasPickup), typeof(SaveGas));
+			Trigger(tank, 1);
+			tank.GetComponent<GasPickup>().resevoir = true;
+			tank.GetComponent<GasPickup>().vfx = vfx;
+			GameObject can = Obj("Can", null, new Vector3(60, 0, 0), typeof(GasPickup), typeof(SaveGas));
+			Trigger(can, 1);
+			can.GetComponent<GasPickup>().vfx = vfx;
+			marker = Obj("Can", Obj("MapIcons", null, Vector3.zero).transform, Vector3.zero, typeof(SpriteRenderer), typeof(MapObjectives)).GetComponent<SpriteRenderer>();
+		});
+		PlayerLoop.RunFrames(3);
+		Assert.True(marker.enabled);
+
+		p1.transform.position = new Vector3(20, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Assert.True(street.options.activeSelf);
+		Key(KeyCode.Q, 20);
+		Assert.Equal(100f, Car.gas);
+		Assert.True(TutorialQuest.gas);
+
+		p1.transform.position = new Vector3(40, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(125f, Car.gas);
+		Assert.True(Gas.res1);
+		Assert.False(Gas.res2);
+		Assert.True(gauge.res1obj.activeSelf);
+		Assert.False(gauge.res2obj.activeSelf);
+
+		p1.transform.position = new Vector3(60, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(150f, Car.gas);
+		Assert.False(marker.enabled);
+		Assert.Equal(1.15f, gauge.fill1.transform.localScale.y, 3);
+		Assert.Equal(1.15f, gauge.fill2.transform.localScale.y, 3);
+		Assert.Equal(0f, gauge.fill3.transform.localScale.y);
+	}
 }
