@@ -83,6 +83,7 @@ public class ShopKeeperController : MonoBehaviour {
 			{
 				dialog.SetActive(true);
 			}
+			Store();
 		}
 		
 		//roll back up to prevent weird rotation errors

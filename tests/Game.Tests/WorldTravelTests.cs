@@ -68,14 +68,9 @@ public class WorldTravelTests : WorldTest
 		return m;
 	}
 
-	static Overworld BuildOverworld()
+	// The camera rig at /Cameras: it follows the map's camera target and pans over the players.
+	static CameraPan Cameras(Transform target)
 	{
-		Overworld w = new Overworld();
-		w.manager = Map(2);
-		GameObject map = w.manager.gameObject;
-		Transform target = w.manager.camTarget;
-		w.tile1 = w.manager.map[1];
-
 		GameObject cams = Obj("Cameras", null, Vector3.zero, typeof(SmoothFollow2D), typeof(CameraPan));
 		SmoothFollow2D follow = cams.GetComponent<SmoothFollow2D>();
 		follow.target = target;
@@ -85,7 +80,18 @@ public class WorldTravelTests : WorldTest
 		pan.camtarget = target;
 		pan.toggle = Obj("Toggle", cams.transform, Vector3.zero).transform;
 		pan.topdown = new GameObject[0];
-		w.camera = cams.transform;
+		return pan;
+	}
+
+	static Overworld BuildOverworld()
+	{
+		Overworld w = new Overworld();
+		w.manager = Map(2);
+		GameObject map = w.manager.gameObject;
+		Transform target = w.manager.camTarget;
+		w.tile1 = w.manager.map[1];
+
+		w.camera = Cameras(target).transform;
 
 		GameObject obj = Obj("Objective", null, Vector3.zero, typeof(Objective), typeof(TextMesh));
 		Csv(obj, "Objective");
@@ -476,5 +482,60 @@ public class WorldTravelTests : WorldTest
 		Assert.Equal(1.15f, gauge.fill1.transform.localScale.y, 3);
 		Assert.Equal(1.15f, gauge.fill2.transform.localScale.y, 3);
 		Assert.Equal(0f, gauge.fill3.transform.localScale.y);
+	}
+
+	// J27: near the shopkeeper, Circle and X buy defence and speed for 10 bones each into the first
+	// free slots; Square finds too few bones left; the upgrades are flagged for the players.
+	[Fact]
+	public void BonesBuyUpgradesFromTheShopkeeperIntoTheFirstFreeSlots()
+	{
+		ShopKeeperController keeper = null;
+		GameObject p1 = null;
+		Cutscene.started = true;
+		MapChooser.player1Dead = false;
+		PlayerResources.bones = 25;
+		LoadScene(2, () =>
+		{
+			MapManager m = Map(1);
+			Cameras(m.camTarget);
+			Fader();
+			new GameObject("Upgrades", typeof(PlayerUpgrades));
+			p1 = Survivor1(Vector3.zero);
+			GameObject k = Obj("Shopkeeper", null, new Vector3(0, 0, 10), typeof(ShopKeeperController));
+			k.AddComponent<SphereCollider>().isTrigger = true;
+			k.GetComponent<SphereCollider>().radius = 3;
+			keeper = k.GetComponent<ShopKeeperController>();
+			keeper.speed = 1;
+			keeper.Nodes = new GameObject[] { Obj("Node0", null, new Vector3(0, 0, 20)), Obj("Node1", null, new Vector3(0, 0, 0)) };
+			keeper.anim = Obj("Body", k.transform, k.transform.position, typeof(Animation), typeof(ShopkeeperAnim)).GetComponent<ShopkeeperAnim>();
+			keeper.dialog = Obj("Dialog", k.transform, k.transform.position);
+			keeper.items = Obj("Items", k.transform, k.transform.position);
+			GameObject prefabs = new GameObject("Prefabs");
+			prefabs.SetActive(false);
+			keeper.bone = Obj("BigBone", prefabs.transform, Vector3.zero);
+			keeper.boneSpots = new GameObject[] { Obj("BoneSpot", null, new Vector3(50, 0, 50)) };
+		});
+		PlayerLoop.RunFrames(3);
+		Assert.False(keeper.dialog.activeSelf);
+		p1.transform.position = keeper.transform.position + Vector3.right;
+		PlayerLoop.RunFrames(3);
+		Assert.True(keeper.dialog.activeSelf);
+		Assert.True(keeper.items.activeSelf);
+		Assert.True(CameraPan.zoom);
+		Assert.Equal("idle", keeper.anim.GetComponent<Animation>().playing);
+		Assert.NotNull(GameObject.Find("BigBone(Clone)"));
+
+		Key(KeyCode.E, 1);
+		Assert.Equal(15, PlayerResources.bones);
+		Assert.Equal(2, PlayerUpgrades.player1slotA);
+		Key(KeyCode.Space, 1);
+		Assert.Equal(5, PlayerResources.bones);
+		Assert.Equal(3, PlayerUpgrades.player1slotB);
+		Key(KeyCode.Q, 1);
+		Assert.Equal(5, PlayerResources.bones);
+		Assert.Equal(0, PlayerUpgrades.player1slotC);
+		Assert.True(PlayerUpgrades.player1Def);
+		Assert.True(PlayerUpgrades.player1Spd);
+		Assert.False(PlayerUpgrades.player1Atk);
 	}
 }
