@@ -538,4 +538,118 @@ public class WorldTravelTests : WorldTest
 		Assert.True(PlayerUpgrades.player1Spd);
 		Assert.False(PlayerUpgrades.player1Atk);
 	}
+
+	static GameObject[] Pair(Transform parent, string name)
+	{
+		GameObject[] pair = { Obj(name + "Slot", parent, parent.position), Obj(name, parent, parent.position + Vector3.up * 5) };
+		pair[0].SetActive(false);
+		pair[1].SetActive(false);
+		return pair;
+	}
+
+	// J46: a weapon takes the three shards, the player wakes the monolith at home, and the ending
+	// stops the clock, shows the stats, the "complete" badge and the credits; X goes back to scene 0.
+	[Fact]
+	public void TheThreeShardsWakeTheMonolithAndTheEndingGoesBackToTheSplash()
+	{
+		GameObject p1 = null, weapon = null, exit = null;
+		GameObject[] shards = new GameObject[3];
+		Monolith monolith = null;
+		TheEnd end = null;
+		TextMesh stats = null;
+		Cutscene.started = true;
+		MapChooser.player1Dead = false;
+		TrackTotal.zombies = 42;
+		TrackTotal.herd = 6;
+		Game.time = 3725;
+		string[] unlocks = { "sheriff", "farmer", "counselor", "drunk", "housewife", "jock", "nurse", "girlscout", "gravedigger", "mountainman", "grimkey" };
+		foreach (string u in unlocks) typeof(CharacterSelect).GetField(u).SetValue(null, true);
+		Gas.res1 = Gas.res2 = Gas.res3 = Gas.res4 = true;
+		SceneManager.RegisterScene(0, () => { });
+		LoadScene(2, () =>
+		{
+			MapManager m = Map(1);
+			Cameras(m.camTarget);
+			new GameObject("Game", typeof(Game));
+			p1 = Survivor1(Vector3.zero);
+			GameObject prefabs = new GameObject("Prefabs");
+			prefabs.SetActive(false);
+			for (int i = 0; i < 3; i++)
+			{
+				Shards shard = Obj("Shard" + i, null, new Vector3(20 * i + 20, 0, 40), typeof(BoxCollider), typeof(Shards)).GetComponent<Shards>();
+				shard.caveBall = i == 0;
+				shard.cryptBall = i == 1;
+				shard.hospitalBall = i == 2;
+				shard.fx = Obj("Glow", prefabs.transform, Vector3.zero);
+				shard.sound = Obj("Chime", prefabs.transform, Vector3.zero);
+				shards[i] = shard.gameObject;
+			}
+			ShardUnlocked lair = new GameObject("CaveLair", typeof(ShardUnlocked)).GetComponent<ShardUnlocked>();
+			lair.cave = true;
+			lair.boss = new GameObject("Boss");
+			exit = lair.exit = new GameObject("CaveExit");
+			exit.SetActive(false);
+			weapon = Obj("Axe", null, new Vector3(0, 0, -40), typeof(Rigidbody), typeof(BoxCollider));
+			weapon.tag = "Attack_Low";
+
+			GameObject mono = Obj("Monolith", null, new Vector3(0, 0, 20), typeof(Monolith));
+			Trigger(mono, 6);
+			monolith = mono.GetComponent<Monolith>();
+			monolith.ball = Obj("Ball", mono.transform, mono.transform.position);
+			monolith.ball.SetActive(false);
+			monolith.top = Obj("Top", mono.transform, mono.transform.position);
+			monolith.caveShard = Pair(mono.transform, "CaveShard");
+			monolith.cryptShard = Pair(mono.transform, "CryptShard");
+			monolith.hospitalShard = Pair(mono.transform, "HospitalShard");
+			monolith.lit = mono.AddComponent<Light>();
+
+			GameObject ending = Obj("TheEnd", null, Vector3.zero, typeof(TheEnd));
+			end = ending.GetComponent<TheEnd>();
+			end.clear = Obj("Clear", ending.transform, Vector3.zero);
+			end.theend = Obj("Scroll", ending.transform, Vector3.zero);
+			end.complete = Obj("Complete", ending.transform, Vector3.zero);
+			end.hud = Obj("Hud", ending.transform, Vector3.zero);
+			end.creds = Obj("Credits", ending.transform, Vector3.zero, typeof(Credits));
+			end.overlay = Obj("Overlay", ending.transform, new Vector3(-3, 0, 0), typeof(Transition)).GetComponent<Transition>();
+			end.survivors = new GameObject[12];
+			for (int i = 0; i < 12; i++) end.survivors[i] = Obj("Survivor" + i, ending.transform, Vector3.zero);
+			foreach (GameObject g in new GameObject[] { end.clear, end.theend, end.complete, end.creds }) g.SetActive(false);
+			stats = Obj("Stats", end.theend.transform, Vector3.zero, typeof(TextMesh), typeof(TheEndStats)).GetComponent<TextMesh>();
+			stats.GetComponent<TheEndStats>().values = stats;
+		});
+		PlayerLoop.RunFrames(2);
+		for (int i = 0; i < 3; i++)
+		{
+			weapon.transform.position = shards[i].transform.position;
+			PlayerLoop.RunFrames(2);
+			Assert.True(shards[i] == null);
+		}
+		Assert.True(Shards.cave && Shards.crypt && Shards.hospital);
+		Assert.True(exit.activeSelf);
+		Assert.NotNull(GameObject.Find("Chime(Clone)"));
+
+		p1.transform.position = monolith.transform.position;
+		Assert.True(RunUntil(() => Monolith.endgame, 400));
+		Assert.True(monolith.ball.activeSelf);
+		Assert.True(CameraPan.zoom);
+		PlayerLoop.RunFrames(2);
+		Assert.True(TheEnd.fin);
+		float time = Game.time;
+		Assert.True(RunUntil(() => end.creds.activeSelf, 500));
+		Assert.Equal(time, Game.time);
+		Assert.True(end.clear.activeSelf);
+		Assert.True(end.complete.activeSelf);
+		Assert.False(end.hud.activeSelf);
+		Assert.True(time > 3725 && time < 3730);
+		Assert.Equal("42\n0\n0\n0\n0\n0\n3\n6\n0\n0\n0\n\n1:02:0" + ((int)time - 3720), stats.text);
+
+		Input.SetAxis("P1_Vertical", -1);
+		Assert.True(RunUntil(() => end.hud.activeSelf, 400));
+		Input.SetAxis("P1_Vertical", 0);
+		Press("P1_X", 1);
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().buildIndex == 0, 5));
+		Assert.False(Monolith.endgame);
+		Assert.False(TheEnd.fin);
+		Assert.False(Shards.cave);
+	}
 }
