@@ -5,8 +5,29 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class WorldTravelTests : WorldTest
+public class WorldTravelTests : WorldTest, IDisposable
 {
+	// What the scripts throw is logged by the loop; a job that runs clean logs nothing.
+	readonly TextWriter stderr = Console.Error;
+	readonly StringWriter errors = new StringWriter();
+
+	public WorldTravelTests()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Console.SetError(errors);
+	}
+
+	public new void Dispose()
+	{
+		Console.SetError(stderr);
+		base.Dispose();
+	}
+
+	void NoErrors()
+	{
+		Assert.True(errors.ToString().Length == 0, errors.ToString());
+	}
+
 	static string Root()
 	{
 		string d = AppContext.BaseDirectory;
@@ -106,6 +127,9 @@ public class WorldTravelTests : WorldTest
 		w.exit.marker2 = new GameObject("m2");
 		w.exit.marker3 = new GameObject("m3");
 		w.exit.marker4 = new GameObject("m4");
+		w.exit.luz = new GameObject("Light");
+		w.exit.p1 = new GameObject("p1");
+		w.exit.p2 = new GameObject("p2");
 		w.exit.p3 = new GameObject("p3");
 		w.exit.p4 = new GameObject("p4");
 		return w;
@@ -116,11 +140,6 @@ public class WorldTravelTests : WorldTest
 		SceneManager.RegisterScene(index, build);
 		SceneManager.LoadScene(index);
 		PlayerLoop.RunFrame();
-	}
-
-	public WorldTravelTests()
-	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 	}
 
 	// J22: the living player in the exit trigger sends the camera to tile 1, where a cleared
@@ -169,6 +188,7 @@ public class WorldTravelTests : WorldTest
 		PlayerLoop.RunFrame();
 		Assert.Equal(0, Objective.task);
 		Assert.Equal("DEV CAMP", w.title.text);
+		NoErrors();
 	}
 
 	// The HUD camera's scene fader, found by the scripts at /Cameras/HUD CAM/SceneTransition, and
@@ -255,6 +275,7 @@ public class WorldTravelTests : WorldTest
 		Assert.Equal(1, MapManager.currentMap);
 		Assert.Equal(new Vector3(0, 0, 60), GameObject.Find("/Map/CameraTarget").transform.position);
 		Assert.False(caveRoot.transform.GetChild(0).gameObject.activeSelf);
+		NoErrors();
 	}
 
 	// A dungeon tile prefab: a 30-long room with an "Entry" socket at each given side.
@@ -328,6 +349,7 @@ public class WorldTravelTests : WorldTest
 		PlayerLoop.RunFrames(3);
 		Assert.False(DoorSeal.open);
 		Assert.False(door.enabled);
+		NoErrors();
 	}
 
 	static void Key(KeyCode key, int frames)
@@ -407,6 +429,7 @@ public class WorldTravelTests : WorldTest
 		Assert.Equal(0, Car.driver);
 		Assert.Equal(car.exit1.position, p1.transform.position);
 		Assert.Equal(1f, p1.transform.localScale.x);
+		NoErrors();
 	}
 
 	// J26: holding Square at a roadside car siphons fuel into the truck up to 100; a reserve tank
@@ -482,6 +505,7 @@ public class WorldTravelTests : WorldTest
 		Assert.Equal(1.15f, gauge.fill1.transform.localScale.y, 3);
 		Assert.Equal(1.15f, gauge.fill2.transform.localScale.y, 3);
 		Assert.Equal(0f, gauge.fill3.transform.localScale.y);
+		NoErrors();
 	}
 
 	// J27: near the shopkeeper, Circle and X buy defence and speed for 10 bones each into the first
@@ -537,6 +561,7 @@ public class WorldTravelTests : WorldTest
 		Assert.True(PlayerUpgrades.player1Def);
 		Assert.True(PlayerUpgrades.player1Spd);
 		Assert.False(PlayerUpgrades.player1Atk);
+		NoErrors();
 	}
 
 	static GameObject[] Pair(Transform parent, string name)
@@ -570,6 +595,7 @@ public class WorldTravelTests : WorldTest
 		{
 			MapManager m = Map(1);
 			Cameras(m.camTarget);
+			Fader();
 			new GameObject("Game", typeof(Game));
 			p1 = Survivor1(Vector3.zero);
 			GameObject prefabs = new GameObject("Prefabs");
@@ -646,6 +672,7 @@ public class WorldTravelTests : WorldTest
 		Input.SetAxis("P1_Vertical", -1);
 		Assert.True(RunUntil(() => end.hud.activeSelf, 400));
 		Input.SetAxis("P1_Vertical", 0);
+		NoErrors();
 		Press("P1_X", 1);
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().buildIndex == 0, 5));
 		Assert.False(Monolith.endgame);
