@@ -679,4 +679,71 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.False(TheEnd.fin);
 		Assert.False(Shards.cave);
 	}
+
+	static Store Stand(Vector3 pos, Transform prefabs)
+	{
+		GameObject g = Obj("Stand", null, pos, typeof(BoxCollider), typeof(Store));
+		Store stand = g.GetComponent<Store>();
+		stand.text = Obj("Label", g.transform, pos, typeof(TextMesh)).GetComponent<TextMesh>();
+		stand.hand = Obj("Hand", g.transform, pos);
+		stand.bones = Obj("Bones", g.transform, pos);
+		stand.particle = Obj("Sparkle", prefabs, Vector3.zero);
+		stand.costfx = Obj("Cost", prefabs, Vector3.zero);
+		stand.error = Obj("Buzz", prefabs, Vector3.zero);
+		stand.needb = Obj("NeedBones", prefabs, Vector3.zero);
+		return stand;
+	}
+
+	// The boost stands share one claim: touching the speed stand opens it (and not the attack stand
+	// beside it); X buys the boost for 5 bones once, a second X is refused, and leaving closes it.
+	[Fact]
+	public void ABoostStandSellsItsBoostOnceAndHoldsTheClaimForAllStands()
+	{
+		Store speed = null, attack = null;
+		GameObject p1 = null;
+		Cutscene.started = true;
+		MapChooser.player1Dead = false;
+		PlayerResources.bones = 12;
+		LoadScene(2, () =>
+		{
+			Fader();
+			new GameObject("Upgrades", typeof(PlayerUpgrades));
+			p1 = Survivor1(Vector3.zero);
+			GameObject prefabs = new GameObject("Prefabs");
+			prefabs.SetActive(false);
+			speed = Stand(new Vector3(20, 0, 0), prefabs.transform);
+			speed.speed = true;
+			attack = Stand(new Vector3(21.5f, 0, 0), prefabs.transform);
+			attack.attack = true;
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("What are ya\nbuying", speed.text.text);
+		Assert.False(speed.hand.activeSelf);
+
+		p1.transform.position = new Vector3(20.8f, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Assert.True(speed.hand.activeSelf);
+		Assert.Equal("Speed Boost", speed.text.text);
+		Assert.False(attack.hand.activeSelf);
+		Assert.Equal("PC", speed.name);
+
+		Key(KeyCode.Space, 1);
+		Assert.Equal(7, PlayerResources.bones);
+		Assert.Equal(3, PlayerUpgrades.player1slotA);
+		Assert.True(PlayerUpgrades.player1Spd);
+		Assert.NotNull(GameObject.Find("Sparkle(Clone)"));
+		Assert.Null(GameObject.Find("Buzz(Clone)"));
+		Key(KeyCode.Space, 1);
+		Assert.Equal(7, PlayerResources.bones);
+		Assert.Equal(0, PlayerUpgrades.player1slotB);
+		Assert.NotNull(GameObject.Find("Buzz(Clone)"));
+		Assert.NotNull(GameObject.Find("NeedBones(Clone)"));
+
+		p1.transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(3);
+		Assert.False(Store.active);
+		Assert.False(speed.hand.activeSelf);
+		Assert.Equal("What are ya\nbuying", speed.text.text);
+		NoErrors();
+	}
 }
