@@ -213,11 +213,18 @@ public class WorldTravelTests : WorldTest, IDisposable
 	// (Players, fed by a character script that moves it every fixed step).
 	static GameObject Survivor1(Vector3 pos)
 	{
+		return Survivor1(pos, null);
+	}
+
+	// With a pad, player 1's actions read that pad's controls.
+	static GameObject Survivor1(Vector3 pos, InControl.InputDevice pad)
+	{
 		GameObject root = new GameObject("Players", typeof(InControl.InControlManager));
 		UnityEngine.Object.DontDestroyOnLoad(root);
 		GameObject p = Body(1, pos);
 		Players controls = p.AddComponent<Players>();
-		controls.Actions = PlayerActions.CreateWithKeyboardBindings();
+		controls.Actions = pad == null ? PlayerActions.CreateWithKeyboardBindings() : PlayerActions.CreateWithJoystickBindings();
+		if (pad != null) controls.Actions.Device = pad;
 		Kid kid = p.AddComponent<Kid>();
 		kid.PlayerFunctions = controls;
 		kid.player = 1;
@@ -357,6 +364,14 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Input.SetKey(key, true);
 		PlayerLoop.RunFrames(frames);
 		Input.SetKey(key, false);
+		PlayerLoop.RunFrames(2);
+	}
+
+	static void Pad(InControl.InputDevice pad, InControl.InputControlType control, int frames)
+	{
+		pad.SetControl(control, 1);
+		PlayerLoop.RunFrames(frames);
+		pad.SetControl(control, 0);
 		PlayerLoop.RunFrames(2);
 	}
 
@@ -744,6 +759,54 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.False(Store.active);
 		Assert.False(speed.hand.activeSelf);
 		Assert.Equal("What are ya\nbuying", speed.text.text);
+		NoErrors();
+	}
+
+	// On a pad the driver reverses with L2 and drives with R2 until the tank runs dry, which puts
+	// them out and shows the no-gas warnings; a dry truck takes no driver.
+	[Fact]
+	public void OnAPadTheTruckReversesWithL2DrivesWithR2AndStopsWhenTheTankRunsDry()
+	{
+		Car car = null;
+		GameObject p1 = null, danger = null;
+		InControl.InputDevice pad = new InControl.InputDevice("Xbox Controller");
+		InControl.InputManager.AttachDevice(pad);
+		Cutscene.started = true;
+		MapChooser.player1Dead = false;
+		TutorialQuest.objective = 50;
+		Car.gas = 1;
+		LoadScene(2, () =>
+		{
+			SceneTransition st = Fader();
+			danger = Obj("Danger", st.transform.parent, Vector3.zero);
+			Obj("NoGasHud", st.transform.parent, Vector3.zero, typeof(NoGas)).GetComponent<NoGas>().danger = danger;
+			car = Truck(Vector3.zero);
+			p1 = Survivor1(Vector3.zero, pad);
+		});
+		PlayerLoop.RunFrames(2);
+		p1.transform.position = new Vector3(2.5f, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal("XBOX", car.options.name);
+		Assert.False(danger.activeSelf);
+		Pad(pad, InControl.InputControlType.Action2, 1);
+		Assert.Equal(1, Car.driver);
+
+		Pad(pad, InControl.InputControlType.LeftTrigger, 40);
+		Assert.True(car.transform.position.z < -1);
+		Assert.True(Car.gas < 1);
+		pad.SetControl(InControl.InputControlType.RightTrigger, 1);
+		Assert.True(RunUntil(() => Car.driver == 0, 100));
+		pad.SetControl(InControl.InputControlType.RightTrigger, 0);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(0f, Car.gas);
+		Assert.Equal(car.exit1.position, p1.transform.position);
+		Assert.True(danger.activeSelf);
+
+		p1.transform.position = car.transform.position + new Vector3(2.5f, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Assert.True(car.nogas.activeSelf);
+		Pad(pad, InControl.InputControlType.Action2, 1);
+		Assert.Equal(0, Car.driver);
 		NoErrors();
 	}
 }
