@@ -119,20 +119,27 @@ public class WorldTravelTests : WorldTest, IDisposable
 		w.title = obj.GetComponent<TextMesh>();
 		obj.GetComponent<Objective>().title = w.title;
 
-		GameObject exit = Obj("Exit", map.transform, new Vector3(0, 0, 20), typeof(MapChooser));
-		Trigger(exit, 4);
-		w.exit = exit.GetComponent<MapChooser>();
-		w.exit.level = 1;
-		w.exit.marker1 = new GameObject("m1");
-		w.exit.marker2 = new GameObject("m2");
-		w.exit.marker3 = new GameObject("m3");
-		w.exit.marker4 = new GameObject("m4");
-		w.exit.luz = new GameObject("Light");
-		w.exit.p1 = new GameObject("p1");
-		w.exit.p2 = new GameObject("p2");
-		w.exit.p3 = new GameObject("p3");
-		w.exit.p4 = new GameObject("p4");
+		w.exit = Exit(map.transform, new Vector3(0, 0, 20), 1);
 		return w;
+	}
+
+	// An exit trigger to the tile of the given level, with its light, player icons and markers.
+	static MapChooser Exit(Transform parent, Vector3 pos, int level)
+	{
+		GameObject g = Obj("Exit" + level, parent, pos, typeof(MapChooser));
+		Trigger(g, 4);
+		MapChooser exit = g.GetComponent<MapChooser>();
+		exit.level = level;
+		exit.marker1 = Obj("m1", g.transform, pos);
+		exit.marker2 = Obj("m2", g.transform, pos);
+		exit.marker3 = Obj("m3", g.transform, pos);
+		exit.marker4 = Obj("m4", g.transform, pos);
+		exit.luz = Obj("Light", g.transform, pos);
+		exit.p1 = Obj("p1", g.transform, pos);
+		exit.p2 = Obj("p2", g.transform, pos);
+		exit.p3 = Obj("p3", g.transform, pos);
+		exit.p4 = Obj("p4", g.transform, pos);
+		return exit;
 	}
 
 	static void LoadScene(int index, Action build)
@@ -807,6 +814,43 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.True(car.nogas.activeSelf);
 		Pad(pad, InControl.InputControlType.Action2, 1);
 		Assert.Equal(0, Car.driver);
+		NoErrors();
+	}
+
+	// With two players, an exit waits for both while both live, showing who stands in it; once
+	// player 2 is dead, player 1 alone leaves.
+	[Fact]
+	public void AnExitWaitsForEveryLivingPlayer()
+	{
+		Overworld w = null;
+		MapChooser back = null;
+		GameObject p1 = null, p2 = null;
+		MapChooser.neededPlayers = 2;
+		MapChooser.player1Dead = false;
+		MapChooser.player2Dead = false;
+		LoadScene(2, () =>
+		{
+			w = BuildOverworld();
+			back = Exit(w.tile1, new Vector3(0, 0, 70), 0);
+			p1 = Body(1, Vector3.zero);
+			p2 = Body(2, new Vector3(5, 0, 0));
+		});
+		PlayerLoop.RunFrames(3);
+		Assert.True(w.exit.marker1.activeSelf && w.exit.marker2.activeSelf);
+		Assert.False(w.exit.marker3.activeSelf);
+		p1.transform.position = w.exit.transform.position;
+		PlayerLoop.RunFrames(10);
+		Assert.Equal(0, MapManager.targetMap);
+		Assert.True(w.exit.p1.activeSelf);
+		Assert.False(w.exit.p2.activeSelf);
+		p2.transform.position = w.exit.transform.position;
+		Assert.True(RunUntil(() => MapManager.currentMap == 1, 10));
+
+		MapChooser.player2Dead = true;
+		PlayerLoop.RunFrames(150);
+		p1.transform.position = back.transform.position;
+		Assert.True(RunUntil(() => MapManager.currentMap == 0, 10));
+		Assert.False(back.marker2.activeSelf);
 		NoErrors();
 	}
 }
