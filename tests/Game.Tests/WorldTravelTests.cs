@@ -853,4 +853,31 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.False(back.marker2.activeSelf);
 		NoErrors();
 	}
+
+	// A party that dies on the cave's lower floor is sent back to its entrance floor after 2
+	// seconds; the cave's kept root goes along and the entrance floor's copy of it removes itself.
+	[Fact]
+	public void AnAllDeadPartyOnALowerFloorGoesBackToTheEntranceFloor()
+	{
+		GameObject kept = null;
+		Cutscene.started = true;
+		Action cave = () =>
+		{
+			Fader();
+			Map(1);
+			GameObject root = new GameObject("Cave", typeof(DontDestroy));
+			root.GetComponent<DontDestroy>().hidden = Obj("Inside", root.transform, Vector3.zero);
+			if (kept == null) kept = root;
+		};
+		SceneManager.RegisterScene(3, cave);
+		LoadScene(10, () => { cave(); new GameObject("Reset", typeof(DeathReset)); });
+		PlayerLoop.RunFrames(90);
+		Assert.Equal(10, SceneManager.GetActiveScene().buildIndex);
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 200));
+		PlayerLoop.RunFrames(2);
+		Assert.True(kept != null);
+		Assert.Same(kept, GameObject.Find("Cave"));
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<DontDestroy>());
+		NoErrors();
+	}
 }
