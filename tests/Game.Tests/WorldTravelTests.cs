@@ -302,25 +302,21 @@ public class WorldTravelTests : WorldTest, IDisposable
 		return t;
 	}
 
-	// J24: a crypt level builds its chain of tiles from the entrance until no socket is left, then
-	// lifts the loading curtain; a room seals its door while an enemy is left in it.
-	[Fact]
-	public void ADungeonLevelBuildsItsTilesUntilNoSocketIsLeftThenLiftsTheCurtain()
+	// A crypt floor (scene 12) whose map generates a level of the given size from tile prefabs,
+	// behind the loading curtain.
+	static MapManager Dungeon(int size)
 	{
 		MapManager m = null;
-		SceneTransition st = null;
-		Cutscene.started = true;
-		MapChooser.player1Dead = false;
 		LoadScene(12, () =>
 		{
-			st = Fader();
+			SceneTransition st = Fader();
 			st.rogue = true;
 			st.load.transform.localPosition = Vector3.zero;
 			st.load.targetPos = 0;
 			m = Map(1);
 			m.map = new Transform[30];
 			m.generate = true;
-			m.size = 5;
+			m.size = size;
 			GameObject holder = new GameObject("Prefabs");
 			holder.SetActive(false);
 			Vector3 ahead = new Vector3(0, 0, 30), left = new Vector3(-30, 0, 0), right = new Vector3(30, 0, 0);
@@ -331,7 +327,23 @@ public class WorldTravelTests : WorldTest, IDisposable
 			m.ThreeEntry = new GameObject[] { Tile(holder.transform, "ThreeEntry", ahead, left, right) };
 			m.Exit = new GameObject[] { Tile(holder.transform, "Exit") };
 			m.End = new GameObject[] { Tile(holder.transform, "End") };
+			GameObject gate = Exit(Obj("Triggers", m.Straight[0].transform, Vector3.zero).transform, Vector3.zero, 0).gameObject;
+			gate.GetComponent<MapChooser>().rogue = true;
+			GameObject torch = Obj("Torch", m.Straight[0].transform, Vector3.zero, typeof(Flashlight));
+			torch.GetComponent<Flashlight>().lit = Obj("Beam", torch.transform, Vector3.zero, typeof(Light));
 		});
+		return m;
+	}
+
+	// J24: a crypt level builds its chain of tiles from the entrance until no socket is left, then
+	// lifts the loading curtain; a room seals its door while an enemy is left in it.
+	[Fact]
+	public void ADungeonLevelBuildsItsTilesUntilNoSocketIsLeftThenLiftsTheCurtain()
+	{
+		Cutscene.started = true;
+		MapChooser.player1Dead = false;
+		MapManager m = Dungeon(5);
+		SceneTransition st = GameObject.Find("/Cameras/HUD CAM/SceneTransition").GetComponent<SceneTransition>();
 		Assert.True(RunUntil(() => MapManager.started, 60));
 		Assert.Null(GameObject.Find("Entry"));
 		Assert.Equal(m.transform.position, m.map[0].position);
@@ -878,6 +890,30 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.True(kept != null);
 		Assert.Same(kept, GameObject.Find("Cave"));
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<DontDestroy>());
+		NoErrors();
+	}
+
+	// In a generated level each gate leads to the tile it belongs to, found by the tile's index
+	// name, and a torch lights brighter on the crypt's lower floors.
+	[Fact]
+	public void ADungeonGateSendsTheCameraToItsOwnTile()
+	{
+		Cutscene.started = true;
+		MapChooser.neededPlayers = 1;
+		MapChooser.player1Dead = false;
+		MapManager m = Dungeon(4);
+		Assert.True(RunUntil(() => MapManager.started, 60));
+		GameObject p1 = null;
+		PlayerLoop.Build(() => { p1 = Body(1, new Vector3(0, 0, -40)); });
+		Transform tile = null;
+		for (int i = m.map.Length - 1; i > 0; i--)
+			if (m.map[i] && m.map[i].Find("Triggers")) { tile = m.map[i]; break; }
+		Assert.NotNull(tile);
+		Assert.Equal(5f, tile.Find("Torch/Beam").GetComponent<Light>().intensity);
+		p1.transform.position = tile.Find("Triggers/Exit0").position;
+		int index = int.Parse(tile.name);
+		Assert.True(RunUntil(() => MapManager.currentMap == index, 10));
+		Assert.Equal(tile.position, m.camTarget.position);
 		NoErrors();
 	}
 }
