@@ -916,4 +916,53 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.Equal(tile.position, m.camTarget.position);
 		NoErrors();
 	}
+
+	static SpriteRenderer Icon(string tile, Sprite active, Sprite visited, Sprite notvisited)
+	{
+		MapBlink blink = Obj(tile, GameObject.Find("/MapIcons").transform, Vector3.zero, typeof(SpriteRenderer), typeof(MapBlink)).GetComponent<MapBlink>();
+		blink.active = active;
+		blink.visited = visited;
+		blink.notvisited = notvisited;
+		return blink.GetComponent<SpriteRenderer>();
+	}
+
+	// What belongs to a tile follows the travel: the map icon of the current tile blinks and the
+	// one left behind stays marked visited; the camp's litter, zombies and safe-zone objective go.
+	[Fact]
+	public void LeavingATileMarksItVisitedAndClearsWhatBelongsToIt()
+	{
+		Overworld w = null;
+		GameObject p1 = null, litter = null, zombies = null, safe = null;
+		SpriteRenderer home = null, next = null;
+		Sprite on = new Sprite("on"), seen = new Sprite("seen"), unseen = new Sprite("unseen");
+		MapChooser.neededPlayers = 1;
+		MapChooser.player1Dead = false;
+		MapZombie.zombiePlaced = true;
+		LoadScene(2, () =>
+		{
+			w = BuildOverworld();
+			p1 = Body(1, Vector3.zero);
+			new GameObject("MapIcons");
+			home = Icon("0", on, seen, unseen);
+			next = Icon("1", on, seen, unseen);
+			litter = new GameObject("Litter", typeof(DestroyLitter));
+			zombies = new GameObject("CampZombies", typeof(DestroyZombies));
+			safe = new GameObject("SafeZone", typeof(SafeZoneOBJ));
+		});
+		PlayerLoop.RunFrames(20);
+		Assert.Equal(unseen, next.sprite);
+		Assert.True(litter != null && zombies != null && safe != null);
+
+		p1.transform.position = w.exit.transform.position;
+		Assert.True(RunUntil(() => MapManager.currentMap == 1, 10));
+		PlayerLoop.RunFrame();
+		Assert.True(litter == null && zombies == null && safe == null);
+		Assert.False(MapZombie.zombiePlaced);
+		Assert.Equal(seen, home.sprite);
+		bool blinked = false;
+		for (int i = 0; i < 20; i++, PlayerLoop.RunFrame()) blinked |= next.sprite == on;
+		Assert.True(blinked);
+		Assert.Equal(seen, home.sprite);
+		NoErrors();
+	}
 }
