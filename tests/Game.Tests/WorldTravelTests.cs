@@ -606,6 +606,27 @@ public class WorldTravelTests : WorldTest, IDisposable
 		return pair;
 	}
 
+	// The ending's screen: the clear banner, the scrolling text with the stats, the badge, the HUD
+	// hint, the credits and a portrait for each of the 12 survivors, all hidden.
+	static TheEnd Ending()
+	{
+		GameObject ending = Obj("TheEnd", null, Vector3.zero, typeof(TheEnd));
+		TheEnd end = ending.GetComponent<TheEnd>();
+		end.clear = Obj("Clear", ending.transform, Vector3.zero);
+		end.theend = Obj("Scroll", ending.transform, Vector3.zero);
+		end.complete = Obj("Complete", ending.transform, Vector3.zero);
+		end.hud = Obj("Hud", ending.transform, Vector3.zero);
+		end.creds = Obj("Credits", ending.transform, Vector3.zero, typeof(Credits));
+		end.overlay = Obj("Overlay", ending.transform, new Vector3(-3, 0, 0), typeof(Transition)).GetComponent<Transition>();
+		end.survivors = new GameObject[12];
+		for (int i = 0; i < 12; i++) end.survivors[i] = Obj("Survivor" + i, ending.transform, Vector3.zero);
+		TextMesh stats = Obj("Stats", end.theend.transform, Vector3.zero, typeof(TextMesh), typeof(TheEndStats)).GetComponent<TextMesh>();
+		stats.GetComponent<TheEndStats>().values = stats;
+		foreach (GameObject g in new GameObject[] { end.clear, end.theend, end.complete, end.creds }) g.SetActive(false);
+		foreach (GameObject g in end.survivors) g.SetActive(false);
+		return end;
+	}
+
 	// J46: a weapon takes the three shards, the player wakes the monolith at home, and the ending
 	// stops the clock, shows the stats, the "complete" badge and the credits; X goes back to scene 0.
 	[Fact]
@@ -663,19 +684,8 @@ public class WorldTravelTests : WorldTest, IDisposable
 			monolith.hospitalShard = Pair(mono.transform, "HospitalShard");
 			monolith.lit = mono.AddComponent<Light>();
 
-			GameObject ending = Obj("TheEnd", null, Vector3.zero, typeof(TheEnd));
-			end = ending.GetComponent<TheEnd>();
-			end.clear = Obj("Clear", ending.transform, Vector3.zero);
-			end.theend = Obj("Scroll", ending.transform, Vector3.zero);
-			end.complete = Obj("Complete", ending.transform, Vector3.zero);
-			end.hud = Obj("Hud", ending.transform, Vector3.zero);
-			end.creds = Obj("Credits", ending.transform, Vector3.zero, typeof(Credits));
-			end.overlay = Obj("Overlay", ending.transform, new Vector3(-3, 0, 0), typeof(Transition)).GetComponent<Transition>();
-			end.survivors = new GameObject[12];
-			for (int i = 0; i < 12; i++) end.survivors[i] = Obj("Survivor" + i, ending.transform, Vector3.zero);
-			foreach (GameObject g in new GameObject[] { end.clear, end.theend, end.complete, end.creds }) g.SetActive(false);
-			stats = Obj("Stats", end.theend.transform, Vector3.zero, typeof(TextMesh), typeof(TheEndStats)).GetComponent<TextMesh>();
-			stats.GetComponent<TheEndStats>().values = stats;
+			end = Ending();
+			stats = end.theend.transform.Find("Stats").GetComponent<TextMesh>();
 		});
 		PlayerLoop.RunFrames(2);
 		for (int i = 0; i < 3; i++)
@@ -963,6 +973,37 @@ public class WorldTravelTests : WorldTest, IDisposable
 		for (int i = 0; i < 20; i++, PlayerLoop.RunFrame()) blinked |= next.sprite == on;
 		Assert.True(blinked);
 		Assert.Equal(seen, home.sprite);
+		NoErrors();
+	}
+
+	// Stats stop counting once the monolith wakes; the badge needs every survivor and all four gas
+	// tanks; the portraits show the unlocked survivors the living players did not pick.
+	[Fact]
+	public void TheEndingCountsWhatCameBeforeItAndShowsTheBadgeOnlyForEverything()
+	{
+		TheEnd end = null;
+		MapChooser.player1Dead = false;
+		PlayerManager.playerOne = 1;
+		string[] unlocks = { "sheriff", "farmer", "counselor", "drunk", "housewife", "jock", "nurse", "girlscout", "gravedigger", "mountainman", "grimkey" };
+		foreach (string u in unlocks) typeof(CharacterSelect).GetField(u).SetValue(null, true);
+		Gas.res1 = Gas.res2 = Gas.res3 = true;
+		LoadScene(2, () =>
+		{
+			Map(1);
+			end = Ending();
+			new GameObject("Kill", typeof(Tracker)).GetComponent<Tracker>().zombies = true;
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(1, TrackTotal.zombies);
+		Monolith.endgame = true;
+		PlayerLoop.Build(() => { new GameObject("Kill", typeof(Tracker)).GetComponent<Tracker>().zombies = true; });
+		Assert.True(RunUntil(() => end.theend.activeSelf, 400));
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(1, TrackTotal.zombies);
+		Assert.False(end.complete.activeSelf);
+		Assert.False(end.survivors[0].activeSelf);
+		Assert.True(end.survivors[1].activeSelf && end.survivors[11].activeSelf);
+		Assert.StartsWith("1\n", end.theend.transform.Find("Stats").GetComponent<TextMesh>().text);
 		NoErrors();
 	}
 }
