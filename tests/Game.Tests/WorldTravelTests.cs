@@ -1006,4 +1006,47 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.StartsWith("1\n", end.theend.transform.Find("Stats").GetComponent<TextMesh>().text);
 		NoErrors();
 	}
+
+	// A road to a survivor's own land (level 137, the farmer's) shows its lock to a player and
+	// stays shut until the farmer is unlocked; then the lock's bar fills, the lock goes and the
+	// road leads on.
+	[Fact]
+	public void ALockedRoadOpensOnlyForItsUnlockedSurvivor()
+	{
+		Overworld w = null;
+		MapChooser road = null;
+		GameObject p1 = null;
+		MapChooser.neededPlayers = 1;
+		MapChooser.player1Dead = false;
+		LoadScene(2, () =>
+		{
+			w = BuildOverworld();
+			Transform[] map = new Transform[138];
+			map[0] = w.manager.map[0];
+			map[137] = Obj("137", w.manager.transform, new Vector3(60, 0, 0)).transform;
+			w.manager.map = map;
+			road = Exit(w.manager.transform, new Vector3(20, 0, 0), 137);
+			road.locked = Obj("Lock", road.transform, road.transform.position);
+			road.lockbar = Obj("Bar", road.locked.transform, road.transform.position);
+			p1 = Body(1, Vector3.zero);
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.False(road.locked.activeSelf);
+		p1.transform.position = road.transform.position;
+		PlayerLoop.RunFrames(60);
+		Assert.True(road.locked.activeSelf);
+		Assert.Equal(0, MapManager.targetMap);
+		p1.transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(2);
+		Assert.False(road.locked.activeSelf);
+
+		CharacterSelect.farmer = true;
+		p1.transform.position = road.transform.position;
+		PlayerLoop.RunFrames(20);
+		Assert.True(road.lockbar.transform.localPosition.y > 0);
+		Assert.Equal(0, MapManager.targetMap);
+		Assert.True(RunUntil(() => MapManager.currentMap == 137, 60));
+		Assert.True(road.locked == null);
+		NoErrors();
+	}
 }
