@@ -226,7 +226,7 @@ public class Players : MonoBehaviour
 				else{p1Control = 0;}	
 			}
 			else {p1Control = 0;}
-			box = pm.player1Settings;     
+			box = GameObject.Find ("Cameras/HUD CAM/HUD/Player1Settings");     
 			cs = box.GetComponent<CharacterSelect>();
             ///////////////PlayerControls/////////////////// 
             
@@ -261,7 +261,7 @@ public class Players : MonoBehaviour
 				else{p2Control = 0;}
 			}
 			else {p2Control = 0;}
-			box = pm.player2Settings;     
+			box = GameObject.Find ("Cameras/HUD CAM/HUD/Player2Settings");     
 			cs = box.GetComponent<CharacterSelect>();
             ///////////////PlayerControls/////////////////// 
             
@@ -296,7 +296,7 @@ public class Players : MonoBehaviour
 				else{p3Control = 0;}
 			}
 			else {p3Control = 0;}
-			box = pm.player3Settings;     
+			box = GameObject.Find ("Cameras/HUD CAM/HUD/Player3Settings");     
 			cs = box.GetComponent<CharacterSelect>();
             ///////////////PlayerControls/////////////////// 
             
@@ -331,7 +331,7 @@ public class Players : MonoBehaviour
 				else{p4Control = 0;}
 			}
 			else {p4Control = 0;}
-			box = pm.player4Settings;     
+			box = GameObject.Find ("Cameras/HUD CAM/HUD/Player4Settings");     
 			cs = box.GetComponent<CharacterSelect>();
             ///////////////PlayerControls/////////////////// 
             
@@ -394,7 +394,7 @@ public class Players : MonoBehaviour
 				else{p1Control = 0;}
 			}
 			else {p1Control = 0;}
-			box = pm.player1Settings;     
+			box = GameObject.Find ("Cameras/HUD CAM/HUD/Player1Settings");     
 			cs = box.GetComponent<CharacterSelect>();
             ///////////////PlayerControls/////////////////// 
             
@@ -429,7 +429,7 @@ public class Players : MonoBehaviour
 				else{p2Control = 0;}
 			}
 			else {p2Control = 0;}
-			box = pm.player2Settings;     
+			box = GameObject.Find ("Cameras/HUD CAM/HUD/Player2Settings");     
 			cs = box.GetComponent<CharacterSelect>();
             ///////////////PlayerControls/////////////////// 
             
@@ -464,7 +464,7 @@ public class Players : MonoBehaviour
 				else{p3Control = 0;}
 			}
 			else {p3Control = 0;}
-			box = pm.player3Settings;     
+			box = GameObject.Find ("Cameras/HUD CAM/HUD/Player3Settings");     
 			cs = box.GetComponent<CharacterSelect>();
             ///////////////PlayerControls/////////////////// 
             
@@ -499,7 +499,7 @@ public class Players : MonoBehaviour
 				else{p4Control = 0;}
 			}
 			else {p4Control = 0;}
-			box = pm.player4Settings;     
+			box = GameObject.Find ("Cameras/HUD CAM/HUD/Player4Settings");     
 			cs = box.GetComponent<CharacterSelect>();
             ///////////////PlayerControls/////////////////// 
             

@@ -488,23 +488,19 @@ namespace UnityEngine
 		}
 
 		// ---- finding ----
-		// By name, or by a path of names; a leading '/' asks for a root object. Active objects only.
+		// By name among the active objects. A path of names ("A/B/C", or "/A/B/C" from a root) starts at an
+		// active object and goes down by Transform.Find, which also walks inactive children, as the engine does.
 		public static GameObject Find(string path)
 		{
 			bool rooted = path.StartsWith("/");
-			string[] parts = path.Trim('/').Split('/');
+			string[] parts = path.Trim('/').Split(new char[] { '/' }, 2);
 			foreach (GameObject go in objects)
 			{
-				if (go.destroyed || go.name != parts[parts.Length - 1] || !go.activeInHierarchy) continue;
-				Transform t = go.transform.parent;
-				bool ok = true;
-				for (int i = parts.Length - 2; i >= 0 && ok; i--)
-				{
-					if (t == null || t.gameObject.name != parts[i]) ok = false;
-					else t = t.parent;
-				}
-				if (ok && rooted && t != null) ok = false;
-				if (ok) return go;
+				if (go.destroyed || go.name != parts[0] || !go.activeInHierarchy) continue;
+				if (rooted && go.transform.parent != null) continue;
+				if (parts.Length == 1) return go;
+				Transform t = go.transform.Find(parts[1]);
+				if (t != null) return t.gameObject;
 			}
 			return null;
 		}

@@ -37,7 +37,7 @@ public class FrontEndTests : WorldTest
 	}
 
 	static int Scene() { return SceneManager.GetActiveScene().buildIndex; }
-	static bool Shown(string path) { return GameObject.Find(path) != null; }
+	static bool Shown(string path) { GameObject go = GameObject.Find(path); return go != null && go.activeInHierarchy; }
 	static string Text(string path) { return GameObject.Find(path).GetComponent<TextMesh>().text; }
 
 	// ---- J01 boot splash ----

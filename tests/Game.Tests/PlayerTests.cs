@@ -420,7 +420,7 @@ public class PlayerTests : WorldTest
 		Key(KeyCode.Escape, 1);
 		PlayerLoop.RunFrames(2);
 		Assert.False(PlayerManager.p1SettingsBox);
-		Assert.Null(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Settings"));
+		Assert.False(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Settings").activeSelf);
 		Assert.Equal(1, PlayerManager.playerOne);
 		Assert.NotNull(Characters.Player(1).GetComponent<Survivor>());
 	}
