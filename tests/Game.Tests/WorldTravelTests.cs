@@ -248,9 +248,10 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Cutscene.started = true;
 		MapChooser.neededPlayers = 1;
 		MapChooser.player1Dead = false;
+		Game.saveA = true;
 		Action world = () =>
 		{
-			Fader();
+			Fader().slu = new GameObject("SYSTEM", typeof(SaveLoadUtility)).GetComponent<SaveLoadUtility>();
 			Map(3);
 			ChangeScene entrance = new GameObject("CaveEntrance", typeof(ChangeScene)).GetComponent<ChangeScene>();
 			entrance.targetmap = 2;
@@ -276,6 +277,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 
 		MapManager.targetMap = 2;
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 300));
+		Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_SaveA.sav"));
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(new Vector3(-2.5f, 1, -6.5f), p1.transform.position);
 		Assert.Equal(0, MapManager.targetMap);
