@@ -1,0 +1,217 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The camp objects the economy's scripts use, built with their real components (art left blank).
+static class CampKit
+{
+	static string root;
+
+	public static string Data(string file)
+	{
+		if (root == null)
+		{
+			string d = AppContext.BaseDirectory;
+			while (!File.Exists(Path.Combine(d, "data", "Build.csv"))) d = Path.GetDirectoryName(d);
+			root = d;
+		}
+		return File.ReadAllText(Path.Combine(root, "data", file));
+	}
+
+	// A CSVTable loaded from the data files (joined, header of the first kept).
+	public static CSVTable Csv(GameObject go, params string[] files)
+	{
+		string text = Data(files[0]);
+		for (int i = 1; i < files.Length; i++)
+		{
+			string more = Data(files[i]);
+			text = text.TrimEnd('\n', '\r') + "\n" + more.Substring(more.IndexOf('\n') + 1);
+		}
+		CSVTable csv = go.AddComponent<CSVTable>();
+		csv.file = new TextAsset(text);
+		return csv;
+	}
+
+	public static GameObject prefabs;
+
+	// A prefab: kept under an inactive holder, it never runs; its clones do.
+	public static GameObject Prefab(string name, params Type[] components)
+	{
+		if (prefabs == null)
+		{
+			prefabs = new GameObject("Prefabs");
+			prefabs.SetActive(false);
+		}
+		GameObject go = new GameObject(name, components);
+		go.transform.parent = prefabs.transform;
+		return go;
+	}
+
+	public static GameObject Box(string name, Vector3 at, Vector3 size, bool trigger, string tag)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = at;
+		BoxCollider c = go.AddComponent<BoxCollider>();
+		c.size = size;
+		c.isTrigger = trigger;
+		if (tag != null) go.tag = tag;
+		return go;
+	}
+
+	public static GameObject Player(int n, Vector3 at)
+	{
+		GameObject root = GameObject.Find("Players");
+		if (root == null) root = new GameObject("Players");
+		GameObject p = Box("Player" + n, at, new Vector3(1, 8, 1), false, "Player");
+		p.transform.parent = root.transform;
+		p.AddComponent<Rigidbody>();
+		return p;
+	}
+
+	public class Controlled
+	{
+		public GameObject player, buildBox, errorSound;
+		public BuildSystem build;
+		public Survivor survivor;
+	}
+
+	// Player 1 driven by the keyboard: Players reads it, Survivor opens the build menu on L2 (LeftShift)
+	// and PlayerHUD shows it; the menu's BuildSystem offers the given items.
+	public static Controlled Survivor(Vector3 at, GameObject[] items)
+	{
+		Controlled c = new Controlled();
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Cutscene.started = true;
+		new GameObject("InControl", typeof(InControl.InControlManager));
+		GameObject settings = new GameObject("Player1Settings");
+		GameObject hudcam = new GameObject("HUD CAM");
+		GameObject hudroot = new GameObject("HUD");
+		new GameObject("Cameras").transform.parent = null;
+		hudcam.transform.parent = GameObject.Find("Cameras").transform;
+		hudroot.transform.parent = hudcam.transform;
+		settings.transform.parent = hudroot.transform;
+		settings.AddComponent<CharacterSelect>().enabled = false;
+
+		c.player = Player(1, at);
+		Players players = c.player.AddComponent<Players>();
+		players.Actions = PlayerActions.CreateWithKeyboardBindings();
+		Death death = c.player.AddComponent<Death>();
+		death.enabled = false;
+		death.health = 12;
+		SurvivorAnim anim = c.player.AddComponent<SurvivorAnim>();
+		anim.enabled = false;
+
+		GameObject hud = new GameObject("HUD1");
+		hud.transform.parent = c.player.transform;
+		c.buildBox = new GameObject("BuildBox");
+		c.buildBox.transform.parent = hud.transform;
+		c.buildBox.transform.localPosition = new Vector3(0, 0, 2);
+		Csv(c.buildBox, "Build.csv");
+		c.build = c.buildBox.AddComponent<BuildSystem>();
+		c.build.label = new GameObject("Label", typeof(TextMesh)).GetComponent<TextMesh>();
+		c.build.slider = new GameObject("Slider").transform;
+		c.build.selector = new GameObject("Selector").transform;
+		c.build.left = new GameObject("Left");
+		c.build.right = new GameObject("Right");
+		c.build.icons = new GameObject[8];
+		for (int i = 0; i < 8; i++) c.build.icons[i] = new GameObject("Icon" + i);
+		c.build.item = items;
+		c.errorSound = Prefab("ErrorSound");
+		c.build.errorSound = c.errorSound;
+		c.buildBox.SetActive(false);
+
+		PlayerHUD h = hud.AddComponent<PlayerHUD>();
+		h.DeathScript = death;
+		h.health = new GameObject("Health");
+		h.healthBar = new GameObject("HealthBar");
+		h.resources = new GameObject("Resources");
+		h.resources.AddComponent<PlayerResources>().enabled = false;
+		h.compass = new GameObject("Compass");
+		h.firstbase = new GameObject("FirstBase");
+		h.buildBox = c.buildBox;
+
+		c.survivor = c.player.AddComponent<Survivor>();
+		c.survivor.PlayerFunctions = players;
+		c.survivor.deathScript = death;
+		c.survivor.animScript = anim;
+		c.survivor.build = c.build;
+		c.survivor.speed = 10;
+		c.survivor.rotateSpeed = 5;
+		return c;
+	}
+
+	public static void Key(KeyCode key, int frames)
+	{
+		Input.SetKey(key, true);
+		PlayerLoop.RunFrames(frames);
+		Input.SetKey(key, false);
+		PlayerLoop.RunFrames(2);
+	}
+
+	public static int Count(string name)
+	{
+		int n = 0;
+		foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g.name == name) n++;
+		return n;
+	}
+}
+
+public class CampTests : WorldTest
+{
+	// J17: hold L2, the stick picks the wall, X spawns its ghost "Item1"; X where a CantPlace object
+	// touches it does nothing, X elsewhere sets the wall down and pays its cost.
+	[Fact]
+	public void BuildMenuPicksAWallAndItsGhostIsSetDownAwayFromCantPlace()
+	{
+		CampKit.Controlled c = null;
+		GameObject wall = null;
+		PlayerLoop.Build(() =>
+		{
+			wall = CampKit.Prefab("Wall");
+			GameObject ghost = CampKit.Prefab("WallGhost", typeof(Rigidbody));
+			BoxCollider col = ghost.AddComponent<BoxCollider>();
+			col.isTrigger = true;
+			Place place = ghost.AddComponent<Place>();
+			place.build = wall;
+			place.item = 2;
+			GameObject[] items = new GameObject[18];
+			items[2] = ghost;
+			c = CampKit.Survivor(Vector3.zero, items);
+			CampKit.Box("Rocks", new Vector3(0, 0, 2), Vector3.one, false, "CantPlace");
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 16;
+		Home.resource = 20;
+		PlayerResources.player1resource = 2;
+
+		Input.SetKey(KeyCode.LeftShift, true);
+		PlayerLoop.RunFrames(3);
+		Assert.True(c.buildBox.activeSelf);
+		Assert.Equal("CORN", c.build.label.text);
+		CampKit.Key(KeyCode.D, 2);
+		CampKit.Key(KeyCode.D, 2);
+		Assert.Equal("WALL", c.build.label.text);
+		CampKit.Key(KeyCode.Space, 1);
+		Input.SetKey(KeyCode.LeftShift, false);
+		PlayerLoop.RunFrames(2);
+		Assert.True(Place.placing);
+		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.False(c.buildBox.activeSelf);
+
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.Equal(0, CampKit.Count("Wall(Clone)"));
+
+		c.player.transform.position = new Vector3(6, 0, 0);
+		PlayerLoop.RunFrames(2);
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.False(Place.placing);
+		Assert.Equal(0, CampKit.Count("Item1"));
+		Assert.Equal(1, CampKit.Count("Wall(Clone)"));
+		Assert.Equal(new Vector3(6, 0, 2), GameObject.Find("Wall(Clone)").transform.position);
+		Assert.Equal(0, PlayerResources.player1resource);
+		Assert.Equal(17, Home.resource);
+	}
+}
