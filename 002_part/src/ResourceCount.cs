@@ -35,7 +35,7 @@ public class ResourceCount : MonoBehaviour
             }
             if (bs.player == 4)
             {
-                title.text = (Home.resource + PlayerResources.player1resource).ToString();
+                title.text = (Home.resource + PlayerResources.player4resource).ToString();
             }
         }
 

@@ -68,7 +68,7 @@ public class FoodCount : MonoBehaviour
             }
             if (bs.player == 4)
             {
-                title.text = (Home.food + PlayerResources.player1rawfood).ToString();
+                title.text = (Home.food + PlayerResources.player4rawfood).ToString();
             }
         }
 

@@ -150,6 +150,34 @@ static class CampKit
 		PlayerLoop.RunFrames(2);
 	}
 
+	// The home: BuildHealth (home) and Home on one object, its menu, lit sign and resource board.
+	public static BuildHealth Home(Vector3 at)
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		GameObject h = Box("House", at, new Vector3(4, 8, 4), false, null);
+		Csv(h, "Home.csv", "Build.csv");
+		h.AddComponent<Home>();
+		BuildHealth b = h.AddComponent<BuildHealth>();
+		b.home = true;
+		b.options = new GameObject("Options");
+		b.options.SetActive(false);
+		b.lit = new GameObject("Lit");
+		b.lit.SetActive(false);
+		b.resources = new GameObject("Board");
+		b.destroyed = Prefab("Rubble");
+		b.error = Prefab("NotReady");
+		b.upgrade = Prefab("House2");
+		b.upgradeSound = Prefab("UpgradeSound");
+		return b;
+	}
+
+	public static TextMesh Text<T>(string name) where T : Component
+	{
+		GameObject go = new GameObject(name, typeof(TextMesh));
+		go.AddComponent<T>();
+		return go.GetComponent<TextMesh>();
+	}
+
 	public static int Count(string name)
 	{
 		int n = 0;
@@ -213,5 +241,76 @@ public class CampTests : WorldTest
 		Assert.Equal(new Vector3(6, 0, 2), GameObject.Find("Wall(Clone)").transform.position);
 		Assert.Equal(0, PlayerResources.player1resource);
 		Assert.Equal(17, Home.resource);
+	}
+
+	// J16: a player touching the home hands over carried wood and food one unit a tick; the boards show it.
+	[Fact]
+	public void TouchingHomeMovesCarriedWoodAndFoodIntoItsStock()
+	{
+		BuildHealth home = null;
+		TextMesh wood = null, food = null;
+		PlayerLoop.Build(() =>
+		{
+			home = CampKit.Home(Vector3.zero);
+			wood = CampKit.Text<ResourceCount>("WoodBoard");
+			food = CampKit.Text<FoodCount>("FoodBoard");
+			CampKit.Player(1, new Vector3(10, 0, 0));
+		});
+		PlayerResources.player1resource = 3;
+		PlayerResources.player1rawfood = 2;
+		PlayerLoop.RunFrames(2);
+		Assert.True(home.lit.activeSelf);
+		GameObject.Find("Player1").transform.position = new Vector3(2, 0, 0);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(1, Home.resource);
+		Assert.Equal(1, Home.food);
+		PlayerLoop.RunFrames(12);
+		Assert.Equal(0, PlayerResources.player1resource);
+		Assert.Equal(0, PlayerResources.player1rawfood);
+		Assert.Equal("3", wood.text);
+		Assert.Equal("2", food.text);
+		Assert.False(home.lit.activeSelf);
+	}
+
+	// Home's stock is capped at 9999 wood and 999 food, and never goes below 0.
+	[Fact]
+	public void HomeStockIsCapped()
+	{
+		PlayerLoop.Build(() => CampKit.Home(Vector3.zero));
+		Home.resource = 12000;
+		Home.food = 1500;
+		PlayerLoop.RunFrame();
+		Assert.Equal(9999, Home.resource);
+		Assert.Equal(999, Home.food);
+		Home.resource = -4;
+		Home.food = -1;
+		PlayerLoop.RunFrame();
+		Assert.Equal(0, Home.resource);
+		Assert.Equal(0, Home.food);
+	}
+
+	// The build menu's boards add the stock a player carries to Home's: player 4 sees their own.
+	[Fact]
+	public void BoardsCountTheMenusOwnPlayersStock()
+	{
+		TextMesh wood = null, food = null;
+		PlayerLoop.Build(() =>
+		{
+			BuildSystem bs = new GameObject("Menu4").AddComponent<BuildSystem>();
+			bs.enabled = false;
+			bs.player = 4;
+			wood = CampKit.Text<ResourceCount>("WoodBoard");
+			food = CampKit.Text<FoodCount>("FoodBoard");
+			wood.GetComponent<ResourceCount>().bs = bs;
+			food.GetComponent<FoodCount>().bs = bs;
+		});
+		Home.resource = 10;
+		Home.food = 4;
+		PlayerResources.player1resource = 100;
+		PlayerResources.player4resource = 5;
+		PlayerResources.player4rawfood = 3;
+		PlayerLoop.RunFrame();
+		Assert.Equal("15", wood.text);
+		Assert.Equal("7", food.text);
 	}
 }
