@@ -178,6 +178,30 @@ static class CampKit
 		return go.GetComponent<TextMesh>();
 	}
 
+	// A loose pickup prefab: its script, a body, a trigger (or solid) box and a renderer that blinks.
+	public static GameObject Loot(string name, Type script, bool trigger)
+	{
+		GameObject go = Prefab(name, typeof(Rigidbody), typeof(MeshRenderer), script);
+		BoxCollider c = go.AddComponent<BoxCollider>();
+		c.isTrigger = trigger;
+		return go;
+	}
+
+	public static CardboardBox Crate(Vector3 at, GameObject loot)
+	{
+		GameObject go = Box("Crate", at, Vector3.one, false, null);
+		CardboardBox box = go.AddComponent<CardboardBox>();
+		box.boxcol = go.GetComponent<BoxCollider>();
+		box.boxrb = go.AddComponent<Rigidbody>();
+		box.parts = new GameObject("Parts");
+		box.parts.transform.parent = go.transform;
+		box.brokenbox = new GameObject("Broken");
+		box.brokenbox.transform.parent = go.transform;
+		box.brokenbox.SetActive(false);
+		box.obj = loot;
+		return box;
+	}
+
 	public static int Count(string name)
 	{
 		int n = 0;
@@ -312,5 +336,102 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrame();
 		Assert.Equal("15", wood.text);
 		Assert.Equal("7", food.text);
+	}
+
+	// J14: a hit on a tree drops a log; the player touching it carries one more wood (metal: ten).
+	[Fact]
+	public void HittingATreeDropsALogThePlayerPicksUp()
+	{
+		PlayerLoop.Build(() =>
+		{
+			GameObject log = CampKit.Loot("Log", typeof(WorldResources), false);
+			log.GetComponent<WorldResources>().wood = true;
+			GameObject tree = CampKit.Box("Tree", new Vector3(0, 0, 0), new Vector3(1, 4, 1), false, "Tree");
+			tree.AddComponent<Rigidbody>();
+			tree.AddComponent<TreeLog>().tree = log;
+			GameObject metal = CampKit.Loot("Scrap", typeof(WorldResources), false);
+			metal.GetComponent<WorldResources>().metal = true;
+			UnityEngine.Object.Instantiate(metal, new Vector3(0, 0, 20), Quaternion.identity);
+			CampKit.Player(1, new Vector3(10, 0, 0));
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(0, CampKit.Count("Log(Clone)"));
+		PlayerLoop.Build(() => CampKit.Box("Axe", new Vector3(0.8f, 0, 0), Vector3.one, false, "Attack_Low"));
+		PlayerLoop.RunFrames(2);
+		Assert.Null(GameObject.Find("Tree"));
+		Assert.Equal(1, CampKit.Count("Log(Clone)"));
+		GameObject.Find("Player1").transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(0, CampKit.Count("Log(Clone)"));
+		Assert.Equal(1, PlayerResources.player1resource);
+		GameObject.Find("Player1").transform.position = new Vector3(0, 0, 20);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(11, PlayerResources.player1resource);
+	}
+
+	// J15: smashing a box drops its loot; touching food, a bone and a bullet adds to the player's stock.
+	[Fact]
+	public void SmashedBoxDropsFoodAndTouchingLootAddsToStock()
+	{
+		CardboardBox box = null;
+		PlayerLoop.Build(() =>
+		{
+			box = CampKit.Crate(Vector3.zero, CampKit.Loot("Can", typeof(Food), true));
+			UnityEngine.Object.Instantiate(CampKit.Loot("Bone", typeof(Bone), true), new Vector3(0, 0, 20), Quaternion.identity);
+			UnityEngine.Object.Instantiate(CampKit.Loot("Shell", typeof(BulletPickup), true), new Vector3(0, 0, 20), Quaternion.identity);
+			CampKit.Player(1, new Vector3(10, 0, 0));
+		});
+		PlayerLoop.RunFrame();
+		PlayerLoop.Build(() => CampKit.Box("Bat", new Vector3(0.8f, 0, 0), Vector3.one, true, "Attack_Max"));
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(3, CampKit.Count("Can(Clone)"));
+		Assert.True(box.brokenbox.activeSelf);
+		Assert.False(box.parts.activeSelf);
+		GameObject.Find("Player1").transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(0, CampKit.Count("Can(Clone)"));
+		Assert.Equal(3, PlayerResources.player1rawfood);
+		GameObject.Find("Player1").transform.position = new Vector3(0, 0, 20);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(1, PlayerResources.bones);
+		Assert.Equal(1, PlayerResources.player1maxbullet);
+	}
+
+	// A box gives more for a harder hit and less at a higher home level for a light one.
+	[Fact]
+	public void BoxLootDependsOnHitAndHomeLevel()
+	{
+		Home.level = 2;
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Crate(Vector3.zero, CampKit.Loot("Can", typeof(Food), true));
+			CampKit.Crate(new Vector3(0, 0, 30), CampKit.Loot("Nut", typeof(Food), true));
+		});
+		PlayerLoop.RunFrame();
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Box("Bat", new Vector3(0.8f, 0, 0), Vector3.one, true, "Attack_Max");
+			CampKit.Box("Fist", new Vector3(0.8f, 0, 30), Vector3.one, true, "Attack_Low");
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(4, CampKit.Count("Can(Clone)"));
+		Assert.Equal(2, CampKit.Count("Nut(Clone)"));
+	}
+
+	// A timed pickup left lying blinks after its time and then goes.
+	[Fact]
+	public void TimedPickupBlinksAndExpires()
+	{
+		GameObject can = null;
+		PlayerLoop.Build(() =>
+		{
+			can = UnityEngine.Object.Instantiate(CampKit.Loot("Can", typeof(Pickup), true), Vector3.zero, Quaternion.identity);
+			can.GetComponent<Pickup>().timeOut = 1f;
+		});
+		Renderer r = can.GetComponent<Renderer>();
+		bool blinked = false;
+		Assert.True(RunUntil(() => { blinked |= !r.enabled; return can == null; }, 400));
+		Assert.True(blinked);
+		Assert.True(Time.time > 1f + 20 * 0.2f);
 	}
 }
