@@ -202,6 +202,67 @@ static class CampKit
 		return box;
 	}
 
+	public class Herd
+	{
+		public HerdSystem system;
+		public GameObject approach, clear, destroyed, saveicon;
+	}
+
+	static GameObject Off(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	// The herd's clock and banners; its herd holds a spawner of zombies (real ZombieControllers).
+	public static Herd HerdSystem()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Herd h = new Herd();
+		GameObject fps = new GameObject("FPS", typeof(TextMesh), typeof(MeshRenderer));
+		fps.AddComponent<FPSCounter>();
+		GameObject game = new GameObject("Game");
+		GameObject system = new GameObject("SYSTEM");
+		system.transform.parent = game.transform;
+		system.AddComponent<SaveLoadUtility>();
+
+		GameObject zombie = Prefab("Zombie", typeof(Rigidbody), typeof(BoxCollider));
+		Csv(zombie, "Zombie.csv");
+		ZombieController zc = zombie.AddComponent<ZombieController>();
+		zc.blood = Prefab("Blood");
+		zc.deadBody = Prefab("Body");
+		zc.bone = Prefab("Bone");
+		GameObject herd = Prefab("Herd");
+		GameObject spawner = new GameObject("Spawner");
+		spawner.transform.parent = herd.transform;
+		spawner.AddComponent<SpawnHerd>().zombie = zombie;
+
+		GameObject go = new GameObject("HerdSystem");
+		Csv(go, "HerdSystem.csv");
+		h.system = go.AddComponent<HerdSystem>();
+		h.system.text = new GameObject("Clock", typeof(TextMesh)).GetComponent<TextMesh>();
+		h.system.wave = new GameObject("Wave", typeof(TextMesh)).GetComponent<TextMesh>();
+		h.system.zombiewave = new GameObject("ZombieWave", typeof(TextMesh)).GetComponent<TextMesh>();
+		h.system.waveMarker = new GameObject("Marker");
+		h.system.zombies = herd;
+		h.system.start = Off("Start");
+		h.system.empezar = Off("Empezar");
+		h.system.clear = h.clear = Off("Clear");
+		h.system.despejado = Off("Despejado");
+		h.system.destroyed = h.destroyed = Off("Destroyed");
+		h.system.destruido = Off("Destruido");
+		h.system.approach = h.approach = Off("Approach");
+		h.system.acerca = Off("Acerca");
+		h.system.uAttack = Off("UnderAttack");
+		h.system.bAtaque = Off("BajoAtaque");
+		h.system.saveicon = h.saveicon = Off("Save");
+		ObjectiveZoom zoom = new GameObject("Zoom").AddComponent<ObjectiveZoom>();
+		zoom.enabled = false;
+		h.system.zoom = zoom;
+		return h;
+	}
+
 	public static int Count(string name)
 	{
 		int n = 0;
@@ -433,5 +494,66 @@ public class CampTests : WorldTest
 		Assert.True(RunUntil(() => { blinked |= !r.enabled; return can == null; }, 400));
 		Assert.True(blinked);
 		Assert.True(Time.time > 1f + 20 * 0.2f);
+	}
+
+	// J21: the wave clock counts down; under 15 s the herd comes; killing it all raises the level,
+	// restores the clock and shows the save icon on the way to the autosave.
+	[Fact]
+	public void HerdWaveComesAndKillingItRaisesTheLevel()
+	{
+		CampKit.Herd h = null;
+		TextMesh count = null;
+		Game.newGame = true;
+		TutorialQuest.objective = 27;
+		TutorialQuest.finished = true;
+		Game.saveA = true;
+		MapChooser.player1Dead = false;
+		PlayerLoop.Build(() =>
+		{
+			h = CampKit.HerdSystem();
+			count = CampKit.Text<ZomCount>("ZomCount");
+			CampKit.Box("Spikes", Vector3.zero, new Vector3(10, 10, 60), false, "Attack_Max");
+		});
+		PlayerLoop.RunFrames(50);
+		Assert.Equal("179", h.system.text.text);
+		Assert.Equal("2", count.text);
+		Assert.Equal(0, CampKit.Count("Herd(Clone)"));
+		HerdSystem.time = 15.1f;
+		Assert.True(RunUntil(() => h.approach.activeSelf, 20));
+		Assert.Equal(1, CampKit.Count("Herd(Clone)"));
+		Assert.True(RunUntil(() => h.clear.activeSelf, 200));
+		Assert.Equal(2, HerdSystem.level);
+		Assert.Equal(180f, HerdSystem.time);
+		Assert.Equal("4", count.text);
+		Assert.True(RunUntil(() => h.saveicon.activeSelf, 400));
+	}
+
+	// A destroyed home fails the wave: after the banner the herd starts over and everyone is sent home.
+	[Fact]
+	public void DestroyedHomeFailsTheWave()
+	{
+		CampKit.Herd h = null;
+		BuildHealth home = null;
+		Game.newGame = true;
+		TutorialQuest.objective = 27;
+		MapManager.targetMap = 3;
+		MapChooser.player1Dead = false;
+		PlayerLoop.Build(() =>
+		{
+			h = CampKit.HerdSystem();
+			home = CampKit.Home(new Vector3(50, 0, 0));
+			GameObject bite = CampKit.Box("Bite", new Vector3(52, 0, 0), Vector3.one, true, "Bite");
+			bite.AddComponent<Rigidbody>();
+		});
+		HerdSystem.level = 3;
+		HerdSystem.time = 5;
+		Assert.True(RunUntil(() => h.destroyed.activeSelf, 400));
+		Assert.Null(GameObject.Find("House"));
+		Assert.Equal(1, CampKit.Count("Rubble(Clone)"));
+		Assert.True(RunUntil(() => !h.destroyed.activeSelf, 200));
+		Assert.Equal(1, HerdSystem.level);
+		Assert.Equal(180f, HerdSystem.time);
+		Assert.Equal(0, MapManager.targetMap);
+		Assert.True(MapChooser.player1Dead && MapChooser.player4Dead);
 	}
 }
