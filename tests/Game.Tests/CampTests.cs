@@ -263,6 +263,43 @@ static class CampKit
 		return h;
 	}
 
+	// A built structure (BuildHealth of the given item, Build.csv), its menu and the prefabs it spawns.
+	public static BuildHealth Structure(string name, Vector3 at, int item, GameObject move)
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		if (GameObject.Find("WorldConstant") == null)
+		{
+			GameObject hide = new GameObject("Hide");
+			hide.transform.parent = new GameObject("WorldConstant").transform;
+			new GameObject("BUILD").transform.parent = hide.transform;
+		}
+		GameObject go = Box(name, at, new Vector3(2, 2, 1), false, null);
+		Csv(go, "Build.csv");
+		BuildHealth b = go.AddComponent<BuildHealth>();
+		b.item = item;
+		b.options = Off("Options");
+		b.options.transform.parent = go.transform;
+		b.move = move;
+		b.destroyed = Prefab("Rubble");
+		b.error = Prefab("Error");
+		b.upgrade = Prefab(name + "Up");
+		b.upgradeSound = Prefab("UpgradeSound");
+		b.needr = Prefab("NeedWood");
+		b.needh = Prefab("NeedLevel");
+		b.warning = new GameObject("Warning");
+		return b;
+	}
+
+	public static GameObject Ghost(GameObject build, int item)
+	{
+		GameObject ghost = Prefab("Ghost", typeof(Rigidbody));
+		ghost.AddComponent<BoxCollider>().isTrigger = true;
+		Place place = ghost.AddComponent<Place>();
+		place.build = build;
+		place.item = item;
+		return ghost;
+	}
+
 	public static int Count(string name)
 	{
 		int n = 0;
@@ -534,6 +571,7 @@ public class CampTests : WorldTest
 	{
 		CampKit.Herd h = null;
 		BuildHealth home = null;
+		GameObject danger = null;
 		Game.newGame = true;
 		TutorialQuest.objective = 27;
 		MapManager.targetMap = 3;
@@ -542,18 +580,128 @@ public class CampTests : WorldTest
 		{
 			h = CampKit.HerdSystem();
 			home = CampKit.Home(new Vector3(50, 0, 0));
+			danger = new GameObject("Danger");
+			danger.SetActive(false);
+			new GameObject("HouseUI").AddComponent<HouseDanger>().danger = danger;
 			GameObject bite = CampKit.Box("Bite", new Vector3(52, 0, 0), Vector3.one, true, "Bite");
 			bite.AddComponent<Rigidbody>();
 		});
 		HerdSystem.level = 3;
 		HerdSystem.time = 5;
+		Assert.True(RunUntil(() => danger.activeSelf, 20));
 		Assert.True(RunUntil(() => h.destroyed.activeSelf, 400));
-		Assert.Null(GameObject.Find("House"));
+		Assert.Null(GameObject.Find("Home"));
 		Assert.Equal(1, CampKit.Count("Rubble(Clone)"));
 		Assert.True(RunUntil(() => !h.destroyed.activeSelf, 200));
 		Assert.Equal(1, HerdSystem.level);
 		Assert.Equal(180f, HerdSystem.time);
 		Assert.Equal(0, MapManager.targetMap);
 		Assert.True(MapChooser.player1Dead && MapChooser.player4Dead);
+	}
+
+	// J18: touching a wall shows its menu; Circle upgrades it and pays; Square refunds another wall
+	// and hands its player a ghost to move it.
+	[Fact]
+	public void WallMenuUpgradesAndRefundsIntoAMove()
+	{
+		BuildHealth a = null;
+		CampKit.Controlled c = null;
+		PlayerLoop.Build(() =>
+		{
+			c = CampKit.Survivor(Vector3.zero, new GameObject[18]);
+			a = CampKit.Structure("Wall", new Vector3(0, 0, 0.9f), 5, null);
+			CampKit.Structure("Wall", new Vector3(10, 0, 0.9f), 5, CampKit.Ghost(CampKit.Prefab("Wall"), 2));
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 22;
+		Home.resource = 20;
+		PlayerLoop.RunFrames(3);
+		Assert.True(a.options.activeSelf);
+		CampKit.Key(KeyCode.E, 1);
+		Assert.Equal(1, CampKit.Count("WallUp(Clone)"));
+		Assert.Equal(1, CampKit.Count("Item5"));
+		Assert.Equal(10, Home.resource);
+		Assert.Equal(1, TutorialQuest.upgraded);
+
+		c.player.transform.position = new Vector3(10, 0, 0);
+		PlayerLoop.RunFrames(3);
+		CampKit.Key(KeyCode.Q, 1);
+		Assert.Equal(0, CampKit.Count("Item5"));
+		Assert.Equal(15, Home.resource);
+		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.True(Place.placing);
+	}
+
+	// An upgrade needs the wall's home level, then the stock; else a warning and the error sound.
+	[Fact]
+	public void UpgradeIsGatedByHomeLevelThenStock()
+	{
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Survivor(Vector3.zero, new GameObject[18]);
+			CampKit.Structure("Reinforced", new Vector3(0, 0, 0.9f), 7, null);
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 22;
+		Home.resource = 100;
+		PlayerLoop.RunFrames(3);
+		CampKit.Key(KeyCode.E, 1);
+		Assert.Equal(1, CampKit.Count("NeedLevel(Clone)"));
+		Assert.Equal(1, CampKit.Count("Error(Clone)"));
+		Home.level = 2;
+		Home.resource = 19;
+		CampKit.Key(KeyCode.E, 1);
+		Assert.Equal(1, CampKit.Count("NeedWood(Clone)"));
+		Assert.Equal(0, CampKit.Count("ReinforcedUp(Clone)"));
+		Home.resource = 20;
+		CampKit.Key(KeyCode.E, 1);
+		Assert.Equal(1, CampKit.Count("ReinforcedUp(Clone)"));
+		Assert.Equal(0, Home.resource);
+	}
+
+	// Upgrading the tent raises Home's level; the new home stands with six health.
+	[Fact]
+	public void HomeUpgradeRaisesTheLevel()
+	{
+		BuildHealth tent = null;
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Survivor(new Vector3(0, 0, -2.5f), new GameObject[18]);
+			tent = CampKit.Home(Vector3.zero);
+			tent.item = 20;
+			tent.upgrade = CampKit.Home(Vector3.zero).gameObject;
+			tent.upgrade.transform.parent = CampKit.prefabs.transform;
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 22;
+		Home.resource = 500;
+		PlayerLoop.RunFrames(3);
+		CampKit.Key(KeyCode.E, 1);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(2, Home.level);
+		Assert.Equal(6f, Home.healthMax);
+		Assert.Equal(6f, Home.health);
+		Assert.True(Home.resource < 500);
+	}
+
+	// A wall hurt during a wave stands at full health again once the next countdown runs.
+	[Fact]
+	public void WallHealthIsFullAgainBetweenWaves()
+	{
+		BuildHealth wall = null;
+		PlayerLoop.Build(() =>
+		{
+			wall = CampKit.Structure("Wall", Vector3.zero, 5, null);
+			GameObject bite = CampKit.Box("Bite", new Vector3(0.5f, 0, 0), Vector3.one, true, "Bite");
+			bite.AddComponent<Rigidbody>();
+		});
+		TutorialQuest.objective = 30;
+		HerdSystem.time = 5;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(4f, wall.health);
+		UnityEngine.Object.Destroy(GameObject.Find("Bite"));
+		HerdSystem.time = 180;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(5f, wall.health);
 	}
 }
