@@ -98,7 +98,6 @@ static class CampKit
 		Players players = c.player.AddComponent<Players>();
 		players.Actions = PlayerActions.CreateWithKeyboardBindings();
 		Death death = c.player.AddComponent<Death>();
-		death.enabled = false;
 		death.health = 12;
 		SurvivorAnim anim = c.player.AddComponent<SurvivorAnim>();
 		anim.enabled = false;
@@ -703,5 +702,51 @@ public class CampTests : WorldTest
 		HerdSystem.time = 180;
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(5f, wall.health);
+	}
+
+	// J20: past objective 23 a hurt player at the fire eats with Square, carried food first, then the
+	// home's, and heals three a meal; at full health it refuses; away from it an arrow points there while health is low.
+	[Fact]
+	public void HurtPlayerEatsAtTheCampfireAndHeals()
+	{
+		CampKit.Controlled c = null;
+		Campfire fire = null;
+		PlayerLoop.Build(() =>
+		{
+			c = CampKit.Survivor(new Vector3(10, 0, 0), new GameObject[18]);
+			c.survivor.deathScript.health = 6;
+			GameObject go = CampKit.Box("Campfire", Vector3.zero, new Vector3(2, 2, 2), true, "Fire");
+			fire = go.AddComponent<Campfire>();
+			fire.options = new GameObject("Eat");
+			fire.error = CampKit.Prefab("Error");
+			fire.fire = new GameObject("Flames");
+			fire.lit = new GameObject("Glow", typeof(Light));
+			fire.arrow = new GameObject("Arrow");
+			fire.soup = new GameObject("Soup").transform;
+		});
+		MapChooser.player1Dead = false;
+		TutorialQuest.objective = 23;
+		Home.food = 5;
+		PlayerResources.player1rawfood = 1;
+		c.player.transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(3);
+		Assert.False(fire.options.activeSelf);
+		TutorialQuest.objective = 24;
+		c.player.transform.position = new Vector3(10, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Assert.True(fire.arrow.activeSelf);
+		c.player.transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(3);
+		Assert.True(fire.options.activeSelf);
+		CampKit.Key(KeyCode.Q, 1);
+		Assert.Equal(9f, PlayerResources.player1health);
+		Assert.Equal(0, PlayerResources.player1rawfood);
+		Assert.Equal(5, Home.food);
+		CampKit.Key(KeyCode.Q, 1);
+		Assert.Equal(12f, PlayerResources.player1health);
+		Assert.Equal(4, Home.food);
+		CampKit.Key(KeyCode.Q, 1);
+		Assert.Equal(1, CampKit.Count("Error(Clone)"));
+		Assert.Equal(4, Home.food);
 	}
 }
