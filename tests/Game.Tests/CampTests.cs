@@ -749,4 +749,63 @@ public class CampTests : WorldTest
 		Assert.Equal(1, CampKit.Count("Error(Clone)"));
 		Assert.Equal(4, Home.food);
 	}
+
+	// J19: a tower with an unlocked survivor gets its gunner, who fires at a zombie in range; a mine's
+	// blast grows and goes; a door a zombie hits shuts hard on its spring.
+	[Fact]
+	public void DefencesActOnZombies()
+	{
+		Explosion blast = null;
+		HingeJoint hinge = null;
+		CharacterSelect.sheriff = true;
+		PlayerLoop.Build(() =>
+		{
+			GameObject npc = CampKit.Prefab("Sheriff", typeof(Rigidbody));
+			npc.AddComponent<SphereCollider>().isTrigger = true;
+			TowerNPC gunner = npc.AddComponent<TowerNPC>();
+			gunner.cooldown = 0.5f;
+			gunner.detectDistance = 8;
+			gunner.anim = npc.AddComponent<SurvivorAnim>();
+			gunner.anim.enabled = false;
+			gunner.bullet = CampKit.Prefab("Bullet");
+			gunner.sound = CampKit.Prefab("Shot");
+			gunner.flash = CampKit.Prefab("Flash");
+			gunner.gun = new GameObject("Gun");
+			gunner.gun.transform.parent = npc.transform;
+			BuildHealth tower = CampKit.Structure("Tower", Vector3.zero, 13, null);
+			tower.tower = true;
+			tower.survivors = new GameObject[12];
+			tower.survivors[1] = npc;
+
+			GameObject door = CampKit.Box("Door", new Vector3(40, 0, 0), new Vector3(2, 2, 0.2f), false, null);
+			hinge = door.AddComponent<HingeJoint>();
+			door.AddComponent<CloseDoor>();
+
+			GameObject mine = new GameObject("Blast", typeof(SphereCollider));
+			mine.transform.position = new Vector3(-40, 0, 0);
+			blast = mine.AddComponent<Explosion>();
+			blast.sound = CampKit.Prefab("Boom");
+		});
+		PlayerLoop.RunFrames(6);
+		Assert.True(BuildHealth.sheriff);
+		GameObject sheriff = GameObject.Find("Sheriff(Clone)");
+		Assert.Equal(5.5f, sheriff.transform.position.y);
+		Assert.Equal(0, CampKit.Count("Bullet(Clone)"));
+		Assert.True(blast.GetComponent<SphereCollider>().radius >= 5f);
+		Assert.Equal(1, CampKit.Count("Boom(Clone)"));
+		PlayerLoop.RunFrames(20);
+		Assert.Null(GameObject.Find("Blast"));
+
+		PlayerLoop.Build(() =>
+		{
+			GameObject z = CampKit.Box("Walker", new Vector3(5, 0, 0), new Vector3(1, 4, 1), false, "Zombie");
+			z.AddComponent<Rigidbody>();
+			GameObject z2 = CampKit.Box("Walker", new Vector3(40, 0, 0.5f), new Vector3(1, 4, 1), false, "Zombie");
+			z2.AddComponent<Rigidbody>();
+		});
+		PlayerLoop.RunFrames(30);
+		Assert.True(CampKit.Count("Bullet(Clone)") >= 1);
+		Assert.True(hinge.useSpring);
+		Assert.Equal(250f, hinge.spring.spring);
+	}
 }
