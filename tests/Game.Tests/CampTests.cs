@@ -808,4 +808,136 @@ public class CampTests : WorldTest
 		Assert.True(hinge.useSpring);
 		Assert.Equal(250f, hinge.spring.spring);
 	}
+
+	// J13: a new game's tutorial walks its objectives, each moved on by what the player does, to its
+	// end, which marks the tutorial finished (and so lets the game save).
+	[Fact]
+	public void TutorialWalksFromFollowMeToFinished()
+	{
+		TutorialQuest quest = null;
+		GameObject player = null, fence = null, spike = null;
+		GameObject[] zombies = new GameObject[6];
+		PlayerLoop.Build(() =>
+		{
+			new GameObject("Cameras").AddComponent<CameraPan>().enabled = false;
+			player = CampKit.Player(1, new Vector3(0, 0, -3));
+			GameObject npc = new GameObject("Mountainman", typeof(Rigidbody), typeof(BoxCollider));
+			TutorialNPC guide = npc.AddComponent<TutorialNPC>();
+			guide.col = npc.AddComponent<SphereCollider>();
+			guide.col.isTrigger = true;
+			guide.speed = 5;
+			guide.anim = npc.AddComponent<SurvivorAnim>();
+			guide.anim.enabled = false;
+			guide.dialog = new GameObject("Dialog");
+			guide.Nodes = new GameObject[] { new GameObject("Node") };
+			guide.Nodes[0].transform.position = new Vector3(0, 0, 6);
+			quest = npc.AddComponent<TutorialQuest>();
+			quest.text = new GameObject("Says", typeof(TextMesh)).GetComponent<TextMesh>();
+			quest.body = CampKit.Prefab("Body");
+			quest.blood = CampKit.Prefab("Blood");
+			quest.saved = CampKit.Prefab("Saved");
+			quest.bulletBox = new GameObject("BulletBox");
+			quest.buttonoverlay = new GameObject("Overlay");
+			quest.buildhud = new GameObject("BuildHud");
+			quest.attackhud = new GameObject("AttackHud");
+			quest.shoothud = new GameObject("ShootHud");
+			quest.placehud = new GameObject("PlaceHud");
+			for (int i = 0; i < 6; i++)
+			{
+				zombies[i] = new GameObject("Walker" + i);
+				zombies[i].SetActive(false);
+			}
+			quest.zombie = zombies;
+			fence = CampKit.Prefab("Wood_Fence_Build", typeof(Rigidbody), typeof(BoxCollider));
+			spike = CampKit.Prefab("Spikes");
+			spike.AddComponent<TutorialObjectives>().spike = true;
+		});
+		TextMesh says = quest.text;
+		PlayerLoop.RunFrame();
+		Assert.Equal("Quick, Follow Me!", says.text);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 5, 600));
+		Assert.True(Cutscene.started);
+		PlayerLoop.RunFrame();
+		Assert.Equal("Join Me when\nyou're ready", says.text);
+
+		PlayerManager.playersactive = 1;
+		PlayerLoop.RunFrame();
+		Assert.True(zombies[0].activeSelf);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 12, 1200));
+		PlayerLoop.RunFrame();
+		Assert.Equal("KILL THE BASTARDS!", says.text);
+		foreach (GameObject z in zombies) UnityEngine.Object.Destroy(z);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 13, 3));
+
+		PlayerResources.player1resource = 50;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 15, 3));
+		PlayerLoop.Build(() => CampKit.Home(new Vector3(0, 0, -8)));
+		player.transform.position = new Vector3(0, 0, -5.5f);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 16, 300));
+		player.transform.position = new Vector3(0, 0, -3);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 17, 300));
+		PlayerLoop.RunFrame();
+		Assert.Equal("Hold the Build button\nand navigate to wall", says.text);
+
+		// three walls set down in three gaps, the first from a ghost through Place
+		for (int i = 0; i < 3; i++)
+		{
+			Vector3 gap = new Vector3(20 + 10 * i, 0, -3);
+			PlayerLoop.Build(() =>
+			{
+				GameObject g = CampKit.Box("Gap", gap, Vector3.one, true, null);
+				g.transform.parent = new GameObject("GapHolder").transform;
+				g.AddComponent<TutorialObjectives>().fence = true;
+			});
+			player.transform.position = gap + new Vector3(0, 0, -2);
+			PlayerLoop.Build(() => UnityEngine.Object.Instantiate(CampKit.Ghost(fence, 2), gap, Quaternion.identity).name = "Item1");
+			PlayerLoop.RunFrames(2);
+			if (i == 0) Assert.Equal(18, TutorialQuest.objective);
+			Players.p1X = true;
+			PlayerLoop.RunFrames(3);
+		}
+		Assert.Equal(20, TutorialQuest.objective);
+		player.transform.position = new Vector3(0, 0, -3);
+		for (int i = 0; i < 4; i++)
+		{
+			UnityEngine.Object.Instantiate(spike, new Vector3(-10, 0, 3 * i), Quaternion.identity);
+			PlayerLoop.RunFrames(2);
+		}
+		Assert.Equal(22, TutorialQuest.objective);
+		PlayerLoop.RunFrame();
+		Assert.Equal("Upgrade some walls", says.text);
+		TutorialQuest.upgraded = 6;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 24, 300));
+		PlayerResources.player1health = 12;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 26, 3));
+		Assert.True(quest.bulletBox.activeSelf);
+		PlayerResources.player1loadedbullet = 1;
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Try shooting those\nbottles without moving", says.text);
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject bottle = new GameObject("Bottle");
+			bottle.AddComponent<TutorialObjectives>().bottles = true;
+			UnityEngine.Object.Destroy(bottle);
+		}
+		Assert.True(RunUntil(() => TutorialQuest.objective == 27, 3));
+		player.transform.position = new Vector3(0, 0, -60);
+		HerdSystem.level = 2;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(27, TutorialQuest.objective);
+		player.transform.position = new Vector3(0, 0, -3);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 33, 1500));
+		PlayerLoop.RunFrame();
+		Assert.Equal("You can find some\nfood in these bins", says.text);
+		TutorialQuest.trash = true;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 35, 3));
+		player.transform.position = new Vector3(0, 0, -60);
+		TutorialQuest.gas = true;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 36, 3));
+		Assert.False(TutorialQuest.finished);
+		PlayerLoop.Build(() => CampKit.Box("Feral", quest.transform.position, Vector3.one, false, "Zombie"));
+		Assert.True(RunUntil(() => TutorialQuest.finished, 10));
+		Assert.Equal(38, TutorialQuest.objective);
+		Assert.Equal(1, CampKit.Count("Body(Clone)"));
+	}
 }
