@@ -940,4 +940,46 @@ public class CampTests : WorldTest
 		Assert.Equal(38, TutorialQuest.objective);
 		Assert.Equal(1, CampKit.Count("Body(Clone)"));
 	}
+
+	// The build menu lets an item out only with its stock and tutorial progress, else the error plays;
+	// corn costs food, and its ghost pays from the food carried before the home's.
+	[Fact]
+	public void BuildMenuGatesByStockAndProgressAndCornCostsFood()
+	{
+		CampKit.Controlled c = null;
+		PlayerLoop.Build(() =>
+		{
+			GameObject[] items = new GameObject[18];
+			items[0] = CampKit.Ghost(CampKit.Prefab("Corn"), 0);
+			items[5] = CampKit.Ghost(CampKit.Prefab("Spikes"), 5);
+			c = CampKit.Survivor(Vector3.zero, items);
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 20;
+		Home.resource = 100;
+		Home.food = 4;
+		PlayerResources.player1rawfood = 2;
+		Input.SetKey(KeyCode.LeftShift, true);
+		PlayerLoop.RunFrames(3);
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.Equal(1, CampKit.Count("ErrorSound(Clone)"));
+		Assert.False(Place.placing);
+		TutorialQuest.objective = 21;
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.True(Place.placing);
+		Input.SetKey(KeyCode.LeftShift, false);
+		PlayerLoop.RunFrames(2);
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.Equal(1, CampKit.Count("Corn(Clone)"));
+		Assert.Equal(0, PlayerResources.player1rawfood);
+		Assert.Equal(1, Home.food);
+
+		Home.resource = 4;
+		Input.SetKey(KeyCode.LeftShift, true);
+		PlayerLoop.RunFrames(3);
+		c.build.selected = 5;
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.Equal(2, CampKit.Count("ErrorSound(Clone)"));
+		Assert.False(Place.placing);
+	}
 }
