@@ -982,4 +982,40 @@ public class CampTests : WorldTest
 		Assert.Equal(2, CampKit.Count("ErrorSound(Clone)"));
 		Assert.False(Place.placing);
 	}
+
+	// The herd grows with the players (start amount x players x level); the clock runs slower at a
+	// higher home level; a bitten home shows "under attack" away from home for ten seconds.
+	[Fact]
+	public void HerdSizeClockAndUnderAttackBanner()
+	{
+		CampKit.Herd h = null;
+		Game.newGame = true;
+		TutorialQuest.objective = 27;
+		MapChooser.player1Dead = false;
+		PlayerManager.playersactive = 2;
+		MapManager.currentMap = 4;
+		Home.started = true;
+		Home.level = 2;
+		PlayerLoop.Build(() =>
+		{
+			h = CampKit.HerdSystem();
+			CampKit.Home(new Vector3(50, 0, 0));
+		});
+		PlayerLoop.RunFrames(100);
+		Assert.Equal(4, HerdSystem.zomAmount);
+		Assert.Equal(180f - 100 * 0.02f * 0.75f, HerdSystem.time, 3);
+		PlayerLoop.Build(() =>
+		{
+			GameObject bite = CampKit.Box("Bite", new Vector3(52, 0, 0), Vector3.one, true, "Bite");
+			bite.AddComponent<Rigidbody>();
+		});
+		PlayerLoop.RunFrames(2);
+		UnityEngine.Object.Destroy(GameObject.Find("Bite"));
+		Assert.True(h.system.uAttack.activeSelf);
+		Assert.Equal(5f, Home.health);
+		PlayerLoop.RunFrames(400);
+		Assert.True(h.system.uAttack.activeSelf);
+		PlayerLoop.RunFrames(120);
+		Assert.False(h.system.uAttack.activeSelf);
+	}
 }
