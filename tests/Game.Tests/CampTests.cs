@@ -1018,4 +1018,72 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrames(120);
 		Assert.False(h.system.uAttack.activeSelf);
 	}
+
+	// While the herd attacks (clock at 15 s or less) L2 opens no build menu: the HUD says why.
+	[Fact]
+	public void NoBuildingWhileTheHerdAttacks()
+	{
+		CampKit.Controlled c = null;
+		UnderAttack notice = null;
+		PlayerLoop.Build(() =>
+		{
+			c = CampKit.Survivor(Vector3.zero, new GameObject[18]);
+			notice = new GameObject("Notice").AddComponent<UnderAttack>();
+			notice.attack = new GameObject("Attack");
+			notice.box = new GameObject("Box");
+			notice.player = c.player.GetComponentInChildren<PlayerHUD>();
+		});
+		HerdSystem.time = 10;
+		Input.SetKey(KeyCode.LeftShift, true);
+		PlayerLoop.RunFrames(3);
+		Assert.False(c.buildBox.activeSelf);
+		Assert.True(notice.box.activeSelf);
+		Assert.True(notice.attack.activeSelf);
+		HerdSystem.time = 100;
+		PlayerLoop.RunFrames(2);
+		Assert.True(c.buildBox.activeSelf);
+		Assert.False(notice.box.activeSelf);
+	}
+
+	// A trap's menu on touch: Circle lifts it into a ghost to move; zombies wear a trap down to its
+	// wreck; one set down on a CantPlace spot goes.
+	[Fact]
+	public void TrapMovesOnCircleAndBreaksUnderZombies()
+	{
+		Trap near = null, worn = null;
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Survivor(Vector3.zero, new GameObject[18]);
+			GameObject ghost = CampKit.Ghost(CampKit.Prefab("TrapBuild"), 6);
+			GameObject wreck = CampKit.Prefab("Wreck");
+			Vector3[] at = { new Vector3(0, 0, 0.9f), new Vector3(20, 0, 0), new Vector3(40, 0, 0) };
+			Trap[] traps = new Trap[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject t = CampKit.Box("Trap", at[i], Vector3.one, false, null);
+				t.AddComponent<Rigidbody>();
+				traps[i] = t.AddComponent<Trap>();
+				traps[i].options = new GameObject("Options");
+				traps[i].options.transform.parent = t.transform;
+				traps[i].move = ghost;
+				traps[i].destroyed = wreck;
+			}
+			near = traps[0];
+			worn = traps[1];
+			worn.health = 0.5f;
+			CampKit.Box("Rocks", at[2], Vector3.one, false, "CantPlace");
+		});
+		PlayerLoop.RunFrames(3);
+		Assert.True(near.options.activeSelf);
+		Assert.Equal(2, CampKit.Count("Trap"));
+		CampKit.Key(KeyCode.E, 1);
+		Assert.True(near == null);
+		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.True(Place.placing);
+
+		PlayerLoop.Build(() => CampKit.Box("Walker", new Vector3(20.5f, 0, 0), Vector3.one, false, "Zombie"));
+		PlayerLoop.RunFrames(2);
+		Assert.True(worn == null);
+		Assert.Equal(1, CampKit.Count("Wreck(Clone)"));
+	}
 }
