@@ -32,7 +32,7 @@ public class TutorialObjectives : MonoBehaviour {
 			TutorialQuest.spike = true;
 		}
 		if (trap){
-			TutorialQuest.trap = true;
+			TutorialQuest.trash = true;
 		}
 	}
 

@@ -929,8 +929,16 @@ public class CampTests : WorldTest
 		Assert.True(RunUntil(() => TutorialQuest.objective == 33, 1500));
 		PlayerLoop.RunFrame();
 		Assert.Equal("You can find some\nfood in these bins", says.text);
-		TutorialQuest.trash = true;
-		Assert.True(RunUntil(() => TutorialQuest.objective == 35, 3));
+		PlayerLoop.Build(() =>
+		{
+			GameObject scraps = CampKit.Loot("Scraps", typeof(Food), true);
+			scraps.AddComponent<TutorialObjectives>().trap = true;
+			CampKit.Crate(new Vector3(-20, 0, 0), scraps);
+		});
+		PlayerLoop.RunFrame();
+		Assert.Equal(33, TutorialQuest.objective);
+		PlayerLoop.Build(() => CampKit.Box("Bat", new Vector3(-19.2f, 0, 0), Vector3.one, true, "Attack_Max"));
+		Assert.True(RunUntil(() => TutorialQuest.objective == 35, 5));
 		player.transform.position = new Vector3(0, 0, -60);
 		TutorialQuest.gas = true;
 		Assert.True(RunUntil(() => TutorialQuest.objective == 36, 3));
