@@ -992,7 +992,7 @@ public class CampTests : WorldTest
 	}
 
 	// The herd grows with the players (start amount x players x level); the clock runs slower at a
-	// higher home level; a bitten home shows "under attack" away from home for ten seconds.
+	// higher home level (fewer speed arrows show); a bitten home shows "under attack" away from home for ten seconds.
 	[Fact]
 	public void HerdSizeClockAndUnderAttackBanner()
 	{
@@ -1004,13 +1004,20 @@ public class CampTests : WorldTest
 		MapManager.currentMap = 4;
 		Home.started = true;
 		Home.level = 2;
+		SpeedMarkers speed = null;
 		PlayerLoop.Build(() =>
 		{
 			h = CampKit.HerdSystem();
 			CampKit.Home(new Vector3(50, 0, 0));
+			speed = new GameObject("Speed").AddComponent<SpeedMarkers>();
+			speed.arrow = new GameObject("Arrow1");
+			speed.arrow2 = new GameObject("Arrow2");
+			speed.arrow3 = new GameObject("Arrow3");
 		});
 		PlayerLoop.RunFrames(100);
 		Assert.Equal(4, HerdSystem.zomAmount);
+		Assert.False(speed.arrow.activeSelf);
+		Assert.True(speed.arrow2.activeSelf && speed.arrow3.activeSelf);
 		Assert.Equal(180f - 100 * 0.02f * 0.75f, HerdSystem.time, 3);
 		PlayerLoop.Build(() =>
 		{
@@ -1093,5 +1100,33 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrames(2);
 		Assert.True(worn == null);
 		Assert.Equal(1, CampKit.Count("Wreck(Clone)"));
+	}
+
+	// A new game turns each tree placeholder into a tree; a felled tree leaves its stump, which goes
+	// when something that can't be built over lands on it.
+	[Fact]
+	public void PlaceholdersGrowTreesAndStumpsClearUnderCantPlace()
+	{
+		Game.newGame = true;
+		PlayerLoop.Build(() =>
+		{
+			GameObject tree = CampKit.Prefab("Pine");
+			RandomTree spot = new GameObject("Spot").AddComponent<RandomTree>();
+			spot.transform.parent = new GameObject("Forest").transform;
+			spot.tree = new GameObject[] { tree, tree };
+			spot.mushroom = CampKit.Prefab("Mushroom");
+			GameObject stump = CampKit.Prefab("Stump", typeof(Rigidbody), typeof(BoxCollider));
+			stump.AddComponent<DeleteStump>();
+			GameObject felled = new GameObject("Felled");
+			felled.transform.position = new Vector3(10, 0, 0);
+			felled.AddComponent<LeaveStump>().stump = stump;
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Null(GameObject.Find("Spot"));
+		Assert.Equal("Forest", GameObject.Find("Tree").transform.parent.name);
+		Assert.Equal(1, CampKit.Count("Stump(Clone)"));
+		PlayerLoop.Build(() => CampKit.Box("Wall", new Vector3(10, 0, 0), Vector3.one, false, "CantPlace"));
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(0, CampKit.Count("Stump(Clone)"));
 	}
 }
