@@ -364,7 +364,8 @@ public class CampTests : WorldTest
 		Assert.Equal(17, Home.resource);
 	}
 
-	// J16: a player touching the home hands over carried wood and food one unit a tick; the boards show it.
+	// J16: a player touching the home hands over carried wood and food one unit a tick, its particles
+	// flowing meanwhile; the boards show the stock.
 	[Fact]
 	public void TouchingHomeMovesCarriedWoodAndFoodIntoItsStock()
 	{
@@ -375,8 +376,11 @@ public class CampTests : WorldTest
 			home = CampKit.Home(Vector3.zero);
 			wood = CampKit.Text<ResourceCount>("WoodBoard");
 			food = CampKit.Text<FoodCount>("FoodBoard");
-			CampKit.Player(1, new Vector3(10, 0, 0));
+			CampKit.Player(1, new Vector3(10, 0, 0)).AddComponent<ParticleSystem>();
+			new GameObject("Pull").AddComponent<FillHome>().player = 1;
 		});
+		MapChooser.player1Dead = false;
+		ParticleSystem.EmissionModule flow = GameObject.Find("Player1").GetComponent<ParticleSystem>().emission;
 		PlayerResources.player1resource = 3;
 		PlayerResources.player1rawfood = 2;
 		PlayerLoop.RunFrames(2);
@@ -385,7 +389,10 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(1, Home.resource);
 		Assert.Equal(1, Home.food);
+		PlayerLoop.RunFrame();
+		Assert.True(flow.enabled);
 		PlayerLoop.RunFrames(12);
+		Assert.False(flow.enabled);
 		Assert.Equal(0, PlayerResources.player1resource);
 		Assert.Equal(0, PlayerResources.player1rawfood);
 		Assert.Equal("3", wood.text);
