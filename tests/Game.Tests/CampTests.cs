@@ -88,7 +88,7 @@ static class CampKit
 		GameObject settings = new GameObject("Player1Settings");
 		GameObject hudcam = new GameObject("HUD CAM");
 		GameObject hudroot = new GameObject("HUD");
-		new GameObject("Cameras").transform.parent = null;
+		World();
 		hudcam.transform.parent = GameObject.Find("Cameras").transform;
 		hudroot.transform.parent = hudcam.transform;
 		settings.transform.parent = hudroot.transform;
@@ -149,10 +149,24 @@ static class CampKit
 		PlayerLoop.RunFrames(2);
 	}
 
+	// The camp's holder of built things and the cameras (their script idle), as the builds look them up.
+	public static void World()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		if (GameObject.Find("WorldConstant") == null)
+		{
+			GameObject hide = new GameObject("Hide");
+			hide.transform.parent = new GameObject("WorldConstant").transform;
+			new GameObject("BUILD").transform.parent = hide.transform;
+		}
+		if (GameObject.Find("Cameras") == null)
+			new GameObject("Cameras").AddComponent<CameraPan>().enabled = false;
+	}
+
 	// The home: BuildHealth (home) and Home on one object, its menu, lit sign and resource board.
 	public static BuildHealth Home(Vector3 at)
 	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		World();
 		GameObject h = Box("House", at, new Vector3(4, 8, 4), false, null);
 		Csv(h, "Home.csv", "Build.csv");
 		h.AddComponent<Home>();
@@ -265,13 +279,7 @@ static class CampKit
 	// A built structure (BuildHealth of the given item, Build.csv), its menu and the prefabs it spawns.
 	public static BuildHealth Structure(string name, Vector3 at, int item, GameObject move)
 	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		if (GameObject.Find("WorldConstant") == null)
-		{
-			GameObject hide = new GameObject("Hide");
-			hide.transform.parent = new GameObject("WorldConstant").transform;
-			new GameObject("BUILD").transform.parent = hide.transform;
-		}
+		World();
 		GameObject go = Box(name, at, new Vector3(2, 2, 1), false, null);
 		Csv(go, "Build.csv");
 		BuildHealth b = go.AddComponent<BuildHealth>();
@@ -555,7 +563,7 @@ public class CampTests : WorldTest
 		{
 			h = CampKit.HerdSystem();
 			count = CampKit.Text<ZomCount>("ZomCount");
-			CampKit.Box("Spikes", Vector3.zero, new Vector3(10, 10, 60), false, "Attack_Max");
+			CampKit.Box("Spikes", Vector3.zero, new Vector3(60, 10, 60), false, "Attack_Max");
 		});
 		PlayerLoop.RunFrames(50);
 		Assert.Equal("179", h.system.text.text);
@@ -826,7 +834,7 @@ public class CampTests : WorldTest
 		GameObject[] zombies = new GameObject[6];
 		PlayerLoop.Build(() =>
 		{
-			new GameObject("Cameras").AddComponent<CameraPan>().enabled = false;
+			CampKit.World();
 			player = CampKit.Player(1, new Vector3(0, 0, -3));
 			GameObject npc = new GameObject("Mountainman", typeof(Rigidbody), typeof(BoxCollider));
 			TutorialNPC guide = npc.AddComponent<TutorialNPC>();
