@@ -579,13 +579,13 @@ public class CampTests : WorldTest
 		Assert.True(RunUntil(() => h.saveicon.activeSelf, 400));
 	}
 
-	// A destroyed home fails the wave: after the banner the herd starts over and everyone is sent home.
+	// A bitten home shows its danger sign and shorter bar; destroyed, it fails the wave: after the banner the herd starts over and everyone is sent home.
 	[Fact]
 	public void DestroyedHomeFailsTheWave()
 	{
 		CampKit.Herd h = null;
 		BuildHealth home = null;
-		GameObject danger = null;
+		GameObject danger = null, bar = null;
 		Game.newGame = true;
 		TutorialQuest.objective = 27;
 		MapManager.targetMap = 3;
@@ -597,12 +597,15 @@ public class CampTests : WorldTest
 			danger = new GameObject("Danger");
 			danger.SetActive(false);
 			new GameObject("HouseUI").AddComponent<HouseDanger>().danger = danger;
+			bar = new GameObject("HouseBar");
+			new GameObject("HouseHealth").AddComponent<HouseHealth>().health = bar;
 			GameObject bite = CampKit.Box("Bite", new Vector3(52, 0, 0), Vector3.one, true, "Bite");
 			bite.AddComponent<Rigidbody>();
 		});
 		HerdSystem.level = 3;
 		HerdSystem.time = 5;
 		Assert.True(RunUntil(() => danger.activeSelf, 20));
+		Assert.Equal(0.07f * 2 / 3, bar.transform.localScale.x, 4);
 		Assert.True(RunUntil(() => h.destroyed.activeSelf, 400));
 		Assert.Null(GameObject.Find("Home"));
 		Assert.Equal(1, CampKit.Count("Rubble(Clone)"));
