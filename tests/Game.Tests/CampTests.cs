@@ -1,0 +1,1150 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The camp objects the economy's scripts use, built with their real components (art left blank).
+static class CampKit
+{
+	static string root;
+
+	public static string Data(string file)
+	{
+		if (root == null)
+		{
+			string d = AppContext.BaseDirectory;
+			while (!File.Exists(Path.Combine(d, "data", "Build.csv"))) d = Path.GetDirectoryName(d);
+			root = d;
+		}
+		return File.ReadAllText(Path.Combine(root, "data", file));
+	}
+
+	// A CSVTable loaded from the data files (joined, header of the first kept).
+	public static CSVTable Csv(GameObject go, params string[] files)
+	{
+		string text = Data(files[0]);
+		for (int i = 1; i < files.Length; i++)
+		{
+			string more = Data(files[i]);
+			text = text.TrimEnd('\n', '\r') + "\n" + more.Substring(more.IndexOf('\n') + 1);
+		}
+		CSVTable csv = go.AddComponent<CSVTable>();
+		csv.file = new TextAsset(text);
+		return csv;
+	}
+
+	public static GameObject prefabs;
+
+	// A prefab: kept under an inactive holder, it never runs; its clones do.
+	public static GameObject Prefab(string name, params Type[] components)
+	{
+		if (prefabs == null)
+		{
+			prefabs = new GameObject("Prefabs");
+			prefabs.SetActive(false);
+		}
+		GameObject go = new GameObject(name, components);
+		go.transform.parent = prefabs.transform;
+		return go;
+	}
+
+	public static GameObject Box(string name, Vector3 at, Vector3 size, bool trigger, string tag)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = at;
+		BoxCollider c = go.AddComponent<BoxCollider>();
+		c.size = size;
+		c.isTrigger = trigger;
+		if (tag != null) go.tag = tag;
+		return go;
+	}
+
+	public static GameObject Player(int n, Vector3 at)
+	{
+		GameObject root = GameObject.Find("Players");
+		if (root == null) root = new GameObject("Players");
+		GameObject p = Box("Player" + n, at, new Vector3(1, 8, 1), false, "Player");
+		p.transform.parent = root.transform;
+		p.AddComponent<Rigidbody>();
+		return p;
+	}
+
+	public class Controlled
+	{
+		public GameObject player, buildBox, errorSound;
+		public BuildSystem build;
+		public Survivor survivor;
+	}
+
+	// Player 1 driven by the keyboard: Players reads it, Survivor opens the build menu on L2 (LeftShift)
+	// and PlayerHUD shows it; the menu's BuildSystem offers the given items.
+	public static Controlled Survivor(Vector3 at, GameObject[] items)
+	{
+		Controlled c = new Controlled();
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Cutscene.started = true;
+		new GameObject("InControl", typeof(InControl.InControlManager));
+		GameObject settings = new GameObject("Player1Settings");
+		GameObject hudcam = new GameObject("HUD CAM");
+		GameObject hudroot = new GameObject("HUD");
+		World();
+		hudcam.transform.parent = GameObject.Find("Cameras").transform;
+		hudroot.transform.parent = hudcam.transform;
+		settings.transform.parent = hudroot.transform;
+		settings.AddComponent<CharacterSelect>().enabled = false;
+
+		c.player = Player(1, at);
+		Players players = c.player.AddComponent<Players>();
+		players.Actions = PlayerActions.CreateWithKeyboardBindings();
+		Death death = c.player.AddComponent<Death>();
+		death.health = 12;
+		SurvivorAnim anim = c.player.AddComponent<SurvivorAnim>();
+		anim.enabled = false;
+
+		GameObject hud = new GameObject("HUD1");
+		hud.transform.parent = c.player.transform;
+		c.buildBox = new GameObject("BuildBox");
+		c.buildBox.transform.parent = hud.transform;
+		c.buildBox.transform.localPosition = new Vector3(0, 0, 2);
+		Csv(c.buildBox, "Build.csv");
+		c.build = c.buildBox.AddComponent<BuildSystem>();
+		c.build.label = new GameObject("Label", typeof(TextMesh)).GetComponent<TextMesh>();
+		c.build.slider = new GameObject("Slider").transform;
+		c.build.selector = new GameObject("Selector").transform;
+		c.build.left = new GameObject("Left");
+		c.build.right = new GameObject("Right");
+		c.build.icons = new GameObject[8];
+		for (int i = 0; i < 8; i++) c.build.icons[i] = new GameObject("Icon" + i);
+		c.build.item = items;
+		c.errorSound = Prefab("ErrorSound");
+		c.build.errorSound = c.errorSound;
+		c.buildBox.SetActive(false);
+
+		PlayerHUD h = hud.AddComponent<PlayerHUD>();
+		h.DeathScript = death;
+		h.health = new GameObject("Health");
+		h.healthBar = new GameObject("HealthBar");
+		h.resources = new GameObject("Resources");
+		h.resources.AddComponent<PlayerResources>().enabled = false;
+		h.compass = new GameObject("Compass");
+		h.firstbase = new GameObject("FirstBase");
+		h.buildBox = c.buildBox;
+
+		c.survivor = c.player.AddComponent<Survivor>();
+		c.survivor.PlayerFunctions = players;
+		c.survivor.deathScript = death;
+		c.survivor.animScript = anim;
+		c.survivor.build = c.build;
+		c.survivor.speed = 10;
+		c.survivor.rotateSpeed = 5;
+		return c;
+	}
+
+	public static void Key(KeyCode key, int frames)
+	{
+		Input.SetKey(key, true);
+		PlayerLoop.RunFrames(frames);
+		Input.SetKey(key, false);
+		PlayerLoop.RunFrames(2);
+	}
+
+	// The camp's holder of built things and the cameras (their script idle), as the builds look them up.
+	public static void World()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		if (GameObject.Find("WorldConstant") == null)
+		{
+			GameObject hide = new GameObject("Hide");
+			hide.transform.parent = new GameObject("WorldConstant").transform;
+			new GameObject("BUILD").transform.parent = hide.transform;
+		}
+		if (GameObject.Find("Cameras") == null)
+			new GameObject("Cameras").AddComponent<CameraPan>().enabled = false;
+	}
+
+	// The home: BuildHealth (home) and Home on one object, its menu, lit sign and resource board.
+	public static BuildHealth Home(Vector3 at)
+	{
+		World();
+		GameObject h = Box("House", at, new Vector3(4, 8, 4), false, null);
+		Csv(h, "Home.csv", "Build.csv");
+		h.AddComponent<Home>();
+		BuildHealth b = h.AddComponent<BuildHealth>();
+		b.home = true;
+		b.options = new GameObject("Options");
+		b.options.SetActive(false);
+		b.lit = new GameObject("Lit");
+		b.lit.SetActive(false);
+		b.resources = new GameObject("Board");
+		b.destroyed = Prefab("Rubble");
+		b.error = Prefab("NotReady");
+		b.upgrade = Prefab("House2");
+		b.upgradeSound = Prefab("UpgradeSound");
+		return b;
+	}
+
+	public static TextMesh Text<T>(string name) where T : Component
+	{
+		GameObject go = new GameObject(name, typeof(TextMesh));
+		go.AddComponent<T>();
+		return go.GetComponent<TextMesh>();
+	}
+
+	// A loose pickup prefab: its script, a body, a trigger (or solid) box and a renderer that blinks.
+	public static GameObject Loot(string name, Type script, bool trigger)
+	{
+		GameObject go = Prefab(name, typeof(Rigidbody), typeof(MeshRenderer), script);
+		BoxCollider c = go.AddComponent<BoxCollider>();
+		c.isTrigger = trigger;
+		return go;
+	}
+
+	public static CardboardBox Crate(Vector3 at, GameObject loot)
+	{
+		GameObject go = Box("Crate", at, Vector3.one, false, null);
+		CardboardBox box = go.AddComponent<CardboardBox>();
+		box.boxcol = go.GetComponent<BoxCollider>();
+		box.boxrb = go.AddComponent<Rigidbody>();
+		box.parts = new GameObject("Parts");
+		box.parts.transform.parent = go.transform;
+		box.brokenbox = new GameObject("Broken");
+		box.brokenbox.transform.parent = go.transform;
+		box.brokenbox.SetActive(false);
+		box.obj = loot;
+		return box;
+	}
+
+	public class Herd
+	{
+		public HerdSystem system;
+		public GameObject approach, clear, destroyed, saveicon;
+	}
+
+	static GameObject Off(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	// The herd's clock and banners; its herd holds a spawner of zombies (real ZombieControllers).
+	public static Herd HerdSystem()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Herd h = new Herd();
+		GameObject fps = new GameObject("FPS", typeof(TextMesh), typeof(MeshRenderer));
+		fps.AddComponent<FPSCounter>();
+		GameObject game = new GameObject("Game");
+		GameObject system = new GameObject("SYSTEM");
+		system.transform.parent = game.transform;
+		system.AddComponent<SaveLoadUtility>();
+
+		GameObject zombie = Prefab("Zombie", typeof(Rigidbody), typeof(BoxCollider));
+		Csv(zombie, "Zombie.csv");
+		ZombieController zc = zombie.AddComponent<ZombieController>();
+		zc.blood = Prefab("Blood");
+		zc.deadBody = Prefab("Body");
+		zc.bone = Prefab("Bone");
+		GameObject herd = Prefab("Herd");
+		GameObject spawner = new GameObject("Spawner");
+		spawner.transform.parent = herd.transform;
+		spawner.AddComponent<SpawnHerd>().zombie = zombie;
+
+		GameObject go = new GameObject("HerdSystem");
+		Csv(go, "HerdSystem.csv");
+		h.system = go.AddComponent<HerdSystem>();
+		h.system.text = new GameObject("Clock", typeof(TextMesh)).GetComponent<TextMesh>();
+		h.system.wave = new GameObject("Wave", typeof(TextMesh)).GetComponent<TextMesh>();
+		h.system.zombiewave = new GameObject("ZombieWave", typeof(TextMesh)).GetComponent<TextMesh>();
+		h.system.waveMarker = new GameObject("Marker");
+		h.system.zombies = herd;
+		h.system.start = Off("Start");
+		h.system.empezar = Off("Empezar");
+		h.system.clear = h.clear = Off("Clear");
+		h.system.despejado = Off("Despejado");
+		h.system.destroyed = h.destroyed = Off("Destroyed");
+		h.system.destruido = Off("Destruido");
+		h.system.approach = h.approach = Off("Approach");
+		h.system.acerca = Off("Acerca");
+		h.system.uAttack = Off("UnderAttack");
+		h.system.bAtaque = Off("BajoAtaque");
+		h.system.saveicon = h.saveicon = Off("Save");
+		ObjectiveZoom zoom = new GameObject("Zoom").AddComponent<ObjectiveZoom>();
+		zoom.enabled = false;
+		h.system.zoom = zoom;
+		return h;
+	}
+
+	// A built structure (BuildHealth of the given item, Build.csv), its menu and the prefabs it spawns.
+	public static BuildHealth Structure(string name, Vector3 at, int item, GameObject move)
+	{
+		World();
+		GameObject go = Box(name, at, new Vector3(2, 2, 1), false, null);
+		Csv(go, "Build.csv");
+		BuildHealth b = go.AddComponent<BuildHealth>();
+		b.item = item;
+		b.options = Off("Options");
+		b.options.transform.parent = go.transform;
+		b.move = move;
+		b.destroyed = Prefab("Rubble");
+		b.error = Prefab("Error");
+		b.upgrade = Prefab(name + "Up");
+		b.upgradeSound = Prefab("UpgradeSound");
+		b.needr = Prefab("NeedWood");
+		b.needh = Prefab("NeedLevel");
+		b.warning = new GameObject("Warning");
+		return b;
+	}
+
+	public static GameObject Ghost(GameObject build, int item)
+	{
+		GameObject ghost = Prefab("Ghost", typeof(Rigidbody));
+		ghost.AddComponent<BoxCollider>().isTrigger = true;
+		Place place = ghost.AddComponent<Place>();
+		place.build = build;
+		place.item = item;
+		return ghost;
+	}
+
+	public static int Count(string name)
+	{
+		int n = 0;
+		foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g.name == name) n++;
+		return n;
+	}
+}
+
+public class CampTests : WorldTest
+{
+	// J17: hold L2, the stick picks the wall, X spawns its ghost "Item1"; X where a CantPlace object
+	// touches it does nothing, X elsewhere sets the wall down and pays its cost.
+	[Fact]
+	public void BuildMenuPicksAWallAndItsGhostIsSetDownAwayFromCantPlace()
+	{
+		CampKit.Controlled c = null;
+		GameObject wall = null;
+		PlayerLoop.Build(() =>
+		{
+			wall = CampKit.Prefab("Wall");
+			GameObject ghost = CampKit.Prefab("WallGhost", typeof(Rigidbody));
+			BoxCollider col = ghost.AddComponent<BoxCollider>();
+			col.isTrigger = true;
+			Place place = ghost.AddComponent<Place>();
+			place.build = wall;
+			place.item = 2;
+			GameObject[] items = new GameObject[18];
+			items[2] = ghost;
+			c = CampKit.Survivor(Vector3.zero, items);
+			CampKit.Box("Rocks", new Vector3(0, 0, 2), Vector3.one, false, "CantPlace");
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 16;
+		Home.resource = 20;
+		PlayerResources.player1resource = 2;
+
+		Input.SetKey(KeyCode.LeftShift, true);
+		PlayerLoop.RunFrames(3);
+		Assert.True(c.buildBox.activeSelf);
+		Assert.Equal("CORN", c.build.label.text);
+		CampKit.Key(KeyCode.D, 2);
+		CampKit.Key(KeyCode.D, 2);
+		Assert.Equal("WALL", c.build.label.text);
+		CampKit.Key(KeyCode.Space, 1);
+		Input.SetKey(KeyCode.LeftShift, false);
+		PlayerLoop.RunFrames(2);
+		Assert.True(Place.placing);
+		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.False(c.buildBox.activeSelf);
+
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.Equal(0, CampKit.Count("Wall(Clone)"));
+
+		c.player.transform.position = new Vector3(6, 0, 0);
+		PlayerLoop.RunFrames(2);
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.False(Place.placing);
+		Assert.Equal(0, CampKit.Count("Item1"));
+		Assert.Equal(1, CampKit.Count("Wall(Clone)"));
+		Assert.Equal(new Vector3(6, 0, 2), GameObject.Find("Wall(Clone)").transform.position);
+		Assert.Equal(0, PlayerResources.player1resource);
+		Assert.Equal(17, Home.resource);
+	}
+
+	// J16: a player touching the home hands over carried wood and food one unit a tick, its particles
+	// flowing meanwhile; the boards show the stock.
+	[Fact]
+	public void TouchingHomeMovesCarriedWoodAndFoodIntoItsStock()
+	{
+		BuildHealth home = null;
+		TextMesh wood = null, food = null;
+		PlayerLoop.Build(() =>
+		{
+			home = CampKit.Home(Vector3.zero);
+			wood = CampKit.Text<ResourceCount>("WoodBoard");
+			food = CampKit.Text<FoodCount>("FoodBoard");
+			CampKit.Player(1, new Vector3(10, 0, 0)).AddComponent<ParticleSystem>();
+			new GameObject("Pull").AddComponent<FillHome>().player = 1;
+		});
+		MapChooser.player1Dead = false;
+		ParticleSystem.EmissionModule flow = GameObject.Find("Player1").GetComponent<ParticleSystem>().emission;
+		PlayerResources.player1resource = 3;
+		PlayerResources.player1rawfood = 2;
+		PlayerLoop.RunFrames(2);
+		Assert.True(home.lit.activeSelf);
+		GameObject.Find("Player1").transform.position = new Vector3(2, 0, 0);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(1, Home.resource);
+		Assert.Equal(1, Home.food);
+		PlayerLoop.RunFrame();
+		Assert.True(flow.enabled);
+		PlayerLoop.RunFrames(12);
+		Assert.False(flow.enabled);
+		Assert.Equal(0, PlayerResources.player1resource);
+		Assert.Equal(0, PlayerResources.player1rawfood);
+		Assert.Equal("3", wood.text);
+		Assert.Equal("2", food.text);
+		Assert.False(home.lit.activeSelf);
+	}
+
+	// Home's stock is capped at 9999 wood and 999 food, and never goes below 0.
+	[Fact]
+	public void HomeStockIsCapped()
+	{
+		PlayerLoop.Build(() => CampKit.Home(Vector3.zero));
+		Home.resource = 12000;
+		Home.food = 1500;
+		PlayerLoop.RunFrame();
+		Assert.Equal(9999, Home.resource);
+		Assert.Equal(999, Home.food);
+		Home.resource = -4;
+		Home.food = -1;
+		PlayerLoop.RunFrame();
+		Assert.Equal(0, Home.resource);
+		Assert.Equal(0, Home.food);
+	}
+
+	// The build menu's boards add the stock a player carries to Home's: player 4 sees their own.
+	[Fact]
+	public void BoardsCountTheMenusOwnPlayersStock()
+	{
+		TextMesh wood = null, food = null;
+		PlayerLoop.Build(() =>
+		{
+			BuildSystem bs = new GameObject("Menu4").AddComponent<BuildSystem>();
+			bs.enabled = false;
+			bs.player = 4;
+			wood = CampKit.Text<ResourceCount>("WoodBoard");
+			food = CampKit.Text<FoodCount>("FoodBoard");
+			wood.GetComponent<ResourceCount>().bs = bs;
+			food.GetComponent<FoodCount>().bs = bs;
+		});
+		Home.resource = 10;
+		Home.food = 4;
+		PlayerResources.player1resource = 100;
+		PlayerResources.player4resource = 5;
+		PlayerResources.player4rawfood = 3;
+		PlayerLoop.RunFrame();
+		Assert.Equal("15", wood.text);
+		Assert.Equal("7", food.text);
+	}
+
+	// J14: a hit on a tree drops a log; the player touching it carries one more wood (metal: ten).
+	[Fact]
+	public void HittingATreeDropsALogThePlayerPicksUp()
+	{
+		PlayerLoop.Build(() =>
+		{
+			GameObject log = CampKit.Loot("Log", typeof(WorldResources), false);
+			log.GetComponent<WorldResources>().wood = true;
+			GameObject tree = CampKit.Box("Tree", new Vector3(0, 0, 0), new Vector3(1, 4, 1), false, "Tree");
+			tree.AddComponent<Rigidbody>();
+			tree.AddComponent<TreeLog>().tree = log;
+			GameObject metal = CampKit.Loot("Scrap", typeof(WorldResources), false);
+			metal.GetComponent<WorldResources>().metal = true;
+			UnityEngine.Object.Instantiate(metal, new Vector3(0, 0, 20), Quaternion.identity);
+			CampKit.Player(1, new Vector3(10, 0, 0));
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(0, CampKit.Count("Log(Clone)"));
+		PlayerLoop.Build(() => CampKit.Box("Axe", new Vector3(0.8f, 0, 0), Vector3.one, false, "Attack_Low"));
+		PlayerLoop.RunFrames(2);
+		Assert.Null(GameObject.Find("Tree"));
+		Assert.Equal(1, CampKit.Count("Log(Clone)"));
+		GameObject.Find("Player1").transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(0, CampKit.Count("Log(Clone)"));
+		Assert.Equal(1, PlayerResources.player1resource);
+		GameObject.Find("Player1").transform.position = new Vector3(0, 0, 20);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(11, PlayerResources.player1resource);
+	}
+
+	// J15: smashing a box drops its loot; touching food, a bone and a bullet adds to the player's stock.
+	[Fact]
+	public void SmashedBoxDropsFoodAndTouchingLootAddsToStock()
+	{
+		CardboardBox box = null;
+		PlayerLoop.Build(() =>
+		{
+			box = CampKit.Crate(Vector3.zero, CampKit.Loot("Can", typeof(Food), true));
+			UnityEngine.Object.Instantiate(CampKit.Loot("Bone", typeof(Bone), true), new Vector3(0, 0, 20), Quaternion.identity);
+			UnityEngine.Object.Instantiate(CampKit.Loot("Shell", typeof(BulletPickup), true), new Vector3(0, 0, 20), Quaternion.identity);
+			CampKit.Player(1, new Vector3(10, 0, 0));
+		});
+		PlayerLoop.RunFrame();
+		PlayerLoop.Build(() => CampKit.Box("Bat", new Vector3(0.8f, 0, 0), Vector3.one, true, "Attack_Max"));
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(3, CampKit.Count("Can(Clone)"));
+		Assert.True(box.brokenbox.activeSelf);
+		Assert.False(box.parts.activeSelf);
+		GameObject.Find("Player1").transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(0, CampKit.Count("Can(Clone)"));
+		Assert.Equal(3, PlayerResources.player1rawfood);
+		GameObject.Find("Player1").transform.position = new Vector3(0, 0, 20);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(1, PlayerResources.bones);
+		Assert.Equal(1, PlayerResources.player1maxbullet);
+	}
+
+	// A box gives more for a harder hit and less at a higher home level for a light one.
+	[Fact]
+	public void BoxLootDependsOnHitAndHomeLevel()
+	{
+		Home.level = 2;
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Crate(Vector3.zero, CampKit.Loot("Can", typeof(Food), true));
+			CampKit.Crate(new Vector3(0, 0, 30), CampKit.Loot("Nut", typeof(Food), true));
+		});
+		PlayerLoop.RunFrame();
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Box("Bat", new Vector3(0.8f, 0, 0), Vector3.one, true, "Attack_Max");
+			CampKit.Box("Fist", new Vector3(0.8f, 0, 30), Vector3.one, true, "Attack_Low");
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(4, CampKit.Count("Can(Clone)"));
+		Assert.Equal(2, CampKit.Count("Nut(Clone)"));
+	}
+
+	// A timed pickup left lying blinks after its time and then goes.
+	[Fact]
+	public void TimedPickupBlinksAndExpires()
+	{
+		GameObject can = null;
+		PlayerLoop.Build(() =>
+		{
+			can = UnityEngine.Object.Instantiate(CampKit.Loot("Can", typeof(Pickup), true), Vector3.zero, Quaternion.identity);
+			can.GetComponent<Pickup>().timeOut = 1f;
+		});
+		Renderer r = can.GetComponent<Renderer>();
+		bool blinked = false;
+		Assert.True(RunUntil(() => { blinked |= !r.enabled; return can == null; }, 400));
+		Assert.True(blinked);
+		Assert.True(Time.time > 1f + 20 * 0.2f);
+	}
+
+	// J21: the wave clock counts down; under 15 s the herd comes; killing it all raises the level,
+	// restores the clock and shows the save icon on the way to the autosave.
+	[Fact]
+	public void HerdWaveComesAndKillingItRaisesTheLevel()
+	{
+		CampKit.Herd h = null;
+		TextMesh count = null;
+		Game.newGame = true;
+		TutorialQuest.objective = 27;
+		TutorialQuest.finished = true;
+		Game.saveA = true;
+		MapChooser.player1Dead = false;
+		PlayerLoop.Build(() =>
+		{
+			h = CampKit.HerdSystem();
+			count = CampKit.Text<ZomCount>("ZomCount");
+			CampKit.Box("Spikes", Vector3.zero, new Vector3(60, 10, 60), false, "Attack_Max");
+		});
+		PlayerLoop.RunFrames(50);
+		Assert.Equal("179", h.system.text.text);
+		Assert.Equal("2", count.text);
+		Assert.Equal(0, CampKit.Count("Herd(Clone)"));
+		HerdSystem.time = 15.1f;
+		Assert.True(RunUntil(() => h.approach.activeSelf, 20));
+		Assert.Equal(1, CampKit.Count("Herd(Clone)"));
+		Assert.True(RunUntil(() => h.clear.activeSelf, 200));
+		Assert.Equal(2, HerdSystem.level);
+		Assert.Equal(180f, HerdSystem.time);
+		Assert.Equal("4", count.text);
+		Assert.True(RunUntil(() => h.saveicon.activeSelf, 400));
+	}
+
+	// A bitten home shows its danger sign and shorter bar; destroyed, it fails the wave: after the banner the herd starts over and everyone is sent home.
+	[Fact]
+	public void DestroyedHomeFailsTheWave()
+	{
+		CampKit.Herd h = null;
+		BuildHealth home = null;
+		GameObject danger = null, bar = null;
+		Game.newGame = true;
+		TutorialQuest.objective = 27;
+		MapManager.targetMap = 3;
+		MapChooser.player1Dead = false;
+		PlayerLoop.Build(() =>
+		{
+			h = CampKit.HerdSystem();
+			home = CampKit.Home(new Vector3(50, 0, 0));
+			danger = new GameObject("Danger");
+			danger.SetActive(false);
+			new GameObject("HouseUI").AddComponent<HouseDanger>().danger = danger;
+			bar = new GameObject("HouseBar");
+			new GameObject("HouseHealth").AddComponent<HouseHealth>().health = bar;
+			GameObject bite = CampKit.Box("Bite", new Vector3(52, 0, 0), Vector3.one, true, "Bite");
+			bite.AddComponent<Rigidbody>();
+		});
+		HerdSystem.level = 3;
+		HerdSystem.time = 5;
+		Assert.True(RunUntil(() => danger.activeSelf, 20));
+		Assert.Equal(0.07f * 2 / 3, bar.transform.localScale.x, 4);
+		Assert.True(RunUntil(() => h.destroyed.activeSelf, 400));
+		Assert.Null(GameObject.Find("Home"));
+		Assert.Equal(1, CampKit.Count("Rubble(Clone)"));
+		Assert.True(RunUntil(() => !h.destroyed.activeSelf, 200));
+		Assert.Equal(1, HerdSystem.level);
+		Assert.Equal(180f, HerdSystem.time);
+		Assert.Equal(0, MapManager.targetMap);
+		Assert.True(MapChooser.player1Dead && MapChooser.player4Dead);
+	}
+
+	// J18: touching a wall shows its menu; Circle upgrades it and pays; Square refunds another wall
+	// and hands its player a ghost to move it.
+	[Fact]
+	public void WallMenuUpgradesAndRefundsIntoAMove()
+	{
+		BuildHealth a = null;
+		CampKit.Controlled c = null;
+		PlayerLoop.Build(() =>
+		{
+			c = CampKit.Survivor(Vector3.zero, new GameObject[18]);
+			a = CampKit.Structure("Wall", new Vector3(0, 0, 0.9f), 5, null);
+			CampKit.Structure("Wall", new Vector3(10, 0, 0.9f), 5, CampKit.Ghost(CampKit.Prefab("Wall"), 2));
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 22;
+		Home.resource = 20;
+		PlayerLoop.RunFrames(3);
+		Assert.True(a.options.activeSelf);
+		CampKit.Key(KeyCode.E, 1);
+		Assert.Equal(1, CampKit.Count("WallUp(Clone)"));
+		Assert.Equal(1, CampKit.Count("Item5"));
+		Assert.Equal(10, Home.resource);
+		Assert.Equal(1, TutorialQuest.upgraded);
+
+		c.player.transform.position = new Vector3(10, 0, 0);
+		PlayerLoop.RunFrames(3);
+		CampKit.Key(KeyCode.Q, 1);
+		Assert.Equal(0, CampKit.Count("Item5"));
+		Assert.Equal(15, Home.resource);
+		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.True(Place.placing);
+	}
+
+	// An upgrade needs the wall's home level, then the stock; else a warning and the error sound.
+	[Fact]
+	public void UpgradeIsGatedByHomeLevelThenStock()
+	{
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Survivor(Vector3.zero, new GameObject[18]);
+			CampKit.Structure("Reinforced", new Vector3(0, 0, 0.9f), 7, null);
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 22;
+		Home.resource = 100;
+		PlayerLoop.RunFrames(3);
+		CampKit.Key(KeyCode.E, 1);
+		Assert.Equal(1, CampKit.Count("NeedLevel(Clone)"));
+		Assert.Equal(1, CampKit.Count("Error(Clone)"));
+		Home.level = 2;
+		Home.resource = 19;
+		CampKit.Key(KeyCode.E, 1);
+		Assert.Equal(1, CampKit.Count("NeedWood(Clone)"));
+		Assert.Equal(0, CampKit.Count("ReinforcedUp(Clone)"));
+		Home.resource = 20;
+		CampKit.Key(KeyCode.E, 1);
+		Assert.Equal(1, CampKit.Count("ReinforcedUp(Clone)"));
+		Assert.Equal(0, Home.resource);
+	}
+
+	// Upgrading the tent raises Home's level; the new home stands with six health.
+	[Fact]
+	public void HomeUpgradeRaisesTheLevel()
+	{
+		BuildHealth tent = null;
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Survivor(new Vector3(0, 0, -2.5f), new GameObject[18]);
+			tent = CampKit.Home(Vector3.zero);
+			tent.item = 20;
+			tent.upgrade = CampKit.Home(Vector3.zero).gameObject;
+			tent.upgrade.transform.parent = CampKit.prefabs.transform;
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 22;
+		Home.resource = 500;
+		PlayerLoop.RunFrames(3);
+		CampKit.Key(KeyCode.E, 1);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(2, Home.level);
+		Assert.Equal(6f, Home.healthMax);
+		Assert.Equal(6f, Home.health);
+		Assert.True(Home.resource < 500);
+	}
+
+	// A wall hurt during a wave stands at full health again once the next countdown runs.
+	[Fact]
+	public void WallHealthIsFullAgainBetweenWaves()
+	{
+		BuildHealth wall = null;
+		PlayerLoop.Build(() =>
+		{
+			wall = CampKit.Structure("Wall", Vector3.zero, 5, null);
+			GameObject bite = CampKit.Box("Bite", new Vector3(0.5f, 0, 0), Vector3.one, true, "Bite");
+			bite.AddComponent<Rigidbody>();
+		});
+		TutorialQuest.objective = 30;
+		HerdSystem.time = 5;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(4f, wall.health);
+		UnityEngine.Object.Destroy(GameObject.Find("Bite"));
+		HerdSystem.time = 180;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(5f, wall.health);
+	}
+
+	// J20: past objective 23 a hurt player at the fire eats with Square, carried food first, then the
+	// home's, and heals three a meal; at full health it refuses; away from it an arrow points there while health is low.
+	[Fact]
+	public void HurtPlayerEatsAtTheCampfireAndHeals()
+	{
+		CampKit.Controlled c = null;
+		Campfire fire = null;
+		PlayerLoop.Build(() =>
+		{
+			c = CampKit.Survivor(new Vector3(10, 0, 0), new GameObject[18]);
+			c.survivor.deathScript.health = 6;
+			GameObject go = CampKit.Box("Campfire", Vector3.zero, new Vector3(2, 2, 2), true, "Fire");
+			fire = go.AddComponent<Campfire>();
+			fire.options = new GameObject("Eat");
+			fire.error = CampKit.Prefab("Error");
+			fire.fire = new GameObject("Flames");
+			fire.lit = new GameObject("Glow", typeof(Light));
+			fire.arrow = new GameObject("Arrow");
+			fire.soup = new GameObject("Soup").transform;
+		});
+		MapChooser.player1Dead = false;
+		TutorialQuest.objective = 23;
+		Home.food = 5;
+		PlayerResources.player1rawfood = 1;
+		c.player.transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(3);
+		Assert.False(fire.options.activeSelf);
+		TutorialQuest.objective = 24;
+		c.player.transform.position = new Vector3(10, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Assert.True(fire.arrow.activeSelf);
+		c.player.transform.position = Vector3.zero;
+		PlayerLoop.RunFrames(3);
+		Assert.True(fire.options.activeSelf);
+		CampKit.Key(KeyCode.Q, 1);
+		Assert.Equal(9f, PlayerResources.player1health);
+		Assert.Equal(0, PlayerResources.player1rawfood);
+		Assert.Equal(5, Home.food);
+		CampKit.Key(KeyCode.Q, 1);
+		Assert.Equal(12f, PlayerResources.player1health);
+		Assert.Equal(4, Home.food);
+		CampKit.Key(KeyCode.Q, 1);
+		Assert.Equal(1, CampKit.Count("Error(Clone)"));
+		Assert.Equal(4, Home.food);
+	}
+
+	// J19: a tower with an unlocked survivor gets its gunner, who fires at a zombie in range; a mine's
+	// blast grows and goes; a door a zombie hits shuts hard on its spring.
+	[Fact]
+	public void DefencesActOnZombies()
+	{
+		Explosion blast = null;
+		HingeJoint hinge = null;
+		CharacterSelect.sheriff = true;
+		PlayerLoop.Build(() =>
+		{
+			GameObject npc = CampKit.Prefab("Sheriff", typeof(Rigidbody));
+			npc.AddComponent<SphereCollider>().isTrigger = true;
+			TowerNPC gunner = npc.AddComponent<TowerNPC>();
+			gunner.cooldown = 0.5f;
+			gunner.detectDistance = 8;
+			gunner.anim = npc.AddComponent<SurvivorAnim>();
+			gunner.anim.enabled = false;
+			gunner.bullet = CampKit.Prefab("Bullet");
+			gunner.sound = CampKit.Prefab("Shot");
+			gunner.flash = CampKit.Prefab("Flash");
+			gunner.gun = new GameObject("Gun");
+			gunner.gun.transform.parent = npc.transform;
+			BuildHealth tower = CampKit.Structure("Tower", Vector3.zero, 13, null);
+			tower.tower = true;
+			tower.survivors = new GameObject[12];
+			tower.survivors[1] = npc;
+
+			GameObject door = CampKit.Box("Door", new Vector3(40, 0, 0), new Vector3(2, 2, 0.2f), false, null);
+			hinge = door.AddComponent<HingeJoint>();
+			door.AddComponent<CloseDoor>();
+
+			GameObject mine = new GameObject("Blast", typeof(SphereCollider));
+			mine.transform.position = new Vector3(-40, 0, 0);
+			blast = mine.AddComponent<Explosion>();
+			blast.sound = CampKit.Prefab("Boom");
+		});
+		PlayerLoop.RunFrames(6);
+		Assert.True(BuildHealth.sheriff);
+		GameObject sheriff = GameObject.Find("Sheriff(Clone)");
+		Assert.Equal(5.5f, sheriff.transform.position.y);
+		Assert.Equal(0, CampKit.Count("Bullet(Clone)"));
+		Assert.True(blast.GetComponent<SphereCollider>().radius >= 5f);
+		Assert.Equal(1, CampKit.Count("Boom(Clone)"));
+		PlayerLoop.RunFrames(20);
+		Assert.Null(GameObject.Find("Blast"));
+
+		PlayerLoop.Build(() =>
+		{
+			GameObject z = CampKit.Box("Walker", new Vector3(5, 0, 0), new Vector3(1, 4, 1), false, "Zombie");
+			z.AddComponent<Rigidbody>();
+			GameObject z2 = CampKit.Box("Walker", new Vector3(40, 0, 0.5f), new Vector3(1, 4, 1), false, "Zombie");
+			z2.AddComponent<Rigidbody>();
+		});
+		PlayerLoop.RunFrames(30);
+		Assert.True(CampKit.Count("Bullet(Clone)") >= 1);
+		Assert.True(hinge.useSpring);
+		Assert.Equal(250f, hinge.spring.spring);
+	}
+
+	// J13: a new game's tutorial walks its objectives, each moved on by what the player does, to its
+	// end, which marks the tutorial finished (and so lets the game save).
+	[Fact]
+	public void TutorialWalksFromFollowMeToFinished()
+	{
+		TutorialQuest quest = null;
+		GameObject player = null, fence = null, spike = null;
+		GameObject[] zombies = new GameObject[6];
+		PlayerLoop.Build(() =>
+		{
+			CampKit.World();
+			player = CampKit.Player(1, new Vector3(0, 0, -3));
+			GameObject npc = new GameObject("Mountainman", typeof(Rigidbody), typeof(BoxCollider));
+			TutorialNPC guide = npc.AddComponent<TutorialNPC>();
+			guide.col = npc.AddComponent<SphereCollider>();
+			guide.col.isTrigger = true;
+			guide.speed = 5;
+			guide.anim = npc.AddComponent<SurvivorAnim>();
+			guide.anim.enabled = false;
+			guide.dialog = new GameObject("Dialog");
+			guide.Nodes = new GameObject[] { new GameObject("Node") };
+			guide.Nodes[0].transform.position = new Vector3(0, 0, 6);
+			quest = npc.AddComponent<TutorialQuest>();
+			quest.text = new GameObject("Says", typeof(TextMesh)).GetComponent<TextMesh>();
+			quest.body = CampKit.Prefab("Body");
+			quest.blood = CampKit.Prefab("Blood");
+			quest.saved = CampKit.Prefab("Saved");
+			quest.bulletBox = new GameObject("BulletBox");
+			quest.buttonoverlay = new GameObject("Overlay");
+			quest.buildhud = new GameObject("BuildHud");
+			quest.attackhud = new GameObject("AttackHud");
+			quest.shoothud = new GameObject("ShootHud");
+			quest.placehud = new GameObject("PlaceHud");
+			for (int i = 0; i < 6; i++)
+			{
+				zombies[i] = new GameObject("Walker" + i);
+				zombies[i].SetActive(false);
+			}
+			quest.zombie = zombies;
+			fence = CampKit.Prefab("Wood_Fence_Build", typeof(Rigidbody), typeof(BoxCollider));
+			spike = CampKit.Prefab("Spikes");
+			spike.AddComponent<TutorialObjectives>().spike = true;
+		});
+		TextMesh says = quest.text;
+		PlayerLoop.RunFrame();
+		Assert.Equal("Quick, Follow Me!", says.text);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 5, 600));
+		Assert.True(Cutscene.started);
+		PlayerLoop.RunFrame();
+		Assert.Equal("Join Me when\nyou're ready", says.text);
+
+		PlayerManager.playersactive = 1;
+		PlayerLoop.RunFrame();
+		Assert.True(zombies[0].activeSelf);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 12, 1200));
+		PlayerLoop.RunFrame();
+		Assert.Equal("KILL THE BASTARDS!", says.text);
+		foreach (GameObject z in zombies) UnityEngine.Object.Destroy(z);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 13, 3));
+
+		PlayerResources.player1resource = 50;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 15, 3));
+		PlayerLoop.Build(() => CampKit.Home(new Vector3(0, 0, -8)));
+		player.transform.position = new Vector3(0, 0, -5.5f);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 16, 300));
+		player.transform.position = new Vector3(0, 0, -3);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 17, 300));
+		PlayerLoop.RunFrame();
+		Assert.Equal("Hold the Build button\nand navigate to wall", says.text);
+
+		// three walls set down in three gaps, the first from a ghost through Place
+		for (int i = 0; i < 3; i++)
+		{
+			Vector3 gap = new Vector3(20 + 10 * i, 0, -3);
+			PlayerLoop.Build(() =>
+			{
+				GameObject g = CampKit.Box("Gap", gap, Vector3.one, true, null);
+				g.transform.parent = new GameObject("GapHolder").transform;
+				g.AddComponent<TutorialObjectives>().fence = true;
+			});
+			player.transform.position = gap + new Vector3(0, 0, -2);
+			PlayerLoop.Build(() => UnityEngine.Object.Instantiate(CampKit.Ghost(fence, 2), gap, Quaternion.identity).name = "Item1");
+			PlayerLoop.RunFrames(2);
+			if (i == 0) Assert.Equal(18, TutorialQuest.objective);
+			Players.p1X = true;
+			PlayerLoop.RunFrames(3);
+		}
+		Assert.Equal(20, TutorialQuest.objective);
+		player.transform.position = new Vector3(0, 0, -3);
+		for (int i = 0; i < 4; i++)
+		{
+			UnityEngine.Object.Instantiate(spike, new Vector3(-10, 0, 3 * i), Quaternion.identity);
+			PlayerLoop.RunFrames(2);
+		}
+		Assert.Equal(22, TutorialQuest.objective);
+		PlayerLoop.RunFrame();
+		Assert.Equal("Upgrade some walls", says.text);
+		TutorialQuest.upgraded = 6;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 24, 300));
+		PlayerResources.player1health = 12;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 26, 3));
+		Assert.True(quest.bulletBox.activeSelf);
+		PlayerResources.player1loadedbullet = 1;
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Try shooting those\nbottles without moving", says.text);
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject bottle = new GameObject("Bottle");
+			bottle.AddComponent<TutorialObjectives>().bottles = true;
+			UnityEngine.Object.Destroy(bottle);
+		}
+		Assert.True(RunUntil(() => TutorialQuest.objective == 27, 3));
+		player.transform.position = new Vector3(0, 0, -60);
+		HerdSystem.level = 2;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(27, TutorialQuest.objective);
+		player.transform.position = new Vector3(0, 0, -3);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 33, 1500));
+		PlayerLoop.RunFrame();
+		Assert.Equal("You can find some\nfood in these bins", says.text);
+		PlayerLoop.Build(() =>
+		{
+			GameObject scraps = CampKit.Loot("Scraps", typeof(Food), true);
+			scraps.AddComponent<TutorialObjectives>().trap = true;
+			CampKit.Crate(new Vector3(-20, 0, 0), scraps);
+		});
+		PlayerLoop.RunFrame();
+		Assert.Equal(33, TutorialQuest.objective);
+		PlayerLoop.Build(() => CampKit.Box("Bat", new Vector3(-19.2f, 0, 0), Vector3.one, true, "Attack_Max"));
+		Assert.True(RunUntil(() => TutorialQuest.objective == 35, 5));
+		player.transform.position = new Vector3(0, 0, -60);
+		TutorialQuest.gas = true;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 36, 3));
+		Assert.False(TutorialQuest.finished);
+		PlayerLoop.Build(() => CampKit.Box("Feral", quest.transform.position, Vector3.one, false, "Zombie"));
+		Assert.True(RunUntil(() => TutorialQuest.finished, 10));
+		Assert.Equal(38, TutorialQuest.objective);
+		Assert.Equal(1, CampKit.Count("Body(Clone)"));
+	}
+
+	// The build menu lets an item out only with its stock and tutorial progress, else the error plays;
+	// corn costs food, and its ghost pays from the food carried before the home's.
+	[Fact]
+	public void BuildMenuGatesByStockAndProgressAndCornCostsFood()
+	{
+		CampKit.Controlled c = null;
+		PlayerLoop.Build(() =>
+		{
+			GameObject[] items = new GameObject[18];
+			items[0] = CampKit.Ghost(CampKit.Prefab("Corn"), 0);
+			items[5] = CampKit.Ghost(CampKit.Prefab("Spikes"), 5);
+			c = CampKit.Survivor(Vector3.zero, items);
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 20;
+		Home.resource = 100;
+		Home.food = 4;
+		PlayerResources.player1rawfood = 2;
+		Input.SetKey(KeyCode.LeftShift, true);
+		PlayerLoop.RunFrames(3);
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.Equal(1, CampKit.Count("ErrorSound(Clone)"));
+		Assert.False(Place.placing);
+		TutorialQuest.objective = 21;
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.True(Place.placing);
+		Input.SetKey(KeyCode.LeftShift, false);
+		PlayerLoop.RunFrames(2);
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.Equal(1, CampKit.Count("Corn(Clone)"));
+		Assert.Equal(0, PlayerResources.player1rawfood);
+		Assert.Equal(1, Home.food);
+
+		Home.resource = 4;
+		Input.SetKey(KeyCode.LeftShift, true);
+		PlayerLoop.RunFrames(3);
+		c.build.selected = 5;
+		CampKit.Key(KeyCode.Space, 1);
+		Assert.Equal(2, CampKit.Count("ErrorSound(Clone)"));
+		Assert.False(Place.placing);
+	}
+
+	// The herd grows with the players (start amount x players x level); the clock runs slower at a
+	// higher home level (fewer speed arrows show); a bitten home shows "under attack" away from home for ten seconds.
+	[Fact]
+	public void HerdSizeClockAndUnderAttackBanner()
+	{
+		CampKit.Herd h = null;
+		Game.newGame = true;
+		TutorialQuest.objective = 27;
+		MapChooser.player1Dead = false;
+		PlayerManager.playersactive = 2;
+		MapManager.currentMap = 4;
+		Home.started = true;
+		Home.level = 2;
+		SpeedMarkers speed = null;
+		PlayerLoop.Build(() =>
+		{
+			h = CampKit.HerdSystem();
+			CampKit.Home(new Vector3(50, 0, 0));
+			speed = new GameObject("Speed").AddComponent<SpeedMarkers>();
+			speed.arrow = new GameObject("Arrow1");
+			speed.arrow2 = new GameObject("Arrow2");
+			speed.arrow3 = new GameObject("Arrow3");
+		});
+		PlayerLoop.RunFrames(100);
+		Assert.Equal(4, HerdSystem.zomAmount);
+		Assert.False(speed.arrow.activeSelf);
+		Assert.True(speed.arrow2.activeSelf && speed.arrow3.activeSelf);
+		Assert.Equal(180f - 100 * 0.02f * 0.75f, HerdSystem.time, 3);
+		PlayerLoop.Build(() =>
+		{
+			GameObject bite = CampKit.Box("Bite", new Vector3(52, 0, 0), Vector3.one, true, "Bite");
+			bite.AddComponent<Rigidbody>();
+		});
+		PlayerLoop.RunFrames(2);
+		UnityEngine.Object.Destroy(GameObject.Find("Bite"));
+		Assert.True(h.system.uAttack.activeSelf);
+		Assert.Equal(5f, Home.health);
+		PlayerLoop.RunFrames(400);
+		Assert.True(h.system.uAttack.activeSelf);
+		PlayerLoop.RunFrames(120);
+		Assert.False(h.system.uAttack.activeSelf);
+	}
+
+	// While the herd attacks (clock at 15 s or less) L2 opens no build menu: the HUD says why.
+	[Fact]
+	public void NoBuildingWhileTheHerdAttacks()
+	{
+		CampKit.Controlled c = null;
+		UnderAttack notice = null;
+		PlayerLoop.Build(() =>
+		{
+			c = CampKit.Survivor(Vector3.zero, new GameObject[18]);
+			notice = new GameObject("Notice").AddComponent<UnderAttack>();
+			notice.attack = new GameObject("Attack");
+			notice.box = new GameObject("Box");
+			notice.player = c.player.GetComponentInChildren<PlayerHUD>();
+		});
+		HerdSystem.time = 10;
+		Input.SetKey(KeyCode.LeftShift, true);
+		PlayerLoop.RunFrames(3);
+		Assert.False(c.buildBox.activeSelf);
+		Assert.True(notice.box.activeSelf);
+		Assert.True(notice.attack.activeSelf);
+		HerdSystem.time = 100;
+		PlayerLoop.RunFrames(2);
+		Assert.True(c.buildBox.activeSelf);
+		Assert.False(notice.box.activeSelf);
+	}
+
+	// A trap's menu on touch: Circle lifts it into a ghost to move; zombies wear a trap down to its
+	// wreck; one set down on a CantPlace spot goes.
+	[Fact]
+	public void TrapMovesOnCircleAndBreaksUnderZombies()
+	{
+		Trap near = null, worn = null;
+		PlayerLoop.Build(() =>
+		{
+			CampKit.Survivor(Vector3.zero, new GameObject[18]);
+			GameObject ghost = CampKit.Ghost(CampKit.Prefab("TrapBuild"), 6);
+			GameObject wreck = CampKit.Prefab("Wreck");
+			Vector3[] at = { new Vector3(0, 0, 0.9f), new Vector3(20, 0, 0), new Vector3(40, 0, 0) };
+			Trap[] traps = new Trap[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject t = CampKit.Box("Trap", at[i], Vector3.one, false, null);
+				t.AddComponent<Rigidbody>();
+				traps[i] = t.AddComponent<Trap>();
+				traps[i].options = new GameObject("Options");
+				traps[i].options.transform.parent = t.transform;
+				traps[i].move = ghost;
+				traps[i].destroyed = wreck;
+			}
+			near = traps[0];
+			worn = traps[1];
+			worn.health = 0.5f;
+			CampKit.Box("Rocks", at[2], Vector3.one, false, "CantPlace");
+		});
+		PlayerLoop.RunFrames(3);
+		Assert.True(near.options.activeSelf);
+		Assert.Equal(2, CampKit.Count("Trap"));
+		CampKit.Key(KeyCode.E, 1);
+		Assert.True(near == null);
+		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.True(Place.placing);
+
+		PlayerLoop.Build(() => CampKit.Box("Walker", new Vector3(20.5f, 0, 0), Vector3.one, false, "Zombie"));
+		PlayerLoop.RunFrames(2);
+		Assert.True(worn == null);
+		Assert.Equal(1, CampKit.Count("Wreck(Clone)"));
+	}
+
+	// A new game turns each tree placeholder into a tree; a felled tree leaves its stump, which goes
+	// when something that can't be built over lands on it.
+	[Fact]
+	public void PlaceholdersGrowTreesAndStumpsClearUnderCantPlace()
+	{
+		Game.newGame = true;
+		PlayerLoop.Build(() =>
+		{
+			GameObject tree = CampKit.Prefab("Pine");
+			RandomTree spot = new GameObject("Spot").AddComponent<RandomTree>();
+			spot.transform.parent = new GameObject("Forest").transform;
+			spot.tree = new GameObject[] { tree, tree };
+			spot.mushroom = CampKit.Prefab("Mushroom");
+			GameObject stump = CampKit.Prefab("Stump", typeof(Rigidbody), typeof(BoxCollider));
+			stump.AddComponent<DeleteStump>();
+			GameObject felled = new GameObject("Felled");
+			felled.transform.position = new Vector3(10, 0, 0);
+			felled.AddComponent<LeaveStump>().stump = stump;
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Null(GameObject.Find("Spot"));
+		Assert.Equal("Forest", GameObject.Find("Tree").transform.parent.name);
+		Assert.Equal(1, CampKit.Count("Stump(Clone)"));
+		PlayerLoop.Build(() => CampKit.Box("Wall", new Vector3(10, 0, 0), Vector3.one, false, "CantPlace"));
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(0, CampKit.Count("Stump(Clone)"));
+	}
+}
