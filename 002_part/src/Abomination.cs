@@ -111,7 +111,7 @@ public class Abomination :  NetworkBehaviour
 	void followSound()
 	{
 		seesPlayer = true;
-		StartCoroutine("StopF");
+		StartCoroutine("StopF2");
 	}
      
 	void stopFollow()

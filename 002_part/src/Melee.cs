@@ -48,6 +48,7 @@ public class Melee : MonoBehaviour
         {
             weapon.tag = "Attack_Max";
         }
+        ReadCSV();
     }
 
     void ReadCSV()

@@ -116,6 +116,15 @@ public class ZombieBite : MonoBehaviour {
 	}
 
 
+	IEnumerator SwingTime(){
+		if (zom != null){
+			zom.bite = true;
+		}
+		yield return new WaitForSeconds(swingLength);
+		yield return new WaitForSeconds(coolDown);
+		canSwing = true;
+	}
+
 	IEnumerator BiteDelay(){
 		yield return new WaitForSeconds(2);
 		cool = false;

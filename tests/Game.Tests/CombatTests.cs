@@ -1,0 +1,346 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The players, zombies and weapons that the combat scripts use, built with their real components and
+// the CSV tables of data/. Prefabs are kept under an inactive holder, as the engine keeps them.
+public class Fighters
+{
+	GameObject holder;
+
+	public Fighters() { CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; }
+
+	static string Root()
+	{
+		string d = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(d, "data", "Survivor.csv"))) d = Path.GetDirectoryName(d);
+		return d;
+	}
+
+	public static CSVTable Table(GameObject go, string file)
+	{
+		CSVTable t = go.AddComponent<CSVTable>();
+		t.file = new TextAsset(File.ReadAllText(Path.Combine(Root(), "data", file)));
+		return t;
+	}
+
+	public GameObject Prefab(string name, params Type[] types)
+	{
+		if (holder == null)
+		{
+			holder = new GameObject("Prefabs");
+			holder.SetActive(false);
+		}
+		GameObject g = new GameObject(name, types);
+		g.transform.parent = holder.transform;
+		return g;
+	}
+
+	public static GameObject Child(GameObject parent, string name, params Type[] types)
+	{
+		GameObject g = new GameObject(name, types);
+		g.transform.parent = parent.transform;
+		g.transform.localPosition = Vector3.zero;
+		return g;
+	}
+
+	public static int Count(string name)
+	{
+		int n = 0;
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+			if (t.name == name && t.gameObject.activeInHierarchy) n++;
+		return n;
+	}
+
+	// A zombie of the herd with its table (Zombie.csv); below y 0.2 it stands still (not risen yet).
+	public ZombieController Zombie(Vector3 position)
+	{
+		GameObject z = new GameObject("Zombie", typeof(Rigidbody), typeof(BoxCollider));
+		z.tag = "Zombie";
+		z.transform.position = position;
+		Table(z, "Zombie.csv");
+		ZombieController c = z.AddComponent<ZombieController>();
+		c.blood = Prefab("Blood");
+		c.deadBody = Prefab("DeadZombie");
+		c.flameBody = Prefab("BurntZombie");
+		c.bone = Prefab("Bone");
+		c.spotted = Prefab("Spotted");
+		c.wanderTime = 2;
+		return c;
+	}
+
+	// A player object named PlayerN: body with a rigidbody, and the weapon holder with Melee and its HUD.
+	public Melee Survivor(int player, Vector3 position, bool body)
+	{
+		GameObject p = body ? new GameObject("Player" + player, typeof(Rigidbody), typeof(BoxCollider)) : new GameObject("Player" + player, typeof(Rigidbody));
+		p.tag = "Player";
+		p.transform.position = position;
+		GameObject holderObject = Child(p, "Weapon");
+		Table(holderObject, "Survivor.csv");
+		Melee m = holderObject.AddComponent<Melee>();
+		m.player = player;
+		m.weapon = Child(p, "Attack", typeof(BoxCollider));
+		m.weapon.transform.localPosition = new Vector3(0, 0, 1);
+		m.weapon.SetActive(false);
+		m.trail = Child(p, "Trail");
+		m.trail.SetActive(false);
+		m.dashtrail = Child(p, "DashTrail");
+		m.dashtrail.SetActive(false);
+		m.dashdust = Child(p, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		m.dashdust2 = Child(p, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		m.sound = Prefab("SwingSound");
+		GameObject hud = Child(p, "MeleeHUD");
+		m.hud = hud.AddComponent<MeleeHUD>();
+		m.hud.coolBar = Child(hud, "Bar", typeof(MeshRenderer));
+		return m;
+	}
+}
+
+public class CombatTests : WorldTest
+{
+	readonly Fighters kit = new Fighters();
+
+	[Fact]
+	public void MeleeSwingOnR2HitsAZombieByTagAndTheUpgradeKillsIt()
+	{
+		Melee melee = null;
+		ZombieController zombie = null;
+		PlayerLoop.Build(() =>
+		{
+			melee = kit.Survivor(1, Vector3.zero, true);
+			zombie = kit.Zombie(new Vector3(0, 0, 1.5f));
+		});
+		PlayerLoop.RunFrames(2);
+		Assert.Equal("Attack_Low", melee.weapon.tag);
+
+		Players.p1R2 = true;
+		PlayerLoop.RunFrames(5);
+		Players.p1R2 = false;
+		Assert.True(melee.weapon.activeSelf);
+		Assert.False(melee.canSwing);
+		Assert.Equal(0.5f, zombie.health, 3);
+
+		// the swing ends after Survivor_Attack_Duration, the bar fills by Survivor_Attack_Cooldown
+		Assert.True(RunUntil(() => !melee.weapon.activeSelf, 60));
+		Assert.True(melee.canSwing);
+		Assert.Equal(1f, melee.hud.coolDown);
+
+		PlayerUpgrades.player1Atk = true;
+		PlayerLoop.RunFrame();
+		Assert.Equal("Attack_High", melee.weapon.tag);
+		Players.p1R2 = true;
+		PlayerLoop.RunFrames(5);
+		Players.p1R2 = false;
+		PlayerLoop.RunFrame();
+		Assert.True(zombie == null);
+		Assert.Equal(1, Fighters.Count("Zombie"));
+	}
+
+	[Fact]
+	public void MeleeDashOnXPushesThePlayerAndWaitsForItsCooldown()
+	{
+		Melee melee = null;
+		PlayerLoop.Build(() => { melee = kit.Survivor(1, Vector3.zero, false); });
+		PlayerLoop.RunFrame();
+		Rigidbody rb = melee.transform.parent.GetComponent<Rigidbody>();
+
+		Players.p1X = true;
+		PlayerLoop.RunFrame();
+		Assert.False(Players.p1X);
+		Assert.True(melee.dashtrail.activeSelf);
+		PlayerLoop.RunFrames(4);
+		Assert.True(rb.velocity.y > 1f);
+
+		// still cooling down: R2 does not swing
+		Players.p1R2 = true;
+		PlayerLoop.RunFrames(2);
+		Assert.False(melee.weapon.activeSelf);
+		Assert.True(RunUntil(() => melee.weapon.activeSelf, 60));
+		Players.p1R2 = false;
+	}
+
+	Gun Sheriff(out ZombieController zombie, out Aim aim)
+	{
+		Gun gun = null;
+		ZombieController z = null;
+		Aim a = null;
+		PlayerLoop.Build(() =>
+		{
+			Melee m = kit.Survivor(1, Vector3.zero, false);
+			m.transform.rotation = Quaternion.Euler(90, 0, 0);
+			gun = m.gameObject.AddComponent<Gun>();
+			gun.reload = 0.1f;
+			gun.coolDown = 0.2f;
+			GameObject bullet = kit.Prefab("Bullet", typeof(Rigidbody), typeof(BoxCollider));
+			bullet.tag = "Attack_Medium";
+			bullet.transform.localScale = Vector3.one * 0.2f;
+			Bullet b = bullet.AddComponent<Bullet>();
+			b.bulletSpeed = 500;
+			b.sound = kit.Prefab("BulletSound");
+			b.particle = kit.Prefab("Impact");
+			GameObject shot = kit.Prefab("GunShot");
+			shot.AddComponent<Tracker>().shots = true;
+			gun.bullet = bullet;
+			gun.gunShot = shot;
+			gun.muzzle = kit.Prefab("Muzzle");
+			gun.click = kit.Prefab("Click");
+			gun.weapon = Fighters.Child(m.transform.parent.gameObject, "Bat");
+			gun.gun = Fighters.Child(m.transform.parent.gameObject, "Revolver");
+			gun.gun.SetActive(false);
+			gun.aim = Fighters.Child(m.transform.parent.gameObject, "Aim", typeof(LineRenderer));
+			gun.aim.transform.rotation = Quaternion.Euler(0, 180, 0);
+			gun.aim.SetActive(false);
+			a = gun.aim.AddComponent<Aim>();
+			a.aim = new Material("aim");
+			a.red = new Material("red");
+			a.green = new Material("green");
+			a.lit = Fighters.Child(gun.aim, "Lit", typeof(Light)).transform;
+			z = kit.Zombie(new Vector3(0, 0, 3));
+		});
+		zombie = z;
+		aim = a;
+		return gun;
+	}
+
+	[Fact]
+	public void GunLoadsSixFromTheCarriedAmmoAimsFiresAndClicksWhenEmpty()
+	{
+		ZombieController zombie;
+		Aim aim;
+		PlayerResources.player1maxbullet = 7;
+		Gun gun = Sheriff(out zombie, out aim);
+		Assert.True(RunUntil(() => PlayerResources.player1loadedbullet == 6, 100));
+		PlayerLoop.RunFrames(20);
+		Assert.Equal(6, PlayerResources.player1loadedbullet);
+		Assert.Equal(1, PlayerResources.player1maxbullet);
+
+		Players.p1L1 = true;
+		PlayerLoop.RunFrames(2);
+		Assert.True(gun.aim.activeSelf && gun.gun.activeSelf && !gun.weapon.activeSelf);
+		Assert.Equal("red", aim.GetComponent<LineRenderer>().material.name);
+
+		Players.p1R1 = true;
+		PlayerLoop.RunFrame();
+		Assert.False(Players.p1R1);
+		Assert.Equal(5, PlayerResources.player1loadedbullet);
+		Assert.True(RunUntil(() => TrackTotal.landed == 1, 30));
+		Assert.Equal(1, TrackTotal.shots);
+		Assert.Equal(0.25f, zombie.health, 3);
+
+		for (int i = 0; i < 5; i++)
+		{
+			Assert.True(RunUntil(() => gun.canShoot, 30));
+			Players.p1R1 = true;
+			PlayerLoop.RunFrame();
+		}
+		PlayerLoop.RunFrame();
+		Assert.Equal(6, TrackTotal.shots);
+		Assert.True(zombie == null);
+		// the last carried bullet comes in, then the carried ammo is out
+		Assert.True(RunUntil(() => PlayerResources.player1loadedbullet == 1, 30));
+		Assert.True(RunUntil(() => gun.canShoot, 30));
+		Players.p1R1 = true;
+		PlayerLoop.RunFrame();
+		Assert.True(RunUntil(() => gun.canShoot, 30));
+		Players.p1R1 = true;
+		PlayerLoop.RunFrame();
+		Assert.Equal(1, Fighters.Count("Click(Clone)"));
+		Assert.Equal(7, TrackTotal.shots);
+	}
+
+	[Fact]
+	public void SpecialWeaponsFireOnActionAndWaitForTheirCooldowns()
+	{
+		Scythe scythe = null; Bag bag = null; Tackle tackle = null; Bow bow = null; Molotov molotov = null; Sling sling = null;
+		InControl.InputManager.AttachDevice(new InControl.InputDevice("Pad"));
+		TheHerd.started = true;
+		PlayerLoop.Build(() =>
+		{
+			GameObject farmer = new GameObject("Farmer");
+			scythe = farmer.AddComponent<Scythe>();
+			scythe.player = 1;
+			scythe.scythe = Fighters.Child(farmer, "Blade", typeof(BoxCollider));
+			scythe.trail = Fighters.Child(farmer, "Trail");
+			scythe.scythe.SetActive(false);
+			scythe.trail.SetActive(false);
+			scythe.hud = Fighters.Child(farmer, "HUD").AddComponent<ScytheHUD>();
+			scythe.hud.coolBar = Fighters.Child(scythe.hud.gameObject, "Bar");
+
+			GameObject housewife = new GameObject("Housewife");
+			bag = housewife.AddComponent<Bag>();
+			bag.player = 1;
+			bag.bag = Fighters.Child(housewife, "Bag");
+			bag.bag.SetActive(false);
+			bag.hud = Fighters.Child(housewife, "HUD").AddComponent<BagHUD>();
+			bag.hud.coolBar = Fighters.Child(bag.hud.gameObject, "Bar");
+
+			GameObject jock = new GameObject("Jock");
+			tackle = jock.AddComponent<Tackle>();
+			tackle.player = 1;
+			tackle.tackleLength = 0.5f;
+			tackle.coolDown = 1;
+			tackle.tackle = Fighters.Child(jock, "Shoulder");
+			tackle.tackle.SetActive(false);
+			tackle.hud = Fighters.Child(jock, "HUD").AddComponent<TackleHUD>();
+			tackle.hud.coolBar = Fighters.Child(tackle.hud.gameObject, "Bar");
+
+			GameObject counselor = new GameObject("Counselor");
+			bow = counselor.AddComponent<Bow>();
+			bow.player = 1;
+			bow.coolDown = 1;
+			bow.bullet = kit.Prefab("Arrow");
+			bow.hud = Fighters.Child(counselor, "HUD").AddComponent<BowHUD>();
+			bow.hud.coolBar = Fighters.Child(bow.hud.gameObject, "Bar");
+
+			GameObject drunk = new GameObject("Drunk");
+			drunk.transform.position = new Vector3(10, 0, 0);
+			new GameObject("Wall", typeof(BoxCollider)).transform.position = new Vector3(10, 0, -0.5f);
+			molotov = drunk.AddComponent<Molotov>();
+			molotov.player = 1;
+			molotov.coolDown = 1;
+			GameObject bottle = kit.Prefab("Bottle", typeof(Rigidbody), typeof(BoxCollider));
+			GameObject explosion = kit.Prefab("Explosion", typeof(SphereCollider));
+			explosion.tag = "Fire";
+			explosion.AddComponent<Explosion>().sound = kit.Prefab("Boom");
+			bottle.AddComponent<Bottle>().explosion = explosion;
+			molotov.bottle = bottle;
+
+			GameObject scout = new GameObject("GirlScout");
+			scout.transform.position = new Vector3(-10, 0, 0);
+			new GameObject("Wall", typeof(BoxCollider)).transform.position = new Vector3(-10, 0, -0.5f);
+			sling = scout.AddComponent<Sling>();
+			sling.player = 1;
+			sling.coolDown = 1;
+			GameObject rock = kit.Prefab("Rock", typeof(Rigidbody), typeof(BoxCollider));
+			rock.AddComponent<Rock>().explosion = kit.Prefab("Dust");
+			sling.bottle = rock;
+		});
+		PlayerLoop.RunFrames(40);
+		Assert.True(tackle.canTackle);
+
+		Press("P1_Action", 1);
+		Assert.True(scythe.scythe.activeSelf && scythe.trail.activeSelf);
+		Assert.True(bag.bag.activeSelf);
+		Assert.True(tackle.tackle.activeSelf);
+		Assert.Equal(tackle.runSpeed, tackle.speed);
+		Assert.Equal(1, Fighters.Count("Arrow(Clone)"));
+		Assert.Equal(1, Fighters.Count("Explosion(Clone)"));
+		Assert.Equal(1, Fighters.Count("Dust(Clone)"));
+		Assert.Equal(0, Fighters.Count("Bottle(Clone)"));
+		Assert.True(scythe.hud.coolDown < 0.1f && DrunkHUD.coolDown < 0.1f && GirlScoutHUD.coolDown < 0.1f);
+
+		Press("P1_Action", 1);
+		Assert.Equal(1, Fighters.Count("Arrow(Clone)"));
+		Assert.Equal(1, Fighters.Count("Dust(Clone)"));
+
+		PlayerLoop.RunFrames(60);
+		Assert.False(tackle.tackle.activeSelf);
+		Assert.Equal(tackle.walkspeed, tackle.speed);
+		Assert.True(bow.canShoot && molotov.canToss && sling.canToss);
+		Press("P1_Action", 1);
+		Assert.Equal(2, Fighters.Count("Arrow(Clone)"));
+	}
+}
