@@ -17,6 +17,7 @@ public class Zombify : MonoBehaviour
     // Use this for initialization
 	void Start () {
         ReadCSV();
+        pm = GetComponent<Players>().pm;
         StartCoroutine("WakeUp");
 
         if(MapManager.targetMap == 0 && pm != null)

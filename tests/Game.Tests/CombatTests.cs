@@ -97,6 +97,34 @@ public class Fighters
 		m.hud.coolBar = Child(hud, "Bar", typeof(MeshRenderer));
 		return m;
 	}
+	// A playing survivor PlayerN as PlayerManager makes it: Players (its input kept in the Players
+	// statics, so it stays off here), Survivor, Death and the model, with Survivor.csv.
+	public Death Player(int player, Vector3 position, PlayerManager pm, InControl.InputDevice device)
+	{
+		GameObject p = new GameObject("Player" + player, typeof(Rigidbody), typeof(BoxCollider));
+		p.tag = "Player";
+		p.transform.position = position;
+		Table(p, "Survivor.csv");
+		Players players = p.AddComponent<Players>();
+		players.enabled = false;
+		players.pm = pm;
+		PlayerActions actions = PlayerActions.CreateWithJoystickBindings();
+		actions.Device = device;
+		players.Actions = actions;
+		if (pm != null) pm.playerslist.Add(players);
+		Death death = p.AddComponent<Death>();
+		death.health = 12;
+		death.pm = pm;
+		death.character = Child(p, "Model", typeof(Animator));
+		death.deadModel = Prefab("DeadSurvivor");
+		death.blood = Prefab("PlayerBlood");
+		Survivor survivor = p.AddComponent<Survivor>();
+		survivor.deathScript = death;
+		survivor.animScript = death.character.AddComponent<SurvivorAnim>();
+		survivor.animScript.player = player;
+		survivor.sound = new GameObject[] { Prefab("Hurt") };
+		return death;
+	}
 }
 
 public class CombatTests : WorldTest
@@ -342,5 +370,192 @@ public class CombatTests : WorldTest
 		Assert.True(bow.canShoot && molotov.canToss && sling.canToss);
 		Press("P1_Action", 1);
 		Assert.Equal(2, Fighters.Count("Arrow(Clone)"));
+	}
+
+	PlayerManager Manager()
+	{
+		PlayerManager pm = new GameObject("PlayerManager").AddComponent<PlayerManager>();
+		pm.enabled = false;
+		return pm;
+	}
+
+	[Fact]
+	public void BitesAndFireHurtFoodHealsAndHoldingTriangleOptsOut()
+	{
+		InControl.InputDevice pad = new InControl.InputDevice("Pad");
+		InControl.InputManager.AttachDevice(pad);
+		Death death = null;
+		ZombieController zombie = null;
+		PlayerLoop.Build(() =>
+		{
+			death = kit.Player(1, Vector3.zero, Manager(), pad);
+			zombie = kit.Zombie(new Vector3(0, 0, 1f));
+			GameObject mouth = Fighters.Child(zombie.gameObject, "Mouth", typeof(BoxCollider));
+			mouth.GetComponent<BoxCollider>().isTrigger = true;
+			mouth.transform.localPosition = new Vector3(0, 0, -0.5f);
+			Fighters.Table(mouth, "Zombie.csv");
+			ZombieBite bite = mouth.AddComponent<ZombieBite>();
+			bite.zom = zombie;
+			bite.sound = kit.Prefab("BiteSound");
+		});
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(11f, death.health);
+		Assert.Equal(11f, PlayerResources.player1health);
+		Assert.True(zombie.bite);
+		Assert.Equal(1, Fighters.Count("Hurt(Clone)"));
+		zombie.transform.position = new Vector3(50, 0, 0);
+
+		PlayerResources.player1food = 1;
+		PlayerLoop.RunFrame();
+		Assert.Equal(12f, death.health);
+		Assert.Equal(0, PlayerResources.player1food);
+
+		GameObject fire = new GameObject("Fire", typeof(BoxCollider));
+		fire.tag = "Fire";
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(11.5f, death.health);
+		UnityEngine.Object.Destroy(fire);
+
+		PlayerResources.player1resource = 40;
+		Players.p1Triangle = true;
+		PlayerLoop.RunFrames(90);
+		Assert.True(death.deathTime > 1.7f && death.health > 0);
+		Assert.True(RunUntil(() => death == null, 80));
+		Assert.Equal(1, Fighters.Count("Player1body"));
+		Assert.Equal(0, PlayerResources.player1resource);
+		Assert.True(MapChooser.player1Dead);
+		Assert.Equal(0, TrackTotal.lives);
+	}
+
+	[Fact]
+	public void ZombieBiteOfAZombiePlayerSwingsOnR1AndWaitsItsCooldown()
+	{
+		ZombieBite bite = null;
+		PlayerLoop.Build(() =>
+		{
+			GameObject mouth = new GameObject("Mouth");
+			Fighters.Table(mouth, "Zombie.csv");
+			bite = mouth.AddComponent<ZombieBite>();
+			bite.player = 1;
+		});
+		PlayerLoop.RunFrame();
+		Players.p1R1 = true;
+		PlayerLoop.RunFrame();
+		Players.p1R1 = false;
+		Assert.False(bite.canSwing);
+		PlayerLoop.RunFrames(150);
+		Assert.False(bite.canSwing);
+		Assert.True(RunUntil(() => bite.canSwing, 60));
+		Assert.True(Time.time > 3.9f);
+	}
+
+	// The corpse that Death leaves at a level: Zombify, and the Players and Death that the rising takes on.
+	GameObject Corpse(GameObject risen)
+	{
+		GameObject corpse = kit.Prefab("Corpse");
+		Fighters.Table(corpse, "Zombify.csv");
+		corpse.AddComponent<Players>().enabled = false;
+		Death d = corpse.AddComponent<Death>();
+		d.zombie = true;
+		d.health = 1;
+		corpse.AddComponent<Zombify>().zombie = risen;
+		return corpse;
+	}
+
+	GameObject Risen()
+	{
+		GameObject z = kit.Prefab("PlayerZombie", typeof(Rigidbody), typeof(BoxCollider));
+		z.tag = "Player";
+		Fighters.Table(z, "Survivor.csv");
+		z.AddComponent<Players>().enabled = false;
+		Death d = z.AddComponent<Death>();
+		d.zombie = true;
+		d.health = 2;
+		d.character = Fighters.Child(z, "Model");
+		d.deadModel = kit.Prefab("DeadZombiePlayer");
+		d.blood = kit.Prefab("PlayerBlood");
+		Bite b = z.AddComponent<Bite>();
+		b.player = 1;
+		b.teeth = Fighters.Child(z, "Teeth", typeof(BoxCollider));
+		b.teeth.SetActive(false);
+		return z;
+	}
+
+	[Fact]
+	public void ADeadPlayerRisesAsAZombieOnTheSamePadAndBites()
+	{
+		InControl.InputDevice pad = new InControl.InputDevice("Pad");
+		InControl.InputManager.AttachDevice(pad);
+		MapManager.currentMap = MapManager.targetMap = 1;
+		TutorialQuest.finished = true;
+		PlayerManager pm = null;
+		Death death = null;
+		PlayerLoop.Build(() =>
+		{
+			new GameObject("InControl").AddComponent<InControl.InControlManager>();
+			pm = Manager();
+			death = kit.Player(1, new Vector3(3, 0, 3), pm, pad);
+			death.zombieModel = Corpse(Risen());
+		});
+		PlayerResources.player1maxbullet = 4;
+		PlayerLoop.RunFrame();
+		death.health = 0;
+		PlayerLoop.RunFrames(2);
+		Assert.True(death == null);
+		Assert.Equal(0, PlayerResources.player1maxbullet);
+		Players corpse = pm.playerslist[0];
+		Assert.Equal("Player1", corpse.name);
+		Assert.NotNull(corpse.GetComponent<Zombify>());
+		Assert.Equal(4, corpse.GetComponent<Death>().bullets);
+
+		Assert.True(RunUntil(() => corpse == null, 250));
+		Assert.True(Time.time > 4f);
+		Players zombie = pm.playerslist[0];
+		Assert.Equal("Player1", zombie.name);
+		Assert.Same(pad, zombie.Actions.Device);
+		pad.SetControl(InControl.InputControlType.RightTrigger, 1);
+		PlayerLoop.RunFrame();
+		Assert.True(zombie.Actions.R2.IsPressed);
+
+		Players.p1R2 = true;
+		PlayerLoop.RunFrames(2);
+		Assert.True(zombie.GetComponent<Bite>().teeth.activeSelf);
+		Assert.Equal("Attack_Low", zombie.GetComponent<Bite>().teeth.tag);
+
+		GameObject axe = new GameObject("Axe", typeof(BoxCollider));
+		axe.tag = "Attack_Max";
+		axe.transform.position = zombie.transform.position;
+		PlayerLoop.RunFrames(3);
+		Assert.True(zombie == null);
+		Assert.Equal(1, TrackTotal.lives);
+		Assert.Equal(1, Fighters.Count("Player1"));
+		Assert.Empty(pm.playerslist);
+	}
+
+	[Fact]
+	public void ACorpseDoesNotRiseWhenThePlayersGoBackToTheCamp()
+	{
+		InControl.InputDevice pad = new InControl.InputDevice("Pad");
+		InControl.InputManager.AttachDevice(pad);
+		MapManager.currentMap = MapManager.targetMap = 1;
+		TutorialQuest.finished = true;
+		PlayerManager pm = null;
+		Death death = null;
+		PlayerLoop.Build(() =>
+		{
+			pm = Manager();
+			death = kit.Player(1, Vector3.zero, pm, pad);
+			death.zombieModel = Corpse(Risen());
+		});
+		PlayerLoop.RunFrame();
+		death.health = 0;
+		PlayerLoop.RunFrames(2);
+		Players corpse = pm.playerslist[0];
+		MapManager.targetMap = 0;
+		PlayerLoop.RunFrames(2);
+		Assert.True(corpse == null);
+		PlayerLoop.RunFrames(250);
+		Assert.Empty(pm.playerslist);
+		Assert.Equal(0, Fighters.Count("Player1"));
 	}
 }
