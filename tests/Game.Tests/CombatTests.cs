@@ -453,7 +453,7 @@ public class CombatTests : WorldTest
 	GameObject Corpse(GameObject risen)
 	{
 		GameObject corpse = kit.Prefab("Corpse");
-		Fighters.Table(corpse, "Zombify.csv");
+		Fighters.Table(corpse, "Survivor.csv");
 		corpse.AddComponent<Players>().enabled = false;
 		Death d = corpse.AddComponent<Death>();
 		d.zombie = true;
