@@ -1,0 +1,101 @@
+using UnityEngine;
+using Xunit;
+
+public class AmbientTests : WorldTest
+{
+	readonly Fighters kit = new Fighters();
+
+	[Fact]
+	public void TheAmbientWorldMovesAndShowsAsItsScriptsSay()
+	{
+		Cloud cloud = null; Spin spin = null; AutoPilot pilot = null; PanCam pan = null; Land land = null;
+		HighwayGhost highway = null; SlenderVisible slender = null; Flashlight flashlight = null;
+		DistanceHide hide = null; BottleShatter shatter = null; GameObject camTarget = null, player = null;
+		PlayerLoop.Build(() =>
+		{
+			cloud = new GameObject("Cloud").AddComponent<Cloud>();
+			cloud.minX = -10; cloud.maxX = 10; cloud.minZ = 0; cloud.maxZ = 5;
+			spin = new GameObject("Wheel").AddComponent<Spin>();
+			pilot = new GameObject("Plane").AddComponent<AutoPilot>();
+			pilot.speed = 5;
+			pan = new GameObject("TitleCam").AddComponent<PanCam>();
+			pan.speed = 20;
+			land = new GameObject("Helicopter").AddComponent<Land>();
+			land.transform.position = new Vector3(0, 45, 0);
+			land.fx = Fighters.Child(land.gameObject, "Dust");
+			land.fx.SetActive(false);
+			highway = new GameObject("Highway").AddComponent<HighwayGhost>();
+			highway.lit = Fighters.Child(highway.gameObject, "Lit");
+			highway.ghost = Fighters.Child(highway.gameObject, "Ghost");
+			GameObject s = new GameObject("Slender", typeof(BoxCollider));
+			s.GetComponent<BoxCollider>().isTrigger = true;
+			s.transform.position = new Vector3(200, 0, 0);
+			slender = s.AddComponent<SlenderVisible>();
+			slender.bod = Fighters.Child(s, "Body", typeof(SkinnedMeshRenderer));
+			slender.larm = Fighters.Child(s, "LArm", typeof(SkinnedMeshRenderer));
+			slender.rarm = Fighters.Child(s, "RArm", typeof(SkinnedMeshRenderer));
+			slender.lleg = Fighters.Child(s, "LLeg", typeof(SkinnedMeshRenderer));
+			slender.rleg = Fighters.Child(s, "RLeg", typeof(SkinnedMeshRenderer));
+			player = new GameObject("Player1", typeof(Rigidbody), typeof(BoxCollider));
+			player.tag = "Player";
+			player.transform.position = new Vector3(0, -100, 0);
+			flashlight = new GameObject("Flashlight").AddComponent<Flashlight>();
+			flashlight.lit = Fighters.Child(flashlight.gameObject, "Light", typeof(Light));
+			camTarget = Fighters.Child(new GameObject("Map"), "CameraTarget");
+			GameObject trash = new GameObject("Trash");
+			trash.transform.position = new Vector3(-200, 0, 0);
+			hide = Fighters.Child(trash, "Hider").AddComponent<DistanceHide>();
+			hide.hide = Fighters.Child(trash, "Can");
+			hide.max = 30;
+			GameObject bottle = new GameObject("Bottle", typeof(MeshRenderer), typeof(BoxCollider));
+			bottle.GetComponent<BoxCollider>().isTrigger = true;
+			bottle.transform.position = new Vector3(0, 0, 300);
+			shatter = bottle.AddComponent<BottleShatter>();
+			shatter.bottle = bottle;
+			shatter.bottlerend = bottle.GetComponent<MeshRenderer>();
+			shatter.glass = Fighters.Child(bottle, "Glass");
+			shatter.glass.SetActive(false);
+			new GameObject("Crate").AddComponent<spawn_sound>().sound = kit.Prefab("Thud");
+			Pop pop = new GameObject("Pop").AddComponent<Pop>();
+			pop.sound = kit.Prefab("PopSound");
+		});
+		PlayerLoop.RunFrame();
+		Vector3 c = cloud.transform.position;
+		Assert.True(c.x >= -10 && c.x <= 10 && c.z >= 0 && c.z <= 5);
+		Assert.Equal(new Vector3(315, -50.5f, 30.6f), pan.transform.position);
+		Assert.Equal(1, Fighters.Count("Thud(Clone)"));
+		Assert.Equal(1, Fighters.Count("PopSound(Clone)"));
+		Assert.False(slender.bod.GetComponent<SkinnedMeshRenderer>().enabled);
+		Assert.False(hide.hide.activeSelf);
+		Assert.True(flashlight.lit.activeSelf);
+		Assert.Equal(1f, flashlight.lit.GetComponent<Light>().intensity);
+
+		PlayerLoop.RunFrames(49);
+		Assert.True(cloud.transform.position.x > c.x);
+		Assert.Equal(-5f, pilot.transform.position.z, 2);
+		Assert.Equal(-5000f % 360f + 360f, spin.transform.eulerAngles.z, 1);
+		Assert.Equal(207f, pan.transform.position.x);
+		Assert.Equal(41f, land.transform.position.y);
+		Assert.True(land.fx.activeSelf);
+		Assert.Equal(1f, CameraShake.shakeAmount);
+		Assert.True(highway.lit.activeSelf && !highway.ghost.activeSelf);
+		Assert.Equal(0, Fighters.Count("Pop"));
+
+		HighwayGhost.under = true;
+		player.transform.position = slender.transform.position;
+		camTarget.transform.position = new Vector3(-190, 0, 0);
+		PlayerLoop.RunFrames(2);
+		Assert.True(!highway.lit.activeSelf && highway.ghost.activeSelf);
+		Assert.True(slender.bod.GetComponent<SkinnedMeshRenderer>().enabled);
+		Assert.True(hide.hide.activeSelf);
+
+		player.transform.position = new Vector3(0, -100, 0);
+		GameObject bat = new GameObject("Bat", typeof(Rigidbody), typeof(BoxCollider));
+		bat.tag = "Attack_Low";
+		bat.transform.position = shatter.transform.position;
+		PlayerLoop.RunFrames(2);
+		Assert.False(slender.rleg.GetComponent<SkinnedMeshRenderer>().enabled);
+		Assert.True(shatter.glass.activeSelf && !shatter.bottlerend.enabled);
+		Assert.True(RunUntil(() => shatter == null, 60));
+	}
+}
