@@ -8,13 +8,14 @@ public class AmbientTests : WorldTest
 	[Fact]
 	public void TheAmbientWorldMovesAndShowsAsItsScriptsSay()
 	{
+		UnityEngine.Random.InitState(2);
 		Cloud cloud = null; Spin spin = null; AutoPilot pilot = null; PanCam pan = null; Land land = null;
 		HighwayGhost highway = null; SlenderVisible slender = null; Flashlight flashlight = null;
 		DistanceHide hide = null; BottleShatter shatter = null; GameObject camTarget = null, player = null;
 		PlayerLoop.Build(() =>
 		{
 			cloud = new GameObject("Cloud").AddComponent<Cloud>();
-			cloud.minX = -10; cloud.maxX = 10; cloud.minZ = 0; cloud.maxZ = 5;
+			cloud.minX = -100; cloud.maxX = 100; cloud.minZ = 0; cloud.maxZ = 5;
 			spin = new GameObject("Wheel").AddComponent<Spin>();
 			pilot = new GameObject("Plane").AddComponent<AutoPilot>();
 			pilot.speed = 5;
@@ -61,7 +62,7 @@ public class AmbientTests : WorldTest
 		});
 		PlayerLoop.RunFrame();
 		Vector3 c = cloud.transform.position;
-		Assert.True(c.x >= -10 && c.x <= 10 && c.z >= 0 && c.z <= 5);
+		Assert.True(c.x >= -100 && c.x <= 100 && c.z >= 0 && c.z <= 5);
 		Assert.Equal(new Vector3(315, -50.5f, 30.6f), pan.transform.position);
 		Assert.Equal(1, Fighters.Count("Thud(Clone)"));
 		Assert.Equal(1, Fighters.Count("PopSound(Clone)"));

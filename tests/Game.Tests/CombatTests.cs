@@ -85,6 +85,9 @@ public class Fighters
 		m.weapon = Child(p, "Attack", typeof(BoxCollider));
 		m.weapon.transform.localPosition = new Vector3(0, 0, 1);
 		m.weapon.SetActive(false);
+		hitSound hit = m.weapon.AddComponent<hitSound>();
+		hit.sound = Prefab("HitSound");
+		hit.particle = Prefab("HitSpark");
 		m.trail = Child(p, "Trail");
 		m.trail.SetActive(false);
 		m.dashtrail = Child(p, "DashTrail");
@@ -150,11 +153,16 @@ public class CombatTests : WorldTest
 		Assert.True(melee.weapon.activeSelf);
 		Assert.False(melee.canSwing);
 		Assert.Equal(0.5f, zombie.health, 3);
+		Assert.Equal(1, Fighters.Count("HitSound(Clone)"));
+		Assert.Equal(0.03f, CameraShake.shakeAmount);
+		Assert.Equal(0.25f, melee.hud.coolBar.GetComponent<Renderer>().material.color.a);
 
 		// the swing ends after Survivor_Attack_Duration, the bar fills by Survivor_Attack_Cooldown
 		Assert.True(RunUntil(() => !melee.weapon.activeSelf, 60));
 		Assert.True(melee.canSwing);
 		Assert.Equal(1f, melee.hud.coolDown);
+		Assert.Equal(1.5f, melee.hud.coolBar.transform.localScale.x);
+		Assert.Equal(Color.white, melee.hud.coolBar.GetComponent<Renderer>().material.color);
 
 		PlayerUpgrades.player1Atk = true;
 		PlayerLoop.RunFrame();
@@ -171,8 +179,13 @@ public class CombatTests : WorldTest
 	public void MeleeDashOnXPushesThePlayerAndWaitsForItsCooldown()
 	{
 		Melee melee = null;
-		PlayerLoop.Build(() => { melee = kit.Survivor(1, Vector3.zero, false); });
+		PlayerLoop.Build(() =>
+		{
+			melee = kit.Survivor(1, Vector3.zero, false);
+			melee.attackPower = 4;
+		});
 		PlayerLoop.RunFrame();
+		Assert.Equal("Attack_Low", melee.weapon.tag);
 		Rigidbody rb = melee.transform.parent.GetComponent<Rigidbody>();
 
 		Players.p1X = true;
@@ -188,6 +201,38 @@ public class CombatTests : WorldTest
 		Assert.False(melee.weapon.activeSelf);
 		Assert.True(RunUntil(() => melee.weapon.activeSelf, 60));
 		Players.p1R2 = false;
+	}
+
+	[Fact]
+	public void MeleeInShootModeFiresAnArrowThatCarriesTheAttackTag()
+	{
+		Melee melee = null;
+		ZombieController zombie = null;
+		PlayerLoop.Build(() =>
+		{
+			melee = kit.Survivor(1, Vector3.zero, false);
+			melee.shoot = true;
+			melee.transform.rotation = Quaternion.Euler(90, 0, 0);
+			GameObject arrow = kit.Prefab("Arrow", typeof(Rigidbody), typeof(BoxCollider));
+			arrow.transform.localScale = Vector3.one * 0.2f;
+			Arrow a = arrow.AddComponent<Arrow>();
+			a.bulletSpeed = 500;
+			a.sound = kit.Prefab("ArrowHit");
+			a.particle = kit.Prefab("Splinters");
+			melee.projectile = arrow;
+			zombie = kit.Zombie(new Vector3(0, 0, 3));
+		});
+		PlayerLoop.RunFrame();
+		Players.p1R2 = true;
+		PlayerLoop.RunFrames(5);
+		Players.p1R2 = false;
+		Assert.False(melee.weapon.activeSelf);
+		Assert.True(RunUntil(() => zombie.health < 1f, 30));
+		Assert.Equal(0.5f, zombie.health, 3);
+		PlayerLoop.RunFrame();
+		Assert.Equal(0, Fighters.Count("Arrow(Clone)"));
+		Assert.Equal(1, Fighters.Count("ArrowHit(Clone)"));
+		Assert.Equal(0.03f, CameraShake.shakeAmount);
 	}
 
 	Gun Sheriff(out ZombieController zombie, out Aim aim)
