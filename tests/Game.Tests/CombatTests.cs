@@ -603,4 +603,28 @@ public class CombatTests : WorldTest
 		Assert.Empty(pm.playerslist);
 		Assert.Equal(0, Fighters.Count("Player1"));
 	}
+
+	[Fact]
+	public void DefenceSoftensHitsTheCampHealsSlowlyAndVitalityRaisesTheCap()
+	{
+		Death death = null;
+		PlayerLoop.Build(() => { death = kit.Player(2, Vector3.zero, null, null); });
+		PlayerLoop.RunFrame();
+		PlayerUpgrades.player2Def = true;
+		death.SendMessage("healthDown", 3f);
+		Assert.Equal(10f, death.health);
+
+		PlayerLoop.RunFrames(240);
+		Assert.Equal(10f, death.health);
+		PlayerLoop.RunFrames(20);
+		Assert.Equal(11f, PlayerResources.player2health);
+
+		PlayerResources.player2food = 3;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(12f, death.health);
+		PlayerUpgrades.player2Vit = true;
+		PlayerResources.player2food = 3;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(18f, death.health);
+	}
 }

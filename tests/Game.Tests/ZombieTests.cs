@@ -358,4 +358,38 @@ public class ZombieTests : WorldTest
 		Assert.Equal(0, Fighters.Count("Boss3(Clone)"));
 		Assert.Equal(1, Fighters.Count("Boss4(Clone)"));
 	}
+
+	[Fact]
+	public void FireBurnsAZombieBonesDropByCampLevelAndTheEndFellsAll()
+	{
+		UnityEngine.Random.InitState(5);
+		ZombieController burnt = null;
+		ZombieController[] herd = new ZombieController[3];
+		PlayerLoop.Build(() =>
+		{
+			burnt = kit.Zombie(new Vector3(0, 0, 0));
+			for (int i = 0; i < 3; i++) herd[i] = kit.Zombie(new Vector3(20 * (i + 1), 0, 0));
+		});
+		PlayerLoop.RunFrame();
+		GameObject fire = new GameObject("Molotov", typeof(BoxCollider));
+		fire.tag = "Fire";
+		PlayerLoop.RunFrames(2);
+		Assert.True(burnt == null);
+		Assert.Equal(4, Fighters.Count("Zombie"));
+		Assert.Equal(0, Fighters.Count("Blood(Clone)") + Fighters.Count("Bone(Clone)"));
+
+		// at camp level 3 the drop rate counts half again: 67 makes every draw (0-99) drop
+		Home.level = 3;
+		herd[0].dropRate = 67;
+		herd[0].health = 0;
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(1, Fighters.Count("Bone(Clone)"));
+
+		// at the end of the game every zombie falls, and none drops a bone
+		Monolith.endgame = true;
+		PlayerLoop.RunFrames(2);
+		Assert.True(herd[1] == null && herd[2] == null);
+		Assert.Equal(1, Fighters.Count("Bone(Clone)"));
+		Assert.Equal(4, Fighters.Count("Zombie"));
+	}
 }
