@@ -235,6 +235,8 @@ public class CombatTests : WorldTest
 		Assert.Equal(0.03f, CameraShake.shakeAmount);
 	}
 
+	readonly BulletHud[] pips = new BulletHud[6];
+
 	Gun Sheriff(out ZombieController zombie, out Aim aim)
 	{
 		Gun gun = null;
@@ -272,6 +274,12 @@ public class CombatTests : WorldTest
 			a.green = new Material("green");
 			a.lit = Fighters.Child(gun.aim, "Lit", typeof(Light)).transform;
 			z = kit.Zombie(new Vector3(0, 0, 3));
+			for (int i = 0; i < 6; i++)
+			{
+				pips[i] = Fighters.Child(m.transform.parent.gameObject, "Pip" + i, typeof(MeshRenderer)).AddComponent<BulletHud>();
+				pips[i].player = 1;
+				pips[i].bullet = i + 1;
+			}
 		});
 		zombie = z;
 		aim = a;
@@ -299,6 +307,9 @@ public class CombatTests : WorldTest
 		PlayerLoop.RunFrame();
 		Assert.False(Players.p1R1);
 		Assert.Equal(5, PlayerResources.player1loadedbullet);
+		PlayerLoop.RunFrame();
+		Assert.True(pips[4].GetComponent<Renderer>().enabled);
+		Assert.False(pips[5].GetComponent<Renderer>().enabled);
 		Assert.True(RunUntil(() => TrackTotal.landed == 1, 30));
 		Assert.Equal(1, TrackTotal.shots);
 		Assert.Equal(0.25f, zombie.health, 3);
