@@ -392,4 +392,42 @@ public class ZombieTests : WorldTest
 		Assert.Equal(1, Fighters.Count("Bone(Clone)"));
 		Assert.Equal(4, Fighters.Count("Zombie"));
 	}
+
+	[Fact]
+	public void AKilledZombiesCorpseGetsUpAgainAsAFeralOrAScreecher()
+	{
+		TutorialQuest.finished = true;
+		Home.level = 3;
+		ZombieController walker = null, crier = null;
+		PlayerLoop.Build(() =>
+		{
+			new GameObject("FPS", typeof(TextMesh), typeof(MeshRenderer)).AddComponent<FPSCounter>();
+			walker = kit.Zombie(new Vector3(0, 0, 0));
+			DeadZombie corpse = walker.deadBody.AddComponent<DeadZombie>();
+			corpse.feral = kit.Prefab("Feral");
+			corpse.spawnTime = 2;
+			crier = kit.Zombie(new Vector3(20, 0, 0));
+			crier.name = "Mother";
+			crier.deadBody = kit.Prefab("DeadMother");
+			DeadZombie mother = crier.deadBody.AddComponent<DeadZombie>();
+			mother.screamer = kit.Prefab("Screamer");
+			mother.spawnTime = 2;
+		});
+		PlayerLoop.RunFrames(2);
+		walker.health = 0;
+		crier.health = 0;
+		PlayerLoop.RunFrames(2);
+		Assert.NotNull(GameObject.Find("Zombie").GetComponent<DeadZombie>());
+		Assert.NotNull(GameObject.Find("Mother").GetComponent<DeadZombie>());
+
+		// level 3: a feral after spawnTime / 2, in place of the corpse and with its name
+		PlayerLoop.RunFrames(45);
+		Assert.NotNull(GameObject.Find("Zombie").GetComponent<DeadZombie>());
+		Assert.True(RunUntil(() => GameObject.Find("Zombie").GetComponent<DeadZombie>() == null, 10));
+		Assert.Equal(1f, GameObject.Find("Zombie").transform.position.y);
+		Assert.Equal(1, Fighters.Count("Zombie"));
+		Assert.True(RunUntil(() => Fighters.Count("Screecher") == 1, 200));
+		Assert.True(Time.time > 2f);
+		Assert.NotNull(GameObject.Find("Mother"));
+	}
 }
