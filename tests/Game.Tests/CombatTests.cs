@@ -528,6 +528,13 @@ public class CombatTests : WorldTest
 		d.zombie = true;
 		d.health = 2;
 		d.character = Fighters.Child(z, "Model");
+		GameObject mesh = Fighters.Child(Fighters.Child(d.character, "Rig"), "Mesh", typeof(SkinnedMeshRenderer));
+		CharacterSkins skins = mesh.AddComponent<CharacterSkins>();
+		skins.dead = true;
+		skins.One = new Material("One");
+		skins.Two = new Material("Two");
+		skins.Three = new Material("Three");
+		skins.Four = new Material("Four");
 		d.deadModel = kit.Prefab("DeadZombiePlayer");
 		d.blood = kit.Prefab("PlayerBlood");
 		Bite b = z.AddComponent<Bite>();
@@ -544,6 +551,7 @@ public class CombatTests : WorldTest
 		InControl.InputManager.AttachDevice(pad);
 		MapManager.currentMap = MapManager.targetMap = 1;
 		TutorialQuest.finished = true;
+		Players.p1Skin = 2;
 		PlayerManager pm = null;
 		Death death = null;
 		PlayerLoop.Build(() =>
@@ -572,6 +580,7 @@ public class CombatTests : WorldTest
 		pad.SetControl(InControl.InputControlType.RightTrigger, 1);
 		PlayerLoop.RunFrame();
 		Assert.True(zombie.Actions.R2.IsPressed);
+		Assert.Equal("Three", zombie.GetComponentInChildren<SkinnedMeshRenderer>().material.name);
 
 		Players.p1R2 = true;
 		PlayerLoop.RunFrames(2);
@@ -637,5 +646,42 @@ public class CombatTests : WorldTest
 		PlayerResources.player2food = 3;
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(18f, death.health);
+	}
+
+	[Fact]
+	public void AtTheCampAZombiePlayerLeavesAndItsBodyRisesAsAZombieOfTheHerd()
+	{
+		InControl.InputDevice pad = new InControl.InputDevice("Pad");
+		InControl.InputManager.AttachDevice(pad);
+		PlayerManager pm = null;
+		Players zombie = null;
+		PlayerLoop.Build(() =>
+		{
+			pm = Manager();
+			GameObject risen = Risen();
+			GameObject npc = kit.Prefab("ZombieNPC");
+			Fighters.Table(npc, "Survivor.csv");
+			Death d = npc.AddComponent<Death>();
+			d.zombie = true;
+			d.health = 1;
+			npc.AddComponent<ZombifyNPC>().zombie = kit.Prefab("HerdZombie");
+			risen.GetComponent<Death>().zombieNPC = npc;
+			zombie = UnityEngine.Object.Instantiate(risen).GetComponent<Players>();
+		});
+		zombie.name = "Player1";
+		zombie.pm = zombie.GetComponent<Death>().pm = pm;
+		PlayerActions actions = PlayerActions.CreateWithJoystickBindings();
+		actions.Device = pad;
+		zombie.Actions = actions;
+		pm.playerslist.Add(zombie);
+		PlayerLoop.RunFrames(2);
+		Assert.True(zombie == null);
+		Assert.Empty(pm.playerslist);
+		Assert.True(MapChooser.player1Dead);
+		Assert.Equal(1, Fighters.Count("Player1ZombieNPC"));
+
+		Assert.True(RunUntil(() => Fighters.Count("Player1ZombieNPC") == 0, 250));
+		Assert.True(Time.time > 4f);
+		Assert.Equal(1, Fighters.Count("HerdZombie(Clone)"));
 	}
 }
