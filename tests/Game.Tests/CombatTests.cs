@@ -126,6 +126,15 @@ public class Fighters
 		survivor.animScript = death.character.AddComponent<SurvivorAnim>();
 		survivor.animScript.player = player;
 		survivor.sound = new GameObject[] { Prefab("Hurt") };
+		PlayerHUD hud = Child(Child(p, "HUDs"), "Player" + player + "HUD").AddComponent<PlayerHUD>();
+		hud.player = player;
+		hud.DeathScript = death;
+		hud.health = Child(hud.gameObject, "HealthBar");
+		hud.deathTime = Child(hud.gameObject, "OptOutBar");
+		hud.opt = Child(hud.gameObject, "OptOut");
+		hud.opt.SetActive(false);
+		hud.firstbase = Child(hud.gameObject, "Base");
+		survivor.hudScript = hud;
 		return death;
 	}
 }
@@ -459,6 +468,8 @@ public class CombatTests : WorldTest
 		Assert.Equal(11f, PlayerResources.player1health);
 		Assert.True(zombie.bite);
 		Assert.Equal(1, Fighters.Count("Hurt(Clone)"));
+		PlayerHUD hud = GameObject.Find("Player1HUD").GetComponent<PlayerHUD>();
+		Assert.Equal(1.375f, hud.health.transform.localScale.x, 3);
 		zombie.transform.position = new Vector3(50, 0, 0);
 
 		PlayerResources.player1food = 1;
@@ -476,6 +487,8 @@ public class CombatTests : WorldTest
 		Players.p1Triangle = true;
 		PlayerLoop.RunFrames(90);
 		Assert.True(death.deathTime > 1.7f && death.health > 0);
+		Assert.True(hud.opt.activeSelf && !hud.health.activeSelf);
+		Assert.True(hud.deathTime.transform.localScale.x > 0.85f);
 		Assert.True(RunUntil(() => death == null, 80));
 		Assert.Equal(1, Fighters.Count("Player1body"));
 		Assert.Equal(0, PlayerResources.player1resource);
