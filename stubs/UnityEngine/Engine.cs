@@ -38,6 +38,7 @@ namespace UnityEngine
 			building = 0;
 			fixedAccumulator = 0;
 			Time.Reset();
+			Random.InitState(12345);
 			Input.Reset();
 			Physics.Reset();
 			SceneManagement.SceneManager.Reset();

@@ -82,6 +82,8 @@ namespace UnityEngine.SceneManagement
 
 		internal static void Reset()
 		{
+			builders.Clear();
+			sceneLoaded = null;
 			active = 0;
 			pending = -1;
 			pendingOp = null;
