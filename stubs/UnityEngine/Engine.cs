@@ -452,7 +452,7 @@ namespace UnityEngine
 				bool engineLevel = engineType || t.Assembly == typeof(Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly) continue;
 					if (!engineLevel && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					f.SetValue(dst, Remap(f.GetValue(src), map));
 				}
