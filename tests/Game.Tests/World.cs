@@ -43,7 +43,11 @@ public abstract class WorldTest : IDisposable
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
 	}
 
-	public void Dispose() { PlayerLoop.Reset(); }
+	public void Dispose()
+	{
+		PlayerLoop.Reset();
+		if (System.IO.Directory.Exists(Application.persistentDataPath)) System.IO.Directory.Delete(Application.persistentDataPath, true);
+	}
 
 	// Runs frames until the condition holds, at most max of them; true when it held.
 	protected static bool RunUntil(Func<bool> condition, int max)
