@@ -150,22 +150,46 @@ public static class Scenes
 		cinematic.stationary = Picture("Stationary", set, "stationary car");
 	}
 
-	// ---- scene 2: the camp, what a new game needs to land in it ----
+	// ---- scene 2: the camp, what a new game and a continued slot need to land in a playing camp ----
 	public static void BuildCamp()
 	{
-		Transform cameras = Obj("Cameras", null).transform;
-		GameObject cam = Obj("Main Camera", cameras, typeof(Camera));
+		// The camera rig follows the camp's target, the one player or the zoom target; the HUD hangs under it.
+		Transform map = Obj("Map", null).transform;
+		Transform target = Obj("CameraTarget", map).transform;
+		GameObject rig = Obj("Cameras", null);
+		Transform cameras = rig.transform;
+		cameras.position = new Vector3(0, 10, -30);
+		SmoothFollow2D follow = rig.AddComponent<SmoothFollow2D>();
+		follow.target = target;
+		follow.distance = -30;
+		follow.height = -10;
+		follow.cam = true;
+		CameraPan pan = rig.AddComponent<CameraPan>();
+		pan.follow = follow;
+		pan.camtarget = target;
+		pan.zoomtarget = Obj("ZoomTarget", map).transform;
+		pan.zoomDistance = -20;
+		pan.zoomHeight = -5;
+		pan.toggle = Obj("Toggle", cameras).transform;
+		pan.topdown = new GameObject[0];
+		GameObject cam = Obj("Main Camera", cameras, typeof(Camera), typeof(CameraShake));
 		cam.tag = "MainCamera";
 		Transform hudCam = Obj("HUD CAM", cameras).transform;
 		SceneTransition st = Curtain(hudCam, cam);
 		Transform hud = Obj("HUD", hudCam).transform;
+		ResourceHud counts = hud.gameObject.AddComponent<ResourceHud>();
 		for (int i = 1; i <= 4; i++)
 		{
-			Obj("Player" + i + "Settings", hud);
+			Settings(hud, i);
 			Transform p = Obj("Player" + i + "Hud", hud).transform;
-			Obj("Stats", p);
-			Obj("Join", p);
+			Transform stats = Obj("Stats", p).transform;
+			foreach (string n in new string[] { "Food", "Resource", "Bullets" })
+				typeof(ResourceHud).GetField("p" + i + n).SetValue(counts, Label(n, stats, ""));
+			GameObject join = Label("Join", p, "").gameObject;
+			Table(join, "Labels.csv");
+			join.AddComponent<Labels>().join = true;
 		}
+		Pause(hudCam);
 
 		// The holders the saved objects are put under (SaveBuild, SaveFarm, SaveGas, SaveTrash, SaveTrees).
 		Transform hide = Obj("Hide", Obj("WorldConstant", null).transform).transform;
@@ -181,7 +205,9 @@ public static class Scenes
 
 		Obj("Players", null);
 		GameObject pm = Obj("PlayerManager", null);
-		pm.AddComponent<PlayerManager>().hand = Obj("Hand", null);
+		PlayerManager manager = pm.AddComponent<PlayerManager>();
+		manager.hand = Obj("Hand", null);
+		manager.characters = Characters.All(prefabs);
 
 		GameObject homeObj = Obj("Home", null);
 		Table(homeObj, "Home.csv");
@@ -191,17 +217,133 @@ public static class Scenes
 		home.planks = Obj("Planks", homeObj.transform);
 		home.ghostplanks = Off(Obj("GhostPlanks", homeObj.transform));
 
+		// The opening of a new game: the survivor (the pad's stick or P1_Horizontal) walks up to the guide,
+		// who walks his path; then players can join.
 		GameObject cutObj = Obj("Cutscene", null);
 		Cutscene cut = cutObj.AddComponent<Cutscene>();
 		cut.tutorial = true;
 		cut.hud = hud.gameObject;
-		cut.cutscenesurvivor = Obj("CutsceneSurvivor", cutObj.transform);
+		cut.cutscenesurvivor = Off(Characters.Character(1, cutObj.transform));
+		cut.cutscenesurvivor.transform.position = new Vector3(-2.5f, 1, -3.5f);
+		cut.cutscenesurvivor.GetComponent<Players>().pm = manager;
 		cut.bounds = Obj("Bounds", cutObj.transform);
 		cut.bigbounds = Off(Obj("BigBounds", cutObj.transform));
-		cut.mountainman = Obj("Mountainman", cutObj.transform);
+		cut.mountainman = Guide(cutObj.transform, new Vector3(5, 1, -3.5f));
 		cut.herd = Obj("Herd", cutObj.transform);
 		cut.gas = Obj("Gas", cutObj.transform);
 		cut.arrow = Off(Obj("Arrow", cutObj.transform));
+	}
+
+	// The tutorial's guide: he notices a player in his sphere, and walks his eight nodes around where he stands.
+	static GameObject Guide(Transform parent, Vector3 at)
+	{
+		GameObject guide = Obj("MountainMan", parent, typeof(SphereCollider), typeof(SurvivorAnim));
+		guide.transform.position = at;
+		guide.GetComponent<SphereCollider>().isTrigger = true;
+		TutorialNPC npc = guide.AddComponent<TutorialNPC>();
+		npc.speed = 5;
+		npc.col = guide.GetComponent<SphereCollider>();
+		npc.anim = guide.GetComponent<SurvivorAnim>();
+		npc.dialog = Off(Obj("Dialog", guide.transform));
+		npc.Nodes = new GameObject[8];
+		for (int i = 0; i < 8; i++)
+		{
+			npc.Nodes[i] = Obj("Node" + i, parent);
+			npc.Nodes[i].transform.position = at + Quaternion.Euler(0, 45 * i, 0) * new Vector3(0, 0, 4);
+		}
+		return guide;
+	}
+
+	// Player n's character select box (opened at the home's tent).
+	static void Settings(Transform hud, int n)
+	{
+		GameObject settings = Obj("Player" + n + "Settings", hud);
+		Table(settings, "CharacterSelect.csv");
+		CharacterSelect cs = settings.AddComponent<CharacterSelect>();
+		cs.player = n;
+		SpriteRenderer chosen = Obj("Chosen", settings.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		cs.chosenSprite = chosen;
+		cs.p1Chosen = cs.p2Chosen = cs.p3Chosen = cs.p4Chosen = chosen;
+		cs.characterStat = Obj("Stat", settings.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		cs.sprite = Sprites(); cs.sprite1 = Sprites(); cs.sprite2 = Sprites(); cs.sprite3 = Sprites();
+		cs.stats = Sprites();
+	}
+
+	static Sprite[] Sprites()
+	{
+		Sprite[] s = new Sprite[12];
+		for (int i = 0; i < s.Length; i++) s[i] = new Sprite("character " + i);
+		return s;
+	}
+
+	// The pause screen: while paused its menu shows the items, the slot's figures and unlocks; the controls
+	// and the options box open from it.
+	static void Pause(Transform parent)
+	{
+		GameObject root = Obj("Pause", parent);
+		PauseScreen ps = root.AddComponent<PauseScreen>();
+		Transform prefabs = Off(Obj("Prefabs", root.transform)).transform;
+		ps.toneA = Tone("ToneA", prefabs);
+		ps.toneB = Tone("ToneB", prefabs);
+		ps.quitbox = Label("QuitBox", prefabs, "ARE YOU SURE?").gameObject;
+		ps.pause = Off(Obj("Menu", root.transform));
+		Transform menu = ps.pause.transform;
+		ps.resume = Label("Resume", menu, "");
+		ps.controls = Label("Controls", menu, "");
+		ps.save = Label("Save", menu, "");
+		ps.options = Label("Options", menu, "");
+		ps.quit = Label("Quit", menu, "");
+		ps.herd = Label("Herd", menu, "");
+		ps.resource = Label("Resource", menu, "");
+		ps.food = Label("Food", menu, "");
+		ps.bones = Label("Bones", menu, "");
+		ps.time = Label("Time", menu, "");
+		ps.percent = Label("Percent", menu, "");
+		ps.survivors = new SpriteRenderer[12];
+		for (int i = 0; i < 12; i++) ps.survivors[i] = Obj("Survivor" + i, menu, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		ps.cave = Obj("Cave", menu);
+		ps.crypt = Obj("Crypt", menu);
+		ps.hospital = Obj("Hospital", menu);
+		ps.gas1 = Obj("Gas1", menu);
+		ps.gas2 = Obj("Gas2", menu);
+		ps.gas3 = Obj("Gas3", menu);
+		ps.gas4 = Obj("Gas4", menu);
+		ps.shards = Obj("Shards", menu);
+		ps.ng = Obj("NG", menu);
+		ps.white = new Material("white");
+		ps.red = new Material("red");
+		ps.grey = new Material("grey");
+		ps.dark = new Material("dark");
+		ps.contbox = Off(Picture("ControlsBox", root.transform, "controls"));
+		ps.optionsbox = Off(Obj("OptionsBox", root.transform));
+		Transform box = ps.optionsbox.transform;
+		PauseOption(box, "OptionsTitle").option = true;
+		PauseOption(box, "MusicLabel").music = true;
+		box.Find("MusicLabel").GetComponent<PauseOptions>().title = true;
+		PauseOption(box, "Music").music = true;
+		PauseOption(box, "SfxLabel").sfx = true;
+		box.Find("SfxLabel").GetComponent<PauseOptions>().title = true;
+		PauseOption(box, "Sfx").sfx = true;
+		PauseOption(box, "ShakeLabel").shake = true;
+		box.Find("ShakeLabel").GetComponent<PauseOptions>().title = true;
+		PauseOption(box, "Shake").shake = true;
+		PauseOption(box, "BlurLabel").blur = true;
+		box.Find("BlurLabel").GetComponent<PauseOptions>().title = true;
+		PauseOption(box, "Blur").blur = true;
+		PauseOption(box, "BloodLabel").blood = true;
+		box.Find("BloodLabel").GetComponent<PauseOptions>().title = true;
+		PauseOption(box, "Blood").blood = true;
+		PauseOption(box, "LanguageLabel").language = true;
+		box.Find("LanguageLabel").GetComponent<PauseOptions>().title = true;
+		PauseOption(box, "Language").language = true;
+	}
+
+	static PauseOptions PauseOption(Transform parent, string name)
+	{
+		PauseOptions o = Label(name, parent, "").gameObject.AddComponent<PauseOptions>();
+		o.lit = new Material("lit");
+		o.notlit = new Material("notlit");
+		return o;
 	}
 
 	// ---- parts ----
@@ -286,7 +428,7 @@ public static class Scenes
 		return go;
 	}
 
-	static void Table(GameObject go, string file)
+	internal static void Table(GameObject go, string file)
 	{
 		go.AddComponent<CSVTable>().file = new TextAsset(File.ReadAllText(Path.Combine(DataDir, file)));
 	}

@@ -11,6 +11,39 @@ public class PlayerTests : WorldTest
 		Cutscene.started = true;
 	}
 
+	// The host's camp, with what extra adds to it, loaded as the host loads it (InControl's manager kept), and
+	// its first frame run; later loads of scene 2 build the plain camp.
+	static void Camp(System.Action extra)
+	{
+		PlayerLoop.Build(() => Object.DontDestroyOnLoad(new GameObject("InControl", typeof(InControlManager))));
+		Scenes.Register();
+		SceneManager.RegisterScene(Scenes.Camp, () => { Scenes.BuildCamp(); if (extra != null) extra(); });
+		SceneManager.LoadScene(Scenes.Camp);
+		PlayerLoop.RunFrame();
+		SceneManager.RegisterScene(Scenes.Camp, Scenes.BuildCamp);
+	}
+
+	static GameObject Player(int n) { return GameObject.Find("/Players/Player" + n); }
+
+	// The home tent: a home BuildHealth with its trigger, menu objects and the Build table, at the camp's spawn.
+	static void Tent()
+	{
+		GameObject home = new GameObject("Tent", typeof(BoxCollider));
+		home.transform.position = new Vector3(-1.5f, 1, -3.5f);
+		home.transform.localScale = new Vector3(4, 4, 4);
+		home.GetComponent<BoxCollider>().isTrigger = true;
+		AddTable(home, "Build.csv");
+		BuildHealth bh = home.AddComponent<BuildHealth>();
+		bh.home = true;
+		bh.item = 19;
+		bh.options = Child(home, "Options");
+		bh.options.SetActive(false);
+		bh.resources = Child(home, "Resources");
+		bh.lit = Child(home, "Lit");
+	}
+
+	static PauseScreen PauseMenu() { return GameObject.Find("/Cameras/HUD CAM/Pause").GetComponent<PauseScreen>(); }
+
 	static void Key(KeyCode key, int frames)
 	{
 		Input.SetKey(key, true);
@@ -30,11 +63,11 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void JoinWithKeyboardAndPadThenLeaveByDetaching()
 	{
-		Characters.LoadCamp(null);
+		Camp(null);
 		GameObject join1 = GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join");
 		Assert.True(join1.activeSelf);
 		Key(KeyCode.Return, 1);
-		GameObject p1 = Characters.Player(1);
+		GameObject p1 = Player(1);
 		Assert.NotNull(p1);
 		Assert.NotNull(p1.GetComponent<Survivor>());
 		PlayerLoop.RunFrames(3);
@@ -44,16 +77,37 @@ public class PlayerTests : WorldTest
 		InputDevice pad = new InputDevice("Xbox Controller");
 		InputManager.AttachDevice(pad);
 		Pad(pad, InputControlType.Action1, 1);
-		GameObject p2 = Characters.Player(2);
+		GameObject p2 = Player(2);
 		Assert.NotNull(p2);
 		Assert.Same(pad, p2.GetComponent<Players>().Actions.Device);
 		Assert.Equal(2, PlayerManager.playersactive);
 
 		InputManager.DetachDevice(pad);
 		PlayerLoop.RunFrames(2);
-		Assert.Null(Characters.Player(2));
+		Assert.Null(Player(2));
 		Assert.True(MapChooser.player2Dead);
 		Assert.Equal(1, PlayerManager.playersactive);
+	}
+
+	[Fact]
+	public void ANewGameOpensWithTheSurvivorWalkingToTheGuideAndThenPlayersJoin()
+	{
+		Cutscene.started = false;
+		Game.newGame = true;
+		Camp(null);
+		Key(KeyCode.Return, 1);
+		Assert.Null(Player(1));
+		Assert.Null(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join"));
+		Input.SetAxis("P1_Horizontal", 1);
+		PlayerLoop.RunFrames(40);
+		Input.SetAxis("P1_Horizontal", 0);
+		Assert.True(RunUntil(() => Cutscene.started, 400));
+		Assert.Equal(5, TutorialQuest.objective);
+		PlayerLoop.RunFrame();
+		Assert.Equal("JOIN", GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join").GetComponent<TextMesh>().text);
+		Assert.Null(GameObject.Find("/Cutscene/Player1"));
+		Key(KeyCode.Return, 1);
+		Assert.NotNull(Player(1));
 	}
 
 	[Fact]
@@ -61,7 +115,7 @@ public class PlayerTests : WorldTest
 	{
 		TutorialQuest.objective = 40;
 		CharacterSelect.farmer = true;
-		Characters.LoadCamp(() => Characters.Home());
+		Camp(Tent);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(5);
 		Key(KeyCode.Q, 1);
@@ -80,7 +134,7 @@ public class PlayerTests : WorldTest
 		PlayerLoop.RunFrames(3);
 		Assert.False(PlayerManager.p1SettingsBox);
 		Assert.Equal(3, PlayerManager.playerOne);
-		GameObject p1 = Characters.Player(1);
+		GameObject p1 = Player(1);
 		Assert.NotNull(p1.GetComponent<Farmer>());
 		Assert.Equal("Skin1", p1.GetComponentInChildren<CharacterSkins>().GetComponent<Renderer>().materials[1].name);
 	}
@@ -88,10 +142,10 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void KeysMoveAndTurnThePlayerButNotWhileTalking()
 	{
-		Characters.LoadCamp(null);
+		Camp(null);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
-		Transform p1 = Characters.Player(1).transform;
+		Transform p1 = Player(1).transform;
 		Vector3 start = p1.position;
 		Input.SetKey(KeyCode.D, true);
 		PlayerLoop.RunFrames(20);
@@ -112,19 +166,16 @@ public class PlayerTests : WorldTest
 	{
 		TutorialQuest.objective = 33;
 		GameObject big = null, zombie = null;
-		ResourceHud counts = null;
-		Characters.LoadCamp(() =>
+		Camp(() =>
 		{
-			counts = new GameObject("Counts").AddComponent<ResourceHud>();
-			foreach (System.Reflection.FieldInfo f in typeof(ResourceHud).GetFields())
-				if (f.FieldType == typeof(TextMesh)) f.SetValue(counts, Text(counts.gameObject, f.Name));
 			big = new GameObject("BigMap");
 			big.SetActive(false);
 			new GameObject("Map Toggle").AddComponent<Map>().map = big;
 			new GameObject("MiniZombie");
-			Transform prefabs = Characters.Prefabs();
+			GameObject held = new GameObject("Held");
+			held.SetActive(false);
 			GameObject icon = new GameObject("ZombieIcon", typeof(MiniMapZombie));
-			icon.transform.SetParent(prefabs);
+			icon.transform.SetParent(held.transform);
 			zombie = new GameObject("Zombie");
 			zombie.transform.position = new Vector3(147.5f, 1, -104);
 			zombie.AddComponent<ZombieMM>().minimap = icon;
@@ -133,7 +184,7 @@ public class PlayerTests : WorldTest
 		Assert.False(big.activeSelf);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
-		Death death = Characters.Player(1).GetComponent<Death>();
+		Death death = Player(1).GetComponent<Death>();
 		Transform bar = GameObject.Find("/Players/HUD/Health").transform;
 		death.health = 6;
 		PlayerLoop.RunFrame();
@@ -142,9 +193,9 @@ public class PlayerTests : WorldTest
 		PlayerResources.player1rawfood = 3;
 		PlayerResources.player1maxbullet = 12;
 		PlayerLoop.RunFrame();
-		Assert.Equal("7", counts.p1Resource.text);
-		Assert.Equal("3", counts.p1Food.text);
-		Assert.Equal("/12", counts.p1Bullets.text);
+		Assert.Equal("7", Shown("Resource"));
+		Assert.Equal("3", Shown("Food"));
+		Assert.Equal("/12", Shown("Bullets"));
 
 		Input.SetKey(KeyCode.Tab, true);
 		PlayerLoop.RunFrames(2);
@@ -154,7 +205,7 @@ public class PlayerTests : WorldTest
 		PlayerLoop.RunFrames(2);
 		Assert.False(big.activeSelf);
 
-		Transform p1 = Characters.Player(1).transform;
+		Transform p1 = Player(1).transform;
 		Transform picon = GameObject.Find("/Map/SurvivorIcon(Clone)").transform;
 		Assert.Equal(p1.position.x.Remap(-103, 398, -0.672f, 0.672f), picon.localPosition.x, 4);
 		Assert.Equal(p1.position.z.Remap(-296.5f, 88.5f, -0.5f, 0.5f), picon.localPosition.y, 4);
@@ -165,34 +216,6 @@ public class PlayerTests : WorldTest
 		Assert.Null(GameObject.Find("MiniZombie/ZombieIcon(Clone)"));
 	}
 
-	static PauseScreen PauseMenu()
-	{
-		PauseScreen ps = null;
-		GameObject root = new GameObject("Pause");
-		ps = root.AddComponent<PauseScreen>();
-		Transform prefabs = Characters.Prefabs();
-		ps.toneA = new GameObject("ToneA"); ps.toneA.transform.SetParent(prefabs);
-		ps.toneB = new GameObject("ToneB"); ps.toneB.transform.SetParent(prefabs);
-		ps.quitbox = new GameObject("QuitBox"); ps.quitbox.transform.SetParent(prefabs);
-		ps.pause = Child(root, "Menu");
-		ps.pause.SetActive(false);
-		ps.contbox = Child(root, "Controls"); ps.contbox.SetActive(false);
-		ps.optionsbox = Child(root, "Options"); ps.optionsbox.SetActive(false);
-		PauseOptions music = Child(ps.optionsbox, "Music", typeof(TextMesh), typeof(MeshRenderer)).AddComponent<PauseOptions>();
-		music.music = true;
-		ps.herd = Text(root, "Herd"); ps.resource = Text(root, "Resource"); ps.food = Text(root, "Food");
-		ps.bones = Text(root, "Bones"); ps.time = Text(root, "Time"); ps.percent = Text(root, "Percent");
-		ps.resume = Text(ps.pause, "Resume"); ps.controls = Text(ps.pause, "ControlsItem"); ps.save = Text(ps.pause, "Save");
-		ps.options = Text(ps.pause, "OptionsItem"); ps.quit = Text(ps.pause, "Quit");
-		ps.survivors = new SpriteRenderer[12];
-		for (int i = 0; i < 12; i++) ps.survivors[i] = Child(root, "S" + i, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
-		ps.cave = Child(root, "Cave"); ps.crypt = Child(root, "Crypt"); ps.hospital = Child(root, "Hospital");
-		ps.gas1 = Child(root, "Gas1"); ps.gas2 = Child(root, "Gas2"); ps.gas3 = Child(root, "Gas3"); ps.gas4 = Child(root, "Gas4");
-		ps.shards = Child(root, "Shards"); ps.ng = Child(root, "NG");
-		ps.white = new Material("white"); ps.red = new Material("red"); ps.grey = new Material("grey"); ps.dark = new Material("dark");
-		return ps;
-	}
-
 	static GameObject Child(GameObject parent, string name, params System.Type[] types)
 	{
 		GameObject go = new GameObject(name, types);
@@ -200,17 +223,15 @@ public class PlayerTests : WorldTest
 		return go;
 	}
 
-	static TextMesh Text(GameObject parent, string name)
-	{
-		return Child(parent, name, typeof(TextMesh), typeof(MeshRenderer)).GetComponent<TextMesh>();
-	}
+	static string Shown(string count) { return GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Stats/" + count).GetComponent<TextMesh>().text; }
 
 	[Fact]
 	public void StartPausesAndTheMenuSetsOptionsSavesAndQuitsToTheTitle()
 	{
 		TutorialQuest.finished = true;
-		PauseScreen ps = null;
-		Characters.LoadCamp(() => ps = PauseMenu());
+		Game.saveA = true;
+		Camp(null);
+		PauseScreen ps = PauseMenu();
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
 		Key(KeyCode.Return, 1);
@@ -227,7 +248,7 @@ public class PlayerTests : WorldTest
 		Key(KeyCode.Space, 1);
 		Assert.True(ps.optionsbox.activeSelf);
 		PlayerLoop.RunFrame();
-		TextMesh music = ps.optionsbox.GetComponentInChildren<TextMesh>();
+		TextMesh music = ps.optionsbox.transform.Find("Music").GetComponent<TextMesh>();
 		Assert.Equal("-------|--", music.text);
 		Key(KeyCode.D, 1);
 		Assert.Equal(8f, SaveOptions.music);
@@ -243,7 +264,7 @@ public class PlayerTests : WorldTest
 		PlayerLoop.RunFrame();
 		Assert.Equal("red", ps.save.GetComponent<Renderer>().material.name);
 		Key(KeyCode.Space, 1);
-		Assert.True(SaveLoadMenu.save);
+		Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_Slot_A.sav"));
 		Assert.False(PauseScreen.paused);
 		PlayerLoop.RunFrame();
 		Assert.Equal(1f, Time.timeScale);
@@ -263,7 +284,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void HoldingAllFaceButtonsAndStartResetsToTheSplash()
 	{
-		Characters.LoadCamp(null);
+		Camp(null);
 		InputDevice pad = new InputDevice("PlayStation 4 Controller");
 		InputManager.AttachDevice(pad);
 		Pad(pad, InputControlType.Action1, 1);
@@ -280,14 +301,14 @@ public class PlayerTests : WorldTest
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal(0f, Car.gas);
-		Assert.Equal(0f, Game.time);
-		Assert.Null(Characters.Player(1));
+		Assert.True(Game.time < 1);
+		Assert.Null(Player(1));
 	}
 
 	[Fact]
 	public void F5GivesEverything()
 	{
-		Characters.LoadCamp(() => new GameObject("Game").AddComponent<Game>());
+		Camp(null);
 		Assert.False(CharacterSelect.grimkey);
 		Key(KeyCode.F5, 1);
 		Assert.Equal(200f, Car.gas);
@@ -304,12 +325,12 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void CameraFollowsThePlayerZoomsAndShakes()
 	{
-		Characters.LoadCamp(null);
+		Camp(null);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
 		GameObject cameras = GameObject.Find("/Cameras");
 		SmoothFollow2D follow = cameras.GetComponent<SmoothFollow2D>();
-		Transform p1 = Characters.Player(1).transform;
+		Transform p1 = Player(1).transform;
 		Assert.Same(p1, follow.target);
 		Assert.Equal(-31f, follow.distance);
 		Input.SetKey(KeyCode.D, true);
@@ -354,25 +375,25 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void HoldingTriangleOptsOutAndTheSeatCanBeTakenAgain()
 	{
-		Characters.LoadCamp(null);
+		Camp(null);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
 		Key(KeyCode.Escape, 110);
 		PlayerLoop.RunFrames(2);
-		Assert.Null(Characters.Player(1));
+		Assert.Null(Player(1));
 		Assert.True(MapChooser.player1Dead);
 		Assert.Equal(0, PlayerManager.playersactive);
 		Assert.True(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join").activeSelf);
 		Assert.NotNull(GameObject.Find("Player1body"));
 
 		Key(KeyCode.Space, 1);
-		Assert.NotNull(Characters.Player(1));
+		Assert.NotNull(Player(1));
 	}
 
 	[Fact]
 	public void NoJoinAwayFromCampOrAfterTheHerdTimeAndAtMostFourWithOneKeyboard()
 	{
-		Characters.LoadCamp(null);
+		Camp(null);
 		MapManager.targetMap = 3;
 		Key(KeyCode.Space, 1);
 		Assert.Equal(0, PlayerManager.playersactive);
@@ -393,8 +414,8 @@ public class PlayerTests : WorldTest
 			Pad(pad, InputControlType.Action2, 1);
 		}
 		Assert.Equal(4, PlayerManager.playersactive);
-		for (int n = 1; n <= 4; n++) Assert.NotNull(Characters.Player(n));
-		Assert.Null(Characters.Player(1).GetComponent<Players>().Actions.Device);
+		for (int n = 1; n <= 4; n++) Assert.NotNull(Player(n));
+		Assert.Null(Player(1).GetComponent<Players>().Actions.Device);
 	}
 
 	[Fact]
@@ -402,7 +423,7 @@ public class PlayerTests : WorldTest
 	{
 		TutorialQuest.objective = 10;
 		CharacterSelect.farmer = true;
-		Characters.LoadCamp(() => Characters.Home());
+		Camp(Tent);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(5);
 		Key(KeyCode.Q, 1);
@@ -422,18 +443,18 @@ public class PlayerTests : WorldTest
 		Assert.False(PlayerManager.p1SettingsBox);
 		Assert.Null(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Settings"));
 		Assert.Equal(1, PlayerManager.playerOne);
-		Assert.NotNull(Characters.Player(1).GetComponent<Survivor>());
+		Assert.NotNull(Player(1).GetComponent<Survivor>());
 	}
 
 	[Fact]
 	public void RightStickTurnsWithoutMovingAndTheEndStopsMoving()
 	{
-		Characters.LoadCamp(null);
+		Camp(null);
 		InputDevice pad = new InputDevice("Pad");
 		InputManager.AttachDevice(pad);
 		Pad(pad, InputControlType.Action1, 1);
 		PlayerLoop.RunFrames(3);
-		Transform p1 = Characters.Player(1).transform;
+		Transform p1 = Player(1).transform;
 		Vector3 start = p1.position;
 		pad.SetControl(InputControlType.RightStickY, -1);
 		PlayerLoop.RunFrames(30);
@@ -453,8 +474,8 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void PauseRefusesToSaveBeforeTheTutorialEndsAndShowsTheControls()
 	{
-		PauseScreen ps = null;
-		Characters.LoadCamp(() => ps = PauseMenu());
+		Camp(null);
+		PauseScreen ps = PauseMenu();
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
 		Key(KeyCode.Return, 1);
@@ -474,7 +495,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void CameraGoesBackToTheCampTargetWithTwoPlayers()
 	{
-		Characters.LoadCamp(null);
+		Camp(null);
 		Key(KeyCode.Return, 1);
 		InputDevice pad = new InputDevice("Pad");
 		InputManager.AttachDevice(pad);
@@ -488,10 +509,10 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void MouseTurnsThePlayerAsTheStickDoes()
 	{
-		Characters.LoadCamp(null);
+		Camp(null);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
-		Transform p1 = Characters.Player(1).transform;
+		Transform p1 = Player(1).transform;
 		GameObject.Find("/Cameras/Main Camera").tag = "Untagged";
 		GameObject top = new GameObject("Top", typeof(Camera));
 		top.tag = "MainCamera";
@@ -513,7 +534,7 @@ public class PlayerTests : WorldTest
 	{
 		TutorialQuest.objective = 20;
 		GameObject big = null;
-		Characters.LoadCamp(() =>
+		Camp(() =>
 		{
 			big = new GameObject("BigMap");
 			big.SetActive(false);

@@ -34,22 +34,12 @@ public class SaveTests : WorldTest
 		return go.AddComponent(t == typeof(Renderer) ? typeof(MeshRenderer) : t);
 	}
 
-	// The host's scenes, with a pause screen added to the camp (the host's camp has none).
-	static void Register()
-	{
-		Scenes.Register();
-		SceneManager.RegisterScene(Scenes.Camp, () =>
-		{
-			Scenes.BuildCamp();
-			Fill(new GameObject("Pause").AddComponent<PauseScreen>());
-		});
-		Game.language = 1;
-	}
-
-	// A new game in the camp on one slot, its tutorial done, SaveVariables in place.
+	// A new game in the host's camp on one slot, its tutorial done, SaveVariables in place.
 	static void NewCamp()
 	{
-		Register();
+		Scenes.Register();
+		Game.language = 1;
+		Cutscene.started = true;
 		Game.newGame = true;
 		Game.saveA = true;
 		SceneManager.LoadScene(2);

@@ -1,12 +1,9 @@
+// The character prefabs, engine assets built in code: each of the 12 characters' objects with their real
+// components, as PlayerManager's characters[] and the tests use them.
 using System;
-using System.IO;
 using System.Reflection;
-using InControl;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
-// What the engine keeps as assets and scene objects, built in code for the tests: the character prefabs
-// with their real components, and the camp objects that PlayerManager, the players and the camera look up.
 public static class Characters
 {
 	// characters[n] of PlayerManager: 1 survivor, 2 sheriff, 3 farmer, 4 counselor, 5 drunk, 6 housewife,
@@ -30,27 +27,12 @@ public static class Characters
 	static readonly string[] names = { "", "Survivor", "Sheriff", "Farmer", "Counselor", "Drunk", "Housewife", "Jock",
 		"Nurse", "GirlScout", "Gravedigger", "MountainMan", "Grimkey" };
 
-	public static string Data(string file)
+	// characters[] for PlayerManager, kept under holder (an inactive prefab holder).
+	public static GameObject[] All(Transform holder)
 	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "data", file))) dir = Path.GetDirectoryName(dir);
-		return File.ReadAllText(Path.Combine(dir, "data", file));
-	}
-
-	// A CSVTable with data/<file>; call before the object is awoken.
-	public static CSVTable Table(GameObject go, string file)
-	{
-		CSVTable t = go.AddComponent<CSVTable>();
-		t.file = new TextAsset(Data(file));
-		return t;
-	}
-
-	// An inactive holder: what is kept under it never runs, its clones do.
-	public static Transform Prefabs()
-	{
-		GameObject holder = new GameObject("Prefabs");
-		holder.SetActive(false);
-		return holder.transform;
+		GameObject[] all = new GameObject[13];
+		for (int n = 1; n <= 12; n++) all[n] = Character(n, holder);
+		return all;
 	}
 
 	static GameObject Child(GameObject parent, string name, params Type[] components)
@@ -82,7 +64,7 @@ public static class Characters
 		rb.constraints = RigidbodyConstraints.FreezeRotation;
 		rb.drag = 5;
 		body.AddComponent<BoxCollider>();
-		Table(body, "Survivor.csv");
+		Scenes.Table(body, "Survivor.csv");
 		Players players = body.AddComponent<Players>();
 		Death death = body.AddComponent<Death>();
 		death.health = 12;
@@ -110,7 +92,7 @@ public static class Characters
 		if (controller is Survivor)
 		{
 			GameObject weapon = Child(body, "Weapon");
-			Table(weapon, "Survivor.csv");
+			Scenes.Table(weapon, "Survivor.csv");
 			GameObject blade = Child(weapon, "Blade", typeof(BoxCollider));
 			blade.GetComponent<BoxCollider>().isTrigger = true;
 			GameObject trail = Child(weapon, "Trail");
@@ -151,105 +133,4 @@ public static class Characters
 		body.AddComponent<PlayerMM>().minimap = icon;
 		return body;
 	}
-
-	// The camp's objects that the players' scripts look up: /Cameras with CameraPan, SmoothFollow2D and the
-	// shaking "Main Camera"; /Cameras/HUD CAM/SceneTransition and the HUD with PlayerNSettings (a
-	// CharacterSelect each), PlayerNHud/Stats and /Join; /Map/CameraTarget; /Players; the InControl manager
-	// and the PlayerManager with every character. Built as one loaded scene.
-	public static PlayerManager Camp()
-	{
-		PlayerManager pm = null;
-		PlayerLoop.Build(() =>
-		{
-			new GameObject("InControl", typeof(InControlManager));
-			new GameObject("Players");
-			GameObject map = new GameObject("Map");
-			GameObject target = Child(map, "CameraTarget");
-
-			GameObject cameras = new GameObject("Cameras");
-			cameras.transform.position = new Vector3(0, 10, -30);
-			SmoothFollow2D follow = cameras.AddComponent<SmoothFollow2D>();
-			follow.target = target.transform;
-			follow.distance = -30;
-			follow.height = -10;
-			follow.cam = true;
-			CameraPan pan = cameras.AddComponent<CameraPan>();
-			pan.follow = follow;
-			pan.camtarget = target.transform;
-			pan.zoomtarget = Child(map, "ZoomTarget").transform;
-			pan.zoomDistance = -20;
-			pan.zoomHeight = -5;
-			pan.toggle = Child(cameras, "Toggle").transform;
-			pan.topdown = new GameObject[0];
-			Child(cameras, "Main Camera", typeof(Camera), typeof(CameraShake)).tag = "MainCamera";
-			GameObject hudCam = Child(cameras, "HUD CAM");
-			Child(hudCam, "SceneTransition");
-			GameObject hud = Child(hudCam, "HUD");
-
-			Transform prefabs = Prefabs();
-			pm = new GameObject("PlayerManager").AddComponent<PlayerManager>();
-			pm.characters = new GameObject[13];
-			for (int n = 1; n <= 12; n++) pm.characters[n] = Character(n, prefabs);
-			pm.hand = new GameObject("Hand");
-			pm.hand.SetActive(false);
-
-			for (int p = 1; p <= 4; p++)
-			{
-				GameObject settings = Child(hud, "Player" + p + "Settings");
-				Table(settings, "CharacterSelect.csv");
-				CharacterSelect cs = settings.AddComponent<CharacterSelect>();
-				cs.player = p;
-				SpriteRenderer chosen = Child(settings, "Chosen").AddComponent<SpriteRenderer>();
-				cs.chosenSprite = chosen;
-				cs.p1Chosen = cs.p2Chosen = cs.p3Chosen = cs.p4Chosen = chosen;
-				cs.characterStat = Child(settings, "Stat").AddComponent<SpriteRenderer>();
-				cs.sprite = Sprites(); cs.sprite1 = Sprites(); cs.sprite2 = Sprites(); cs.sprite3 = Sprites();
-				cs.stats = Sprites();
-				GameObject playerHud = Child(hud, "Player" + p + "Hud");
-				Child(playerHud, "Stats");
-				Child(playerHud, "Join");
-			}
-		});
-		return pm;
-	}
-
-	// The home tent: a home BuildHealth with its trigger, menu objects and the Build table, at the camp's
-	// spawn. Build inside the camp's scene.
-	public static BuildHealth Home()
-	{
-		GameObject home = new GameObject("Tent", typeof(BoxCollider));
-		home.transform.position = new Vector3(-1.5f, 1, -3.5f);
-		home.transform.localScale = new Vector3(4, 4, 4);
-		home.GetComponent<BoxCollider>().isTrigger = true;
-		Table(home, "Build.csv");
-		BuildHealth bh = home.AddComponent<BuildHealth>();
-		bh.home = true;
-		bh.item = 19;
-		bh.options = Child(home, "Options");
-		bh.options.SetActive(false);
-		bh.resources = Child(home, "Resources");
-		bh.lit = Child(home, "Lit");
-		return bh;
-	}
-
-	static Sprite[] Sprites()
-	{
-		Sprite[] s = new Sprite[12];
-		for (int i = 0; i < s.Length; i++) s[i] = new Sprite();
-		return s;
-	}
-
-	// Loads scene 2 as the camp, with what extra adds to it, and runs its first frame. Scene 2 is left empty
-	// for whatever loads it later (scene builders outlive a test).
-	public static PlayerManager LoadCamp(Action extra)
-	{
-		PlayerManager pm = null;
-		SceneManager.RegisterScene(2, () => { pm = Camp(); if (extra != null) extra(); });
-		SceneManager.LoadScene(2);
-		PlayerLoop.RunFrame();
-		SceneManager.RegisterScene(2, () => { });
-		return pm;
-	}
-
-	public static GameObject Player(int n) { return GameObject.Find("/Players/Player" + n); }
 }
