@@ -97,7 +97,7 @@ public class PlayerTests : WorldTest
 		Camp(null);
 		Key(KeyCode.Return, 1);
 		Assert.Null(Player(1));
-		Assert.Null(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join"));
+		Assert.False(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join").activeInHierarchy);
 		Input.SetAxis("P1_Horizontal", 1);
 		PlayerLoop.RunFrames(40);
 		Input.SetAxis("P1_Horizontal", 0);
