@@ -198,6 +198,11 @@ public static class Scenes
 		GameObject gameObj = Obj("Game", null);
 		Game game = gameObj.AddComponent<Game>();
 		game.save = Obj("Save", prefabs, typeof(SaveVariables));
+		// The prefab's values for a new game: only the survivor is unlocked, as the character table says.
+		SaveVariables sv = game.save.GetComponent<SaveVariables>();
+		sv.CharacterSelectsheriff = sv.CharacterSelectfarmer = sv.CharacterSelectcounselor = sv.CharacterSelectdrunk = false;
+		sv.CharacterSelecthousewife = sv.CharacterSelectjock = sv.CharacterSelectnurse = sv.CharacterSelectgirlscout = false;
+		sv.CharacterSelectgravedigger = sv.CharacterSelectmountainman = sv.CharacterSelectgrimkey = false;
 		game.freshStart = new GameObject[] { Off(Obj("FreshStart", null)) };
 		Obj("SYSTEM", gameObj.transform, typeof(SaveLoadUtility), typeof(SaveLoadMenu));
 		// The kept Game's SYSTEM on a return to the camp (found first), not this copy that Game.Start destroys.

@@ -137,6 +137,7 @@ public class SaveTests : WorldTest
 		PlayerResources.bones = 9;
 		HerdSystem.level = 4;
 		Game.time = 3725;
+		CharacterSelect.sheriff = true;
 		CharacterSelect.farmer = false;
 		Shards.crypt = true;
 		Gas.res2 = true;
