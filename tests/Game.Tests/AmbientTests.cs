@@ -3,8 +3,6 @@ using Xunit;
 
 public class AmbientTests : WorldTest
 {
-	readonly Fighters kit = new Fighters();
-
 	[Fact]
 	public void TheAmbientWorldMovesAndShowsAsItsScriptsSay()
 	{
@@ -23,30 +21,30 @@ public class AmbientTests : WorldTest
 			pan.speed = 20;
 			land = new GameObject("Helicopter").AddComponent<Land>();
 			land.transform.position = new Vector3(0, 45, 0);
-			land.fx = Fighters.Child(land.gameObject, "Dust");
+			land.fx = Child(land.gameObject, "Dust");
 			land.fx.SetActive(false);
 			highway = new GameObject("Highway").AddComponent<HighwayGhost>();
-			highway.lit = Fighters.Child(highway.gameObject, "Lit");
-			highway.ghost = Fighters.Child(highway.gameObject, "Ghost");
+			highway.lit = Child(highway.gameObject, "Lit");
+			highway.ghost = Child(highway.gameObject, "Ghost");
 			GameObject s = new GameObject("Slender", typeof(BoxCollider));
 			s.GetComponent<BoxCollider>().isTrigger = true;
 			s.transform.position = new Vector3(200, 0, 0);
 			slender = s.AddComponent<SlenderVisible>();
-			slender.bod = Fighters.Child(s, "Body", typeof(SkinnedMeshRenderer));
-			slender.larm = Fighters.Child(s, "LArm", typeof(SkinnedMeshRenderer));
-			slender.rarm = Fighters.Child(s, "RArm", typeof(SkinnedMeshRenderer));
-			slender.lleg = Fighters.Child(s, "LLeg", typeof(SkinnedMeshRenderer));
-			slender.rleg = Fighters.Child(s, "RLeg", typeof(SkinnedMeshRenderer));
+			slender.bod = Child(s, "Body", typeof(SkinnedMeshRenderer));
+			slender.larm = Child(s, "LArm", typeof(SkinnedMeshRenderer));
+			slender.rarm = Child(s, "RArm", typeof(SkinnedMeshRenderer));
+			slender.lleg = Child(s, "LLeg", typeof(SkinnedMeshRenderer));
+			slender.rleg = Child(s, "RLeg", typeof(SkinnedMeshRenderer));
 			player = new GameObject("Player1", typeof(Rigidbody), typeof(BoxCollider));
 			player.tag = "Player";
 			player.transform.position = new Vector3(0, -100, 0);
 			flashlight = new GameObject("Flashlight").AddComponent<Flashlight>();
-			flashlight.lit = Fighters.Child(flashlight.gameObject, "Light", typeof(Light));
-			camTarget = Fighters.Child(new GameObject("Map"), "CameraTarget");
+			flashlight.lit = Child(flashlight.gameObject, "Light", typeof(Light));
+			camTarget = Child(new GameObject("Map"), "CameraTarget");
 			GameObject trash = new GameObject("Trash");
 			trash.transform.position = new Vector3(-200, 0, 0);
-			hide = Fighters.Child(trash, "Hider").AddComponent<DistanceHide>();
-			hide.hide = Fighters.Child(trash, "Can");
+			hide = Child(trash, "Hider").AddComponent<DistanceHide>();
+			hide.hide = Child(trash, "Can");
 			hide.max = 30;
 			GameObject bottle = new GameObject("Bottle", typeof(MeshRenderer), typeof(BoxCollider));
 			bottle.GetComponent<BoxCollider>().isTrigger = true;
@@ -54,18 +52,18 @@ public class AmbientTests : WorldTest
 			shatter = bottle.AddComponent<BottleShatter>();
 			shatter.bottle = bottle;
 			shatter.bottlerend = bottle.GetComponent<MeshRenderer>();
-			shatter.glass = Fighters.Child(bottle, "Glass");
+			shatter.glass = Child(bottle, "Glass");
 			shatter.glass.SetActive(false);
-			new GameObject("Crate").AddComponent<spawn_sound>().sound = kit.Prefab("Thud");
+			new GameObject("Crate").AddComponent<spawn_sound>().sound = Prefab("Thud");
 			Pop pop = new GameObject("Pop").AddComponent<Pop>();
-			pop.sound = kit.Prefab("PopSound");
+			pop.sound = Prefab("PopSound");
 		});
 		PlayerLoop.RunFrame();
 		Vector3 c = cloud.transform.position;
 		Assert.True(c.x >= -100 && c.x <= 100 && c.z >= 0 && c.z <= 5);
 		Assert.Equal(new Vector3(315, -50.5f, 30.6f), pan.transform.position);
-		Assert.Equal(1, Fighters.Count("Thud(Clone)"));
-		Assert.Equal(1, Fighters.Count("PopSound(Clone)"));
+		Assert.Equal(1, Count("Thud(Clone)"));
+		Assert.Equal(1, Count("PopSound(Clone)"));
 		Assert.False(slender.bod.GetComponent<SkinnedMeshRenderer>().enabled);
 		Assert.False(hide.hide.activeSelf);
 		Assert.True(flashlight.lit.activeSelf);
@@ -80,7 +78,7 @@ public class AmbientTests : WorldTest
 		Assert.True(land.fx.activeSelf);
 		Assert.Equal(1f, CameraShake.shakeAmount);
 		Assert.True(highway.lit.activeSelf && !highway.ghost.activeSelf);
-		Assert.Equal(0, Fighters.Count("Pop"));
+		Assert.Equal(0, Count("Pop"));
 
 		HighwayGhost.under = true;
 		player.transform.position = slender.transform.position;

@@ -9,21 +9,6 @@ public class ArenaTests : WorldTest
 	static Image Img(string name) { return new GameObject(name, typeof(Image)).GetComponent<Image>(); }
 	static Text Txt(string name) { return new GameObject(name, typeof(Text)).GetComponent<Text>(); }
 
-	static GameObject Off(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
-	// A prefab: kept under an inactive holder, so it never runs; its clones do.
-	static GameObject Prefab(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(Off("Prefabs").transform);
-		return go;
-	}
-
 	static GameObject Body(string name, string tag, Vector3 at)
 	{
 		GameObject go = new GameObject(name, typeof(BoxCollider), typeof(Rigidbody));

@@ -1,54 +1,11 @@
 using System;
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 // The camp objects the economy's scripts use, built with their real components (art left blank).
 static class CampKit
 {
-	static string root;
-
-	public static string Data(string file)
-	{
-		if (root == null)
-		{
-			string d = AppContext.BaseDirectory;
-			while (!File.Exists(Path.Combine(d, "data", "Build.csv"))) d = Path.GetDirectoryName(d);
-			root = d;
-		}
-		return File.ReadAllText(Path.Combine(root, "data", file));
-	}
-
-	// A CSVTable loaded from the data files (joined, header of the first kept).
-	public static CSVTable Csv(GameObject go, params string[] files)
-	{
-		string text = Data(files[0]);
-		for (int i = 1; i < files.Length; i++)
-		{
-			string more = Data(files[i]);
-			text = text.TrimEnd('\n', '\r') + "\n" + more.Substring(more.IndexOf('\n') + 1);
-		}
-		CSVTable csv = go.AddComponent<CSVTable>();
-		csv.file = new TextAsset(text);
-		return csv;
-	}
-
-	public static GameObject prefabs;
-
-	// A prefab: kept under an inactive holder, it never runs; its clones do.
-	public static GameObject Prefab(string name, params Type[] components)
-	{
-		if (prefabs == null)
-		{
-			prefabs = new GameObject("Prefabs");
-			prefabs.SetActive(false);
-		}
-		GameObject go = new GameObject(name, components);
-		go.transform.parent = prefabs.transform;
-		return go;
-	}
-
 	public static GameObject Box(string name, Vector3 at, Vector3 size, bool trigger, string tag)
 	{
 		GameObject go = new GameObject(name);
@@ -107,7 +64,7 @@ static class CampKit
 		c.buildBox = new GameObject("BuildBox");
 		c.buildBox.transform.parent = hud.transform;
 		c.buildBox.transform.localPosition = new Vector3(0, 0, 2);
-		Csv(c.buildBox, "Build.csv");
+		WorldTest.AddTable(c.buildBox, "Build.csv");
 		c.build = c.buildBox.AddComponent<BuildSystem>();
 		c.build.label = new GameObject("Label", typeof(TextMesh)).GetComponent<TextMesh>();
 		c.build.slider = new GameObject("Slider").transform;
@@ -117,7 +74,7 @@ static class CampKit
 		c.build.icons = new GameObject[8];
 		for (int i = 0; i < 8; i++) c.build.icons[i] = new GameObject("Icon" + i);
 		c.build.item = items;
-		c.errorSound = Prefab("ErrorSound");
+		c.errorSound = WorldTest.Prefab("ErrorSound");
 		c.build.errorSound = c.errorSound;
 		c.buildBox.SetActive(false);
 
@@ -168,7 +125,7 @@ static class CampKit
 	{
 		World();
 		GameObject h = Box("House", at, new Vector3(4, 8, 4), false, null);
-		Csv(h, "Home.csv", "Build.csv");
+		WorldTest.AddTable(h, "Home.csv", "Build.csv");
 		h.AddComponent<Home>();
 		BuildHealth b = h.AddComponent<BuildHealth>();
 		b.home = true;
@@ -177,10 +134,10 @@ static class CampKit
 		b.lit = new GameObject("Lit");
 		b.lit.SetActive(false);
 		b.resources = new GameObject("Board");
-		b.destroyed = Prefab("Rubble");
-		b.error = Prefab("NotReady");
-		b.upgrade = Prefab("House2");
-		b.upgradeSound = Prefab("UpgradeSound");
+		b.destroyed = WorldTest.Prefab("Rubble");
+		b.error = WorldTest.Prefab("NotReady");
+		b.upgrade = WorldTest.Prefab("House2");
+		b.upgradeSound = WorldTest.Prefab("UpgradeSound");
 		return b;
 	}
 
@@ -194,7 +151,7 @@ static class CampKit
 	// A loose pickup prefab: its script, a body, a trigger (or solid) box and a renderer that blinks.
 	public static GameObject Loot(string name, Type script, bool trigger)
 	{
-		GameObject go = Prefab(name, typeof(Rigidbody), typeof(MeshRenderer), script);
+		GameObject go = WorldTest.Prefab(name, typeof(Rigidbody), typeof(MeshRenderer), script);
 		BoxCollider c = go.AddComponent<BoxCollider>();
 		c.isTrigger = trigger;
 		return go;
@@ -221,13 +178,6 @@ static class CampKit
 		public GameObject approach, clear, destroyed, saveicon;
 	}
 
-	static GameObject Off(string name)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
 	// The herd's clock and banners; its herd holds a spawner of zombies (real ZombieControllers).
 	public static Herd HerdSystem()
 	{
@@ -240,36 +190,36 @@ static class CampKit
 		system.transform.parent = game.transform;
 		system.AddComponent<SaveLoadUtility>();
 
-		GameObject zombie = Prefab("Zombie", typeof(Rigidbody), typeof(BoxCollider));
-		Csv(zombie, "Zombie.csv");
+		GameObject zombie = WorldTest.Prefab("Zombie", typeof(Rigidbody), typeof(BoxCollider));
+		WorldTest.AddTable(zombie, "Zombie.csv");
 		ZombieController zc = zombie.AddComponent<ZombieController>();
-		zc.blood = Prefab("Blood");
-		zc.deadBody = Prefab("Body");
-		zc.bone = Prefab("Bone");
-		GameObject herd = Prefab("Herd");
+		zc.blood = WorldTest.Prefab("Blood");
+		zc.deadBody = WorldTest.Prefab("Body");
+		zc.bone = WorldTest.Prefab("Bone");
+		GameObject herd = WorldTest.Prefab("Herd");
 		GameObject spawner = new GameObject("Spawner");
 		spawner.transform.parent = herd.transform;
 		spawner.AddComponent<SpawnHerd>().zombie = zombie;
 
 		GameObject go = new GameObject("HerdSystem");
-		Csv(go, "HerdSystem.csv");
+		WorldTest.AddTable(go, "HerdSystem.csv");
 		h.system = go.AddComponent<HerdSystem>();
 		h.system.text = new GameObject("Clock", typeof(TextMesh)).GetComponent<TextMesh>();
 		h.system.wave = new GameObject("Wave", typeof(TextMesh)).GetComponent<TextMesh>();
 		h.system.zombiewave = new GameObject("ZombieWave", typeof(TextMesh)).GetComponent<TextMesh>();
 		h.system.waveMarker = new GameObject("Marker");
 		h.system.zombies = herd;
-		h.system.start = Off("Start");
-		h.system.empezar = Off("Empezar");
-		h.system.clear = h.clear = Off("Clear");
-		h.system.despejado = Off("Despejado");
-		h.system.destroyed = h.destroyed = Off("Destroyed");
-		h.system.destruido = Off("Destruido");
-		h.system.approach = h.approach = Off("Approach");
-		h.system.acerca = Off("Acerca");
-		h.system.uAttack = Off("UnderAttack");
-		h.system.bAtaque = Off("BajoAtaque");
-		h.system.saveicon = h.saveicon = Off("Save");
+		h.system.start = WorldTest.Off("Start");
+		h.system.empezar = WorldTest.Off("Empezar");
+		h.system.clear = h.clear = WorldTest.Off("Clear");
+		h.system.despejado = WorldTest.Off("Despejado");
+		h.system.destroyed = h.destroyed = WorldTest.Off("Destroyed");
+		h.system.destruido = WorldTest.Off("Destruido");
+		h.system.approach = h.approach = WorldTest.Off("Approach");
+		h.system.acerca = WorldTest.Off("Acerca");
+		h.system.uAttack = WorldTest.Off("UnderAttack");
+		h.system.bAtaque = WorldTest.Off("BajoAtaque");
+		h.system.saveicon = h.saveicon = WorldTest.Off("Save");
 		ObjectiveZoom zoom = new GameObject("Zoom").AddComponent<ObjectiveZoom>();
 		zoom.enabled = false;
 		h.system.zoom = zoom;
@@ -281,25 +231,25 @@ static class CampKit
 	{
 		World();
 		GameObject go = Box(name, at, new Vector3(2, 2, 1), false, null);
-		Csv(go, "Build.csv");
+		WorldTest.AddTable(go, "Build.csv");
 		BuildHealth b = go.AddComponent<BuildHealth>();
 		b.item = item;
-		b.options = Off("Options");
+		b.options = WorldTest.Off("Options");
 		b.options.transform.parent = go.transform;
 		b.move = move;
-		b.destroyed = Prefab("Rubble");
-		b.error = Prefab("Error");
-		b.upgrade = Prefab(name + "Up");
-		b.upgradeSound = Prefab("UpgradeSound");
-		b.needr = Prefab("NeedWood");
-		b.needh = Prefab("NeedLevel");
+		b.destroyed = WorldTest.Prefab("Rubble");
+		b.error = WorldTest.Prefab("Error");
+		b.upgrade = WorldTest.Prefab(name + "Up");
+		b.upgradeSound = WorldTest.Prefab("UpgradeSound");
+		b.needr = WorldTest.Prefab("NeedWood");
+		b.needh = WorldTest.Prefab("NeedLevel");
 		b.warning = new GameObject("Warning");
 		return b;
 	}
 
 	public static GameObject Ghost(GameObject build, int item)
 	{
-		GameObject ghost = Prefab("Ghost", typeof(Rigidbody));
+		GameObject ghost = WorldTest.Prefab("Ghost", typeof(Rigidbody));
 		ghost.AddComponent<BoxCollider>().isTrigger = true;
 		Place place = ghost.AddComponent<Place>();
 		place.build = build;
@@ -307,12 +257,6 @@ static class CampKit
 		return ghost;
 	}
 
-	public static int Count(string name)
-	{
-		int n = 0;
-		foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g.name == name) n++;
-		return n;
-	}
 }
 
 public class CampTests : WorldTest
@@ -326,8 +270,8 @@ public class CampTests : WorldTest
 		GameObject wall = null;
 		PlayerLoop.Build(() =>
 		{
-			wall = CampKit.Prefab("Wall");
-			GameObject ghost = CampKit.Prefab("WallGhost", typeof(Rigidbody));
+			wall = Prefab("Wall");
+			GameObject ghost = Prefab("WallGhost", typeof(Rigidbody));
 			BoxCollider col = ghost.AddComponent<BoxCollider>();
 			col.isTrigger = true;
 			Place place = ghost.AddComponent<Place>();
@@ -354,19 +298,19 @@ public class CampTests : WorldTest
 		Input.SetKey(KeyCode.LeftShift, false);
 		PlayerLoop.RunFrames(2);
 		Assert.True(Place.placing);
-		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.Equal(1, Count("Item1"));
 		Assert.False(c.buildBox.activeSelf);
 
 		CampKit.Key(KeyCode.Space, 1);
-		Assert.Equal(1, CampKit.Count("Item1"));
-		Assert.Equal(0, CampKit.Count("Wall(Clone)"));
+		Assert.Equal(1, Count("Item1"));
+		Assert.Equal(0, Count("Wall(Clone)"));
 
 		c.player.transform.position = new Vector3(6, 0, 0);
 		PlayerLoop.RunFrames(2);
 		CampKit.Key(KeyCode.Space, 1);
 		Assert.False(Place.placing);
-		Assert.Equal(0, CampKit.Count("Item1"));
-		Assert.Equal(1, CampKit.Count("Wall(Clone)"));
+		Assert.Equal(0, Count("Item1"));
+		Assert.Equal(1, Count("Wall(Clone)"));
 		Assert.Equal(new Vector3(6, 0, 2), GameObject.Find("Wall(Clone)").transform.position);
 		Assert.Equal(0, PlayerResources.player1resource);
 		Assert.Equal(17, Home.resource);
@@ -467,14 +411,14 @@ public class CampTests : WorldTest
 			CampKit.Player(1, new Vector3(10, 0, 0));
 		});
 		PlayerLoop.RunFrames(2);
-		Assert.Equal(0, CampKit.Count("Log(Clone)"));
+		Assert.Equal(0, Count("Log(Clone)"));
 		PlayerLoop.Build(() => CampKit.Box("Axe", new Vector3(0.8f, 0, 0), Vector3.one, false, "Attack_Low"));
 		PlayerLoop.RunFrames(2);
 		Assert.Null(GameObject.Find("Tree"));
-		Assert.Equal(1, CampKit.Count("Log(Clone)"));
+		Assert.Equal(1, Count("Log(Clone)"));
 		GameObject.Find("Player1").transform.position = Vector3.zero;
 		PlayerLoop.RunFrames(3);
-		Assert.Equal(0, CampKit.Count("Log(Clone)"));
+		Assert.Equal(0, Count("Log(Clone)"));
 		Assert.Equal(1, PlayerResources.player1resource);
 		GameObject.Find("Player1").transform.position = new Vector3(0, 0, 20);
 		PlayerLoop.RunFrames(3);
@@ -496,12 +440,12 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrame();
 		PlayerLoop.Build(() => CampKit.Box("Bat", new Vector3(0.8f, 0, 0), Vector3.one, true, "Attack_Max"));
 		PlayerLoop.RunFrames(2);
-		Assert.Equal(3, CampKit.Count("Can(Clone)"));
+		Assert.Equal(3, Count("Can(Clone)"));
 		Assert.True(box.brokenbox.activeSelf);
 		Assert.False(box.parts.activeSelf);
 		GameObject.Find("Player1").transform.position = Vector3.zero;
 		PlayerLoop.RunFrames(3);
-		Assert.Equal(0, CampKit.Count("Can(Clone)"));
+		Assert.Equal(0, Count("Can(Clone)"));
 		Assert.Equal(3, PlayerResources.player1rawfood);
 		GameObject.Find("Player1").transform.position = new Vector3(0, 0, 20);
 		PlayerLoop.RunFrames(3);
@@ -526,8 +470,8 @@ public class CampTests : WorldTest
 			CampKit.Box("Fist", new Vector3(0.8f, 0, 30), Vector3.one, true, "Attack_Low");
 		});
 		PlayerLoop.RunFrames(2);
-		Assert.Equal(4, CampKit.Count("Can(Clone)"));
-		Assert.Equal(2, CampKit.Count("Nut(Clone)"));
+		Assert.Equal(4, Count("Can(Clone)"));
+		Assert.Equal(2, Count("Nut(Clone)"));
 	}
 
 	// A timed pickup left lying blinks after its time and then goes.
@@ -568,10 +512,10 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrames(50);
 		Assert.Equal("179", h.system.text.text);
 		Assert.Equal("2", count.text);
-		Assert.Equal(0, CampKit.Count("Herd(Clone)"));
+		Assert.Equal(0, Count("Herd(Clone)"));
 		HerdSystem.time = 15.1f;
 		Assert.True(RunUntil(() => h.approach.activeSelf, 20));
-		Assert.Equal(1, CampKit.Count("Herd(Clone)"));
+		Assert.Equal(1, Count("Herd(Clone)"));
 		Assert.True(RunUntil(() => h.clear.activeSelf, 200));
 		Assert.Equal(2, HerdSystem.level);
 		Assert.Equal(180f, HerdSystem.time);
@@ -608,7 +552,7 @@ public class CampTests : WorldTest
 		Assert.Equal(0.07f * 2 / 3, bar.transform.localScale.x, 4);
 		Assert.True(RunUntil(() => h.destroyed.activeSelf, 400));
 		Assert.Null(GameObject.Find("Home"));
-		Assert.Equal(1, CampKit.Count("Rubble(Clone)"));
+		Assert.Equal(1, Count("Rubble(Clone)"));
 		Assert.True(RunUntil(() => !h.destroyed.activeSelf, 200));
 		Assert.Equal(1, HerdSystem.level);
 		Assert.Equal(180f, HerdSystem.time);
@@ -627,7 +571,7 @@ public class CampTests : WorldTest
 		{
 			c = CampKit.Survivor(Vector3.zero, new GameObject[18]);
 			a = CampKit.Structure("Wall", new Vector3(0, 0, 0.9f), 5, null);
-			CampKit.Structure("Wall", new Vector3(10, 0, 0.9f), 5, CampKit.Ghost(CampKit.Prefab("Wall"), 2));
+			CampKit.Structure("Wall", new Vector3(10, 0, 0.9f), 5, CampKit.Ghost(Prefab("Wall"), 2));
 		});
 		HerdSystem.time = 100;
 		TutorialQuest.objective = 22;
@@ -635,17 +579,17 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrames(3);
 		Assert.True(a.options.activeSelf);
 		CampKit.Key(KeyCode.E, 1);
-		Assert.Equal(1, CampKit.Count("WallUp(Clone)"));
-		Assert.Equal(1, CampKit.Count("Item5"));
+		Assert.Equal(1, Count("WallUp(Clone)"));
+		Assert.Equal(1, Count("Item5"));
 		Assert.Equal(10, Home.resource);
 		Assert.Equal(1, TutorialQuest.upgraded);
 
 		c.player.transform.position = new Vector3(10, 0, 0);
 		PlayerLoop.RunFrames(3);
 		CampKit.Key(KeyCode.Q, 1);
-		Assert.Equal(0, CampKit.Count("Item5"));
+		Assert.Equal(0, Count("Item5"));
 		Assert.Equal(15, Home.resource);
-		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.Equal(1, Count("Item1"));
 		Assert.True(Place.placing);
 	}
 
@@ -663,16 +607,16 @@ public class CampTests : WorldTest
 		Home.resource = 100;
 		PlayerLoop.RunFrames(3);
 		CampKit.Key(KeyCode.E, 1);
-		Assert.Equal(1, CampKit.Count("NeedLevel(Clone)"));
-		Assert.Equal(1, CampKit.Count("Error(Clone)"));
+		Assert.Equal(1, Count("NeedLevel(Clone)"));
+		Assert.Equal(1, Count("Error(Clone)"));
 		Home.level = 2;
 		Home.resource = 19;
 		CampKit.Key(KeyCode.E, 1);
-		Assert.Equal(1, CampKit.Count("NeedWood(Clone)"));
-		Assert.Equal(0, CampKit.Count("ReinforcedUp(Clone)"));
+		Assert.Equal(1, Count("NeedWood(Clone)"));
+		Assert.Equal(0, Count("ReinforcedUp(Clone)"));
 		Home.resource = 20;
 		CampKit.Key(KeyCode.E, 1);
-		Assert.Equal(1, CampKit.Count("ReinforcedUp(Clone)"));
+		Assert.Equal(1, Count("ReinforcedUp(Clone)"));
 		Assert.Equal(0, Home.resource);
 	}
 
@@ -687,7 +631,7 @@ public class CampTests : WorldTest
 			tent = CampKit.Home(Vector3.zero);
 			tent.item = 20;
 			tent.upgrade = CampKit.Home(Vector3.zero).gameObject;
-			tent.upgrade.transform.parent = CampKit.prefabs.transform;
+			tent.upgrade.transform.parent = Prefabs();
 		});
 		HerdSystem.time = 100;
 		TutorialQuest.objective = 22;
@@ -736,7 +680,7 @@ public class CampTests : WorldTest
 			GameObject go = CampKit.Box("Campfire", Vector3.zero, new Vector3(2, 2, 2), true, "Fire");
 			fire = go.AddComponent<Campfire>();
 			fire.options = new GameObject("Eat");
-			fire.error = CampKit.Prefab("Error");
+			fire.error = Prefab("Error");
 			fire.fire = new GameObject("Flames");
 			fire.lit = new GameObject("Glow", typeof(Light));
 			fire.arrow = new GameObject("Arrow");
@@ -764,7 +708,7 @@ public class CampTests : WorldTest
 		Assert.Equal(12f, PlayerResources.player1health);
 		Assert.Equal(4, Home.food);
 		CampKit.Key(KeyCode.Q, 1);
-		Assert.Equal(1, CampKit.Count("Error(Clone)"));
+		Assert.Equal(1, Count("Error(Clone)"));
 		Assert.Equal(4, Home.food);
 	}
 
@@ -778,16 +722,16 @@ public class CampTests : WorldTest
 		CharacterSelect.sheriff = true;
 		PlayerLoop.Build(() =>
 		{
-			GameObject npc = CampKit.Prefab("Sheriff", typeof(Rigidbody));
+			GameObject npc = Prefab("Sheriff", typeof(Rigidbody));
 			npc.AddComponent<SphereCollider>().isTrigger = true;
 			TowerNPC gunner = npc.AddComponent<TowerNPC>();
 			gunner.cooldown = 0.5f;
 			gunner.detectDistance = 8;
 			gunner.anim = npc.AddComponent<SurvivorAnim>();
 			gunner.anim.enabled = false;
-			gunner.bullet = CampKit.Prefab("Bullet");
-			gunner.sound = CampKit.Prefab("Shot");
-			gunner.flash = CampKit.Prefab("Flash");
+			gunner.bullet = Prefab("Bullet");
+			gunner.sound = Prefab("Shot");
+			gunner.flash = Prefab("Flash");
 			gunner.gun = new GameObject("Gun");
 			gunner.gun.transform.parent = npc.transform;
 			BuildHealth tower = CampKit.Structure("Tower", Vector3.zero, 13, null);
@@ -802,15 +746,15 @@ public class CampTests : WorldTest
 			GameObject mine = new GameObject("Blast", typeof(SphereCollider));
 			mine.transform.position = new Vector3(-40, 0, 0);
 			blast = mine.AddComponent<Explosion>();
-			blast.sound = CampKit.Prefab("Boom");
+			blast.sound = Prefab("Boom");
 		});
 		PlayerLoop.RunFrames(6);
 		Assert.True(BuildHealth.sheriff);
 		GameObject sheriff = GameObject.Find("Sheriff(Clone)");
 		Assert.Equal(5.5f, sheriff.transform.position.y);
-		Assert.Equal(0, CampKit.Count("Bullet(Clone)"));
+		Assert.Equal(0, Count("Bullet(Clone)"));
 		Assert.True(blast.GetComponent<SphereCollider>().radius >= 5f);
-		Assert.Equal(1, CampKit.Count("Boom(Clone)"));
+		Assert.Equal(1, Count("Boom(Clone)"));
 		PlayerLoop.RunFrames(20);
 		Assert.Null(GameObject.Find("Blast"));
 
@@ -822,7 +766,7 @@ public class CampTests : WorldTest
 			z2.AddComponent<Rigidbody>();
 		});
 		PlayerLoop.RunFrames(30);
-		Assert.True(CampKit.Count("Bullet(Clone)") >= 1);
+		Assert.True(Count("Bullet(Clone)") >= 1);
 		Assert.True(hinge.useSpring);
 		Assert.Equal(250f, hinge.spring.spring);
 	}
@@ -851,9 +795,9 @@ public class CampTests : WorldTest
 			guide.Nodes[0].transform.position = new Vector3(0, 0, 6);
 			quest = npc.AddComponent<TutorialQuest>();
 			quest.text = new GameObject("Says", typeof(TextMesh)).GetComponent<TextMesh>();
-			quest.body = CampKit.Prefab("Body");
-			quest.blood = CampKit.Prefab("Blood");
-			quest.saved = CampKit.Prefab("Saved");
+			quest.body = Prefab("Body");
+			quest.blood = Prefab("Blood");
+			quest.saved = Prefab("Saved");
 			quest.bulletBox = new GameObject("BulletBox");
 			quest.buttonoverlay = new GameObject("Overlay");
 			quest.buildhud = new GameObject("BuildHud");
@@ -866,8 +810,8 @@ public class CampTests : WorldTest
 				zombies[i].SetActive(false);
 			}
 			quest.zombie = zombies;
-			fence = CampKit.Prefab("Wood_Fence_Build", typeof(Rigidbody), typeof(BoxCollider));
-			spike = CampKit.Prefab("Spikes");
+			fence = Prefab("Wood_Fence_Build", typeof(Rigidbody), typeof(BoxCollider));
+			spike = Prefab("Spikes");
 			spike.AddComponent<TutorialObjectives>().spike = true;
 		});
 		TextMesh says = quest.text;
@@ -964,7 +908,7 @@ public class CampTests : WorldTest
 		PlayerLoop.Build(() => CampKit.Box("Feral", quest.transform.position, Vector3.one, false, "Zombie"));
 		Assert.True(RunUntil(() => TutorialQuest.finished, 10));
 		Assert.Equal(38, TutorialQuest.objective);
-		Assert.Equal(1, CampKit.Count("Body(Clone)"));
+		Assert.Equal(1, Count("Body(Clone)"));
 	}
 
 	// The build menu lets an item out only with its stock and tutorial progress, else the error plays;
@@ -976,8 +920,8 @@ public class CampTests : WorldTest
 		PlayerLoop.Build(() =>
 		{
 			GameObject[] items = new GameObject[18];
-			items[0] = CampKit.Ghost(CampKit.Prefab("Corn"), 0);
-			items[5] = CampKit.Ghost(CampKit.Prefab("Spikes"), 5);
+			items[0] = CampKit.Ghost(Prefab("Corn"), 0);
+			items[5] = CampKit.Ghost(Prefab("Spikes"), 5);
 			c = CampKit.Survivor(Vector3.zero, items);
 		});
 		HerdSystem.time = 100;
@@ -988,7 +932,7 @@ public class CampTests : WorldTest
 		Input.SetKey(KeyCode.LeftShift, true);
 		PlayerLoop.RunFrames(3);
 		CampKit.Key(KeyCode.Space, 1);
-		Assert.Equal(1, CampKit.Count("ErrorSound(Clone)"));
+		Assert.Equal(1, Count("ErrorSound(Clone)"));
 		Assert.False(Place.placing);
 		TutorialQuest.objective = 21;
 		CampKit.Key(KeyCode.Space, 1);
@@ -996,7 +940,7 @@ public class CampTests : WorldTest
 		Input.SetKey(KeyCode.LeftShift, false);
 		PlayerLoop.RunFrames(2);
 		CampKit.Key(KeyCode.Space, 1);
-		Assert.Equal(1, CampKit.Count("Corn(Clone)"));
+		Assert.Equal(1, Count("Corn(Clone)"));
 		Assert.Equal(0, PlayerResources.player1rawfood);
 		Assert.Equal(1, Home.food);
 
@@ -1005,7 +949,7 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrames(3);
 		c.build.selected = 5;
 		CampKit.Key(KeyCode.Space, 1);
-		Assert.Equal(2, CampKit.Count("ErrorSound(Clone)"));
+		Assert.Equal(2, Count("ErrorSound(Clone)"));
 		Assert.False(Place.placing);
 	}
 
@@ -1087,8 +1031,8 @@ public class CampTests : WorldTest
 		PlayerLoop.Build(() =>
 		{
 			CampKit.Survivor(Vector3.zero, new GameObject[18]);
-			GameObject ghost = CampKit.Ghost(CampKit.Prefab("TrapBuild"), 6);
-			GameObject wreck = CampKit.Prefab("Wreck");
+			GameObject ghost = CampKit.Ghost(Prefab("TrapBuild"), 6);
+			GameObject wreck = Prefab("Wreck");
 			Vector3[] at = { new Vector3(0, 0, 0.9f), new Vector3(20, 0, 0), new Vector3(40, 0, 0) };
 			Trap[] traps = new Trap[3];
 			for (int i = 0; i < 3; i++)
@@ -1108,16 +1052,16 @@ public class CampTests : WorldTest
 		});
 		PlayerLoop.RunFrames(3);
 		Assert.True(near.options.activeSelf);
-		Assert.Equal(2, CampKit.Count("Trap"));
+		Assert.Equal(2, Count("Trap"));
 		CampKit.Key(KeyCode.E, 1);
 		Assert.True(near == null);
-		Assert.Equal(1, CampKit.Count("Item1"));
+		Assert.Equal(1, Count("Item1"));
 		Assert.True(Place.placing);
 
 		PlayerLoop.Build(() => CampKit.Box("Walker", new Vector3(20.5f, 0, 0), Vector3.one, false, "Zombie"));
 		PlayerLoop.RunFrames(2);
 		Assert.True(worn == null);
-		Assert.Equal(1, CampKit.Count("Wreck(Clone)"));
+		Assert.Equal(1, Count("Wreck(Clone)"));
 	}
 
 	// A new game turns each tree placeholder into a tree; a felled tree leaves its stump, which goes
@@ -1128,12 +1072,12 @@ public class CampTests : WorldTest
 		Game.newGame = true;
 		PlayerLoop.Build(() =>
 		{
-			GameObject tree = CampKit.Prefab("Pine");
+			GameObject tree = Prefab("Pine");
 			RandomTree spot = new GameObject("Spot").AddComponent<RandomTree>();
 			spot.transform.parent = new GameObject("Forest").transform;
 			spot.tree = new GameObject[] { tree, tree };
-			spot.mushroom = CampKit.Prefab("Mushroom");
-			GameObject stump = CampKit.Prefab("Stump", typeof(Rigidbody), typeof(BoxCollider));
+			spot.mushroom = Prefab("Mushroom");
+			GameObject stump = Prefab("Stump", typeof(Rigidbody), typeof(BoxCollider));
 			stump.AddComponent<DeleteStump>();
 			GameObject felled = new GameObject("Felled");
 			felled.transform.position = new Vector3(10, 0, 0);
@@ -1142,9 +1086,9 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrames(2);
 		Assert.Null(GameObject.Find("Spot"));
 		Assert.Equal("Forest", GameObject.Find("Tree").transform.parent.name);
-		Assert.Equal(1, CampKit.Count("Stump(Clone)"));
+		Assert.Equal(1, Count("Stump(Clone)"));
 		PlayerLoop.Build(() => CampKit.Box("Wall", new Vector3(10, 0, 0), Vector3.one, false, "CantPlace"));
 		PlayerLoop.RunFrames(2);
-		Assert.Equal(0, CampKit.Count("Stump(Clone)"));
+		Assert.Equal(0, Count("Stump(Clone)"));
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,51 +8,7 @@ using Xunit;
 // the CSV tables of data/. Prefabs are kept under an inactive holder, as the engine keeps them.
 public class Fighters
 {
-	GameObject holder;
-
 	public Fighters() { CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; }
-
-	static string Root()
-	{
-		string d = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(d, "data", "Survivor.csv"))) d = Path.GetDirectoryName(d);
-		return d;
-	}
-
-	public static CSVTable Table(GameObject go, string file)
-	{
-		CSVTable t = go.AddComponent<CSVTable>();
-		t.file = new TextAsset(File.ReadAllText(Path.Combine(Root(), "data", file)));
-		return t;
-	}
-
-	public GameObject Prefab(string name, params Type[] types)
-	{
-		if (holder == null)
-		{
-			holder = new GameObject("Prefabs");
-			holder.SetActive(false);
-		}
-		GameObject g = new GameObject(name, types);
-		g.transform.parent = holder.transform;
-		return g;
-	}
-
-	public static GameObject Child(GameObject parent, string name, params Type[] types)
-	{
-		GameObject g = new GameObject(name, types);
-		g.transform.parent = parent.transform;
-		g.transform.localPosition = Vector3.zero;
-		return g;
-	}
-
-	public static int Count(string name)
-	{
-		int n = 0;
-		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-			if (t.name == name && t.gameObject.activeInHierarchy) n++;
-		return n;
-	}
 
 	// A zombie of the herd with its table (Zombie.csv); below y 0.2 it stands still (not risen yet).
 	public ZombieController Zombie(Vector3 position)
@@ -61,13 +16,13 @@ public class Fighters
 		GameObject z = new GameObject("Zombie", typeof(Rigidbody), typeof(BoxCollider));
 		z.tag = "Zombie";
 		z.transform.position = position;
-		Table(z, "Zombie.csv");
+		WorldTest.AddTable(z, "Zombie.csv");
 		ZombieController c = z.AddComponent<ZombieController>();
-		c.blood = Prefab("Blood");
-		c.deadBody = Prefab("DeadZombie");
-		c.flameBody = Prefab("BurntZombie");
-		c.bone = Prefab("Bone");
-		c.spotted = Prefab("Spotted");
+		c.blood = WorldTest.Prefab("Blood");
+		c.deadBody = WorldTest.Prefab("DeadZombie");
+		c.flameBody = WorldTest.Prefab("BurntZombie");
+		c.bone = WorldTest.Prefab("Bone");
+		c.spotted = WorldTest.Prefab("Spotted");
 		c.wanderTime = 2;
 		return c;
 	}
@@ -78,26 +33,26 @@ public class Fighters
 		GameObject p = body ? new GameObject("Player" + player, typeof(Rigidbody), typeof(BoxCollider)) : new GameObject("Player" + player, typeof(Rigidbody));
 		p.tag = "Player";
 		p.transform.position = position;
-		GameObject holderObject = Child(p, "Weapon");
-		Table(holderObject, "Survivor.csv");
+		GameObject holderObject = WorldTest.Child(p, "Weapon");
+		WorldTest.AddTable(holderObject, "Survivor.csv");
 		Melee m = holderObject.AddComponent<Melee>();
 		m.player = player;
-		m.weapon = Child(p, "Attack", typeof(BoxCollider));
+		m.weapon = WorldTest.Child(p, "Attack", typeof(BoxCollider));
 		m.weapon.transform.localPosition = new Vector3(0, 0, 1);
 		m.weapon.SetActive(false);
 		hitSound hit = m.weapon.AddComponent<hitSound>();
-		hit.sound = Prefab("HitSound");
-		hit.particle = Prefab("HitSpark");
-		m.trail = Child(p, "Trail");
+		hit.sound = WorldTest.Prefab("HitSound");
+		hit.particle = WorldTest.Prefab("HitSpark");
+		m.trail = WorldTest.Child(p, "Trail");
 		m.trail.SetActive(false);
-		m.dashtrail = Child(p, "DashTrail");
+		m.dashtrail = WorldTest.Child(p, "DashTrail");
 		m.dashtrail.SetActive(false);
-		m.dashdust = Child(p, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		m.dashdust2 = Child(p, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		m.sound = Prefab("SwingSound");
-		GameObject hud = Child(p, "MeleeHUD");
+		m.dashdust = WorldTest.Child(p, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		m.dashdust2 = WorldTest.Child(p, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		m.sound = WorldTest.Prefab("SwingSound");
+		GameObject hud = WorldTest.Child(p, "MeleeHUD");
 		m.hud = hud.AddComponent<MeleeHUD>();
-		m.hud.coolBar = Child(hud, "Bar", typeof(MeshRenderer));
+		m.hud.coolBar = WorldTest.Child(hud, "Bar", typeof(MeshRenderer));
 		return m;
 	}
 	// A playing survivor PlayerN as PlayerManager makes it: Players (its input kept in the Players
@@ -107,7 +62,7 @@ public class Fighters
 		GameObject p = new GameObject("Player" + player, typeof(Rigidbody), typeof(BoxCollider));
 		p.tag = "Player";
 		p.transform.position = position;
-		Table(p, "Survivor.csv");
+		WorldTest.AddTable(p, "Survivor.csv");
 		Players players = p.AddComponent<Players>();
 		players.enabled = false;
 		players.pm = pm;
@@ -118,22 +73,22 @@ public class Fighters
 		Death death = p.AddComponent<Death>();
 		death.health = 12;
 		death.pm = pm;
-		death.character = Child(p, "Model", typeof(Animator));
-		death.deadModel = Prefab("DeadSurvivor");
-		death.blood = Prefab("PlayerBlood");
+		death.character = WorldTest.Child(p, "Model", typeof(Animator));
+		death.deadModel = WorldTest.Prefab("DeadSurvivor");
+		death.blood = WorldTest.Prefab("PlayerBlood");
 		Survivor survivor = p.AddComponent<Survivor>();
 		survivor.deathScript = death;
 		survivor.animScript = death.character.AddComponent<SurvivorAnim>();
 		survivor.animScript.player = player;
-		survivor.sound = new GameObject[] { Prefab("Hurt") };
-		PlayerHUD hud = Child(Child(p, "HUDs"), "Player" + player + "HUD").AddComponent<PlayerHUD>();
+		survivor.sound = new GameObject[] { WorldTest.Prefab("Hurt") };
+		PlayerHUD hud = WorldTest.Child(WorldTest.Child(p, "HUDs"), "Player" + player + "HUD").AddComponent<PlayerHUD>();
 		hud.player = player;
 		hud.DeathScript = death;
-		hud.health = Child(hud.gameObject, "HealthBar");
-		hud.deathTime = Child(hud.gameObject, "OptOutBar");
-		hud.opt = Child(hud.gameObject, "OptOut");
+		hud.health = WorldTest.Child(hud.gameObject, "HealthBar");
+		hud.deathTime = WorldTest.Child(hud.gameObject, "OptOutBar");
+		hud.opt = WorldTest.Child(hud.gameObject, "OptOut");
 		hud.opt.SetActive(false);
-		hud.firstbase = Child(hud.gameObject, "Base");
+		hud.firstbase = WorldTest.Child(hud.gameObject, "Base");
 		survivor.hudScript = hud;
 		return death;
 	}
@@ -162,7 +117,7 @@ public class CombatTests : WorldTest
 		Assert.True(melee.weapon.activeSelf);
 		Assert.False(melee.canSwing);
 		Assert.Equal(0.5f, zombie.health, 3);
-		Assert.Equal(1, Fighters.Count("HitSound(Clone)"));
+		Assert.Equal(1, Count("HitSound(Clone)"));
 		Assert.Equal(0.03f, CameraShake.shakeAmount);
 		Assert.Equal(0.25f, melee.hud.coolBar.GetComponent<Renderer>().material.color.a);
 
@@ -181,7 +136,7 @@ public class CombatTests : WorldTest
 		Players.p1R2 = false;
 		PlayerLoop.RunFrame();
 		Assert.True(zombie == null);
-		Assert.Equal(1, Fighters.Count("Zombie"));
+		Assert.Equal(1, Count("Zombie"));
 	}
 
 	[Fact]
@@ -222,12 +177,12 @@ public class CombatTests : WorldTest
 			melee = kit.Survivor(1, Vector3.zero, false);
 			melee.shoot = true;
 			melee.transform.rotation = Quaternion.Euler(90, 0, 0);
-			GameObject arrow = kit.Prefab("Arrow", typeof(Rigidbody), typeof(BoxCollider));
+			GameObject arrow = Prefab("Arrow", typeof(Rigidbody), typeof(BoxCollider));
 			arrow.transform.localScale = Vector3.one * 0.2f;
 			Arrow a = arrow.AddComponent<Arrow>();
 			a.bulletSpeed = 500;
-			a.sound = kit.Prefab("ArrowHit");
-			a.particle = kit.Prefab("Splinters");
+			a.sound = Prefab("ArrowHit");
+			a.particle = Prefab("Splinters");
 			melee.projectile = arrow;
 			zombie = kit.Zombie(new Vector3(0, 0, 3));
 		});
@@ -239,8 +194,8 @@ public class CombatTests : WorldTest
 		Assert.True(RunUntil(() => zombie.health < 1f, 30));
 		Assert.Equal(0.5f, zombie.health, 3);
 		PlayerLoop.RunFrame();
-		Assert.Equal(0, Fighters.Count("Arrow(Clone)"));
-		Assert.Equal(1, Fighters.Count("ArrowHit(Clone)"));
+		Assert.Equal(0, Count("Arrow(Clone)"));
+		Assert.Equal(1, Count("ArrowHit(Clone)"));
 		Assert.Equal(0.03f, CameraShake.shakeAmount);
 	}
 
@@ -258,34 +213,34 @@ public class CombatTests : WorldTest
 			gun = m.gameObject.AddComponent<Gun>();
 			gun.reload = 0.1f;
 			gun.coolDown = 0.2f;
-			GameObject bullet = kit.Prefab("Bullet", typeof(Rigidbody), typeof(BoxCollider));
+			GameObject bullet = Prefab("Bullet", typeof(Rigidbody), typeof(BoxCollider));
 			bullet.tag = "Attack_Medium";
 			bullet.transform.localScale = Vector3.one * 0.2f;
 			Bullet b = bullet.AddComponent<Bullet>();
 			b.bulletSpeed = 500;
-			b.sound = kit.Prefab("BulletSound");
-			b.particle = kit.Prefab("Impact");
-			GameObject shot = kit.Prefab("GunShot");
+			b.sound = Prefab("BulletSound");
+			b.particle = Prefab("Impact");
+			GameObject shot = Prefab("GunShot");
 			shot.AddComponent<Tracker>().shots = true;
 			gun.bullet = bullet;
 			gun.gunShot = shot;
-			gun.muzzle = kit.Prefab("Muzzle");
-			gun.click = kit.Prefab("Click");
-			gun.weapon = Fighters.Child(m.transform.parent.gameObject, "Bat");
-			gun.gun = Fighters.Child(m.transform.parent.gameObject, "Revolver");
+			gun.muzzle = Prefab("Muzzle");
+			gun.click = Prefab("Click");
+			gun.weapon = Child(m.transform.parent.gameObject, "Bat");
+			gun.gun = Child(m.transform.parent.gameObject, "Revolver");
 			gun.gun.SetActive(false);
-			gun.aim = Fighters.Child(m.transform.parent.gameObject, "Aim", typeof(LineRenderer));
+			gun.aim = Child(m.transform.parent.gameObject, "Aim", typeof(LineRenderer));
 			gun.aim.transform.rotation = Quaternion.Euler(0, 180, 0);
 			gun.aim.SetActive(false);
 			a = gun.aim.AddComponent<Aim>();
 			a.aim = new Material("aim");
 			a.red = new Material("red");
 			a.green = new Material("green");
-			a.lit = Fighters.Child(gun.aim, "Lit", typeof(Light)).transform;
+			a.lit = Child(gun.aim, "Lit", typeof(Light)).transform;
 			z = kit.Zombie(new Vector3(0, 0, 3));
 			for (int i = 0; i < 6; i++)
 			{
-				pips[i] = Fighters.Child(m.transform.parent.gameObject, "Pip" + i, typeof(MeshRenderer)).AddComponent<BulletHud>();
+				pips[i] = Child(m.transform.parent.gameObject, "Pip" + i, typeof(MeshRenderer)).AddComponent<BulletHud>();
 				pips[i].player = 1;
 				pips[i].bullet = i + 1;
 			}
@@ -340,7 +295,7 @@ public class CombatTests : WorldTest
 		Assert.True(RunUntil(() => gun.canShoot, 30));
 		Players.p1R1 = true;
 		PlayerLoop.RunFrame();
-		Assert.Equal(1, Fighters.Count("Click(Clone)"));
+		Assert.Equal(1, Count("Click(Clone)"));
 		Assert.Equal(7, TrackTotal.shots);
 	}
 
@@ -355,38 +310,38 @@ public class CombatTests : WorldTest
 			GameObject farmer = new GameObject("Farmer");
 			scythe = farmer.AddComponent<Scythe>();
 			scythe.player = 1;
-			scythe.scythe = Fighters.Child(farmer, "Blade", typeof(BoxCollider));
-			scythe.trail = Fighters.Child(farmer, "Trail");
+			scythe.scythe = Child(farmer, "Blade", typeof(BoxCollider));
+			scythe.trail = Child(farmer, "Trail");
 			scythe.scythe.SetActive(false);
 			scythe.trail.SetActive(false);
-			scythe.hud = Fighters.Child(farmer, "HUD").AddComponent<ScytheHUD>();
-			scythe.hud.coolBar = Fighters.Child(scythe.hud.gameObject, "Bar");
+			scythe.hud = Child(farmer, "HUD").AddComponent<ScytheHUD>();
+			scythe.hud.coolBar = Child(scythe.hud.gameObject, "Bar");
 
 			GameObject housewife = new GameObject("Housewife");
 			bag = housewife.AddComponent<Bag>();
 			bag.player = 1;
-			bag.bag = Fighters.Child(housewife, "Bag");
+			bag.bag = Child(housewife, "Bag");
 			bag.bag.SetActive(false);
-			bag.hud = Fighters.Child(housewife, "HUD").AddComponent<BagHUD>();
-			bag.hud.coolBar = Fighters.Child(bag.hud.gameObject, "Bar");
+			bag.hud = Child(housewife, "HUD").AddComponent<BagHUD>();
+			bag.hud.coolBar = Child(bag.hud.gameObject, "Bar");
 
 			GameObject jock = new GameObject("Jock");
 			tackle = jock.AddComponent<Tackle>();
 			tackle.player = 1;
 			tackle.tackleLength = 0.5f;
 			tackle.coolDown = 1;
-			tackle.tackle = Fighters.Child(jock, "Shoulder");
+			tackle.tackle = Child(jock, "Shoulder");
 			tackle.tackle.SetActive(false);
-			tackle.hud = Fighters.Child(jock, "HUD").AddComponent<TackleHUD>();
-			tackle.hud.coolBar = Fighters.Child(tackle.hud.gameObject, "Bar");
+			tackle.hud = Child(jock, "HUD").AddComponent<TackleHUD>();
+			tackle.hud.coolBar = Child(tackle.hud.gameObject, "Bar");
 
 			GameObject counselor = new GameObject("Counselor");
 			bow = counselor.AddComponent<Bow>();
 			bow.player = 1;
 			bow.coolDown = 1;
-			bow.bullet = kit.Prefab("Arrow");
-			bow.hud = Fighters.Child(counselor, "HUD").AddComponent<BowHUD>();
-			bow.hud.coolBar = Fighters.Child(bow.hud.gameObject, "Bar");
+			bow.bullet = Prefab("Arrow");
+			bow.hud = Child(counselor, "HUD").AddComponent<BowHUD>();
+			bow.hud.coolBar = Child(bow.hud.gameObject, "Bar");
 
 			GameObject drunk = new GameObject("Drunk");
 			drunk.transform.position = new Vector3(10, 0, 0);
@@ -394,10 +349,10 @@ public class CombatTests : WorldTest
 			molotov = drunk.AddComponent<Molotov>();
 			molotov.player = 1;
 			molotov.coolDown = 1;
-			GameObject bottle = kit.Prefab("Bottle", typeof(Rigidbody), typeof(BoxCollider));
-			GameObject explosion = kit.Prefab("Explosion", typeof(SphereCollider));
+			GameObject bottle = Prefab("Bottle", typeof(Rigidbody), typeof(BoxCollider));
+			GameObject explosion = Prefab("Explosion", typeof(SphereCollider));
 			explosion.tag = "Fire";
-			explosion.AddComponent<Explosion>().sound = kit.Prefab("Boom");
+			explosion.AddComponent<Explosion>().sound = Prefab("Boom");
 			bottle.AddComponent<Bottle>().explosion = explosion;
 			molotov.bottle = bottle;
 
@@ -407,8 +362,8 @@ public class CombatTests : WorldTest
 			sling = scout.AddComponent<Sling>();
 			sling.player = 1;
 			sling.coolDown = 1;
-			GameObject rock = kit.Prefab("Rock", typeof(Rigidbody), typeof(BoxCollider));
-			rock.AddComponent<Rock>().explosion = kit.Prefab("Dust");
+			GameObject rock = Prefab("Rock", typeof(Rigidbody), typeof(BoxCollider));
+			rock.AddComponent<Rock>().explosion = Prefab("Dust");
 			sling.bottle = rock;
 		});
 		PlayerLoop.RunFrames(40);
@@ -419,22 +374,22 @@ public class CombatTests : WorldTest
 		Assert.True(bag.bag.activeSelf);
 		Assert.True(tackle.tackle.activeSelf);
 		Assert.Equal(tackle.runSpeed, tackle.speed);
-		Assert.Equal(1, Fighters.Count("Arrow(Clone)"));
-		Assert.Equal(1, Fighters.Count("Explosion(Clone)"));
-		Assert.Equal(1, Fighters.Count("Dust(Clone)"));
-		Assert.Equal(0, Fighters.Count("Bottle(Clone)"));
+		Assert.Equal(1, Count("Arrow(Clone)"));
+		Assert.Equal(1, Count("Explosion(Clone)"));
+		Assert.Equal(1, Count("Dust(Clone)"));
+		Assert.Equal(0, Count("Bottle(Clone)"));
 		Assert.True(scythe.hud.coolDown < 0.1f && DrunkHUD.coolDown < 0.1f && GirlScoutHUD.coolDown < 0.1f);
 
 		Press("P1_Action", 1);
-		Assert.Equal(1, Fighters.Count("Arrow(Clone)"));
-		Assert.Equal(1, Fighters.Count("Dust(Clone)"));
+		Assert.Equal(1, Count("Arrow(Clone)"));
+		Assert.Equal(1, Count("Dust(Clone)"));
 
 		PlayerLoop.RunFrames(60);
 		Assert.False(tackle.tackle.activeSelf);
 		Assert.Equal(tackle.walkspeed, tackle.speed);
 		Assert.True(bow.canShoot && molotov.canToss && sling.canToss);
 		Press("P1_Action", 1);
-		Assert.Equal(2, Fighters.Count("Arrow(Clone)"));
+		Assert.Equal(2, Count("Arrow(Clone)"));
 	}
 
 	PlayerManager Manager()
@@ -455,19 +410,19 @@ public class CombatTests : WorldTest
 		{
 			death = kit.Player(1, Vector3.zero, Manager(), pad);
 			zombie = kit.Zombie(new Vector3(0, 0, 1f));
-			GameObject mouth = Fighters.Child(zombie.gameObject, "Mouth", typeof(BoxCollider));
+			GameObject mouth = Child(zombie.gameObject, "Mouth", typeof(BoxCollider));
 			mouth.GetComponent<BoxCollider>().isTrigger = true;
 			mouth.transform.localPosition = new Vector3(0, 0, -0.5f);
-			Fighters.Table(mouth, "Zombie.csv");
+			AddTable(mouth, "Zombie.csv");
 			ZombieBite bite = mouth.AddComponent<ZombieBite>();
 			bite.zom = zombie;
-			bite.sound = kit.Prefab("BiteSound");
+			bite.sound = Prefab("BiteSound");
 		});
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(11f, death.health);
 		Assert.Equal(11f, PlayerResources.player1health);
 		Assert.True(zombie.bite);
-		Assert.Equal(1, Fighters.Count("Hurt(Clone)"));
+		Assert.Equal(1, Count("Hurt(Clone)"));
 		PlayerHUD hud = GameObject.Find("Player1HUD").GetComponent<PlayerHUD>();
 		Assert.Equal(1.375f, hud.health.transform.localScale.x, 3);
 		zombie.transform.position = new Vector3(50, 0, 0);
@@ -490,7 +445,7 @@ public class CombatTests : WorldTest
 		Assert.True(hud.opt.activeSelf && !hud.health.activeSelf);
 		Assert.True(hud.deathTime.transform.localScale.x > 0.85f);
 		Assert.True(RunUntil(() => death == null, 80));
-		Assert.Equal(1, Fighters.Count("Player1body"));
+		Assert.Equal(1, Count("Player1body"));
 		Assert.Equal(0, PlayerResources.player1resource);
 		Assert.True(MapChooser.player1Dead);
 		Assert.Equal(0, TrackTotal.lives);
@@ -503,7 +458,7 @@ public class CombatTests : WorldTest
 		PlayerLoop.Build(() =>
 		{
 			GameObject mouth = new GameObject("Mouth");
-			Fighters.Table(mouth, "Zombie.csv");
+			AddTable(mouth, "Zombie.csv");
 			bite = mouth.AddComponent<ZombieBite>();
 			bite.player = 1;
 		});
@@ -521,8 +476,8 @@ public class CombatTests : WorldTest
 	// The corpse that Death leaves at a level: Zombify, and the Players and Death that the rising takes on.
 	GameObject Corpse(GameObject risen)
 	{
-		GameObject corpse = kit.Prefab("Corpse");
-		Fighters.Table(corpse, "Survivor.csv");
+		GameObject corpse = Prefab("Corpse");
+		AddTable(corpse, "Survivor.csv");
 		corpse.AddComponent<Players>().enabled = false;
 		Death d = corpse.AddComponent<Death>();
 		d.zombie = true;
@@ -533,26 +488,26 @@ public class CombatTests : WorldTest
 
 	GameObject Risen()
 	{
-		GameObject z = kit.Prefab("PlayerZombie", typeof(Rigidbody), typeof(BoxCollider));
+		GameObject z = Prefab("PlayerZombie", typeof(Rigidbody), typeof(BoxCollider));
 		z.tag = "Player";
-		Fighters.Table(z, "Survivor.csv");
+		AddTable(z, "Survivor.csv");
 		z.AddComponent<Players>().enabled = false;
 		Death d = z.AddComponent<Death>();
 		d.zombie = true;
 		d.health = 2;
-		d.character = Fighters.Child(z, "Model");
-		GameObject mesh = Fighters.Child(Fighters.Child(d.character, "Rig"), "Mesh", typeof(SkinnedMeshRenderer));
+		d.character = Child(z, "Model");
+		GameObject mesh = Child(Child(d.character, "Rig"), "Mesh", typeof(SkinnedMeshRenderer));
 		CharacterSkins skins = mesh.AddComponent<CharacterSkins>();
 		skins.dead = true;
 		skins.One = new Material("One");
 		skins.Two = new Material("Two");
 		skins.Three = new Material("Three");
 		skins.Four = new Material("Four");
-		d.deadModel = kit.Prefab("DeadZombiePlayer");
-		d.blood = kit.Prefab("PlayerBlood");
+		d.deadModel = Prefab("DeadZombiePlayer");
+		d.blood = Prefab("PlayerBlood");
 		Bite b = z.AddComponent<Bite>();
 		b.player = 1;
-		b.teeth = Fighters.Child(z, "Teeth", typeof(BoxCollider));
+		b.teeth = Child(z, "Teeth", typeof(BoxCollider));
 		b.teeth.SetActive(false);
 		return z;
 	}
@@ -606,7 +561,7 @@ public class CombatTests : WorldTest
 		PlayerLoop.RunFrames(3);
 		Assert.True(zombie == null);
 		Assert.Equal(1, TrackTotal.lives);
-		Assert.Equal(1, Fighters.Count("Player1"));
+		Assert.Equal(1, Count("Player1"));
 		Assert.Empty(pm.playerslist);
 	}
 
@@ -634,7 +589,7 @@ public class CombatTests : WorldTest
 		Assert.True(corpse == null);
 		PlayerLoop.RunFrames(250);
 		Assert.Empty(pm.playerslist);
-		Assert.Equal(0, Fighters.Count("Player1"));
+		Assert.Equal(0, Count("Player1"));
 	}
 
 	[Fact]
@@ -672,12 +627,12 @@ public class CombatTests : WorldTest
 		{
 			pm = Manager();
 			GameObject risen = Risen();
-			GameObject npc = kit.Prefab("ZombieNPC");
-			Fighters.Table(npc, "Survivor.csv");
+			GameObject npc = Prefab("ZombieNPC");
+			AddTable(npc, "Survivor.csv");
 			Death d = npc.AddComponent<Death>();
 			d.zombie = true;
 			d.health = 1;
-			npc.AddComponent<ZombifyNPC>().zombie = kit.Prefab("HerdZombie");
+			npc.AddComponent<ZombifyNPC>().zombie = Prefab("HerdZombie");
 			risen.GetComponent<Death>().zombieNPC = npc;
 			zombie = UnityEngine.Object.Instantiate(risen).GetComponent<Players>();
 		});
@@ -691,10 +646,10 @@ public class CombatTests : WorldTest
 		Assert.True(zombie == null);
 		Assert.Empty(pm.playerslist);
 		Assert.True(MapChooser.player1Dead);
-		Assert.Equal(1, Fighters.Count("Player1ZombieNPC"));
+		Assert.Equal(1, Count("Player1ZombieNPC"));
 
-		Assert.True(RunUntil(() => Fighters.Count("Player1ZombieNPC") == 0, 250));
+		Assert.True(RunUntil(() => Count("Player1ZombieNPC") == 0, 250));
 		Assert.True(Time.time > 4f);
-		Assert.Equal(1, Fighters.Count("HerdZombie(Clone)"));
+		Assert.Equal(1, Count("HerdZombie(Clone)"));
 	}
 }

@@ -216,13 +216,6 @@ public class PlayerTests : WorldTest
 		Assert.Null(GameObject.Find("MiniZombie/ZombieIcon(Clone)"));
 	}
 
-	static GameObject Child(GameObject parent, string name, params System.Type[] types)
-	{
-		GameObject go = new GameObject(name, types);
-		go.transform.SetParent(parent.transform);
-		return go;
-	}
-
 	static string Shown(string count) { return GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Stats/" + count).GetComponent<TextMesh>().text; }
 
 	[Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -16,23 +15,6 @@ static class SurvivorScene
 		p.tag = "Player";
 		p.transform.position = at;
 		return p;
-	}
-
-	public static GameObject Prefab(string name, params Type[] types)
-	{
-		GameObject holder = new GameObject("Prefabs");
-		holder.SetActive(false);
-		GameObject go = new GameObject(name, types);
-		go.transform.parent = holder.transform;
-		return go;
-	}
-
-	public static GameObject Child(GameObject parent, string name, params Type[] types)
-	{
-		GameObject go = new GameObject(name, types);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = Vector3.zero;
-		return go;
 	}
 
 	// Something the player picks up by walking into it.
@@ -60,11 +42,11 @@ static class SurvivorScene
 		npc.cooldown = 0.5f;
 		npc.anim = go.GetComponent<SurvivorAnim>();
 		npc.anim.npc = true;
-		npc.gun = Child(go, "Gun");
-		npc.bullet = Prefab("Bullet");
-		npc.sound = Prefab("Shot");
-		npc.flash = Prefab("Flash");
-		npc.dialog = Child(go, "Dialog", typeof(TextMesh));
+		npc.gun = WorldTest.Child(go, "Gun");
+		npc.bullet = WorldTest.Prefab("Bullet");
+		npc.sound = WorldTest.Prefab("Shot");
+		npc.flash = WorldTest.Prefab("Flash");
+		npc.dialog = WorldTest.Child(go, "Dialog", typeof(TextMesh));
 		npc.dialog.SetActive(false);
 		return npc;
 	}
@@ -90,9 +72,9 @@ static class SurvivorScene
 		npc.npcSpeed = 20;
 		npc.minDist = 2;
 		npc.map = map;
-		npc.help = Prefab("Help");
-		npc.letsgo = Prefab("LetsGo");
-		go.GetComponent(collect).GetType().GetField("saved").SetValue(go.GetComponent(collect), Prefab("Saved"));
+		npc.help = WorldTest.Prefab("Help");
+		npc.letsgo = WorldTest.Prefab("LetsGo");
+		go.GetComponent(collect).GetType().GetField("saved").SetValue(go.GetComponent(collect), WorldTest.Prefab("Saved"));
 		return npc;
 	}
 
@@ -106,8 +88,8 @@ static class SurvivorScene
 		StreetCar sc = car.GetComponent<StreetCar>();
 		sc.mat = new Material[] { new Material() };
 		sc.rend = new Renderer[0];
-		sc.needle = Child(car, "Needle");
-		sc.options = Child(car, "Options");
+		sc.needle = WorldTest.Child(car, "Needle");
+		sc.options = WorldTest.Child(car, "Options");
 		sc.options.SetActive(false);
 	}
 
@@ -124,13 +106,6 @@ static class SurvivorScene
 
 	public static TextMesh Text(NPCController2 npc) { return npc.dialog.GetComponent<TextMesh>(); }
 
-	public static void Table(GameObject go, string file)
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "Program.sln"))) dir = Path.GetDirectoryName(dir);
-		go.AddComponent<CSVTable>().file = new TextAsset(File.ReadAllText(Path.Combine(dir, "data", file)));
-	}
-
 	// The player walks there at a walking pace.
 	public static void Walk(GameObject player, Vector3 to)
 	{
@@ -141,12 +116,6 @@ static class SurvivorScene
 		}
 	}
 
-	public static int Count(string name)
-	{
-		int n = 0;
-		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (go.name == name) n++;
-		return n;
-	}
 }
 
 public class SurvivorTests : WorldTest
@@ -204,14 +173,14 @@ public class SurvivorTests : WorldTest
 		PlayerLoop.Build(() =>
 		{
 			body = new GameObject("Bitten", typeof(ZombifyNPC));
-			SurvivorScene.Table(body, "Zombify.csv");
-			body.GetComponent<ZombifyNPC>().zombie = SurvivorScene.Prefab("Zombie");
+			AddTable(body, "Zombify.csv");
+			body.GetComponent<ZombifyNPC>().zombie = Prefab("Zombie");
 		});
 		PlayerLoop.RunFrames(195);
 		Assert.True(body != null);
 		PlayerLoop.RunFrames(10);
 		Assert.True(body == null);
-		Assert.Equal(1, SurvivorScene.Count("Zombie(Clone)"));
+		Assert.Equal(1, Count("Zombie(Clone)"));
 	}
 
 	[Fact]
@@ -227,23 +196,23 @@ public class SurvivorTests : WorldTest
 			npc = SurvivorScene.Npc("Farmer", 2, new Vector3(30, 1, 0));
 			FarmerQuest quest = npc.gameObject.AddComponent<FarmerQuest>();
 			quest.text = SurvivorScene.Text(npc);
-			quest.hole = SurvivorScene.Prefab("Hole");
-			for (int i = 0; i < 12; i++) SurvivorScene.Child(quest.hole, "Zombie", typeof(FarmerObjectives)).GetComponent<FarmerObjectives>().zombie = true;
+			quest.hole = Prefab("Hole");
+			for (int i = 0; i < 12; i++) Child(quest.hole, "Zombie", typeof(FarmerObjectives)).GetComponent<FarmerObjectives>().zombie = true;
 			quest.randomspots = new Transform[] { new GameObject("Spot").transform };
 			GameObject line = new GameObject("FenceLine", typeof(BoxCollider), typeof(FarmerObjectives));
 			line.transform.position = new Vector3(30, 1, 10);
 			line.GetComponent<BoxCollider>().isTrigger = true;
 			line.GetComponent<FarmerObjectives>().fence = true;
-			fence = SurvivorScene.Prefab("Wood_Fence_Build", typeof(BoxCollider), typeof(Rigidbody));
+			fence = Prefab("Wood_Fence_Build", typeof(BoxCollider), typeof(Rigidbody));
 			for (int i = 0; i < 18; i++)
 			{
 				GameObject plant = new GameObject("Corn", typeof(Corn), typeof(FarmerObjectives));
 				plant.GetComponent<FarmerObjectives>().harvest = true;
 				Corn corn = plant.GetComponent<Corn>();
-				corn.corn1 = cobs[i * 4] = SurvivorScene.Child(plant, "Cob");
-				corn.corn2 = cobs[i * 4 + 1] = SurvivorScene.Child(plant, "Cob");
-				corn.corn3 = cobs[i * 4 + 2] = SurvivorScene.Child(plant, "Cob");
-				corn.corn4 = cobs[i * 4 + 3] = SurvivorScene.Child(plant, "Cob");
+				corn.corn1 = cobs[i * 4] = Child(plant, "Cob");
+				corn.corn2 = cobs[i * 4 + 1] = Child(plant, "Cob");
+				corn.corn3 = cobs[i * 4 + 2] = Child(plant, "Cob");
+				corn.corn4 = cobs[i * 4 + 3] = Child(plant, "Cob");
 			}
 		});
 		TextMesh text = SurvivorScene.Text(npc);
@@ -286,8 +255,8 @@ public class SurvivorTests : WorldTest
 			npc = SurvivorScene.Npc("Sheriff", 1, new Vector3(30, 1, 0));
 			SheriffQuest quest = npc.gameObject.AddComponent<SheriffQuest>();
 			quest.text = SurvivorScene.Text(npc);
-			quest.partner = SurvivorScene.Prefab("Partner");
-			GameObject badge = SurvivorScene.Child(quest.partner, "Badge", typeof(SphereCollider), typeof(Pickup), typeof(SheriffObjectives));
+			quest.partner = Prefab("Partner");
+			GameObject badge = Child(quest.partner, "Badge", typeof(SphereCollider), typeof(Pickup), typeof(SheriffObjectives));
 			badge.GetComponent<SphereCollider>().isTrigger = true;
 			badge.GetComponent<Pickup>().timed = false;
 			badge.GetComponent<SheriffObjectives>().badge = true;
@@ -297,8 +266,8 @@ public class SurvivorTests : WorldTest
 			GameObject donut = SurvivorScene.Pickup("Donut", new Vector3(10, 1, 20));
 			SheriffObjectives d = donut.AddComponent<SheriffObjectives>();
 			d.donut = true;
-			d.arrow = SurvivorScene.Child(donut, "Arrow");
-			tower = SurvivorScene.Prefab("Tower", typeof(SheriffObjectives));
+			d.arrow = Child(donut, "Arrow");
+			tower = Prefab("Tower", typeof(SheriffObjectives));
 			tower.GetComponent<SheriffObjectives>().tower = true;
 		});
 		TextMesh text = SurvivorScene.Text(npc);
@@ -330,8 +299,8 @@ public class SurvivorTests : WorldTest
 			npc = SurvivorScene.Npc("Counselor", 3, new Vector3(30, 1, 0));
 			CounselorQuest quest = npc.gameObject.AddComponent<CounselorQuest>();
 			quest.text = SurvivorScene.Text(npc);
-			quest.kidsobj = SurvivorScene.Prefab("Kids");
-			for (int i = 0; i < 3; i++) SurvivorScene.Child(quest.kidsobj, "Kid", typeof(CounselorObjectives)).GetComponent<CounselorObjectives>().kid = true;
+			quest.kidsobj = Prefab("Kids");
+			for (int i = 0; i < 3; i++) Child(quest.kidsobj, "Kid", typeof(CounselorObjectives)).GetComponent<CounselorObjectives>().kid = true;
 			buskids = quest.buskids = new GameObject("BusKids");
 			quest.kidspos = new GameObject("KidsPos").transform;
 			quest.kidspos.position = new Vector3(60, 1, 0);
@@ -342,7 +311,7 @@ public class SurvivorTests : WorldTest
 			GameObject mushroom = SurvivorScene.Pickup("Mushroom", new Vector3(10, 1, 10));
 			CounselorObjectives m = mushroom.AddComponent<CounselorObjectives>();
 			m.mushroom = true;
-			m.arrow = SurvivorScene.Child(mushroom, "Arrow");
+			m.arrow = Child(mushroom, "Arrow");
 		});
 		TextMesh text = SurvivorScene.Text(npc);
 		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
@@ -380,18 +349,18 @@ public class SurvivorTests : WorldTest
 			npc = SurvivorScene.Npc("Drunk", 4, new Vector3(30, 1, 0));
 			DrunkQuest quest = npc.gameObject.AddComponent<DrunkQuest>();
 			quest.text = SurvivorScene.Text(npc);
-			quest.fire = SurvivorScene.Prefab("Fire");
+			quest.fire = Prefab("Fire");
 			quest.firepos = new GameObject("FirePos").transform;
-			quest.bottlesobjs = SurvivorScene.Prefab("Bottles");
+			quest.bottlesobjs = Prefab("Bottles");
 			for (int i = 0; i < 40; i++)
 			{
-				GameObject b = SurvivorScene.Child(quest.bottlesobjs, "Bottle", typeof(BoxCollider), typeof(Renderer), typeof(BottleShatter), typeof(DrunkObjectives));
+				GameObject b = Child(quest.bottlesobjs, "Bottle", typeof(BoxCollider), typeof(Renderer), typeof(BottleShatter), typeof(DrunkObjectives));
 				b.GetComponent<BoxCollider>().isTrigger = true;
 				b.GetComponent<DrunkObjectives>().bottles = true;
 				BottleShatter shatter = b.GetComponent<BottleShatter>();
 				shatter.bottle = b;
 				shatter.bottlerend = b.GetComponent<Renderer>();
-				shatter.glass = SurvivorScene.Child(b, "Glass");
+				shatter.glass = Child(b, "Glass");
 				shatter.glass.SetActive(false);
 			}
 			quest.bottlepos = new GameObject("BottlePos").transform;
@@ -402,7 +371,7 @@ public class SurvivorTests : WorldTest
 			GameObject pizza = new GameObject("PizzaBox", typeof(Rigidbody), typeof(BoxCollider), typeof(PizzaBox), typeof(DrunkObjectives));
 			pizza.transform.position = new Vector3(10, 1, 10);
 			pizza.GetComponent<DrunkObjectives>().pizza = true;
-			pizza.GetComponent<DrunkObjectives>().arrow = SurvivorScene.Child(pizza, "Arrow");
+			pizza.GetComponent<DrunkObjectives>().arrow = Child(pizza, "Arrow");
 		});
 		TextMesh text = SurvivorScene.Text(npc);
 		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
@@ -413,20 +382,20 @@ public class SurvivorTests : WorldTest
 		Players.p1Square = false;
 		PlayerLoop.RunFrames(2);
 		Assert.True(Car.gas > 0);
-		Assert.Equal(1, SurvivorScene.Count("Fire(Clone)"));
+		Assert.Equal(1, Count("Fire(Clone)"));
 		Assert.Equal("Find Pizza!", text.text);
 
 		SurvivorScene.Walk(player, new Vector3(10, 1, 8));
 		SurvivorScene.Swing(new Vector3(10, 1, 9.5f));
 		PlayerLoop.RunFrames(3);
 		Assert.Equal("Smash bottles!", text.text);
-		Assert.Equal(40, SurvivorScene.Count("Bottle"));
+		Assert.Equal(40, Count("Bottle"));
 
 		SurvivorScene.Swing(new Vector3(0, 1, 40));
 		PlayerLoop.RunFrames(3);
 		Assert.Equal("Smash bottles!", text.text);
 		PlayerLoop.RunFrames(50);
-		Assert.Equal(0, SurvivorScene.Count("Bottle"));
+		Assert.Equal(0, Count("Bottle"));
 		Assert.Equal("Take me\nTo Your Camp!", text.text);
 		Escort(npc);
 		Assert.True(CharacterSelect.drunk);
@@ -446,16 +415,16 @@ public class SurvivorTests : WorldTest
 		});
 		PlayerLoop.RunFrames(60);
 		Assert.True(housewife == null);
-		Assert.Equal(1, SurvivorScene.Count("Help(Clone)"));
+		Assert.Equal(1, Count("Help(Clone)"));
 		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
-		Assert.Equal(1, SurvivorScene.Count("LetsGo(Clone)"));
+		Assert.Equal(1, Count("LetsGo(Clone)"));
 		SurvivorScene.Walk(player, new Vector3(20, 1, 0));
 		Assert.True(jock.transform.position.x < 29);
 		MapManager.currentMap = 0;
 		PlayerLoop.RunFrames(2);
 		Assert.True(jock == null);
 		Assert.True(CharacterSelect.jock);
-		Assert.Equal(1, SurvivorScene.Count("Saved(Clone)"));
+		Assert.Equal(1, Count("Saved(Clone)"));
 
 		// The nurse, placed once in the hospital: the first rescue saves her, the rescue in the camp unlocks her.
 		NPCController2 nurse = null, copy = null;
@@ -487,14 +456,12 @@ public class SurvivorTests : WorldTest
 		SceneManager.RegisterScene(4, () =>
 		{
 			GameObject digger = SurvivorScene.NoQuestNpc("Gravedigger", 9, Vector3.zero).gameObject;
-			GameObject holder = new GameObject("Prefabs");
-			holder.SetActive(false);
-			digger.transform.parent = holder.transform;
+			digger.transform.parent = Prefabs();
 			for (int i = 0; i < 2; i++)
 			{
 				GameObject grave = new GameObject("Grave");
 				grave.transform.position = new Vector3(10 + 20 * i, 1, 0);
-				GameObject coffin = SurvivorScene.Child(grave, "Coffin", typeof(BoxCollider), typeof(Coffin));
+				GameObject coffin = Child(grave, "Coffin", typeof(BoxCollider), typeof(Coffin));
 				coffin.GetComponent<Coffin>().obj = digger;
 				second = grave;
 			}
@@ -532,10 +499,10 @@ public class SurvivorTests : WorldTest
 			guard.cooldown = 0.5f;
 			guard.detectDistance = 8;
 			guard.anim = g.GetComponent<SurvivorAnim>();
-			guard.gun = SurvivorScene.Child(g, "Gun");
-			guard.bullet = SurvivorScene.Prefab("TowerBullet");
-			guard.sound = SurvivorScene.Prefab("Shot");
-			guard.flash = SurvivorScene.Prefab("Flash");
+			guard.gun = Child(g, "Gun");
+			guard.bullet = Prefab("TowerBullet");
+			guard.sound = Prefab("Shot");
+			guard.flash = Prefab("Flash");
 			zombie = new GameObject("Zombie", typeof(Rigidbody), typeof(BoxCollider));
 			zombie.tag = "Zombie";
 			zombie.transform.position = new Vector3(30, 1, 30);
@@ -543,18 +510,18 @@ public class SurvivorTests : WorldTest
 		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
 		SurvivorScene.Walk(player, new Vector3(27, 1, 10));
 		Assert.True(npc.transform.position.z > 7);
-		Assert.Equal(0, SurvivorScene.Count("Bullet(Clone)"));
+		Assert.Equal(0, Count("Bullet(Clone)"));
 
 		SurvivorScene.Walk(zombie, new Vector3(29, 1, 11));
 		PlayerLoop.RunFrames(60);
 		Assert.Same(zombie, npc.targetZombie);
-		Assert.True(SurvivorScene.Count("Bullet(Clone)") >= 2);
-		Assert.Equal(0, SurvivorScene.Count("TowerBullet(Clone)"));
+		Assert.True(Count("Bullet(Clone)") >= 2);
+		Assert.Equal(0, Count("TowerBullet(Clone)"));
 
 		SurvivorScene.Walk(zombie, new Vector3(55, 1, 0));
 		PlayerLoop.RunFrames(60);
 		Assert.Same(zombie, guard.target);
-		Assert.True(SurvivorScene.Count("TowerBullet(Clone)") >= 2);
+		Assert.True(Count("TowerBullet(Clone)") >= 2);
 	}
 
 	[Fact]
@@ -578,11 +545,11 @@ public class SurvivorTests : WorldTest
 			nodes[1].transform.position = new Vector3(40, 1, 10);
 			nodes[2].transform.position = new Vector3(30, 1, 10);
 			keeper.Nodes = nodes;
-			keeper.bone = SurvivorScene.Prefab("Bone");
+			keeper.bone = Prefab("Bone");
 			keeper.boneSpots = new GameObject[] { new GameObject("BoneSpot") };
 			keeper.anim = k.GetComponent<ShopkeeperAnim>();
-			keeper.dialog = SurvivorScene.Child(k, "Dialog");
-			keeper.items = SurvivorScene.Child(k, "Items");
+			keeper.dialog = Child(k, "Dialog");
+			keeper.items = Child(k, "Items");
 			keeper.dialog.SetActive(false);
 			keeper.items.SetActive(false);
 
@@ -593,7 +560,7 @@ public class SurvivorTests : WorldTest
 			guide.speed = 5;
 			guide.col = g.GetComponent<SphereCollider>();
 			guide.anim = g.GetComponent<SurvivorAnim>();
-			guide.dialog = SurvivorScene.Child(g, "Dialog");
+			guide.dialog = Child(g, "Dialog");
 			guide.dialog.SetActive(false);
 			for (int i = 0; i < 8; i++)
 			{
@@ -606,7 +573,7 @@ public class SurvivorTests : WorldTest
 		Assert.True(RunUntil(() => Vector3.Distance(keeper.transform.position, nodes[0].transform.position) < 1.5f, 300));
 		Assert.Equal("walk", walk.playing);
 		Assert.False(keeper.items.activeSelf);
-		Assert.Equal(1, SurvivorScene.Count("Bone(Clone)"));
+		Assert.Equal(1, Count("Bone(Clone)"));
 		Assert.True(RunUntil(() => keeper.items.activeSelf, 300));
 		Vector3 stop = keeper.transform.position;
 		PlayerLoop.RunFrames(20);
@@ -678,7 +645,7 @@ public class SurvivorTests : WorldTest
 			counselor = SurvivorScene.Npc("Counselor", 3, new Vector3(30, 1, 0));
 			CounselorQuest quest = counselor.gameObject.AddComponent<CounselorQuest>();
 			quest.text = SurvivorScene.Text(counselor);
-			quest.kidsobj = SurvivorScene.Prefab("Kid", typeof(CounselorObjectives));
+			quest.kidsobj = Prefab("Kid", typeof(CounselorObjectives));
 			quest.kidsobj.GetComponent<CounselorObjectives>().kid = true;
 			quest.kidspos = new GameObject("KidsPos").transform;
 			quest.kidspos.position = new Vector3(60, 1, 0);
@@ -718,7 +685,7 @@ public class SurvivorTests : WorldTest
 			guard.character = 3;
 			guard.cooldown = 1;
 			guard.anim = g.GetComponent<SurvivorAnim>();
-			guard.body = SurvivorScene.Prefab("Body");
+			guard.body = Prefab("Body");
 		});
 		PlayerLoop.RunFrames(10);
 		Assert.True(BuildHealth.counselor);
@@ -726,7 +693,7 @@ public class SurvivorTests : WorldTest
 		PlayerLoop.RunFrames(2);
 		Assert.False(BuildHealth.counselor);
 		Assert.True(guard == null);
-		Assert.Equal(1, SurvivorScene.Count("Body(Clone)"));
+		Assert.Equal(1, Count("Body(Clone)"));
 	}
 
 	[Fact]
@@ -764,7 +731,7 @@ public class SurvivorTests : WorldTest
 			SurvivorScene.StreetCar(new Vector3(30, 1, 0));
 			GameObject donut = SurvivorScene.Pickup("Donut", new Vector3(20, 1, 10), typeof(SheriffObjectives));
 			donut.GetComponent<SheriffObjectives>().donut = true;
-			donut.GetComponent<SheriffObjectives>().arrow = SurvivorScene.Child(donut, "Arrow");
+			donut.GetComponent<SheriffObjectives>().arrow = Child(donut, "Arrow");
 		});
 		SurvivorScene.Walk(player, new Vector3(28, 1, 0));
 		Players.p1Square = true;

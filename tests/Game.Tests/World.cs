@@ -39,6 +39,7 @@ public abstract class WorldTest : IDisposable
 	{
 		PlayerLoop.Reset();
 		InControl.InputManager.Reset();
+		prefabs = null;
 		foreach (KeyValuePair<FieldInfo, object> p in initial) p.Key.SetValue(null, Copy(p.Value));
 		Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
 	}
@@ -60,14 +61,58 @@ public abstract class WorldTest : IDisposable
 		return condition();
 	}
 
-	// The shipped table data/<file> as the CSVTable of the object (set before it is awoken).
-	protected static CSVTable AddTable(GameObject go, string file)
+	// The shipped tables data/<files> (found as the host finds them), joined with the header of the first
+	// kept, as the CSVTable of the object (set before it is awoken).
+	public static CSVTable AddTable(GameObject go, params string[] files)
 	{
-		string dir = AppContext.BaseDirectory;
-		while (!System.IO.File.Exists(System.IO.Path.Combine(dir, "data", file))) dir = System.IO.Path.GetDirectoryName(dir);
+		string text = System.IO.File.ReadAllText(System.IO.Path.Combine(Scenes.DataDir, files[0]));
+		for (int i = 1; i < files.Length; i++)
+		{
+			string more = System.IO.File.ReadAllText(System.IO.Path.Combine(Scenes.DataDir, files[i]));
+			text = text.TrimEnd('\n', '\r') + "\n" + more.Substring(more.IndexOf('\n') + 1);
+		}
 		CSVTable table = go.AddComponent<CSVTable>();
-		table.file = new TextAsset(System.IO.File.ReadAllText(System.IO.Path.Combine(dir, "data", file)));
+		table.file = new TextAsset(text);
 		return table;
+	}
+
+	static GameObject prefabs;
+
+	// The inactive holder of the prefabs: what is under it never runs; its clones do.
+	public static Transform Prefabs()
+	{
+		if (prefabs == null) prefabs = Off("Prefabs");
+		return prefabs.transform;
+	}
+
+	public static GameObject Prefab(string name, params Type[] types)
+	{
+		GameObject go = new GameObject(name, types);
+		go.transform.parent = Prefabs();
+		return go;
+	}
+
+	public static GameObject Child(GameObject parent, string name, params Type[] types)
+	{
+		GameObject go = new GameObject(name, types);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = Vector3.zero;
+		return go;
+	}
+
+	public static GameObject Off(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	// The active objects of that name.
+	public static int Count(string name)
+	{
+		int n = 0;
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (go.name == name) n++;
+		return n;
 	}
 
 	protected static void Press(string button, int frames)

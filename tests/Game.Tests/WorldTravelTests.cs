@@ -28,20 +28,6 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.True(errors.ToString().Length == 0, errors.ToString());
 	}
 
-	static string Root()
-	{
-		string d = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(d, "Program.sln"))) d = Path.GetDirectoryName(d);
-		return d;
-	}
-
-	static CSVTable Csv(GameObject go, string table)
-	{
-		CSVTable c = go.AddComponent<CSVTable>();
-		c.file = new TextAsset(File.ReadAllText(Path.Combine(Root(), "data", table + ".csv")));
-		return c;
-	}
-
 	static GameObject Obj(string name, Transform parent, Vector3 pos, params Type[] types)
 	{
 		GameObject g = new GameObject(name, types);
@@ -81,7 +67,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 	static MapManager Map(int tiles)
 	{
 		GameObject map = Obj("Map", null, Vector3.zero, typeof(MapManager));
-		Csv(map, "MapManager");
+		AddTable(map, "MapManager.csv");
 		MapManager m = map.GetComponent<MapManager>();
 		m.camTarget = Obj("CameraTarget", map.transform, Vector3.zero).transform;
 		m.map = new Transform[tiles];
@@ -115,7 +101,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		w.camera = Cameras(target).transform;
 
 		GameObject obj = Obj("Objective", null, Vector3.zero, typeof(Objective), typeof(TextMesh));
-		Csv(obj, "Objective");
+		AddTable(obj, "Objective.csv");
 		w.title = obj.GetComponent<TextMesh>();
 		obj.GetComponent<Objective>().title = w.title;
 

@@ -32,9 +32,9 @@ public class ZombieTests : WorldTest
 			rise = zombie.gameObject.AddComponent<zomRise>();
 			rise.yPos = 1;
 			rise.coolDown = 0.2f;
-			rise.particles = Fighters.Child(zombie.gameObject, "Dirt");
+			rise.particles = Child(zombie.gameObject, "Dirt");
 			zombie.gameObject.AddComponent<RandomZombie>();
-			body = Fighters.Child(zombie.gameObject, "Body", typeof(MeshRenderer), typeof(Animator));
+			body = Child(zombie.gameObject, "Body", typeof(MeshRenderer), typeof(Animator));
 			body.AddComponent<ZombieTexture>();
 			body.AddComponent<ZombieAnim>().zom = zombie;
 		});
@@ -64,7 +64,7 @@ public class ZombieTests : WorldTest
 		float heard = Flat(zombie.transform, noise.transform.position);
 		PlayerLoop.RunFrames(40);
 		Assert.True(Flat(zombie.transform, noise.transform.position) < heard - 3f);
-		Assert.Equal(1, Fighters.Count("Spotted(Clone)"));
+		Assert.Equal(1, Count("Spotted(Clone)"));
 
 		player.transform.position = zombie.transform.position + new Vector3(0, 0, 7);
 		PlayerLoop.RunFrames(40);
@@ -77,8 +77,8 @@ public class ZombieTests : WorldTest
 		string name = zombie.name;
 		PlayerLoop.RunFrames(2);
 		Assert.True(zombie == null);
-		Assert.Equal(1, Fighters.Count(name));
-		Assert.Equal(1, Fighters.Count("Bone(Clone)"));
+		Assert.Equal(1, Count(name));
+		Assert.Equal(1, Count("Bone(Clone)"));
 		Assert.Equal(1, HerdSystem.zomAmount);
 	}
 
@@ -93,11 +93,11 @@ public class ZombieTests : WorldTest
 		{
 			GameObject z = new GameObject("Zombie", typeof(Rigidbody), typeof(BoxCollider));
 			z.tag = "Zombie";
-			Fighters.Table(z, "Zombie.csv");
+			AddTable(z, "Zombie.csv");
 			zombie = z.AddComponent<Zombie>();
 			zombie.wanderTime = 2;
-			zombie.spotted = kit.Prefab("Spotted");
-			GameObject eyes = Fighters.Child(z, "Eyes", typeof(SphereCollider));
+			zombie.spotted = Prefab("Spotted");
+			GameObject eyes = Child(z, "Eyes", typeof(SphereCollider));
 			eyes.GetComponent<SphereCollider>().isTrigger = true;
 			eyes.GetComponent<SphereCollider>().radius = 5;
 			eyes.AddComponent<seePlayer>();
@@ -119,7 +119,7 @@ public class ZombieTests : WorldTest
 		player.transform.position = zombie.transform.position + new Vector3(3, 0, 0);
 		PlayerLoop.RunFrames(2);
 		Assert.True(zombie.seesPlayer);
-		Assert.Equal(1, Fighters.Count("Spotted(Clone)"));
+		Assert.Equal(1, Count("Spotted(Clone)"));
 		player.transform.position = new Vector3(0, 0, -80);
 		PlayerLoop.RunFrames(2);
 		Assert.False(zombie.seesPlayer);
@@ -150,37 +150,37 @@ public class ZombieTests : WorldTest
 			screecher.transform.position = new Vector3(15, 1, 0);
 			Screecher s = screecher.AddComponent<Screecher>();
 			s.health = 1;
-			s.deadBody = kit.Prefab("DeadScreecher");
-			s.blood = kit.Prefab("Blood");
-			GameObject voice = Fighters.Child(screecher, "Voice", typeof(AudioSource), typeof(SphereCollider));
+			s.deadBody = Prefab("DeadScreecher");
+			s.blood = Prefab("Blood");
+			GameObject voice = Child(screecher, "Voice", typeof(AudioSource), typeof(SphereCollider));
 			voice.GetComponent<SphereCollider>().isTrigger = true;
 			voice.GetComponent<SphereCollider>().radius = 30;
 			ScreecherCall call = voice.AddComponent<ScreecherCall>();
 			call.cooldown = 2;
-			call.scream = kit.Prefab("Scream");
-			call.kidferal = kit.Prefab("KidFeral");
+			call.scream = Prefab("Scream");
+			call.kidferal = Prefab("KidFeral");
 
 			GameObject i = new GameObject("Incubator", typeof(Rigidbody), typeof(BoxCollider));
 			i.transform.position = new Vector3(-40, 1, 0);
 			incubator = i.AddComponent<Incubator>();
 			incubator.health = 2;
 			incubator.cooldown = 1;
-			incubator.zom = kit.Prefab("Baby");
-			incubator.body = kit.Prefab("DeadIncubator");
-			incubator.blood = kit.Prefab("Blood");
+			incubator.zom = Prefab("Baby");
+			incubator.body = Prefab("DeadIncubator");
+			incubator.blood = Prefab("Blood");
 		});
 		PlayerLoop.RunFrames(2);
-		Assert.Equal(1, Fighters.Count("Scream(Clone)"));
+		Assert.Equal(1, Count("Scream(Clone)"));
 		Assert.True(screecher.GetComponentInChildren<AudioSource>().isPlaying);
 		float far = Flat(zombie.transform, screecher.transform.position);
 		PlayerLoop.RunFrames(60);
 		Assert.True(Flat(zombie.transform, screecher.transform.position) < far - 3f);
-		Assert.Equal(1, Fighters.Count("Baby(Clone)"));
+		Assert.Equal(1, Count("Baby(Clone)"));
 		Assert.Equal("[50 fps]", GameObject.Find("FPS").GetComponent<TextMesh>().text);
 
 		// after 6 s the screecher falls and a feral kid gets up
 		Assert.True(RunUntil(() => screecher == null, 300));
-		Assert.Equal(1, Fighters.Count("KidFeral(Clone)"));
+		Assert.Equal(1, Count("KidFeral(Clone)"));
 
 		GameObject axe = new GameObject("Axe", typeof(BoxCollider));
 		axe.tag = "Attack_Max";
@@ -188,7 +188,7 @@ public class ZombieTests : WorldTest
 		int units = WatcherSystem.zunits;
 		PlayerLoop.RunFrames(2);
 		Assert.True(incubator == null);
-		Assert.Equal(1, Fighters.Count("DeadIncubator(Clone)"));
+		Assert.Equal(1, Count("DeadIncubator(Clone)"));
 		Assert.Equal(units + 1, WatcherSystem.zunits);
 	}
 
@@ -210,7 +210,7 @@ public class ZombieTests : WorldTest
 			abom.zombieSpeed = 20;
 			abom.wanderTime = 2;
 			a.GetComponent<Rigidbody>().drag = 4;
-			GameObject eyes = Fighters.Child(a, "Eyes", typeof(SphereCollider));
+			GameObject eyes = Child(a, "Eyes", typeof(SphereCollider));
 			eyes.GetComponent<SphereCollider>().isTrigger = true;
 			eyes.GetComponent<SphereCollider>().radius = 6;
 			eyes.AddComponent<seePlayerAbom>();
@@ -221,7 +221,7 @@ public class ZombieTests : WorldTest
 			GameObject c = new GameObject("Cannibal", typeof(Rigidbody), typeof(BoxCollider));
 			c.transform.position = new Vector3(100, 1, 0);
 			cannibal = c.AddComponent<Cannibal>();
-			cannibal.body = Fighters.Child(c, "Body");
+			cannibal.body = Child(c, "Body");
 			cannibal.wanderTime = 2;
 			GameObject r = new GameObject("ReDead", typeof(Rigidbody), typeof(BoxCollider));
 			r.transform.position = new Vector3(-100, 1, 0);
@@ -292,13 +292,13 @@ public class ZombieTests : WorldTest
 			target = new GameObject("CameraTarget");
 			GameObject tile = new GameObject("Tile");
 			tile.transform.position = new Vector3(100, 0, 0);
-			group = Fighters.Child(tile, "Zombies");
-			GameObject point = Fighters.Child(group, "SpawnPoint");
+			group = Child(tile, "Zombies");
+			GameObject point = Child(group, "SpawnPoint");
 			spawner = point.AddComponent<SpawnZom>();
-			spawner.zombie = kit.Prefab("Walker");
-			spawner.prego = kit.Prefab("Prego");
-			spawner.abom = kit.Prefab("Abom");
-			spawner.incubator = kit.Prefab("Incubator");
+			spawner.zombie = Prefab("Walker");
+			spawner.prego = Prefab("Prego");
+			spawner.abom = Prefab("Abom");
+			spawner.incubator = Prefab("Incubator");
 			HideZombies hide = tile.AddComponent<HideZombies>();
 			hide.target = target;
 			hide.zombies = group;
@@ -312,7 +312,7 @@ public class ZombieTests : WorldTest
 		PlayerLoop.RunFrames(2);
 		Assert.True(group.activeSelf);
 		Assert.Equal(3, spawner.transform.childCount);
-		Assert.True(Fighters.Count("Walker(Clone)") >= 2);
+		Assert.True(Count("Walker(Clone)") >= 2);
 
 		// each change in the number of players spawns again: normal, prego and abomination, no incubator
 		for (int i = 0; i < 60; i++)
@@ -321,8 +321,8 @@ public class ZombieTests : WorldTest
 			PlayerLoop.RunFrames(2);
 		}
 		Assert.Equal(63, spawner.transform.childCount);
-		Assert.True(Fighters.Count("Prego(Clone)") > 0 && Fighters.Count("Abom(Clone)") > 0);
-		Assert.Equal(0, Fighters.Count("Incubator(Clone)"));
+		Assert.True(Count("Prego(Clone)") > 0 && Count("Abom(Clone)") > 0);
+		Assert.Equal(0, Count("Incubator(Clone)"));
 
 		// back to the camp: the group hides and its zombies go
 		MapManager.currentMap = 0;
@@ -343,20 +343,20 @@ public class ZombieTests : WorldTest
 			map.zombie = new GameObject[5];
 			for (int i = 0; i < 5; i++)
 			{
-				map.zombie[i] = kit.Prefab("Boss" + i);
+				map.zombie[i] = Prefab("Boss" + i);
 				map.zombie[i].AddComponent<DestroyZombies>().map = i;
 			}
 		});
 		PlayerLoop.RunFrames(5);
-		Assert.Equal(0, Fighters.Count("Boss3(Clone)"));
+		Assert.Equal(0, Count("Boss3(Clone)"));
 		MapManager.currentMap = 3;
 		PlayerLoop.RunFrames(5);
-		Assert.Equal(1, Fighters.Count("Boss3(Clone)"));
+		Assert.Equal(1, Count("Boss3(Clone)"));
 		Assert.True(MapZombie.zombiePlaced);
 		MapManager.currentMap = 4;
 		PlayerLoop.RunFrames(3);
-		Assert.Equal(0, Fighters.Count("Boss3(Clone)"));
-		Assert.Equal(1, Fighters.Count("Boss4(Clone)"));
+		Assert.Equal(0, Count("Boss3(Clone)"));
+		Assert.Equal(1, Count("Boss4(Clone)"));
 	}
 
 	[Fact]
@@ -375,22 +375,22 @@ public class ZombieTests : WorldTest
 		fire.tag = "Fire";
 		PlayerLoop.RunFrames(2);
 		Assert.True(burnt == null);
-		Assert.Equal(4, Fighters.Count("Zombie"));
-		Assert.Equal(0, Fighters.Count("Blood(Clone)") + Fighters.Count("Bone(Clone)"));
+		Assert.Equal(4, Count("Zombie"));
+		Assert.Equal(0, Count("Blood(Clone)") + Count("Bone(Clone)"));
 
 		// at camp level 3 the drop rate counts half again: 67 makes every draw (0-99) drop
 		Home.level = 3;
 		herd[0].dropRate = 67;
 		herd[0].health = 0;
 		PlayerLoop.RunFrames(2);
-		Assert.Equal(1, Fighters.Count("Bone(Clone)"));
+		Assert.Equal(1, Count("Bone(Clone)"));
 
 		// at the end of the game every zombie falls, and none drops a bone
 		Monolith.endgame = true;
 		PlayerLoop.RunFrames(2);
 		Assert.True(herd[1] == null && herd[2] == null);
-		Assert.Equal(1, Fighters.Count("Bone(Clone)"));
-		Assert.Equal(4, Fighters.Count("Zombie"));
+		Assert.Equal(1, Count("Bone(Clone)"));
+		Assert.Equal(4, Count("Zombie"));
 	}
 
 	[Fact]
@@ -404,13 +404,13 @@ public class ZombieTests : WorldTest
 			new GameObject("FPS", typeof(TextMesh), typeof(MeshRenderer)).AddComponent<FPSCounter>();
 			walker = kit.Zombie(new Vector3(0, 0, 0));
 			DeadZombie corpse = walker.deadBody.AddComponent<DeadZombie>();
-			corpse.feral = kit.Prefab("Feral");
+			corpse.feral = Prefab("Feral");
 			corpse.spawnTime = 2;
 			crier = kit.Zombie(new Vector3(20, 0, 0));
 			crier.name = "Mother";
-			crier.deadBody = kit.Prefab("DeadMother");
+			crier.deadBody = Prefab("DeadMother");
 			DeadZombie mother = crier.deadBody.AddComponent<DeadZombie>();
-			mother.screamer = kit.Prefab("Screamer");
+			mother.screamer = Prefab("Screamer");
 			mother.spawnTime = 2;
 		});
 		PlayerLoop.RunFrames(2);
@@ -425,8 +425,8 @@ public class ZombieTests : WorldTest
 		Assert.NotNull(GameObject.Find("Zombie").GetComponent<DeadZombie>());
 		Assert.True(RunUntil(() => GameObject.Find("Zombie").GetComponent<DeadZombie>() == null, 10));
 		Assert.Equal(1f, GameObject.Find("Zombie").transform.position.y);
-		Assert.Equal(1, Fighters.Count("Zombie"));
-		Assert.True(RunUntil(() => Fighters.Count("Screecher") == 1, 200));
+		Assert.Equal(1, Count("Zombie"));
+		Assert.True(RunUntil(() => Count("Screecher") == 1, 200));
 		Assert.True(Time.time > 2f);
 		Assert.NotNull(GameObject.Find("Mother"));
 	}
