@@ -42,6 +42,18 @@ public class PlayerTests : WorldTest
 		bh.lit = Child(home, "Lit");
 	}
 
+	// With the farmer unlocked, at that tutorial step, player 1 joins at the tent and presses Square (Q) there.
+	static void AtTheTent(int objective)
+	{
+		TutorialQuest.objective = objective;
+		CharacterSelect.farmer = true;
+		Camp(Tent);
+		Key(KeyCode.Return, 1);
+		PlayerLoop.RunFrames(5);
+		Key(KeyCode.Q, 1);
+		PlayerLoop.RunFrames(2);
+	}
+
 	static PauseScreen PauseMenu() { return GameObject.Find("/Cameras/HUD CAM/Pause").GetComponent<PauseScreen>(); }
 
 	static void Key(KeyCode key, int frames)
@@ -113,13 +125,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void TentOpensCharacterSelectThatSkipsLockedAndRespawnsWithTheSkin()
 	{
-		TutorialQuest.objective = 40;
-		CharacterSelect.farmer = true;
-		Camp(Tent);
-		Key(KeyCode.Return, 1);
-		PlayerLoop.RunFrames(5);
-		Key(KeyCode.Q, 1);
-		PlayerLoop.RunFrames(2);
+		AtTheTent(40);
 		GameObject box = GameObject.Find("/Cameras/HUD CAM/HUD/Player1Settings");
 		Assert.True(PlayerManager.p1SettingsBox);
 		Assert.NotNull(box);
@@ -414,13 +420,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void TentOpensOnlyAfterTheTutorialStepAndTriangleClosesWithoutAChange()
 	{
-		TutorialQuest.objective = 10;
-		CharacterSelect.farmer = true;
-		Camp(Tent);
-		Key(KeyCode.Return, 1);
-		PlayerLoop.RunFrames(5);
-		Key(KeyCode.Q, 1);
-		PlayerLoop.RunFrames(2);
+		AtTheTent(10);
 		Assert.False(PlayerManager.p1SettingsBox);
 
 		TutorialQuest.objective = 40;
