@@ -13,17 +13,6 @@ public class PlayerTests : WorldTest
 
 	// The host's camp, with what extra adds to it, loaded as the host loads it (InControl's manager kept), and
 	// its first frame run; later loads of scene 2 build the plain camp.
-	static void Camp(System.Action extra)
-	{
-		PlayerLoop.Build(() => Object.DontDestroyOnLoad(new GameObject("InControl", typeof(InControlManager))));
-		Scenes.Register();
-		SceneManager.RegisterScene(Scenes.Camp, () => { Scenes.BuildCamp(); if (extra != null) extra(); });
-		SceneManager.LoadScene(Scenes.Camp);
-		PlayerLoop.RunFrame();
-		SceneManager.RegisterScene(Scenes.Camp, Scenes.BuildCamp);
-	}
-
-	static GameObject Player(int n) { return GameObject.Find("/Players/Player" + n); }
 
 	// The home tent: a home BuildHealth with its trigger, menu objects and the Build table, at the camp's spawn.
 	static void Tent()
@@ -47,7 +36,7 @@ public class PlayerTests : WorldTest
 	{
 		TutorialQuest.objective = objective;
 		CharacterSelect.farmer = true;
-		Camp(Tent);
+		LoadCamp(Tent);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(5);
 		Key(KeyCode.Q, 1);
@@ -75,7 +64,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void JoinWithKeyboardAndPadThenLeaveByDetaching()
 	{
-		Camp(null);
+		LoadCamp(null);
 		GameObject join1 = GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join");
 		Assert.True(join1.activeSelf);
 		Key(KeyCode.Return, 1);
@@ -106,7 +95,7 @@ public class PlayerTests : WorldTest
 	{
 		Cutscene.started = false;
 		Game.newGame = true;
-		Camp(null);
+		LoadCamp(null);
 		Key(KeyCode.Return, 1);
 		Assert.Null(Player(1));
 		Assert.False(GameObject.Find("/Cameras/HUD CAM/HUD/Player1Hud/Join").activeInHierarchy);
@@ -148,7 +137,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void KeysMoveAndTurnThePlayerButNotWhileTalking()
 	{
-		Camp(null);
+		LoadCamp(null);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
 		Transform p1 = Player(1).transform;
@@ -172,7 +161,7 @@ public class PlayerTests : WorldTest
 	{
 		TutorialQuest.objective = 33;
 		GameObject big = null, zombie = null;
-		Camp(() =>
+		LoadCamp(() =>
 		{
 			big = new GameObject("BigMap");
 			big.SetActive(false);
@@ -229,7 +218,7 @@ public class PlayerTests : WorldTest
 	{
 		TutorialQuest.finished = true;
 		Game.saveA = true;
-		Camp(null);
+		LoadCamp(null);
 		PauseScreen ps = PauseMenu();
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
@@ -283,7 +272,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void HoldingAllFaceButtonsAndStartResetsToTheSplash()
 	{
-		Camp(null);
+		LoadCamp(null);
 		InputDevice pad = new InputDevice("PlayStation 4 Controller");
 		InputManager.AttachDevice(pad);
 		Pad(pad, InputControlType.Action1, 1);
@@ -307,7 +296,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void F5GivesEverything()
 	{
-		Camp(null);
+		LoadCamp(null);
 		Assert.False(CharacterSelect.grimkey);
 		Key(KeyCode.F5, 1);
 		Assert.Equal(200f, Car.gas);
@@ -324,7 +313,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void CameraFollowsThePlayerZoomsAndShakes()
 	{
-		Camp(null);
+		LoadCamp(null);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
 		GameObject cameras = GameObject.Find("/Cameras");
@@ -374,7 +363,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void HoldingTriangleOptsOutAndTheSeatCanBeTakenAgain()
 	{
-		Camp(null);
+		LoadCamp(null);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
 		Key(KeyCode.Escape, 110);
@@ -392,7 +381,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void NoJoinAwayFromCampOrAfterTheHerdTimeAndAtMostFourWithOneKeyboard()
 	{
-		Camp(null);
+		LoadCamp(null);
 		MapManager.targetMap = 3;
 		Key(KeyCode.Space, 1);
 		Assert.Equal(0, PlayerManager.playersactive);
@@ -442,7 +431,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void RightStickTurnsWithoutMovingAndTheEndStopsMoving()
 	{
-		Camp(null);
+		LoadCamp(null);
 		InputDevice pad = new InputDevice("Pad");
 		InputManager.AttachDevice(pad);
 		Pad(pad, InputControlType.Action1, 1);
@@ -467,7 +456,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void PauseRefusesToSaveBeforeTheTutorialEndsAndShowsTheControls()
 	{
-		Camp(null);
+		LoadCamp(null);
 		PauseScreen ps = PauseMenu();
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
@@ -488,7 +477,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void CameraGoesBackToTheCampTargetWithTwoPlayers()
 	{
-		Camp(null);
+		LoadCamp(null);
 		Key(KeyCode.Return, 1);
 		InputDevice pad = new InputDevice("Pad");
 		InputManager.AttachDevice(pad);
@@ -502,7 +491,7 @@ public class PlayerTests : WorldTest
 	[Fact]
 	public void MouseTurnsThePlayerAsTheStickDoes()
 	{
-		Camp(null);
+		LoadCamp(null);
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
 		Transform p1 = Player(1).transform;
@@ -527,7 +516,7 @@ public class PlayerTests : WorldTest
 	{
 		TutorialQuest.objective = 20;
 		GameObject big = null;
-		Camp(() =>
+		LoadCamp(() =>
 		{
 			big = new GameObject("BigMap");
 			big.SetActive(false);

@@ -50,6 +50,31 @@ public abstract class WorldTest : IDisposable
 		if (System.IO.Directory.Exists(Application.persistentDataPath)) System.IO.Directory.Delete(Application.persistentDataPath, true);
 	}
 
+	// The host's camp (scene 2) with extra objects of the test's own, as a loaded scene.
+	public static void LoadCamp(Action extra)
+	{
+		PlayerLoop.Build(() => UnityEngine.Object.DontDestroyOnLoad(new GameObject("InControl", typeof(InControl.InControlManager))));
+		Scenes.Register();
+		UnityEngine.SceneManagement.SceneManager.RegisterScene(Scenes.Camp, () => { Scenes.BuildCamp(); if (extra != null) extra(); });
+		UnityEngine.SceneManagement.SceneManager.LoadScene(Scenes.Camp);
+		PlayerLoop.RunFrame();
+		UnityEngine.SceneManagement.SceneManager.RegisterScene(Scenes.Camp, Scenes.BuildCamp);
+	}
+
+	// Player 1 as the game joins one: the host's camp after its opening, Return on the keyboard.
+	public static GameObject JoinCamp(Action extra)
+	{
+		Cutscene.started = true;
+		LoadCamp(extra);
+		Input.SetKey(KeyCode.Return, true);
+		PlayerLoop.RunFrame();
+		Input.SetKey(KeyCode.Return, false);
+		PlayerLoop.RunFrame();
+		return Player(1);
+	}
+
+	public static GameObject Player(int n) { return GameObject.Find("/Players/Player" + n); }
+
 	// Runs frames until the condition holds, at most max of them; true when it held.
 	protected static bool RunUntil(Func<bool> condition, int max)
 	{
