@@ -17,6 +17,9 @@ public abstract class WorldTest : IDisposable
 
 	static List<KeyValuePair<FieldInfo, object>> Snapshot()
 	{
+		// The tables write numbers with '.', as the game reads them.
+		System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		List<KeyValuePair<FieldInfo, object>> l = new List<KeyValuePair<FieldInfo, object>>();
 		foreach (Type t in typeof(SaveOptions).Assembly.GetTypes())
 		{
