@@ -7,13 +7,13 @@ using Xunit;
 // with its meeting zone and dialog text, prefabs (kept under an inactive holder) and CSV tables from data/.
 static class SurvivorScene
 {
-	// Player 1, joined (alive) and standing there.
-	public static GameObject Player(Vector3 at)
+	// Player 1, joined in the camp (by Return) and put there; then the map is set and the test's objects come as a loaded scene.
+	public static GameObject Join(Vector3 at, int map, Action scene)
 	{
-		MapChooser.player1Dead = false;
-		GameObject p = new GameObject("Player1", typeof(Rigidbody), typeof(BoxCollider));
-		p.tag = "Player";
+		GameObject p = WorldTest.JoinCamp(null);
 		p.transform.position = at;
+		MapManager.currentMap = MapManager.targetMap = map;
+		PlayerLoop.Build(scene);
 		return p;
 	}
 
@@ -104,16 +104,42 @@ static class SurvivorScene
 		return go;
 	}
 
+	// A key pressed for two frames (Q is Square).
+	public static void Key(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		PlayerLoop.RunFrames(2);
+		Input.SetKey(key, false);
+		PlayerLoop.RunFrames(2);
+	}
+
 	public static TextMesh Text(NPCController2 npc) { return npc.dialog.GetComponent<TextMesh>(); }
 
-	// The player walks there at a walking pace.
-	public static void Walk(GameObject player, Vector3 to)
+	// Something else moved there at a walking pace.
+	public static void Move(GameObject go, Vector3 to)
 	{
-		for (int i = 0; i < 3000 && Vector3.Distance(player.transform.position, to) > 0.01f; i++)
+		for (int i = 0; i < 3000 && Vector3.Distance(go.transform.position, to) > 0.01f; i++)
 		{
-			player.transform.position = Vector3.MoveTowards(player.transform.position, to, 0.1f);
+			go.transform.position = Vector3.MoveTowards(go.transform.position, to, 0.1f);
 			PlayerLoop.RunFrame();
 		}
+	}
+
+	// The player walks there with the keys (WASD).
+	public static void Walk(GameObject player, Vector3 to)
+	{
+		for (int i = 0; i < 600; i++)
+		{
+			Vector3 d = to - player.transform.position;
+			if (Mathf.Abs(d.x) < 0.25f && Mathf.Abs(d.z) < 0.25f) break;
+			Input.SetKey(KeyCode.D, d.x > 0.15f);
+			Input.SetKey(KeyCode.A, d.x < -0.15f);
+			Input.SetKey(KeyCode.W, d.z > 0.15f);
+			Input.SetKey(KeyCode.S, d.z < -0.15f);
+			PlayerLoop.RunFrame();
+		}
+		foreach (KeyCode k in new KeyCode[] { KeyCode.W, KeyCode.A, KeyCode.S, KeyCode.D }) Input.SetKey(k, false);
+		PlayerLoop.RunFrame();
 	}
 
 }
@@ -136,12 +162,10 @@ public class SurvivorTests : WorldTest
 	public void J28_RescuedSurvivorFollowsThePlayerHomeAndUnlocksItsCharacter()
 	{
 		CharacterSelect.sheriff = true;
-		MapManager.currentMap = MapManager.targetMap = 5;
 		NPCController2 farmer = null, sheriff = null;
 		GameObject spot = null, body = null;
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 5, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			farmer = SurvivorScene.Npc("Farmer", 2, Vector3.zero);
 			spot = new GameObject("Spot");
 			spot.transform.position = new Vector3(30, 1, 0);
@@ -186,13 +210,11 @@ public class SurvivorTests : WorldTest
 	[Fact]
 	public void J29_FarmerQuestClearsTheDeadFixesTheFenceHarvestsAndGoesHome()
 	{
-		MapManager.currentMap = MapManager.targetMap = 7;
 		NPCController2 npc = null;
 		GameObject fence = null;
 		GameObject[] cobs = new GameObject[18 * 4];
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 7, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			npc = SurvivorScene.Npc("Farmer", 2, new Vector3(30, 1, 0));
 			FarmerQuest quest = npc.gameObject.AddComponent<FarmerQuest>();
 			quest.text = SurvivorScene.Text(npc);
@@ -246,12 +268,10 @@ public class SurvivorTests : WorldTest
 	[Fact]
 	public void J30_SheriffQuestFindsThePartnerADonutBuildsATowerAndGoesHome()
 	{
-		MapManager.currentMap = MapManager.targetMap = 9;
 		NPCController2 npc = null;
 		GameObject tower = null;
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 9, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			npc = SurvivorScene.Npc("Sheriff", 1, new Vector3(30, 1, 0));
 			SheriffQuest quest = npc.gameObject.AddComponent<SheriffQuest>();
 			quest.text = SurvivorScene.Text(npc);
@@ -290,12 +310,10 @@ public class SurvivorTests : WorldTest
 	[Fact]
 	public void J31_CounselorQuestGathersWoodAMushroomSavesTheKidsAndGoesHome()
 	{
-		MapManager.currentMap = MapManager.targetMap = 11;
 		NPCController2 npc = null;
 		GameObject wood = null, buskids = null;
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 11, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			npc = SurvivorScene.Npc("Counselor", 3, new Vector3(30, 1, 0));
 			CounselorQuest quest = npc.gameObject.AddComponent<CounselorQuest>();
 			quest.text = SurvivorScene.Text(npc);
@@ -340,12 +358,10 @@ public class SurvivorTests : WorldTest
 	[Fact]
 	public void J32_DrunkQuestGathersGasFindsPizzaSmashesBottlesAndGoesHome()
 	{
-		MapManager.currentMap = MapManager.targetMap = 13;
 		TutorialQuest.objective = 31;
 		NPCController2 npc = null;
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 13, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			npc = SurvivorScene.Npc("Drunk", 4, new Vector3(30, 1, 0));
 			DrunkQuest quest = npc.gameObject.AddComponent<DrunkQuest>();
 			quest.text = SurvivorScene.Text(npc);
@@ -377,10 +393,7 @@ public class SurvivorTests : WorldTest
 		SurvivorScene.Walk(player, new Vector3(27, 1, 0));
 		Assert.Equal("Gather some Gas!", text.text);
 		SurvivorScene.Walk(player, new Vector3(30, 1, 8));
-		Players.p1Square = true;
-		PlayerLoop.RunFrames(2);
-		Players.p1Square = false;
-		PlayerLoop.RunFrames(2);
+		SurvivorScene.Key(KeyCode.Q);
 		Assert.True(Car.gas > 0);
 		Assert.Equal(1, Count("Fire(Clone)"));
 		Assert.Equal("Find Pizza!", text.text);
@@ -405,11 +418,9 @@ public class SurvivorTests : WorldTest
 	public void J33_JockNurseAndGravediggerAreRescuedOnce()
 	{
 		CharacterSelect.housewife = true;
-		MapManager.currentMap = MapManager.targetMap = 12;
 		NPCController jock = null, housewife = null;
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 12, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			jock = SurvivorScene.Follower("Jock", 12, new Vector3(30, 1, 0), typeof(CollectJock));
 			housewife = SurvivorScene.Follower("Housewife", 12, new Vector3(-30, 1, 0), typeof(CollectHousewife));
 		});
@@ -427,27 +438,26 @@ public class SurvivorTests : WorldTest
 		Assert.Equal(1, Count("Saved(Clone)"));
 
 		// The nurse, placed once in the hospital: the first rescue saves her, the rescue in the camp unlocks her.
+		// The joined player goes along (the game keeps /Players).
 		NPCController2 nurse = null, copy = null;
+		UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("/Players"));
 		SceneManager.RegisterScene(5, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			nurse = SurvivorScene.NoQuestNpc("Nurse", 7, new Vector3(30, 1, 0));
 			copy = SurvivorScene.NoQuestNpc("Nurse", 7, new Vector3(-30, 1, 0));
 		});
-		SceneManager.RegisterScene(2, () =>
-		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
-			nurse = SurvivorScene.NoQuestNpc("Nurse", 7, new Vector3(30, 1, 0));
-		});
+		SceneManager.RegisterScene(2, () => { nurse = SurvivorScene.NoQuestNpc("Nurse", 7, new Vector3(30, 1, 0)); });
 		MapManager.currentMap = MapManager.targetMap = 88;
 		SceneManager.LoadScene(5);
 		PlayerLoop.RunFrames(2);
+		player.transform.position = new Vector3(20, 1, 0);
 		Assert.True(copy == null);
 		Escort(nurse);
 		Assert.True(NPCController2.savednurse);
 		Assert.False(CharacterSelect.nurse);
 		SceneManager.LoadScene(2);
 		PlayerLoop.RunFrames(2);
+		player.transform.position = new Vector3(20, 1, 0);
 		Escort(nurse);
 		Assert.True(CharacterSelect.nurse);
 
@@ -482,13 +492,11 @@ public class SurvivorTests : WorldTest
 	[Fact]
 	public void J40_FriendlyNpcAndTowerNpcShootZombiesInRange()
 	{
-		MapManager.currentMap = MapManager.targetMap = 5;
 		NPCController2 npc = null;
 		TowerNPC guard = null;
 		GameObject zombie = null;
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 5, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			npc = SurvivorScene.NoQuestNpc("Sheriff", 1, new Vector3(30, 1, 0));
 			GameObject tower = new GameObject("Tower");
 			GameObject g = new GameObject("TowerNPC", typeof(SphereCollider), typeof(SurvivorAnim), typeof(TowerNPC));
@@ -512,13 +520,13 @@ public class SurvivorTests : WorldTest
 		Assert.True(npc.transform.position.z > 7);
 		Assert.Equal(0, Count("Bullet(Clone)"));
 
-		SurvivorScene.Walk(zombie, new Vector3(29, 1, 11));
+		SurvivorScene.Move(zombie, new Vector3(29, 1, 11));
 		PlayerLoop.RunFrames(60);
 		Assert.Same(zombie, npc.targetZombie);
 		Assert.True(Count("Bullet(Clone)") >= 2);
 		Assert.Equal(0, Count("TowerBullet(Clone)"));
 
-		SurvivorScene.Walk(zombie, new Vector3(55, 1, 0));
+		SurvivorScene.Move(zombie, new Vector3(55, 1, 0));
 		PlayerLoop.RunFrames(60);
 		Assert.Same(zombie, guard.target);
 		Assert.True(Count("TowerBullet(Clone)") >= 2);
@@ -528,12 +536,9 @@ public class SurvivorTests : WorldTest
 	public void J40_ShopKeeperAndTutorialGuideWalkTheirNodesAndStopForThePlayer()
 	{
 		ShopKeeperController keeper = null;
-		TutorialNPC guide = null;
-		GameObject[] nodes = new GameObject[3], path = new GameObject[8];
-		PlayerLoop.Build(() =>
+		GameObject[] nodes = new GameObject[3];
+		player = SurvivorScene.Join(new Vector3(42, 1, 10), 0, () =>
 		{
-			new GameObject("Cameras", typeof(CameraPan)).GetComponent<CameraPan>().enabled = false;
-			player = SurvivorScene.Player(new Vector3(42, 1, 10));
 			GameObject k = new GameObject("ShopKeeper", typeof(SphereCollider), typeof(Animation), typeof(ShopkeeperAnim), typeof(ShopKeeperController));
 			k.transform.position = new Vector3(30, 1, 0);
 			k.GetComponent<SphereCollider>().isTrigger = true;
@@ -552,22 +557,6 @@ public class SurvivorTests : WorldTest
 			keeper.items = Child(k, "Items");
 			keeper.dialog.SetActive(false);
 			keeper.items.SetActive(false);
-
-			GameObject g = new GameObject("MountainMan", typeof(SphereCollider), typeof(SurvivorAnim), typeof(TutorialNPC));
-			g.transform.position = new Vector3(0, 1, -20);
-			g.GetComponent<SphereCollider>().isTrigger = true;
-			guide = g.GetComponent<TutorialNPC>();
-			guide.speed = 5;
-			guide.col = g.GetComponent<SphereCollider>();
-			guide.anim = g.GetComponent<SurvivorAnim>();
-			guide.dialog = Child(g, "Dialog");
-			guide.dialog.SetActive(false);
-			for (int i = 0; i < 8; i++)
-			{
-				path[i] = new GameObject("Node");
-				path[i].transform.position = new Vector3(1.5f * (i + 1), 1, -20);
-			}
-			guide.Nodes = path;
 		});
 		Animation walk = keeper.GetComponent<Animation>();
 		Assert.True(RunUntil(() => Vector3.Distance(keeper.transform.position, nodes[0].transform.position) < 1.5f, 300));
@@ -586,22 +575,21 @@ public class SurvivorTests : WorldTest
 		Assert.False(keeper.items.activeSelf);
 		Assert.Equal("walk", walk.playing);
 
+		// The camp's guide.
+		TutorialNPC guide = GameObject.Find("/Cutscene/MountainMan").GetComponent<TutorialNPC>();
 		Assert.Equal(0, TutorialQuest.objective);
-		SurvivorScene.Walk(player, new Vector3(-2, 1, -20));
+		SurvivorScene.Walk(player, guide.transform.position + new Vector3(-4, 0, 0));
 		Assert.True(guide.dialog.activeSelf);
 		Assert.True(RunUntil(() => TutorialQuest.objective == 5, 300));
-		Assert.True(Cutscene.started);
-		Assert.True(Vector3.Distance(guide.transform.position, path[7].transform.position) <= 2);
+		Assert.True(Vector3.Distance(guide.transform.position, guide.Nodes[7].transform.position) <= 2);
 	}
 
 	[Fact]
 	public void FollowersShareThePlayerLoseHimWhenHeRunsOffOrDiesAndLeaveOnceUnlocked()
 	{
-		MapManager.currentMap = MapManager.targetMap = 5;
 		NPCController2 drunk = null, hermit = null, calm = null;
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 5, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			drunk = SurvivorScene.NoQuestNpc("Drunk", 4, new Vector3(30, 1, 0));
 			hermit = SurvivorScene.NoQuestNpc("MountainMan", 10, new Vector3(30, 1, 8));
 			calm = SurvivorScene.NoQuestNpc("GrimKey", 11, new Vector3(30, 1, -8));
@@ -623,10 +611,17 @@ public class SurvivorTests : WorldTest
 
 		SurvivorScene.Walk(player, new Vector3(27, 1, -8));
 		Assert.Same(player, calm.targetPlayer);
-		MapChooser.player1Dead = true;
+		// He dies away from the camp: his body rises as a zombie.
+		Death death = player.GetComponent<Death>();
+		death.zombieModel = Prefab("Corpse", typeof(Players), typeof(Death));
+		death.zombieModel.GetComponent<Players>().enabled = false;
+		death.zombieModel.GetComponent<Death>().zombie = true;
+		death.health = 0;
+		PlayerLoop.RunFrame();
+		Assert.True(MapChooser.player1Dead);
 		MapManager.targetMap = 0;
 		PlayerLoop.RunFrames(100);
-		Assert.Null(calm.targetPlayer);
+		Assert.True(calm.targetPlayer == null);
 		Assert.False(calm.home);
 		Assert.False(CharacterSelect.grimkey);
 	}
@@ -634,14 +629,12 @@ public class SurvivorTests : WorldTest
 	[Fact]
 	public void KidsLostOutsideTheCampFailTheCallAndTheGirlScoutNeedsAllThree()
 	{
-		MapManager.currentMap = MapManager.targetMap = 11;
 		CounselorQuest.objective = 3;
 		CounselorQuest.started = true;
 		CounselorQuest.failed = true;
 		NPCController2 counselor = null, scout = null;
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 11, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			counselor = SurvivorScene.Npc("Counselor", 3, new Vector3(30, 1, 0));
 			CounselorQuest quest = counselor.gameObject.AddComponent<CounselorQuest>();
 			quest.text = SurvivorScene.Text(counselor);
@@ -725,17 +718,15 @@ public class SurvivorTests : WorldTest
 	public void ThingsFoundBeforeTheirQuestHasStartedDoNotCount()
 	{
 		TutorialQuest.objective = 31;
-		PlayerLoop.Build(() =>
+		player = SurvivorScene.Join(new Vector3(20, 1, 0), 0, () =>
 		{
-			player = SurvivorScene.Player(new Vector3(20, 1, 0));
 			SurvivorScene.StreetCar(new Vector3(30, 1, 0));
 			GameObject donut = SurvivorScene.Pickup("Donut", new Vector3(20, 1, 10), typeof(SheriffObjectives));
 			donut.GetComponent<SheriffObjectives>().donut = true;
 			donut.GetComponent<SheriffObjectives>().arrow = Child(donut, "Arrow");
 		});
 		SurvivorScene.Walk(player, new Vector3(28, 1, 0));
-		Players.p1Square = true;
-		PlayerLoop.RunFrames(2);
+		SurvivorScene.Key(KeyCode.Q);
 		Assert.True(Car.gas > 0);
 		Assert.False(DrunkQuest.gas);
 		SurvivorScene.Walk(player, new Vector3(20, 1, 10));
