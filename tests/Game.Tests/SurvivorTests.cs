@@ -104,6 +104,18 @@ static class SurvivorScene
 		return go;
 	}
 
+	// The player dies away from the camp: his body rises as a zombie (a bare one here).
+	public static void Die(GameObject player)
+	{
+		Death death = player.GetComponent<Death>();
+		death.zombieModel = WorldTest.Prefab("Corpse", typeof(Players), typeof(Death));
+		death.zombieModel.GetComponent<Players>().enabled = false;
+		death.zombieModel.GetComponent<Death>().zombie = true;
+		death.zombieModel.GetComponent<Death>().health = 1;
+		death.health = 0;
+		PlayerLoop.RunFrame();
+	}
+
 	// A key pressed for two frames (Q is Square).
 	public static void Key(KeyCode key)
 	{
@@ -611,13 +623,7 @@ public class SurvivorTests : WorldTest
 
 		SurvivorScene.Walk(player, new Vector3(27, 1, -8));
 		Assert.Same(player, calm.targetPlayer);
-		// He dies away from the camp: his body rises as a zombie.
-		Death death = player.GetComponent<Death>();
-		death.zombieModel = Prefab("Corpse", typeof(Players), typeof(Death));
-		death.zombieModel.GetComponent<Players>().enabled = false;
-		death.zombieModel.GetComponent<Death>().zombie = true;
-		death.health = 0;
-		PlayerLoop.RunFrame();
+		SurvivorScene.Die(player);
 		Assert.True(MapChooser.player1Dead);
 		MapManager.targetMap = 0;
 		PlayerLoop.RunFrames(100);

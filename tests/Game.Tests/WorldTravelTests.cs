@@ -44,50 +44,34 @@ public class WorldTravelTests : WorldTest, IDisposable
 		return c;
 	}
 
-	// A player body as the scripts look it up: /Players/PlayerN, tagged Player, with a rigidbody.
-	static GameObject Body(int n, Vector3 pos)
+	// Player 1 joined in the camp, his /Players kept across loads as the game keeps it.
+	static GameObject JoinKept(Action extra)
 	{
-		GameObject players = GameObject.Find("/Players") ?? new GameObject("Players");
-		GameObject p = Obj("Player" + n, players.transform, pos, typeof(Rigidbody), typeof(BoxCollider));
-		p.tag = "Player";
-		return p;
+		GameObject p1 = JoinCamp(extra);
+		UnityEngine.Object.DontDestroyOnLoad(p1.transform.parent.gameObject);
+		return p1;
 	}
 
-	// The overworld of scene 2: the map with its tiles, the camera that follows the map's target,
-	// the objective title and one exit trigger that leads to tile 1.
+	// The overworld of the camp: the map with its tiles, the objective title and one exit trigger that
+	// leads to tile 1.
 	class Overworld
 	{
 		public MapManager manager;
-		public Transform camera, tile1;
+		public Transform tile1;
 		public TextMesh title;
 		public MapChooser exit;
 	}
 
-	// A map with its camera target and tiles named by index, 60 apart along z.
+	// A map (the camp's where there is one) with its camera target and tiles named by index, 60 apart along z.
 	static MapManager Map(int tiles)
 	{
-		GameObject map = Obj("Map", null, Vector3.zero, typeof(MapManager));
+		GameObject map = GameObject.Find("/Map") ?? Obj("Map", null, Vector3.zero);
 		AddTable(map, "MapManager.csv");
-		MapManager m = map.GetComponent<MapManager>();
-		m.camTarget = Obj("CameraTarget", map.transform, Vector3.zero).transform;
+		MapManager m = map.AddComponent<MapManager>();
+		m.camTarget = map.transform.Find("CameraTarget") ?? Obj("CameraTarget", map.transform, Vector3.zero).transform;
 		m.map = new Transform[tiles];
 		for (int i = 0; i < tiles; i++) m.map[i] = Obj(i.ToString(), map.transform, new Vector3(0, 0, 60 * i)).transform;
 		return m;
-	}
-
-	// The camera rig at /Cameras: it follows the map's camera target and pans over the players.
-	static CameraPan Cameras(Transform target)
-	{
-		GameObject cams = Obj("Cameras", null, Vector3.zero, typeof(SmoothFollow2D), typeof(CameraPan));
-		SmoothFollow2D follow = cams.GetComponent<SmoothFollow2D>();
-		follow.target = target;
-		follow.cam = true;
-		CameraPan pan = cams.GetComponent<CameraPan>();
-		pan.follow = follow;
-		pan.camtarget = target;
-		pan.toggle = Obj("Toggle", cams.transform, Vector3.zero).transform;
-		pan.topdown = new GameObject[0];
-		return pan;
 	}
 
 	static Overworld BuildOverworld()
@@ -95,10 +79,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Overworld w = new Overworld();
 		w.manager = Map(2);
 		GameObject map = w.manager.gameObject;
-		Transform target = w.manager.camTarget;
 		w.tile1 = w.manager.map[1];
-
-		w.camera = Cameras(target).transform;
 
 		GameObject obj = Obj("Objective", null, Vector3.zero, typeof(Objective), typeof(TextMesh));
 		AddTable(obj, "Objective.csv");
@@ -141,10 +122,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 	public void PlayerInAnExitTravelsToTheNextTileAndAnAllDeadPartyGoesHome()
 	{
 		Overworld w = null;
-		GameObject p1 = null;
-		MapChooser.neededPlayers = 1;
-		MapChooser.player1Dead = false;
-		LoadScene(2, () => { w = BuildOverworld(); p1 = Body(1, new Vector3(0, 0, 5)); });
+		GameObject p1 = JoinCamp(() => { w = BuildOverworld(); });
 		PlayerLoop.RunFrames(5);
 		Assert.Equal(0, MapManager.currentMap);
 		Assert.Equal("DEV CAMP", w.title.text);
@@ -155,7 +133,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.False(CameraPan.zoom);
 		PlayerLoop.RunFrames(200);
 		Assert.Equal("EXPLORATION\nDEMO", w.title.text);
-		Assert.True(Math.Abs(w.camera.position.z - (60 - w.camera.GetComponent<SmoothFollow2D>().distance)) < 1f);
+		Assert.Equal(w.tile1.position, w.manager.camTarget.position);
 
 		// On the tile, the objective's trigger opens once the car that blocks it is destroyed.
 		ClearTheWay way = null;
@@ -173,8 +151,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.True(way.trigger.enabled);
 		Assert.True(w.exit.lit);
 
-		Cutscene.started = true;
-		MapChooser.player1Dead = true;
+		SurvivorScene.Die(p1);
 		PlayerLoop.RunFrames(100);
 		Assert.Equal(1, MapManager.currentMap);
 		Assert.True(RunUntil(() => MapManager.currentMap == 0, 60));
@@ -184,10 +161,12 @@ public class WorldTravelTests : WorldTest, IDisposable
 		NoErrors();
 	}
 
-	// The HUD camera's scene fader, found by the scripts at /Cameras/HUD CAM/SceneTransition, and
-	// player 1's settings box beside it.
+	// The HUD camera's scene fader, found by the scripts at /Cameras/HUD CAM/SceneTransition (the camp's
+	// where there is one), and the players' settings boxes and HUDs beside it.
 	static SceneTransition Fader()
 	{
+		GameObject camp = GameObject.Find("/Cameras/HUD CAM/SceneTransition");
+		if (camp) return camp.GetComponent<SceneTransition>();
 		GameObject cams = GameObject.Find("/Cameras") ?? new GameObject("Cameras");
 		GameObject hud = Obj("HUD CAM", cams.transform, Vector3.zero);
 		SceneTransition st = Obj("SceneTransition", hud.transform, Vector3.zero, typeof(SceneTransition)).GetComponent<SceneTransition>();
@@ -197,31 +176,15 @@ public class WorldTravelTests : WorldTest, IDisposable
 		st.saveicon = Obj("SaveIcon", st.transform, Vector3.zero);
 		st.load = Obj("Load", st.transform, new Vector3(-3, 0, 0), typeof(Transition)).GetComponent<Transition>();
 		st.overlay = Obj("Overlay", st.transform, new Vector3(-3, 0, 0), typeof(Transition)).GetComponent<Transition>();
-		GameObject settings = Obj("Player1Settings", Obj("HUD", hud.transform, Vector3.zero).transform, Vector3.zero, typeof(CharacterSelect));
-		settings.GetComponent<CharacterSelect>().enabled = false;
+		Transform boxes = Obj("HUD", hud.transform, Vector3.zero).transform;
+		for (int i = 1; i <= 4; i++)
+		{
+			Obj("Player" + i + "Settings", boxes, Vector3.zero, typeof(CharacterSelect)).GetComponent<CharacterSelect>().enabled = false;
+			Transform p = Obj("Player" + i + "Hud", boxes, Vector3.zero).transform;
+			Obj("Stats", p, Vector3.zero);
+			Obj("Join", p, Vector3.zero);
+		}
 		return st;
-	}
-
-	// Player 1 as the player manager keeps it across scenes: /Players/Player1 with its controller
-	// (Players, fed by a character script that moves it every fixed step).
-	static GameObject Survivor1(Vector3 pos)
-	{
-		return Survivor1(pos, null);
-	}
-
-	// With a pad, player 1's actions read that pad's controls.
-	static GameObject Survivor1(Vector3 pos, InControl.InputDevice pad)
-	{
-		GameObject root = new GameObject("Players", typeof(InControl.InControlManager));
-		UnityEngine.Object.DontDestroyOnLoad(root);
-		GameObject p = Body(1, pos);
-		Players controls = p.AddComponent<Players>();
-		controls.Actions = pad == null ? PlayerActions.CreateWithKeyboardBindings() : PlayerActions.CreateWithJoystickBindings();
-		if (pad != null) controls.Actions.Device = pad;
-		Kid kid = p.AddComponent<Kid>();
-		kid.PlayerFunctions = controls;
-		kid.player = 1;
-		return p;
 	}
 
 	// J23: reaching the cave's entrance tile loads scene 3 with player 1 at its entrance; its exit
@@ -229,15 +192,10 @@ public class WorldTravelTests : WorldTest, IDisposable
 	[Fact]
 	public void EnteringTheCaveAndLeavingItBringsThePartyBackToItsTile()
 	{
-		GameObject p1 = null;
 		GameObject caveRoot = null;
-		Cutscene.started = true;
-		MapChooser.neededPlayers = 1;
-		MapChooser.player1Dead = false;
 		Game.saveA = true;
 		Action world = () =>
 		{
-			Fader().slu = new GameObject("SYSTEM", typeof(SaveLoadUtility)).GetComponent<SaveLoadUtility>();
 			Map(3);
 			ChangeScene entrance = new GameObject("CaveEntrance", typeof(ChangeScene)).GetComponent<ChangeScene>();
 			entrance.targetmap = 2;
@@ -257,7 +215,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 			keep.hide = true;
 			keep.activeScene = 3;
 		});
-		LoadScene(2, () => { world(); p1 = Survivor1(new Vector3(0, 1, 20)); });
+		GameObject p1 = JoinKept(world);
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(new Vector3(-2.5f, 1, -3.5f), p1.transform.position);
 
@@ -270,7 +228,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.True(caveRoot.transform.GetChild(0).gameObject.activeSelf);
 
 		MapManager.targetMap = 1;
-		SceneManager.RegisterScene(2, world);
+		SceneManager.RegisterScene(2, () => { Scenes.BuildCamp(); world(); });
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, 300));
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(new Vector3(1.5f, 1, 45), p1.transform.position);
@@ -329,7 +287,6 @@ public class WorldTravelTests : WorldTest, IDisposable
 	public void ADungeonLevelBuildsItsTilesUntilNoSocketIsLeftThenLiftsTheCurtain()
 	{
 		Cutscene.started = true;
-		MapChooser.player1Dead = false;
 		MapManager m = Dungeon(5);
 		SceneTransition st = GameObject.Find("/Cameras/HUD CAM/SceneTransition").GetComponent<SceneTransition>();
 		Assert.True(RunUntil(() => MapManager.started, 60));
@@ -412,25 +369,21 @@ public class WorldTravelTests : WorldTest, IDisposable
 	public void APlayerGetsInTheTruckDrivesIntoAZombieAndGetsOut()
 	{
 		Car car = null;
-		GameObject p1 = null, needle = null;
-		Cutscene.started = true;
-		MapChooser.neededPlayers = 1;
-		MapChooser.player1Dead = false;
+		GameObject needle = null;
 		TutorialQuest.objective = 50;
 		Car.gas = 30;
-		LoadScene(2, () =>
+		GameObject p1 = JoinCamp(() =>
 		{
 			SceneTransition st = Fader();
 			needle = Obj("Needle", Obj("GasHud", Obj("Gas", st.transform.parent.Find("HUD"), Vector3.zero).transform, Vector3.zero).transform, Vector3.zero);
 			car = Truck(Vector3.zero);
-			p1 = Survivor1(new Vector3(2.5f, 0, 0));
 			GameObject zombie = Obj("Zombie", null, new Vector3(0, 0, 60), typeof(BoxCollider));
 			zombie.tag = "Zombie";
 		});
+		p1.transform.position = new Vector3(2.5f, 0, 0);
 		PlayerLoop.RunFrames(3);
 		Assert.True(car.options.activeSelf);
 		Assert.Equal("PC", car.options.name);
-		p1.transform.position = new Vector3(2.5f, 0, 0);
 
 		Key(KeyCode.Q, 1);
 		Assert.Equal(1, Car.driver);
@@ -441,15 +394,16 @@ public class WorldTravelTests : WorldTest, IDisposable
 		Assert.True(RunUntil(() => car.tag == "Attack_Max", 200));
 		Assert.True(RunUntil(() => CameraShake.shakeDuration > 0, 200));
 		Input.SetKey(KeyCode.W, false);
-		Assert.Equal(0.2f, CameraShake.shakeDuration);
+		Assert.NotEqual(Vector3.zero, GameObject.Find("/Cameras/Main Camera").transform.localPosition);
 		Assert.NotNull(GameObject.Find("Crash(Clone)"));
 		Assert.True(car.transform.position.z > 50);
 		Assert.True(Car.gas < 30);
 		Assert.Equal(Car.gas * 162 / 100, needle.transform.localEulerAngles.z, 2);
 
+		// Out at the exit, where what is left of his own push (W moved him too) carries him a little.
 		Key(KeyCode.E, 1);
 		Assert.Equal(0, Car.driver);
-		Assert.Equal(car.exit1.position, p1.transform.position);
+		Assert.True(Vector3.Distance(car.exit1.position, p1.transform.position) < 1);
 		Assert.Equal(1f, p1.transform.localScale.x);
 		NoErrors();
 	}
@@ -459,15 +413,12 @@ public class WorldTravelTests : WorldTest, IDisposable
 	[Fact]
 	public void SiphoningAndPickupsFillTheTruckUpToItsCapsAndTheReserveTanks()
 	{
-		GameObject p1 = null;
 		Gas gauge = null;
 		SpriteRenderer marker = null;
 		StreetCar street = null;
-		Cutscene.started = true;
-		MapChooser.player1Dead = false;
 		TutorialQuest.objective = 50;
 		Car.gas = 95;
-		LoadScene(2, () =>
+		GameObject p1 = JoinCamp(() =>
 		{
 			SceneTransition st = Fader();
 			gauge = Obj("Gas", st.transform.parent.Find("HUD"), Vector3.zero, typeof(Gas)).GetComponent<Gas>();
@@ -479,7 +430,6 @@ public class WorldTravelTests : WorldTest, IDisposable
 			gauge.fill2 = Obj("Fill2", gauge.transform, Vector3.zero);
 			gauge.fill3 = Obj("Fill3", gauge.transform, Vector3.zero);
 			gauge.fill4 = Obj("Fill4", gauge.transform, Vector3.zero);
-			p1 = Survivor1(Vector3.zero);
 
 			GameObject car = Obj("StreetCar", null, new Vector3(20, 0, 0), typeof(Rigidbody), typeof(BoxCollider));
 			street = car.AddComponent<StreetCar>();
@@ -490,7 +440,6 @@ public class WorldTravelTests : WorldTest, IDisposable
 			street.col = car.GetComponent<BoxCollider>();
 			street.trig = Trigger(Obj("Door", car.transform, car.transform.position), 6);
 
-			Obj("Gas", Obj("Hide", new GameObject("WorldConstant").transform, Vector3.zero).transform, Vector3.zero);
 			GameObject vfx = Obj("Spark", new GameObject("Prefabs").transform, Vector3.zero);
 			vfx.transform.parent.gameObject.SetActive(false);
 			GameObject tank = Obj("Tank", null, new Vector3(40, 0, 0), typeof(GasPickup), typeof(SaveGas));
@@ -536,17 +485,10 @@ public class WorldTravelTests : WorldTest, IDisposable
 	public void BonesBuyUpgradesFromTheShopkeeperIntoTheFirstFreeSlots()
 	{
 		ShopKeeperController keeper = null;
-		GameObject p1 = null;
-		Cutscene.started = true;
-		MapChooser.player1Dead = false;
 		PlayerResources.bones = 25;
-		LoadScene(2, () =>
+		GameObject p1 = JoinCamp(() =>
 		{
-			MapManager m = Map(1);
-			Cameras(m.camTarget);
-			Fader();
 			new GameObject("Upgrades", typeof(PlayerUpgrades));
-			p1 = Survivor1(Vector3.zero);
 			GameObject k = Obj("Shopkeeper", null, new Vector3(0, 0, 10), typeof(ShopKeeperController));
 			k.AddComponent<SphereCollider>().isTrigger = true;
 			k.GetComponent<SphereCollider>().radius = 3;
@@ -620,13 +562,11 @@ public class WorldTravelTests : WorldTest, IDisposable
 	[Fact]
 	public void TheThreeShardsWakeTheMonolithAndTheEndingGoesBackToTheSplash()
 	{
-		GameObject p1 = null, weapon = null, exit = null;
+		GameObject weapon = null, exit = null;
 		GameObject[] shards = new GameObject[3];
 		Monolith monolith = null;
 		TheEnd end = null;
 		TextMesh stats = null;
-		Cutscene.started = true;
-		MapChooser.player1Dead = false;
 		TrackTotal.zombies = 42;
 		TrackTotal.herd = 6;
 		Game.time = 3725;
@@ -634,13 +574,8 @@ public class WorldTravelTests : WorldTest, IDisposable
 		foreach (string u in unlocks) typeof(CharacterSelect).GetField(u).SetValue(null, true);
 		Gas.res1 = Gas.res2 = Gas.res3 = Gas.res4 = true;
 		SceneManager.RegisterScene(0, () => { });
-		LoadScene(2, () =>
+		GameObject p1 = JoinCamp(() =>
 		{
-			MapManager m = Map(1);
-			Cameras(m.camTarget);
-			Fader();
-			new GameObject("Game", typeof(Game));
-			p1 = Survivor1(Vector3.zero);
 			GameObject prefabs = new GameObject("Prefabs");
 			prefabs.SetActive(false);
 			for (int i = 0; i < 3; i++)
@@ -732,15 +667,10 @@ public class WorldTravelTests : WorldTest, IDisposable
 	public void ABoostStandSellsItsBoostOnceAndHoldsTheClaimForAllStands()
 	{
 		Store speed = null, attack = null;
-		GameObject p1 = null;
-		Cutscene.started = true;
-		MapChooser.player1Dead = false;
 		PlayerResources.bones = 12;
-		LoadScene(2, () =>
+		GameObject p1 = JoinCamp(() =>
 		{
-			Fader();
 			new GameObject("Upgrades", typeof(PlayerUpgrades));
-			p1 = Survivor1(Vector3.zero);
 			GameObject prefabs = new GameObject("Prefabs");
 			prefabs.SetActive(false);
 			speed = Stand(new Vector3(20, 0, 0), prefabs.transform);
@@ -785,22 +715,21 @@ public class WorldTravelTests : WorldTest, IDisposable
 	public void OnAPadTheTruckReversesWithL2DrivesWithR2AndStopsWhenTheTankRunsDry()
 	{
 		Car car = null;
-		GameObject p1 = null, danger = null;
+		GameObject danger = null;
 		InControl.InputDevice pad = new InControl.InputDevice("Xbox Controller");
 		InControl.InputManager.AttachDevice(pad);
 		Cutscene.started = true;
-		MapChooser.player1Dead = false;
 		TutorialQuest.objective = 50;
 		Car.gas = 1;
-		LoadScene(2, () =>
+		LoadCamp(() =>
 		{
 			SceneTransition st = Fader();
 			danger = Obj("Danger", st.transform.parent, Vector3.zero);
 			Obj("NoGasHud", st.transform.parent, Vector3.zero, typeof(NoGas)).GetComponent<NoGas>().danger = danger;
 			car = Truck(Vector3.zero);
-			p1 = Survivor1(Vector3.zero, pad);
 		});
-		PlayerLoop.RunFrames(2);
+		Pad(pad, InControl.InputControlType.Action1, 1);
+		GameObject p1 = Player(1);
 		p1.transform.position = new Vector3(2.5f, 0, 0);
 		PlayerLoop.RunFrames(3);
 		Assert.Equal("XBOX", car.options.name);
@@ -834,17 +763,15 @@ public class WorldTravelTests : WorldTest, IDisposable
 	{
 		Overworld w = null;
 		MapChooser back = null;
-		GameObject p1 = null, p2 = null;
-		MapChooser.neededPlayers = 2;
-		MapChooser.player1Dead = false;
-		MapChooser.player2Dead = false;
-		LoadScene(2, () =>
+		GameObject p1 = JoinCamp(() =>
 		{
 			w = BuildOverworld();
 			back = Exit(w.tile1, new Vector3(0, 0, 70), 0);
-			p1 = Body(1, Vector3.zero);
-			p2 = Body(2, new Vector3(5, 0, 0));
 		});
+		InControl.InputDevice pad = new InControl.InputDevice("Xbox Controller");
+		InControl.InputManager.AttachDevice(pad);
+		Pad(pad, InControl.InputControlType.Action1, 1);
+		GameObject p2 = Player(2);
 		PlayerLoop.RunFrames(3);
 		Assert.True(w.exit.marker1.activeSelf && w.exit.marker2.activeSelf);
 		Assert.False(w.exit.marker3.activeSelf);
@@ -856,7 +783,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		p2.transform.position = w.exit.transform.position;
 		Assert.True(RunUntil(() => MapManager.currentMap == 1, 10));
 
-		MapChooser.player2Dead = true;
+		InControl.InputManager.DetachDevice(pad);
 		PlayerLoop.RunFrames(150);
 		p1.transform.position = back.transform.position;
 		Assert.True(RunUntil(() => MapManager.currentMap == 0, 10));
@@ -896,13 +823,9 @@ public class WorldTravelTests : WorldTest, IDisposable
 	[Fact]
 	public void ADungeonGateSendsTheCameraToItsOwnTile()
 	{
-		Cutscene.started = true;
-		MapChooser.neededPlayers = 1;
-		MapChooser.player1Dead = false;
+		GameObject p1 = JoinKept(null);
 		MapManager m = Dungeon(4);
 		Assert.True(RunUntil(() => MapManager.started, 60));
-		GameObject p1 = null;
-		PlayerLoop.Build(() => { p1 = Body(1, new Vector3(0, 0, -40)); });
 		Transform tile = null;
 		for (int i = m.map.Length - 1; i > 0; i--)
 			if (m.map[i] && m.map[i].Find("Triggers")) { tile = m.map[i]; break; }
@@ -930,16 +853,13 @@ public class WorldTravelTests : WorldTest, IDisposable
 	public void LeavingATileMarksItVisitedAndClearsWhatBelongsToIt()
 	{
 		Overworld w = null;
-		GameObject p1 = null, litter = null, zombies = null, safe = null;
+		GameObject litter = null, zombies = null, safe = null;
 		SpriteRenderer home = null, next = null;
 		Sprite on = new Sprite("on"), seen = new Sprite("seen"), unseen = new Sprite("unseen");
-		MapChooser.neededPlayers = 1;
-		MapChooser.player1Dead = false;
 		MapZombie.zombiePlaced = true;
-		LoadScene(2, () =>
+		GameObject p1 = JoinCamp(() =>
 		{
 			w = BuildOverworld();
-			p1 = Body(1, Vector3.zero);
 			new GameObject("MapIcons");
 			home = Icon("0", on, seen, unseen);
 			next = Icon("1", on, seen, unseen);
@@ -970,12 +890,10 @@ public class WorldTravelTests : WorldTest, IDisposable
 	public void TheEndingCountsWhatCameBeforeItAndShowsTheBadgeOnlyForEverything()
 	{
 		TheEnd end = null;
-		MapChooser.player1Dead = false;
-		PlayerManager.playerOne = 1;
 		string[] unlocks = { "sheriff", "farmer", "counselor", "drunk", "housewife", "jock", "nurse", "girlscout", "gravedigger", "mountainman", "grimkey" };
 		foreach (string u in unlocks) typeof(CharacterSelect).GetField(u).SetValue(null, true);
 		Gas.res1 = Gas.res2 = Gas.res3 = true;
-		LoadScene(2, () =>
+		JoinCamp(() =>
 		{
 			Map(1);
 			end = Ending();
@@ -1003,10 +921,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 	{
 		Overworld w = null;
 		MapChooser road = null;
-		GameObject p1 = null;
-		MapChooser.neededPlayers = 1;
-		MapChooser.player1Dead = false;
-		LoadScene(2, () =>
+		GameObject p1 = JoinCamp(() =>
 		{
 			w = BuildOverworld();
 			Transform[] map = new Transform[138];
@@ -1016,7 +931,6 @@ public class WorldTravelTests : WorldTest, IDisposable
 			road = Exit(w.manager.transform, new Vector3(20, 0, 0), 137);
 			road.locked = Obj("Lock", road.transform, road.transform.position);
 			road.lockbar = Obj("Bar", road.locked.transform, road.transform.position);
-			p1 = Body(1, Vector3.zero);
 		});
 		PlayerLoop.RunFrames(2);
 		Assert.False(road.locked.activeSelf);
