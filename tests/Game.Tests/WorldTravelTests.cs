@@ -116,7 +116,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		PlayerLoop.RunFrame();
 	}
 
-	// J22: the living player in the exit trigger sends the camera to tile 1, where a cleared
+	// J22: the living player in the exit trigger sends the camera target to tile 1, where a cleared
 	// obstacle opens its objective; dead, the party goes home after 3 seconds.
 	[Fact]
 	public void PlayerInAnExitTravelsToTheNextTileAndAnAllDeadPartyGoesHome()
