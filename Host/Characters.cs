@@ -79,6 +79,8 @@ public static class Characters
 		death.character = model;
 		death.deadModel = new GameObject(names[n] + "Body");
 		death.deadModel.transform.SetParent(holder);
+		death.blood = new GameObject(names[n] + "Blood");
+		death.blood.transform.SetParent(holder);
 		Set(controller, "animScript", anim);
 		GameObject mesh = Child(Child(model, "Rig"), "Skin", typeof(MeshRenderer));
 		mesh.GetComponent<MeshRenderer>().materials = new Material[2];
@@ -95,12 +97,15 @@ public static class Characters
 			Scenes.Table(weapon, "Survivor.csv");
 			GameObject blade = Child(weapon, "Blade", typeof(BoxCollider));
 			blade.GetComponent<BoxCollider>().isTrigger = true;
+			blade.SetActive(false);
 			GameObject trail = Child(weapon, "Trail");
 			trail.SetActive(false);
 			death.weapon = weapon;
 			Melee melee = weapon.AddComponent<Melee>();
 			melee.weapon = blade;
 			melee.trail = trail;
+			melee.sound = new GameObject(names[n] + "Swing");
+			melee.sound.transform.SetParent(holder);
 			melee.hud = Child(weapon, "Cooldown").AddComponent<MeleeHUD>();
 			melee.hud.coolBar = Child(melee.hud.gameObject, "Bar", typeof(MeshRenderer));
 			Set(controller, "weaponScript", melee);
