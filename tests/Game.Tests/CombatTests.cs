@@ -98,6 +98,25 @@ public class CombatTests : WorldTest
 {
 	readonly Fighters kit = new Fighters();
 
+	// Player 1 joined in the host's camp (extra added to it first) and set at the origin.
+	static GameObject Joined(Action extra)
+	{
+		GameObject p = JoinCamp(extra);
+		p.transform.position = Vector3.zero;
+		return p;
+	}
+
+	// Character n's prefab of the camp's PlayerManager, for the weapon parts the host's builder leaves out.
+	static GameObject Character(int n) { return GameObject.Find("PlayerManager").GetComponent<PlayerManager>().characters[n]; }
+
+	// R2 on the keyboard: the left mouse button.
+	static void Swing(int frames)
+	{
+		Input.SetMouseButton(0, true);
+		PlayerLoop.RunFrames(frames);
+		Input.SetMouseButton(0, false);
+	}
+
 	[Fact]
 	public void MeleeSwingOnR2HitsAZombieByTagAndTheUpgradeKillsIt()
 	{
@@ -142,54 +161,56 @@ public class CombatTests : WorldTest
 	[Fact]
 	public void MeleeDashOnXPushesThePlayerAndWaitsForItsCooldown()
 	{
-		Melee melee = null;
-		PlayerLoop.Build(() =>
+		GameObject p = Joined(() =>
 		{
-			melee = kit.Survivor(1, Vector3.zero, false);
-			melee.attackPower = 4;
+			Melee m = Character(1).transform.Find("Weapon").GetComponent<Melee>();
+			m.attackPower = 4;
+			m.dashtrail = Child(m.gameObject, "DashTrail");
+			m.dashtrail.SetActive(false);
+			m.dashdust = Child(m.gameObject, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			m.dashdust2 = Child(m.gameObject, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 		});
-		PlayerLoop.RunFrame();
+		Melee melee = p.GetComponentInChildren<Melee>();
 		Assert.Equal("Attack_Low", melee.weapon.tag);
-		Rigidbody rb = melee.transform.parent.GetComponent<Rigidbody>();
+		Rigidbody rb = p.GetComponent<Rigidbody>();
 
-		Players.p1X = true;
+		Input.SetKey(KeyCode.Space, true);
 		PlayerLoop.RunFrame();
-		Assert.False(Players.p1X);
+		Input.SetKey(KeyCode.Space, false);
 		Assert.True(melee.dashtrail.activeSelf);
 		PlayerLoop.RunFrames(4);
 		Assert.True(rb.velocity.y > 1f);
 
 		// still cooling down: R2 does not swing
-		Players.p1R2 = true;
+		Input.SetMouseButton(0, true);
 		PlayerLoop.RunFrames(2);
 		Assert.False(melee.weapon.activeSelf);
 		Assert.True(RunUntil(() => melee.weapon.activeSelf, 60));
-		Players.p1R2 = false;
+		Input.SetMouseButton(0, false);
 	}
 
 	[Fact]
 	public void MeleeInShootModeFiresAnArrowThatCarriesTheAttackTag()
 	{
-		Melee melee = null;
-		ZombieController zombie = null;
-		PlayerLoop.Build(() =>
+		GameObject p = Joined(() =>
 		{
-			melee = kit.Survivor(1, Vector3.zero, false);
-			melee.shoot = true;
-			melee.transform.rotation = Quaternion.Euler(90, 0, 0);
+			Melee m = Character(1).transform.Find("Weapon").GetComponent<Melee>();
+			m.shoot = true;
+			m.transform.localPosition = new Vector3(0, 0, 1);
+			m.transform.rotation = Quaternion.Euler(90, 0, 0);
 			GameObject arrow = Prefab("Arrow", typeof(Rigidbody), typeof(BoxCollider));
 			arrow.transform.localScale = Vector3.one * 0.2f;
 			Arrow a = arrow.AddComponent<Arrow>();
 			a.bulletSpeed = 500;
 			a.sound = Prefab("ArrowHit");
 			a.particle = Prefab("Splinters");
-			melee.projectile = arrow;
-			zombie = kit.Zombie(new Vector3(0, 0, 3));
+			m.projectile = arrow;
 		});
+		Melee melee = p.GetComponentInChildren<Melee>();
+		ZombieController zombie = null;
+		PlayerLoop.Build(() => zombie = kit.Zombie(new Vector3(0, 0, 3)));
 		PlayerLoop.RunFrame();
-		Players.p1R2 = true;
-		PlayerLoop.RunFrames(5);
-		Players.p1R2 = false;
+		Swing(5);
 		Assert.False(melee.weapon.activeSelf);
 		Assert.True(RunUntil(() => zombie.health < 1f, 30));
 		Assert.Equal(0.5f, zombie.health, 3);
@@ -474,7 +495,7 @@ public class CombatTests : WorldTest
 	}
 
 	// The corpse that Death leaves at a level: Zombify, and the Players and Death that the rising takes on.
-	GameObject Corpse(GameObject risen)
+	static GameObject Corpse(GameObject risen)
 	{
 		GameObject corpse = Prefab("Corpse");
 		AddTable(corpse, "Survivor.csv");
@@ -486,7 +507,7 @@ public class CombatTests : WorldTest
 		return corpse;
 	}
 
-	GameObject Risen()
+	static GameObject Risen()
 	{
 		GameObject z = Prefab("PlayerZombie", typeof(Rigidbody), typeof(BoxCollider));
 		z.tag = "Player";
@@ -510,6 +531,21 @@ public class CombatTests : WorldTest
 		b.teeth = Child(z, "Teeth", typeof(BoxCollider));
 		b.teeth.SetActive(false);
 		return z;
+	}
+
+	// Player 1 joins the host's camp on a pad (X), then the players are at level 1; the survivor's corpse
+	// rises as the zombie player.
+	static Death JoinOnPadAtALevel(InControl.InputDevice pad)
+	{
+		LoadCamp(() => Character(1).GetComponent<Death>().zombieModel = Corpse(Risen()));
+		InControl.InputManager.AttachDevice(pad);
+		pad.SetControl(InControl.InputControlType.Action1, 1);
+		PlayerLoop.RunFrame();
+		pad.SetControl(InControl.InputControlType.Action1, 0);
+		PlayerLoop.RunFrame();
+		MapManager.currentMap = MapManager.targetMap = 1;
+		TutorialQuest.finished = true;
+		return Player(1).GetComponent<Death>();
 	}
 
 	[Fact]
@@ -568,50 +604,37 @@ public class CombatTests : WorldTest
 	[Fact]
 	public void ACorpseDoesNotRiseWhenThePlayersGoBackToTheCamp()
 	{
-		InControl.InputDevice pad = new InControl.InputDevice("Pad");
-		InControl.InputManager.AttachDevice(pad);
-		MapManager.currentMap = MapManager.targetMap = 1;
-		TutorialQuest.finished = true;
-		PlayerManager pm = null;
-		Death death = null;
-		PlayerLoop.Build(() =>
-		{
-			pm = Manager();
-			death = kit.Player(1, Vector3.zero, pm, pad);
-			death.zombieModel = Corpse(Risen());
-		});
-		PlayerLoop.RunFrame();
+		Cutscene.started = true;
+		Death death = JoinOnPadAtALevel(new InControl.InputDevice("Pad"));
 		death.health = 0;
 		PlayerLoop.RunFrames(2);
-		Players corpse = pm.playerslist[0];
+		Players corpse = PlayerManager.instance.playerslist[0];
 		MapManager.targetMap = 0;
 		PlayerLoop.RunFrames(2);
 		Assert.True(corpse == null);
 		PlayerLoop.RunFrames(250);
-		Assert.Empty(pm.playerslist);
+		Assert.Empty(PlayerManager.instance.playerslist);
 		Assert.Equal(0, Count("Player1"));
 	}
 
 	[Fact]
 	public void DefenceSoftensHitsTheCampHealsSlowlyAndVitalityRaisesTheCap()
 	{
-		Death death = null;
-		PlayerLoop.Build(() => { death = kit.Player(2, Vector3.zero, null, null); });
-		PlayerLoop.RunFrame();
-		PlayerUpgrades.player2Def = true;
+		Death death = Joined(null).GetComponent<Death>();
+		PlayerUpgrades.player1Def = true;
 		death.SendMessage("healthDown", 3f);
 		Assert.Equal(10f, death.health);
 
 		PlayerLoop.RunFrames(240);
 		Assert.Equal(10f, death.health);
 		PlayerLoop.RunFrames(20);
-		Assert.Equal(11f, PlayerResources.player2health);
+		Assert.Equal(11f, PlayerResources.player1health);
 
-		PlayerResources.player2food = 3;
+		PlayerResources.player1food = 3;
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(12f, death.health);
-		PlayerUpgrades.player2Vit = true;
-		PlayerResources.player2food = 3;
+		PlayerUpgrades.player1Vit = true;
+		PlayerResources.player1food = 3;
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(18f, death.health);
 	}
