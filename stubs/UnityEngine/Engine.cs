@@ -68,7 +68,8 @@ namespace UnityEngine
 			foreach (GameObject go in AllObjects())
 			{
 				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray()) Awaken(c as MonoBehaviour);
+				foreach (Component c in go.components.ToArray())
+					if (c is MonoBehaviour && !((MonoBehaviour)c).awoken) Awaken((MonoBehaviour)c);
 			}
 		}
 
