@@ -96,7 +96,6 @@ public static class Characters
 			GameObject weapon = Child(body, "Weapon");
 			Scenes.Table(weapon, "Survivor.csv");
 			GameObject blade = Child(weapon, "Blade", typeof(BoxCollider));
-			blade.GetComponent<BoxCollider>().isTrigger = true;
 			blade.SetActive(false);
 			GameObject trail = Child(weapon, "Trail");
 			trail.SetActive(false);
