@@ -120,19 +120,21 @@ public class CombatTests : WorldTest
 	[Fact]
 	public void MeleeSwingOnR2HitsAZombieByTagAndTheUpgradeKillsIt()
 	{
-		Melee melee = null;
-		ZombieController zombie = null;
-		PlayerLoop.Build(() =>
+		GameObject p = Joined(() =>
 		{
-			melee = kit.Survivor(1, Vector3.zero, true);
-			zombie = kit.Zombie(new Vector3(0, 0, 1.5f));
+			GameObject blade = Character(1).transform.Find("Weapon/Blade").gameObject;
+			blade.transform.localPosition = new Vector3(0, 0, 1);
+			hitSound hit = blade.AddComponent<hitSound>();
+			hit.sound = Prefab("HitSound");
+			hit.particle = Prefab("HitSpark");
 		});
-		PlayerLoop.RunFrames(2);
+		Melee melee = p.GetComponentInChildren<Melee>();
+		ZombieController zombie = null;
+		PlayerLoop.Build(() => zombie = kit.Zombie(new Vector3(0, 0, 1.5f)));
+		PlayerLoop.RunFrame();
 		Assert.Equal("Attack_Low", melee.weapon.tag);
 
-		Players.p1R2 = true;
-		PlayerLoop.RunFrames(5);
-		Players.p1R2 = false;
+		Swing(5);
 		Assert.True(melee.weapon.activeSelf);
 		Assert.False(melee.canSwing);
 		Assert.Equal(0.5f, zombie.health, 3);
@@ -150,9 +152,7 @@ public class CombatTests : WorldTest
 		PlayerUpgrades.player1Atk = true;
 		PlayerLoop.RunFrame();
 		Assert.Equal("Attack_High", melee.weapon.tag);
-		Players.p1R2 = true;
-		PlayerLoop.RunFrames(5);
-		Players.p1R2 = false;
+		Swing(5);
 		PlayerLoop.RunFrame();
 		Assert.True(zombie == null);
 		Assert.Equal(1, Count("Zombie"));
