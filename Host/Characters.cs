@@ -81,6 +81,9 @@ public static class Characters
 		death.deadModel.transform.SetParent(holder);
 		death.blood = new GameObject(names[n] + "Blood");
 		death.blood.transform.SetParent(holder);
+		GameObject hurt = new GameObject(names[n] + "Hurt");
+		hurt.transform.SetParent(holder);
+		Set(controller, "sound", new GameObject[] { hurt });
 		Set(controller, "animScript", anim);
 		GameObject mesh = Child(Child(model, "Rig"), "Skin", typeof(MeshRenderer));
 		mesh.GetComponent<MeshRenderer>().materials = new Material[2];
