@@ -413,23 +413,20 @@ public class CombatTests : WorldTest
 		Assert.Equal(2, Count("Arrow(Clone)"));
 	}
 
-	PlayerManager Manager()
-	{
-		PlayerManager pm = new GameObject("PlayerManager").AddComponent<PlayerManager>();
-		pm.enabled = false;
-		return pm;
-	}
-
 	[Fact]
 	public void BitesAndFireHurtFoodHealsAndHoldingTriangleOptsOut()
 	{
-		InControl.InputDevice pad = new InControl.InputDevice("Pad");
-		InControl.InputManager.AttachDevice(pad);
-		Death death = null;
+		GameObject p = Joined(() =>
+		{
+			PlayerHUD h = Character(1).transform.Find("HUD").GetComponent<PlayerHUD>();
+			h.deathTime = Child(h.gameObject, "OptOutBar");
+			h.opt = Child(h.gameObject, "OptOut");
+			h.opt.SetActive(false);
+		});
+		Death death = p.GetComponent<Death>();
 		ZombieController zombie = null;
 		PlayerLoop.Build(() =>
 		{
-			death = kit.Player(1, Vector3.zero, Manager(), pad);
 			zombie = kit.Zombie(new Vector3(0, 0, 1f));
 			GameObject mouth = Child(zombie.gameObject, "Mouth", typeof(BoxCollider));
 			mouth.GetComponent<BoxCollider>().isTrigger = true;
@@ -443,8 +440,8 @@ public class CombatTests : WorldTest
 		Assert.Equal(11f, death.health);
 		Assert.Equal(11f, PlayerResources.player1health);
 		Assert.True(zombie.bite);
-		Assert.Equal(1, Count("Hurt(Clone)"));
-		PlayerHUD hud = GameObject.Find("Player1HUD").GetComponent<PlayerHUD>();
+		Assert.Equal(1, Count("SurvivorHurt(Clone)"));
+		PlayerHUD hud = p.GetComponent<Survivor>().hudScript;
 		Assert.Equal(1.375f, hud.health.transform.localScale.x, 3);
 		zombie.transform.position = new Vector3(50, 0, 0);
 
@@ -460,7 +457,7 @@ public class CombatTests : WorldTest
 		UnityEngine.Object.Destroy(fire);
 
 		PlayerResources.player1resource = 40;
-		Players.p1Triangle = true;
+		Input.SetKey(KeyCode.Escape, true);
 		PlayerLoop.RunFrames(90);
 		Assert.True(death.deathTime > 1.7f && death.health > 0);
 		Assert.True(hud.opt.activeSelf && !hud.health.activeSelf);
@@ -552,19 +549,10 @@ public class CombatTests : WorldTest
 	public void ADeadPlayerRisesAsAZombieOnTheSamePadAndBites()
 	{
 		InControl.InputDevice pad = new InControl.InputDevice("Pad");
-		InControl.InputManager.AttachDevice(pad);
-		MapManager.currentMap = MapManager.targetMap = 1;
-		TutorialQuest.finished = true;
+		Cutscene.started = true;
+		Death death = JoinOnPadAtALevel(pad);
 		Players.p1Skin = 2;
-		PlayerManager pm = null;
-		Death death = null;
-		PlayerLoop.Build(() =>
-		{
-			new GameObject("InControl").AddComponent<InControl.InControlManager>();
-			pm = Manager();
-			death = kit.Player(1, new Vector3(3, 0, 3), pm, pad);
-			death.zombieModel = Corpse(Risen());
-		});
+		PlayerManager pm = PlayerManager.instance;
 		PlayerResources.player1maxbullet = 4;
 		PlayerLoop.RunFrame();
 		death.health = 0;
@@ -576,16 +564,17 @@ public class CombatTests : WorldTest
 		Assert.NotNull(corpse.GetComponent<Zombify>());
 		Assert.Equal(4, corpse.GetComponent<Death>().bullets);
 
+		float died = Time.time;
 		Assert.True(RunUntil(() => corpse == null, 250));
-		Assert.True(Time.time > 4f);
+		Assert.True(Time.time > died + 4f);
 		Players zombie = pm.playerslist[0];
 		Assert.Equal("Player1", zombie.name);
 		Assert.Same(pad, zombie.Actions.Device);
 		pad.SetControl(InControl.InputControlType.RightTrigger, 1);
-		PlayerLoop.RunFrame();
+		PlayerLoop.RunFrames(2);
 		Assert.True(zombie.Actions.R2.IsPressed);
 		Assert.Equal("Three", zombie.GetComponentInChildren<SkinnedMeshRenderer>().material.name);
-
+		// the test's zombie player has no controller to hand its Players the player number: R2 by hand
 		Players.p1R2 = true;
 		PlayerLoop.RunFrames(2);
 		Assert.True(zombie.GetComponent<Bite>().teeth.activeSelf);
@@ -642,29 +631,24 @@ public class CombatTests : WorldTest
 	[Fact]
 	public void AtTheCampAZombiePlayerLeavesAndItsBodyRisesAsAZombieOfTheHerd()
 	{
-		InControl.InputDevice pad = new InControl.InputDevice("Pad");
-		InControl.InputManager.AttachDevice(pad);
-		PlayerManager pm = null;
-		Players zombie = null;
+		Cutscene.started = true;
+		Death death = JoinOnPadAtALevel(new InControl.InputDevice("Pad"));
 		PlayerLoop.Build(() =>
 		{
-			pm = Manager();
-			GameObject risen = Risen();
 			GameObject npc = Prefab("ZombieNPC");
 			AddTable(npc, "Survivor.csv");
 			Death d = npc.AddComponent<Death>();
 			d.zombie = true;
 			d.health = 1;
 			npc.AddComponent<ZombifyNPC>().zombie = Prefab("HerdZombie");
-			risen.GetComponent<Death>().zombieNPC = npc;
-			zombie = UnityEngine.Object.Instantiate(risen).GetComponent<Players>();
+			death.zombieModel.GetComponent<Zombify>().zombie.GetComponent<Death>().zombieNPC = npc;
 		});
-		zombie.name = "Player1";
-		zombie.pm = zombie.GetComponent<Death>().pm = pm;
-		PlayerActions actions = PlayerActions.CreateWithJoystickBindings();
-		actions.Device = pad;
-		zombie.Actions = actions;
-		pm.playerslist.Add(zombie);
+		death.health = 0;
+		PlayerManager pm = PlayerManager.instance;
+		Assert.True(RunUntil(() => pm.playerslist.Count == 1 && pm.playerslist[0].GetComponent<Bite>() != null, 300));
+		Players zombie = pm.playerslist[0];
+		float left = Time.time;
+		MapManager.currentMap = MapManager.targetMap = 0;
 		PlayerLoop.RunFrames(2);
 		Assert.True(zombie == null);
 		Assert.Empty(pm.playerslist);
@@ -672,7 +656,7 @@ public class CombatTests : WorldTest
 		Assert.Equal(1, Count("Player1ZombieNPC"));
 
 		Assert.True(RunUntil(() => Count("Player1ZombieNPC") == 0, 250));
-		Assert.True(Time.time > 4f);
+		Assert.True(Time.time > left + 4f);
 		Assert.Equal(1, Count("HerdZombie(Clone)"));
 	}
 }
