@@ -127,7 +127,7 @@ public static class Characters
 		}
 		Set(controller, "aim", Child(body, "Aim", typeof(MeshRenderer)).GetComponent<Renderer>());
 
-		GameObject hud = Child(body, "HUD");
+		GameObject hud = Child(Child(body, "HUDs"), "HUD");
 		GameObject health = Child(hud, "Health");
 		PlayerHUD playerHud = hud.AddComponent<PlayerHUD>();
 		playerHud.DeathScript = death;

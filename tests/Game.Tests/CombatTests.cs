@@ -418,7 +418,7 @@ public class CombatTests : WorldTest
 	{
 		GameObject p = Joined(() =>
 		{
-			PlayerHUD h = Character(1).transform.Find("HUD").GetComponent<PlayerHUD>();
+			PlayerHUD h = Character(1).GetComponent<Survivor>().hudScript;
 			h.deathTime = Child(h.gameObject, "OptOutBar");
 			h.opt = Child(h.gameObject, "OptOut");
 			h.opt.SetActive(false);

@@ -180,7 +180,7 @@ public class PlayerTests : WorldTest
 		Key(KeyCode.Return, 1);
 		PlayerLoop.RunFrames(3);
 		Death death = Player(1).GetComponent<Death>();
-		Transform bar = GameObject.Find("/Players/HUD/Health").transform;
+		Transform bar = GameObject.Find("/Players/Player1/HUD/Health").transform;
 		death.health = 6;
 		PlayerLoop.RunFrame();
 		Assert.Equal(death.health * 1.5f / 12, bar.localScale.x, 3);
