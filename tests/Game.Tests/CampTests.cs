@@ -34,67 +34,45 @@ static class CampKit
 		public Survivor survivor;
 	}
 
-	// Player 1 driven by the keyboard: Players reads it, Survivor opens the build menu on L2 (LeftShift)
-	// and PlayerHUD shows it; the menu's BuildSystem offers the given items.
-	public static Controlled Survivor(Vector3 at, GameObject[] items)
+	// Player 1 as the host's camp joins it (Return on the keyboard), set at the given spot; the survivor's
+	// prefab gets its build menu first (L2, LeftShift, opens it; its BuildSystem offers the given items),
+	// and extra adds the test's objects to the camp.
+	public static Controlled Survivor(Vector3 at, GameObject[] items, Action extra)
 	{
-		Controlled c = new Controlled();
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		Cutscene.started = true;
-		new GameObject("InControl", typeof(InControl.InControlManager));
-		GameObject settings = new GameObject("Player1Settings");
-		GameObject hudcam = new GameObject("HUD CAM");
-		GameObject hudroot = new GameObject("HUD");
-		World();
-		hudcam.transform.parent = GameObject.Find("Cameras").transform;
-		hudroot.transform.parent = hudcam.transform;
-		settings.transform.parent = hudroot.transform;
-		settings.AddComponent<CharacterSelect>().enabled = false;
-
-		c.player = Player(1, at);
-		Players players = c.player.AddComponent<Players>();
-		players.Actions = PlayerActions.CreateWithKeyboardBindings();
-		Death death = c.player.AddComponent<Death>();
-		death.health = 12;
-		SurvivorAnim anim = c.player.AddComponent<SurvivorAnim>();
-		anim.enabled = false;
-
-		GameObject hud = new GameObject("HUD1");
-		hud.transform.parent = c.player.transform;
-		c.buildBox = new GameObject("BuildBox");
-		c.buildBox.transform.parent = hud.transform;
-		c.buildBox.transform.localPosition = new Vector3(0, 0, 2);
-		WorldTest.AddTable(c.buildBox, "Build.csv");
-		c.build = c.buildBox.AddComponent<BuildSystem>();
-		c.build.label = new GameObject("Label", typeof(TextMesh)).GetComponent<TextMesh>();
-		c.build.slider = new GameObject("Slider").transform;
-		c.build.selector = new GameObject("Selector").transform;
-		c.build.left = new GameObject("Left");
-		c.build.right = new GameObject("Right");
-		c.build.icons = new GameObject[8];
-		for (int i = 0; i < 8; i++) c.build.icons[i] = new GameObject("Icon" + i);
-		c.build.item = items;
-		c.errorSound = WorldTest.Prefab("ErrorSound");
-		c.build.errorSound = c.errorSound;
-		c.buildBox.SetActive(false);
-
-		PlayerHUD h = hud.AddComponent<PlayerHUD>();
-		h.DeathScript = death;
-		h.health = new GameObject("Health");
-		h.healthBar = new GameObject("HealthBar");
-		h.resources = new GameObject("Resources");
-		h.resources.AddComponent<PlayerResources>().enabled = false;
-		h.compass = new GameObject("Compass");
-		h.firstbase = new GameObject("FirstBase");
-		h.buildBox = c.buildBox;
-
-		c.survivor = c.player.AddComponent<Survivor>();
-		c.survivor.PlayerFunctions = players;
-		c.survivor.deathScript = death;
-		c.survivor.animScript = anim;
-		c.survivor.build = c.build;
-		c.survivor.speed = 10;
-		c.survivor.rotateSpeed = 5;
+		Controlled c = new Controlled();
+		c.player = WorldTest.JoinCamp(() =>
+		{
+			c.errorSound = WorldTest.Prefab("ErrorSound");
+			GameObject survivor = GameObject.Find("PlayerManager").GetComponent<PlayerManager>().characters[1];
+			GameObject hud = survivor.GetComponent<Survivor>().hudScript.gameObject;
+			GameObject box = WorldTest.Child(hud, "BuildBox");
+			box.transform.localPosition = new Vector3(0, 0, 2);
+			WorldTest.AddTable(box, "Build.csv");
+			BuildSystem build = box.AddComponent<BuildSystem>();
+			build.label = WorldTest.Child(box, "Label", typeof(TextMesh)).GetComponent<TextMesh>();
+			build.slider = WorldTest.Child(box, "Slider").transform;
+			build.selector = WorldTest.Child(box, "Selector").transform;
+			build.left = WorldTest.Child(box, "Left");
+			build.right = WorldTest.Child(box, "Right");
+			build.icons = new GameObject[8];
+			for (int i = 0; i < 8; i++) build.icons[i] = WorldTest.Child(box, "Icon" + i);
+			build.item = items;
+			build.errorSound = c.errorSound;
+			box.SetActive(false);
+			PlayerHUD h = hud.GetComponent<PlayerHUD>();
+			h.buildBox = box;
+			h.healthBar = WorldTest.Child(hud, "HealthBar");
+			h.resources = WorldTest.Child(hud, "Resources");
+			h.resources.AddComponent<PlayerResources>().enabled = false;
+			h.compass = WorldTest.Child(hud, "Compass");
+			survivor.GetComponent<Survivor>().build = build;
+			if (extra != null) extra();
+		});
+		c.player.transform.position = at;
+		c.survivor = c.player.GetComponent<Survivor>();
+		c.build = c.survivor.build;
+		c.buildBox = c.build.gameObject;
 		return c;
 	}
 
@@ -266,20 +244,16 @@ public class CampTests : WorldTest
 	[Fact]
 	public void BuildMenuPicksAWallAndItsGhostIsSetDownAwayFromCantPlace()
 	{
-		CampKit.Controlled c = null;
-		GameObject wall = null;
-		PlayerLoop.Build(() =>
+		GameObject[] items = new GameObject[18];
+		CampKit.Controlled c = CampKit.Survivor(Vector3.zero, items, () =>
 		{
-			wall = Prefab("Wall");
 			GameObject ghost = Prefab("WallGhost", typeof(Rigidbody));
 			BoxCollider col = ghost.AddComponent<BoxCollider>();
 			col.isTrigger = true;
 			Place place = ghost.AddComponent<Place>();
-			place.build = wall;
+			place.build = Prefab("Wall");
 			place.item = 2;
-			GameObject[] items = new GameObject[18];
 			items[2] = ghost;
-			c = CampKit.Survivor(Vector3.zero, items);
 			CampKit.Box("Rocks", new Vector3(0, 0, 2), Vector3.one, false, "CantPlace");
 		});
 		HerdSystem.time = 100;
@@ -566,10 +540,8 @@ public class CampTests : WorldTest
 	public void WallMenuUpgradesAndRefundsIntoAMove()
 	{
 		BuildHealth a = null;
-		CampKit.Controlled c = null;
-		PlayerLoop.Build(() =>
+		CampKit.Controlled c = CampKit.Survivor(Vector3.zero, new GameObject[18], () =>
 		{
-			c = CampKit.Survivor(Vector3.zero, new GameObject[18]);
 			a = CampKit.Structure("Wall", new Vector3(0, 0, 0.9f), 5, null);
 			CampKit.Structure("Wall", new Vector3(10, 0, 0.9f), 5, CampKit.Ghost(Prefab("Wall"), 2));
 		});
@@ -597,11 +569,7 @@ public class CampTests : WorldTest
 	[Fact]
 	public void UpgradeIsGatedByHomeLevelThenStock()
 	{
-		PlayerLoop.Build(() =>
-		{
-			CampKit.Survivor(Vector3.zero, new GameObject[18]);
-			CampKit.Structure("Reinforced", new Vector3(0, 0, 0.9f), 7, null);
-		});
+		CampKit.Survivor(Vector3.zero, new GameObject[18], () => CampKit.Structure("Reinforced", new Vector3(0, 0, 0.9f), 7, null));
 		HerdSystem.time = 100;
 		TutorialQuest.objective = 22;
 		Home.resource = 100;
@@ -625,9 +593,8 @@ public class CampTests : WorldTest
 	public void HomeUpgradeRaisesTheLevel()
 	{
 		BuildHealth tent = null;
-		PlayerLoop.Build(() =>
+		CampKit.Survivor(new Vector3(0, 0, -2.5f), new GameObject[18], () =>
 		{
-			CampKit.Survivor(new Vector3(0, 0, -2.5f), new GameObject[18]);
 			tent = CampKit.Home(Vector3.zero);
 			tent.item = 20;
 			tent.upgrade = CampKit.Home(Vector3.zero).gameObject;
@@ -667,16 +634,13 @@ public class CampTests : WorldTest
 	}
 
 	// J20: past objective 23 a hurt player at the fire eats with Square, carried food first, then the
-	// home's, and heals three a meal; at full health it refuses; away from it an arrow points there while health is low.
+	// home's, and heals three a meal; at full health its menu closes and Square does nothing; away from it an arrow points there while health is low.
 	[Fact]
 	public void HurtPlayerEatsAtTheCampfireAndHeals()
 	{
-		CampKit.Controlled c = null;
 		Campfire fire = null;
-		PlayerLoop.Build(() =>
+		CampKit.Controlled c = CampKit.Survivor(new Vector3(10, 0, 0), new GameObject[18], () =>
 		{
-			c = CampKit.Survivor(new Vector3(10, 0, 0), new GameObject[18]);
-			c.survivor.deathScript.health = 6;
 			GameObject go = CampKit.Box("Campfire", Vector3.zero, new Vector3(2, 2, 2), true, "Fire");
 			fire = go.AddComponent<Campfire>();
 			fire.options = new GameObject("Eat");
@@ -686,7 +650,7 @@ public class CampTests : WorldTest
 			fire.arrow = new GameObject("Arrow");
 			fire.soup = new GameObject("Soup").transform;
 		});
-		MapChooser.player1Dead = false;
+		c.survivor.deathScript.health = 6;
 		TutorialQuest.objective = 23;
 		Home.food = 5;
 		PlayerResources.player1rawfood = 1;
@@ -707,8 +671,9 @@ public class CampTests : WorldTest
 		CampKit.Key(KeyCode.Q, 1);
 		Assert.Equal(12f, PlayerResources.player1health);
 		Assert.Equal(4, Home.food);
+		Assert.False(fire.options.activeSelf);
 		CampKit.Key(KeyCode.Q, 1);
-		Assert.Equal(1, Count("Error(Clone)"));
+		Assert.Equal(0, Count("Error(Clone)"));
 		Assert.Equal(4, Home.food);
 	}
 
@@ -916,13 +881,11 @@ public class CampTests : WorldTest
 	[Fact]
 	public void BuildMenuGatesByStockAndProgressAndCornCostsFood()
 	{
-		CampKit.Controlled c = null;
-		PlayerLoop.Build(() =>
+		GameObject[] items = new GameObject[18];
+		CampKit.Controlled c = CampKit.Survivor(Vector3.zero, items, () =>
 		{
-			GameObject[] items = new GameObject[18];
 			items[0] = CampKit.Ghost(Prefab("Corn"), 0);
 			items[5] = CampKit.Ghost(Prefab("Spikes"), 5);
-			c = CampKit.Survivor(Vector3.zero, items);
 		});
 		HerdSystem.time = 100;
 		TutorialQuest.objective = 20;
@@ -1000,15 +963,14 @@ public class CampTests : WorldTest
 	[Fact]
 	public void NoBuildingWhileTheHerdAttacks()
 	{
-		CampKit.Controlled c = null;
 		UnderAttack notice = null;
+		CampKit.Controlled c = CampKit.Survivor(Vector3.zero, new GameObject[18], null);
 		PlayerLoop.Build(() =>
 		{
-			c = CampKit.Survivor(Vector3.zero, new GameObject[18]);
 			notice = new GameObject("Notice").AddComponent<UnderAttack>();
 			notice.attack = new GameObject("Attack");
 			notice.box = new GameObject("Box");
-			notice.player = c.player.GetComponentInChildren<PlayerHUD>();
+			notice.player = c.survivor.hudScript;
 		});
 		HerdSystem.time = 10;
 		Input.SetKey(KeyCode.LeftShift, true);
@@ -1028,9 +990,8 @@ public class CampTests : WorldTest
 	public void TrapMovesOnCircleAndBreaksUnderZombies()
 	{
 		Trap near = null, worn = null;
-		PlayerLoop.Build(() =>
+		CampKit.Survivor(Vector3.zero, new GameObject[18], () =>
 		{
-			CampKit.Survivor(Vector3.zero, new GameObject[18]);
 			GameObject ghost = CampKit.Ghost(Prefab("TrapBuild"), 6);
 			GameObject wreck = Prefab("Wreck");
 			Vector3[] at = { new Vector3(0, 0, 0.9f), new Vector3(20, 0, 0), new Vector3(40, 0, 0) };
