@@ -297,21 +297,21 @@ public class CampTests : WorldTest
 	{
 		BuildHealth home = null;
 		TextMesh wood = null, food = null;
-		PlayerLoop.Build(() =>
+		GameObject p = JoinCamp(() =>
 		{
 			home = CampKit.Home(Vector3.zero);
 			wood = CampKit.Text<ResourceCount>("WoodBoard");
 			food = CampKit.Text<FoodCount>("FoodBoard");
-			CampKit.Player(1, new Vector3(10, 0, 0)).AddComponent<ParticleSystem>();
+			GameObject.Find("PlayerManager").GetComponent<PlayerManager>().characters[1].AddComponent<ParticleSystem>();
 			new GameObject("Pull").AddComponent<FillHome>().player = 1;
 		});
-		MapChooser.player1Dead = false;
-		ParticleSystem.EmissionModule flow = GameObject.Find("Player1").GetComponent<ParticleSystem>().emission;
+		p.transform.position = new Vector3(10, 0, 0);
+		ParticleSystem.EmissionModule flow = p.GetComponent<ParticleSystem>().emission;
 		PlayerResources.player1resource = 3;
 		PlayerResources.player1rawfood = 2;
 		PlayerLoop.RunFrames(2);
 		Assert.True(home.lit.activeSelf);
-		GameObject.Find("Player1").transform.position = new Vector3(2, 0, 0);
+		p.transform.position = new Vector3(2, 0, 0);
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(1, Home.resource);
 		Assert.Equal(1, Home.food);
@@ -372,30 +372,31 @@ public class CampTests : WorldTest
 	[Fact]
 	public void HittingATreeDropsALogThePlayerPicksUp()
 	{
-		PlayerLoop.Build(() =>
+		GameObject p = JoinCamp(() =>
 		{
 			GameObject log = CampKit.Loot("Log", typeof(WorldResources), false);
 			log.GetComponent<WorldResources>().wood = true;
 			GameObject tree = CampKit.Box("Tree", new Vector3(0, 0, 0), new Vector3(1, 4, 1), false, "Tree");
 			tree.AddComponent<Rigidbody>();
+			tree.transform.parent = new GameObject("Pine").transform;
 			tree.AddComponent<TreeLog>().tree = log;
 			GameObject metal = CampKit.Loot("Scrap", typeof(WorldResources), false);
 			metal.GetComponent<WorldResources>().metal = true;
 			UnityEngine.Object.Instantiate(metal, new Vector3(0, 0, 20), Quaternion.identity);
-			CampKit.Player(1, new Vector3(10, 0, 0));
 		});
+		p.transform.position = new Vector3(10, 0, 0);
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(0, Count("Log(Clone)"));
 		PlayerLoop.Build(() => CampKit.Box("Axe", new Vector3(0.8f, 0, 0), Vector3.one, false, "Attack_Low"));
 		PlayerLoop.RunFrames(2);
 		Assert.Null(GameObject.Find("Tree"));
 		Assert.Equal(1, Count("Log(Clone)"));
-		GameObject.Find("Player1").transform.position = Vector3.zero;
+		p.transform.position = Vector3.zero;
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(0, Count("Log(Clone)"));
 		Assert.Equal(1, PlayerResources.player1resource);
-		GameObject.Find("Player1").transform.position = new Vector3(0, 0, 20);
-		PlayerLoop.RunFrames(3);
+		p.transform.position = GameObject.Find("Scrap(Clone)").transform.position;
+		PlayerLoop.RunFrames(2);
 		Assert.Equal(11, PlayerResources.player1resource);
 	}
 
@@ -404,25 +405,34 @@ public class CampTests : WorldTest
 	public void SmashedBoxDropsFoodAndTouchingLootAddsToStock()
 	{
 		CardboardBox box = null;
-		PlayerLoop.Build(() =>
+		GameObject p = JoinCamp(() =>
 		{
 			box = CampKit.Crate(Vector3.zero, CampKit.Loot("Can", typeof(Food), true));
 			UnityEngine.Object.Instantiate(CampKit.Loot("Bone", typeof(Bone), true), new Vector3(0, 0, 20), Quaternion.identity);
 			UnityEngine.Object.Instantiate(CampKit.Loot("Shell", typeof(BulletPickup), true), new Vector3(0, 0, 20), Quaternion.identity);
-			CampKit.Player(1, new Vector3(10, 0, 0));
 		});
+		p.transform.position = new Vector3(10, 0, 0);
 		PlayerLoop.RunFrame();
 		PlayerLoop.Build(() => CampKit.Box("Bat", new Vector3(0.8f, 0, 0), Vector3.one, true, "Attack_Max"));
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(3, Count("Can(Clone)"));
 		Assert.True(box.brokenbox.activeSelf);
 		Assert.False(box.parts.activeSelf);
-		GameObject.Find("Player1").transform.position = Vector3.zero;
-		PlayerLoop.RunFrames(3);
+		// the loot pops up (no ground here to land on): the player goes to each piece
+		foreach (Food can in UnityEngine.Object.FindObjectsOfType<Food>())
+		{
+			if (can == null) continue;
+			p.transform.position = can.transform.position;
+			PlayerLoop.RunFrames(2);
+		}
 		Assert.Equal(0, Count("Can(Clone)"));
 		Assert.Equal(3, PlayerResources.player1rawfood);
-		GameObject.Find("Player1").transform.position = new Vector3(0, 0, 20);
-		PlayerLoop.RunFrames(3);
+		foreach (string loot in new string[] { "Bone(Clone)", "Shell(Clone)" })
+		{
+			if (GameObject.Find(loot) == null) continue;
+			p.transform.position = GameObject.Find(loot).transform.position;
+			PlayerLoop.RunFrames(2);
+		}
 		Assert.Equal(1, PlayerResources.bones);
 		Assert.Equal(1, PlayerResources.player1maxbullet);
 	}
