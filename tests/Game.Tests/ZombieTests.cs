@@ -18,12 +18,12 @@ public class ZombieTests : WorldTest
 		Home.level = 2;
 		ZombieController zombie = null;
 		zomRise rise = null;
-		GameObject player = null, body = null;
+		GameObject body = null;
+		// the zombie comes after the player has joined: it looks for the players as it starts
+		GameObject player = JoinCamp(null);
+		player.transform.position = new Vector3(60, 1, 0);
 		PlayerLoop.Build(() =>
 		{
-			player = new GameObject("Player1", typeof(BoxCollider));
-			player.tag = "Player";
-			player.transform.position = new Vector3(60, 1, 0);
 			zombie = kit.Zombie(new Vector3(0, -1, 0));
 			zombie.fovDist = 8;
 			zombie.fovAngle = 180;
@@ -88,8 +88,7 @@ public class ZombieTests : WorldTest
 		UnityEngine.Random.InitState(1);
 		Zombie zombie = null;
 		AttractZombie bell = null;
-		GameObject player = null;
-		PlayerLoop.Build(() =>
+		GameObject player = JoinCamp(() =>
 		{
 			GameObject z = new GameObject("Zombie", typeof(Rigidbody), typeof(BoxCollider));
 			z.tag = "Zombie";
@@ -101,9 +100,6 @@ public class ZombieTests : WorldTest
 			eyes.GetComponent<SphereCollider>().isTrigger = true;
 			eyes.GetComponent<SphereCollider>().radius = 5;
 			eyes.AddComponent<seePlayer>();
-			player = new GameObject("Player1", typeof(BoxCollider));
-			player.tag = "Player";
-			player.transform.position = new Vector3(0, 0, -40);
 			GameObject b = new GameObject("Bell", typeof(AudioSource), typeof(SphereCollider));
 			b.GetComponent<SphereCollider>().isTrigger = true;
 			b.GetComponent<SphereCollider>().radius = 200;
@@ -113,6 +109,7 @@ public class ZombieTests : WorldTest
 			bell.button = "P1_Square";
 			bell.cooldown = 3;
 		});
+		player.transform.position = new Vector3(0, 0, -40);
 		PlayerLoop.RunFrames(50);
 		Assert.False(zombie.seesPlayer);
 
@@ -200,8 +197,7 @@ public class ZombieTests : WorldTest
 		Abomination abom = null;
 		Cannibal cannibal = null;
 		ReDead redead = null;
-		GameObject player = null;
-		PlayerLoop.Build(() =>
+		GameObject player = JoinCamp(() =>
 		{
 			GameObject a = new GameObject("Abomination", typeof(Rigidbody), typeof(BoxCollider));
 			a.transform.position = new Vector3(0, 1, 0);
@@ -214,9 +210,6 @@ public class ZombieTests : WorldTest
 			eyes.GetComponent<SphereCollider>().isTrigger = true;
 			eyes.GetComponent<SphereCollider>().radius = 6;
 			eyes.AddComponent<seePlayerAbom>();
-			player = new GameObject("Player1", typeof(BoxCollider));
-			player.tag = "Player";
-			player.transform.position = new Vector3(0, 1, 90);
 
 			GameObject c = new GameObject("Cannibal", typeof(Rigidbody), typeof(BoxCollider));
 			c.transform.position = new Vector3(100, 1, 0);
@@ -230,6 +223,7 @@ public class ZombieTests : WorldTest
 			redead.wanderTime = 2;
 			r.GetComponent<Rigidbody>().drag = 4;
 		});
+		player.transform.position = new Vector3(0, 1, 90);
 		PlayerLoop.RunFrames(20);
 		Assert.False(abom.seesPlayer);
 
