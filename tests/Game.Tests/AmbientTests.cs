@@ -9,7 +9,13 @@ public class AmbientTests : WorldTest
 		UnityEngine.Random.InitState(2);
 		Cloud cloud = null; Spin spin = null; AutoPilot pilot = null; PanCam pan = null; Land land = null;
 		HighwayGhost highway = null; SlenderVisible slender = null; Flashlight flashlight = null;
-		DistanceHide hide = null; BottleShatter shatter = null; GameObject camTarget = null, player = null;
+		DistanceHide hide = null; BottleShatter shatter = null;
+		// player 1 joins the host's camp first; the ambient objects come after, as a loaded scene
+		GameObject player = JoinCamp(null);
+		player.transform.position = new Vector3(0, 0, -100);
+		GameObject camTarget = GameObject.Find("Map/CameraTarget");
+		// the camp's camera rig stays still: the test moves its target and sets HighwayGhost.under itself
+		GameObject.Find("Cameras").GetComponent<CameraPan>().enabled = false;
 		PlayerLoop.Build(() =>
 		{
 			cloud = new GameObject("Cloud").AddComponent<Cloud>();
@@ -35,12 +41,8 @@ public class AmbientTests : WorldTest
 			slender.rarm = Child(s, "RArm", typeof(SkinnedMeshRenderer));
 			slender.lleg = Child(s, "LLeg", typeof(SkinnedMeshRenderer));
 			slender.rleg = Child(s, "RLeg", typeof(SkinnedMeshRenderer));
-			player = new GameObject("Player1", typeof(Rigidbody), typeof(BoxCollider));
-			player.tag = "Player";
-			player.transform.position = new Vector3(0, -100, 0);
 			flashlight = new GameObject("Flashlight").AddComponent<Flashlight>();
 			flashlight.lit = Child(flashlight.gameObject, "Light", typeof(Light));
-			camTarget = Child(new GameObject("Map"), "CameraTarget");
 			GameObject trash = new GameObject("Trash");
 			trash.transform.position = new Vector3(-200, 0, 0);
 			hide = Child(trash, "Hider").AddComponent<DistanceHide>();
@@ -66,7 +68,8 @@ public class AmbientTests : WorldTest
 		Assert.Equal(1, Count("PopSound(Clone)"));
 		Assert.False(slender.bod.GetComponent<SkinnedMeshRenderer>().enabled);
 		Assert.False(hide.hide.activeSelf);
-		Assert.True(flashlight.lit.activeSelf);
+		// the camp (scene 2) keeps the flashlight off
+		Assert.False(flashlight.lit.activeSelf);
 		Assert.Equal(1f, flashlight.lit.GetComponent<Light>().intensity);
 
 		PlayerLoop.RunFrames(49);
@@ -88,7 +91,7 @@ public class AmbientTests : WorldTest
 		Assert.True(slender.bod.GetComponent<SkinnedMeshRenderer>().enabled);
 		Assert.True(hide.hide.activeSelf);
 
-		player.transform.position = new Vector3(0, -100, 0);
+		player.transform.position = new Vector3(0, 0, -100);
 		GameObject bat = new GameObject("Bat", typeof(Rigidbody), typeof(BoxCollider));
 		bat.tag = "Attack_Low";
 		bat.transform.position = shatter.transform.position;
