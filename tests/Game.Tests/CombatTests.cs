@@ -222,16 +222,29 @@ public class CombatTests : WorldTest
 
 	readonly BulletHud[] pips = new BulletHud[6];
 
+	// Player 1 joins as the sheriff (characters[2]) with his revolver on a Weapon holder.
 	Gun Sheriff(out ZombieController zombie, out Aim aim)
 	{
-		Gun gun = null;
-		ZombieController z = null;
-		Aim a = null;
-		PlayerLoop.Build(() =>
+		PlayerManager.playerOne = 2;
+		GameObject p = Joined(() =>
 		{
-			Melee m = kit.Survivor(1, Vector3.zero, false);
-			m.transform.rotation = Quaternion.Euler(90, 0, 0);
-			gun = m.gameObject.AddComponent<Gun>();
+			GameObject sheriff = Character(2);
+			GameObject holder = Child(sheriff, "Weapon");
+			holder.transform.localPosition = new Vector3(0, 0, 1);
+			holder.transform.localRotation = Quaternion.Euler(90, 0, 0);
+			AddTable(holder, "Survivor.csv");
+			// Gun.Start takes its player from this Melee, which nothing hands the player to (the sheriff hands it
+			// to the Gun): set here, as the prefab's Inspector would
+			Melee m = holder.AddComponent<Melee>();
+			m.player = 1;
+			m.weapon = Child(holder, "Blade", typeof(BoxCollider));
+			m.weapon.SetActive(false);
+			m.trail = Child(holder, "Trail");
+			m.hud = Child(holder, "Cooldown").AddComponent<MeleeHUD>();
+			m.hud.coolBar = Child(m.hud.gameObject, "Bar", typeof(MeshRenderer));
+			m.sound = Prefab("SwingSound");
+			Gun gun = holder.AddComponent<Gun>();
+			sheriff.GetComponent<Sheriff>().weaponScript = gun;
 			gun.reload = 0.1f;
 			gun.coolDown = 0.2f;
 			GameObject bullet = Prefab("Bullet", typeof(Rigidbody), typeof(BoxCollider));
@@ -247,28 +260,43 @@ public class CombatTests : WorldTest
 			gun.gunShot = shot;
 			gun.muzzle = Prefab("Muzzle");
 			gun.click = Prefab("Click");
-			gun.weapon = Child(m.transform.parent.gameObject, "Bat");
-			gun.gun = Child(m.transform.parent.gameObject, "Revolver");
+			gun.weapon = Child(sheriff, "Bat");
+			gun.gun = Child(sheriff, "Revolver");
 			gun.gun.SetActive(false);
-			gun.aim = Child(m.transform.parent.gameObject, "Aim", typeof(LineRenderer));
+			gun.aim = Child(sheriff, "GunAim", typeof(LineRenderer));
+			gun.aim.transform.localPosition = new Vector3(0, 0, 1);
 			gun.aim.transform.rotation = Quaternion.Euler(0, 180, 0);
 			gun.aim.SetActive(false);
-			a = gun.aim.AddComponent<Aim>();
+			Aim a = gun.aim.AddComponent<Aim>();
 			a.aim = new Material("aim");
 			a.red = new Material("red");
 			a.green = new Material("green");
 			a.lit = Child(gun.aim, "Lit", typeof(Light)).transform;
-			z = kit.Zombie(new Vector3(0, 0, 3));
 			for (int i = 0; i < 6; i++)
 			{
-				pips[i] = Child(m.transform.parent.gameObject, "Pip" + i, typeof(MeshRenderer)).AddComponent<BulletHud>();
-				pips[i].player = 1;
-				pips[i].bullet = i + 1;
+				BulletHud pip = Child(sheriff, "Pip" + i, typeof(MeshRenderer)).AddComponent<BulletHud>();
+				pip.player = 1;
+				pip.bullet = i + 1;
 			}
 		});
+		// away from the camp's guide (his sphere would stop the aim's ray); the zombie stands three ahead
+		p.transform.position = new Vector3(0, 0, -30);
+		PlayerLoop.RunFrames(2);
+		Vector3 ahead = p.transform.position + p.transform.forward * 3;
+		ZombieController z = null;
+		PlayerLoop.Build(() => z = kit.Zombie(new Vector3(ahead.x, 0, ahead.z)));
 		zombie = z;
-		aim = a;
-		return gun;
+		aim = p.transform.Find("GunAim").GetComponent<Aim>();
+		for (int i = 0; i < 6; i++) pips[i] = p.transform.Find("Pip" + i).GetComponent<BulletHud>();
+		return p.GetComponentInChildren<Gun>();
+	}
+
+	// R1 on the keyboard: a click of the left mouse button.
+	static void Fire()
+	{
+		Input.SetMouseButton(0, true);
+		PlayerLoop.RunFrame();
+		Input.SetMouseButton(0, false);
 	}
 
 	[Fact]
@@ -276,20 +304,19 @@ public class CombatTests : WorldTest
 	{
 		ZombieController zombie;
 		Aim aim;
-		PlayerResources.player1maxbullet = 7;
 		Gun gun = Sheriff(out zombie, out aim);
+		PlayerResources.player1maxbullet = 7;
 		Assert.True(RunUntil(() => PlayerResources.player1loadedbullet == 6, 100));
 		PlayerLoop.RunFrames(20);
 		Assert.Equal(6, PlayerResources.player1loadedbullet);
 		Assert.Equal(1, PlayerResources.player1maxbullet);
 
-		Players.p1L1 = true;
+		Input.SetKey(KeyCode.LeftAlt, true);
 		PlayerLoop.RunFrames(2);
 		Assert.True(gun.aim.activeSelf && gun.gun.activeSelf && !gun.weapon.activeSelf);
 		Assert.Equal("red", aim.GetComponent<LineRenderer>().material.name);
 
-		Players.p1R1 = true;
-		PlayerLoop.RunFrame();
+		Fire();
 		Assert.False(Players.p1R1);
 		Assert.Equal(5, PlayerResources.player1loadedbullet);
 		PlayerLoop.RunFrame();
@@ -302,8 +329,7 @@ public class CombatTests : WorldTest
 		for (int i = 0; i < 5; i++)
 		{
 			Assert.True(RunUntil(() => gun.canShoot, 30));
-			Players.p1R1 = true;
-			PlayerLoop.RunFrame();
+			Fire();
 		}
 		PlayerLoop.RunFrame();
 		Assert.Equal(6, TrackTotal.shots);
@@ -311,11 +337,9 @@ public class CombatTests : WorldTest
 		// the last carried bullet comes in, then the carried ammo is out
 		Assert.True(RunUntil(() => PlayerResources.player1loadedbullet == 1, 30));
 		Assert.True(RunUntil(() => gun.canShoot, 30));
-		Players.p1R1 = true;
-		PlayerLoop.RunFrame();
+		Fire();
 		Assert.True(RunUntil(() => gun.canShoot, 30));
-		Players.p1R1 = true;
-		PlayerLoop.RunFrame();
+		Fire();
 		Assert.Equal(1, Count("Click(Clone)"));
 		Assert.Equal(7, TrackTotal.shots);
 	}
