@@ -1,10 +1,9 @@
 using System;
 using System.Globalization;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-// The players, zombies and weapons that the combat scripts use, built with their real components and
+// The zombies that the combat scripts fight, built with their real components and
 // the CSV tables of data/. Prefabs are kept under an inactive holder, as the engine keeps them.
 public class Fighters
 {
@@ -25,72 +24,6 @@ public class Fighters
 		c.spotted = WorldTest.Prefab("Spotted");
 		c.wanderTime = 2;
 		return c;
-	}
-
-	// A player object named PlayerN: body with a rigidbody, and the weapon holder with Melee and its HUD.
-	public Melee Survivor(int player, Vector3 position, bool body)
-	{
-		GameObject p = body ? new GameObject("Player" + player, typeof(Rigidbody), typeof(BoxCollider)) : new GameObject("Player" + player, typeof(Rigidbody));
-		p.tag = "Player";
-		p.transform.position = position;
-		GameObject holderObject = WorldTest.Child(p, "Weapon");
-		WorldTest.AddTable(holderObject, "Survivor.csv");
-		Melee m = holderObject.AddComponent<Melee>();
-		m.player = player;
-		m.weapon = WorldTest.Child(p, "Attack", typeof(BoxCollider));
-		m.weapon.transform.localPosition = new Vector3(0, 0, 1);
-		m.weapon.SetActive(false);
-		hitSound hit = m.weapon.AddComponent<hitSound>();
-		hit.sound = WorldTest.Prefab("HitSound");
-		hit.particle = WorldTest.Prefab("HitSpark");
-		m.trail = WorldTest.Child(p, "Trail");
-		m.trail.SetActive(false);
-		m.dashtrail = WorldTest.Child(p, "DashTrail");
-		m.dashtrail.SetActive(false);
-		m.dashdust = WorldTest.Child(p, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		m.dashdust2 = WorldTest.Child(p, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		m.sound = WorldTest.Prefab("SwingSound");
-		GameObject hud = WorldTest.Child(p, "MeleeHUD");
-		m.hud = hud.AddComponent<MeleeHUD>();
-		m.hud.coolBar = WorldTest.Child(hud, "Bar", typeof(MeshRenderer));
-		return m;
-	}
-	// A playing survivor PlayerN as PlayerManager makes it: Players (its input kept in the Players
-	// statics, so it stays off here), Survivor, Death and the model, with Survivor.csv.
-	public Death Player(int player, Vector3 position, PlayerManager pm, InControl.InputDevice device)
-	{
-		GameObject p = new GameObject("Player" + player, typeof(Rigidbody), typeof(BoxCollider));
-		p.tag = "Player";
-		p.transform.position = position;
-		WorldTest.AddTable(p, "Survivor.csv");
-		Players players = p.AddComponent<Players>();
-		players.enabled = false;
-		players.pm = pm;
-		PlayerActions actions = PlayerActions.CreateWithJoystickBindings();
-		actions.Device = device;
-		players.Actions = actions;
-		if (pm != null) pm.playerslist.Add(players);
-		Death death = p.AddComponent<Death>();
-		death.health = 12;
-		death.pm = pm;
-		death.character = WorldTest.Child(p, "Model", typeof(Animator));
-		death.deadModel = WorldTest.Prefab("DeadSurvivor");
-		death.blood = WorldTest.Prefab("PlayerBlood");
-		Survivor survivor = p.AddComponent<Survivor>();
-		survivor.deathScript = death;
-		survivor.animScript = death.character.AddComponent<SurvivorAnim>();
-		survivor.animScript.player = player;
-		survivor.sound = new GameObject[] { WorldTest.Prefab("Hurt") };
-		PlayerHUD hud = WorldTest.Child(WorldTest.Child(p, "HUDs"), "Player" + player + "HUD").AddComponent<PlayerHUD>();
-		hud.player = player;
-		hud.DeathScript = death;
-		hud.health = WorldTest.Child(hud.gameObject, "HealthBar");
-		hud.deathTime = WorldTest.Child(hud.gameObject, "OptOutBar");
-		hud.opt = WorldTest.Child(hud.gameObject, "OptOut");
-		hud.opt.SetActive(false);
-		hud.firstbase = WorldTest.Child(hud.gameObject, "Base");
-		survivor.hudScript = hud;
-		return death;
 	}
 }
 
