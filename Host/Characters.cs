@@ -79,6 +79,11 @@ public static class Characters
 		death.character = model;
 		death.deadModel = new GameObject(names[n] + "Body");
 		death.deadModel.transform.SetParent(holder);
+		death.blood = new GameObject(names[n] + "Blood");
+		death.blood.transform.SetParent(holder);
+		GameObject hurt = new GameObject(names[n] + "Hurt");
+		hurt.transform.SetParent(holder);
+		Set(controller, "sound", new GameObject[] { hurt });
 		Set(controller, "animScript", anim);
 		GameObject mesh = Child(Child(model, "Rig"), "Skin", typeof(MeshRenderer));
 		mesh.GetComponent<MeshRenderer>().materials = new Material[2];
@@ -94,13 +99,15 @@ public static class Characters
 			GameObject weapon = Child(body, "Weapon");
 			Scenes.Table(weapon, "Survivor.csv");
 			GameObject blade = Child(weapon, "Blade", typeof(BoxCollider));
-			blade.GetComponent<BoxCollider>().isTrigger = true;
+			blade.SetActive(false);
 			GameObject trail = Child(weapon, "Trail");
 			trail.SetActive(false);
 			death.weapon = weapon;
 			Melee melee = weapon.AddComponent<Melee>();
 			melee.weapon = blade;
 			melee.trail = trail;
+			melee.sound = new GameObject(names[n] + "Swing");
+			melee.sound.transform.SetParent(holder);
 			melee.hud = Child(weapon, "Cooldown").AddComponent<MeleeHUD>();
 			melee.hud.coolBar = Child(melee.hud.gameObject, "Bar", typeof(MeshRenderer));
 			Set(controller, "weaponScript", melee);
@@ -120,7 +127,7 @@ public static class Characters
 		}
 		Set(controller, "aim", Child(body, "Aim", typeof(MeshRenderer)).GetComponent<Renderer>());
 
-		GameObject hud = Child(body, "HUD");
+		GameObject hud = Child(Child(body, "HUDs"), "HUD");
 		GameObject health = Child(hud, "Health");
 		PlayerHUD playerHud = hud.AddComponent<PlayerHUD>();
 		playerHud.DeathScript = death;

@@ -1,10 +1,9 @@
 using System;
 using System.Globalization;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-// The players, zombies and weapons that the combat scripts use, built with their real components and
+// The zombies that the combat scripts fight, built with their real components and
 // the CSV tables of data/. Prefabs are kept under an inactive holder, as the engine keeps them.
 public class Fighters
 {
@@ -26,94 +25,49 @@ public class Fighters
 		c.wanderTime = 2;
 		return c;
 	}
-
-	// A player object named PlayerN: body with a rigidbody, and the weapon holder with Melee and its HUD.
-	public Melee Survivor(int player, Vector3 position, bool body)
-	{
-		GameObject p = body ? new GameObject("Player" + player, typeof(Rigidbody), typeof(BoxCollider)) : new GameObject("Player" + player, typeof(Rigidbody));
-		p.tag = "Player";
-		p.transform.position = position;
-		GameObject holderObject = WorldTest.Child(p, "Weapon");
-		WorldTest.AddTable(holderObject, "Survivor.csv");
-		Melee m = holderObject.AddComponent<Melee>();
-		m.player = player;
-		m.weapon = WorldTest.Child(p, "Attack", typeof(BoxCollider));
-		m.weapon.transform.localPosition = new Vector3(0, 0, 1);
-		m.weapon.SetActive(false);
-		hitSound hit = m.weapon.AddComponent<hitSound>();
-		hit.sound = WorldTest.Prefab("HitSound");
-		hit.particle = WorldTest.Prefab("HitSpark");
-		m.trail = WorldTest.Child(p, "Trail");
-		m.trail.SetActive(false);
-		m.dashtrail = WorldTest.Child(p, "DashTrail");
-		m.dashtrail.SetActive(false);
-		m.dashdust = WorldTest.Child(p, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		m.dashdust2 = WorldTest.Child(p, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		m.sound = WorldTest.Prefab("SwingSound");
-		GameObject hud = WorldTest.Child(p, "MeleeHUD");
-		m.hud = hud.AddComponent<MeleeHUD>();
-		m.hud.coolBar = WorldTest.Child(hud, "Bar", typeof(MeshRenderer));
-		return m;
-	}
-	// A playing survivor PlayerN as PlayerManager makes it: Players (its input kept in the Players
-	// statics, so it stays off here), Survivor, Death and the model, with Survivor.csv.
-	public Death Player(int player, Vector3 position, PlayerManager pm, InControl.InputDevice device)
-	{
-		GameObject p = new GameObject("Player" + player, typeof(Rigidbody), typeof(BoxCollider));
-		p.tag = "Player";
-		p.transform.position = position;
-		WorldTest.AddTable(p, "Survivor.csv");
-		Players players = p.AddComponent<Players>();
-		players.enabled = false;
-		players.pm = pm;
-		PlayerActions actions = PlayerActions.CreateWithJoystickBindings();
-		actions.Device = device;
-		players.Actions = actions;
-		if (pm != null) pm.playerslist.Add(players);
-		Death death = p.AddComponent<Death>();
-		death.health = 12;
-		death.pm = pm;
-		death.character = WorldTest.Child(p, "Model", typeof(Animator));
-		death.deadModel = WorldTest.Prefab("DeadSurvivor");
-		death.blood = WorldTest.Prefab("PlayerBlood");
-		Survivor survivor = p.AddComponent<Survivor>();
-		survivor.deathScript = death;
-		survivor.animScript = death.character.AddComponent<SurvivorAnim>();
-		survivor.animScript.player = player;
-		survivor.sound = new GameObject[] { WorldTest.Prefab("Hurt") };
-		PlayerHUD hud = WorldTest.Child(WorldTest.Child(p, "HUDs"), "Player" + player + "HUD").AddComponent<PlayerHUD>();
-		hud.player = player;
-		hud.DeathScript = death;
-		hud.health = WorldTest.Child(hud.gameObject, "HealthBar");
-		hud.deathTime = WorldTest.Child(hud.gameObject, "OptOutBar");
-		hud.opt = WorldTest.Child(hud.gameObject, "OptOut");
-		hud.opt.SetActive(false);
-		hud.firstbase = WorldTest.Child(hud.gameObject, "Base");
-		survivor.hudScript = hud;
-		return death;
-	}
 }
 
 public class CombatTests : WorldTest
 {
 	readonly Fighters kit = new Fighters();
 
+	// Player 1 joined in the host's camp (extra added to it first) and set at the origin.
+	static GameObject Joined(Action extra)
+	{
+		GameObject p = JoinCamp(extra);
+		p.transform.position = Vector3.zero;
+		return p;
+	}
+
+	// Character n's prefab of the camp's PlayerManager, for the weapon parts the host's builder leaves out.
+	static GameObject Character(int n) { return GameObject.Find("PlayerManager").GetComponent<PlayerManager>().characters[n]; }
+
+	// R2 on the keyboard: the left mouse button.
+	static void Swing(int frames)
+	{
+		Input.SetMouseButton(0, true);
+		PlayerLoop.RunFrames(frames);
+		Input.SetMouseButton(0, false);
+	}
+
 	[Fact]
 	public void MeleeSwingOnR2HitsAZombieByTagAndTheUpgradeKillsIt()
 	{
-		Melee melee = null;
-		ZombieController zombie = null;
-		PlayerLoop.Build(() =>
+		GameObject p = Joined(() =>
 		{
-			melee = kit.Survivor(1, Vector3.zero, true);
-			zombie = kit.Zombie(new Vector3(0, 0, 1.5f));
+			GameObject blade = Character(1).transform.Find("Weapon/Blade").gameObject;
+			blade.transform.localPosition = new Vector3(0, 0, 1);
+			hitSound hit = blade.AddComponent<hitSound>();
+			hit.sound = Prefab("HitSound");
+			hit.particle = Prefab("HitSpark");
 		});
-		PlayerLoop.RunFrames(2);
+		Melee melee = p.GetComponentInChildren<Melee>();
+		ZombieController zombie = null;
+		PlayerLoop.Build(() => zombie = kit.Zombie(new Vector3(0, 0, 1.5f)));
+		PlayerLoop.RunFrame();
 		Assert.Equal("Attack_Low", melee.weapon.tag);
 
-		Players.p1R2 = true;
-		PlayerLoop.RunFrames(5);
-		Players.p1R2 = false;
+		Swing(5);
 		Assert.True(melee.weapon.activeSelf);
 		Assert.False(melee.canSwing);
 		Assert.Equal(0.5f, zombie.health, 3);
@@ -131,9 +85,7 @@ public class CombatTests : WorldTest
 		PlayerUpgrades.player1Atk = true;
 		PlayerLoop.RunFrame();
 		Assert.Equal("Attack_High", melee.weapon.tag);
-		Players.p1R2 = true;
-		PlayerLoop.RunFrames(5);
-		Players.p1R2 = false;
+		Swing(5);
 		PlayerLoop.RunFrame();
 		Assert.True(zombie == null);
 		Assert.Equal(1, Count("Zombie"));
@@ -142,54 +94,56 @@ public class CombatTests : WorldTest
 	[Fact]
 	public void MeleeDashOnXPushesThePlayerAndWaitsForItsCooldown()
 	{
-		Melee melee = null;
-		PlayerLoop.Build(() =>
+		GameObject p = Joined(() =>
 		{
-			melee = kit.Survivor(1, Vector3.zero, false);
-			melee.attackPower = 4;
+			Melee m = Character(1).transform.Find("Weapon").GetComponent<Melee>();
+			m.attackPower = 4;
+			m.dashtrail = Child(m.gameObject, "DashTrail");
+			m.dashtrail.SetActive(false);
+			m.dashdust = Child(m.gameObject, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			m.dashdust2 = Child(m.gameObject, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 		});
-		PlayerLoop.RunFrame();
+		Melee melee = p.GetComponentInChildren<Melee>();
 		Assert.Equal("Attack_Low", melee.weapon.tag);
-		Rigidbody rb = melee.transform.parent.GetComponent<Rigidbody>();
+		Rigidbody rb = p.GetComponent<Rigidbody>();
 
-		Players.p1X = true;
+		Input.SetKey(KeyCode.Space, true);
 		PlayerLoop.RunFrame();
-		Assert.False(Players.p1X);
+		Input.SetKey(KeyCode.Space, false);
 		Assert.True(melee.dashtrail.activeSelf);
 		PlayerLoop.RunFrames(4);
 		Assert.True(rb.velocity.y > 1f);
 
 		// still cooling down: R2 does not swing
-		Players.p1R2 = true;
+		Input.SetMouseButton(0, true);
 		PlayerLoop.RunFrames(2);
 		Assert.False(melee.weapon.activeSelf);
 		Assert.True(RunUntil(() => melee.weapon.activeSelf, 60));
-		Players.p1R2 = false;
+		Input.SetMouseButton(0, false);
 	}
 
 	[Fact]
 	public void MeleeInShootModeFiresAnArrowThatCarriesTheAttackTag()
 	{
-		Melee melee = null;
-		ZombieController zombie = null;
-		PlayerLoop.Build(() =>
+		GameObject p = Joined(() =>
 		{
-			melee = kit.Survivor(1, Vector3.zero, false);
-			melee.shoot = true;
-			melee.transform.rotation = Quaternion.Euler(90, 0, 0);
+			Melee m = Character(1).transform.Find("Weapon").GetComponent<Melee>();
+			m.shoot = true;
+			m.transform.localPosition = new Vector3(0, 0, 1);
+			m.transform.rotation = Quaternion.Euler(90, 0, 0);
 			GameObject arrow = Prefab("Arrow", typeof(Rigidbody), typeof(BoxCollider));
 			arrow.transform.localScale = Vector3.one * 0.2f;
 			Arrow a = arrow.AddComponent<Arrow>();
 			a.bulletSpeed = 500;
 			a.sound = Prefab("ArrowHit");
 			a.particle = Prefab("Splinters");
-			melee.projectile = arrow;
-			zombie = kit.Zombie(new Vector3(0, 0, 3));
+			m.projectile = arrow;
 		});
+		Melee melee = p.GetComponentInChildren<Melee>();
+		ZombieController zombie = null;
+		PlayerLoop.Build(() => zombie = kit.Zombie(new Vector3(0, 0, 3)));
 		PlayerLoop.RunFrame();
-		Players.p1R2 = true;
-		PlayerLoop.RunFrames(5);
-		Players.p1R2 = false;
+		Swing(5);
 		Assert.False(melee.weapon.activeSelf);
 		Assert.True(RunUntil(() => zombie.health < 1f, 30));
 		Assert.Equal(0.5f, zombie.health, 3);
@@ -201,16 +155,29 @@ public class CombatTests : WorldTest
 
 	readonly BulletHud[] pips = new BulletHud[6];
 
+	// Player 1 joins as the sheriff (characters[2]) with his revolver on a Weapon holder.
 	Gun Sheriff(out ZombieController zombie, out Aim aim)
 	{
-		Gun gun = null;
-		ZombieController z = null;
-		Aim a = null;
-		PlayerLoop.Build(() =>
+		PlayerManager.playerOne = 2;
+		GameObject p = Joined(() =>
 		{
-			Melee m = kit.Survivor(1, Vector3.zero, false);
-			m.transform.rotation = Quaternion.Euler(90, 0, 0);
-			gun = m.gameObject.AddComponent<Gun>();
+			GameObject sheriff = Character(2);
+			GameObject holder = Child(sheriff, "Weapon");
+			holder.transform.localPosition = new Vector3(0, 0, 1);
+			holder.transform.localRotation = Quaternion.Euler(90, 0, 0);
+			AddTable(holder, "Survivor.csv");
+			// Gun.Start takes its player from this Melee, which nothing hands the player to (the sheriff hands it
+			// to the Gun): set here, as the prefab's Inspector would
+			Melee m = holder.AddComponent<Melee>();
+			m.player = 1;
+			m.weapon = Child(holder, "Blade", typeof(BoxCollider));
+			m.weapon.SetActive(false);
+			m.trail = Child(holder, "Trail");
+			m.hud = Child(holder, "Cooldown").AddComponent<MeleeHUD>();
+			m.hud.coolBar = Child(m.hud.gameObject, "Bar", typeof(MeshRenderer));
+			m.sound = Prefab("SwingSound");
+			Gun gun = holder.AddComponent<Gun>();
+			sheriff.GetComponent<Sheriff>().weaponScript = gun;
 			gun.reload = 0.1f;
 			gun.coolDown = 0.2f;
 			GameObject bullet = Prefab("Bullet", typeof(Rigidbody), typeof(BoxCollider));
@@ -226,28 +193,43 @@ public class CombatTests : WorldTest
 			gun.gunShot = shot;
 			gun.muzzle = Prefab("Muzzle");
 			gun.click = Prefab("Click");
-			gun.weapon = Child(m.transform.parent.gameObject, "Bat");
-			gun.gun = Child(m.transform.parent.gameObject, "Revolver");
+			gun.weapon = Child(sheriff, "Bat");
+			gun.gun = Child(sheriff, "Revolver");
 			gun.gun.SetActive(false);
-			gun.aim = Child(m.transform.parent.gameObject, "Aim", typeof(LineRenderer));
+			gun.aim = Child(sheriff, "GunAim", typeof(LineRenderer));
+			gun.aim.transform.localPosition = new Vector3(0, 0, 1);
 			gun.aim.transform.rotation = Quaternion.Euler(0, 180, 0);
 			gun.aim.SetActive(false);
-			a = gun.aim.AddComponent<Aim>();
+			Aim a = gun.aim.AddComponent<Aim>();
 			a.aim = new Material("aim");
 			a.red = new Material("red");
 			a.green = new Material("green");
 			a.lit = Child(gun.aim, "Lit", typeof(Light)).transform;
-			z = kit.Zombie(new Vector3(0, 0, 3));
 			for (int i = 0; i < 6; i++)
 			{
-				pips[i] = Child(m.transform.parent.gameObject, "Pip" + i, typeof(MeshRenderer)).AddComponent<BulletHud>();
-				pips[i].player = 1;
-				pips[i].bullet = i + 1;
+				BulletHud pip = Child(sheriff, "Pip" + i, typeof(MeshRenderer)).AddComponent<BulletHud>();
+				pip.player = 1;
+				pip.bullet = i + 1;
 			}
 		});
+		// away from the camp's guide (his sphere would stop the aim's ray); the zombie stands three ahead
+		p.transform.position = new Vector3(0, 0, -30);
+		PlayerLoop.RunFrames(2);
+		Vector3 ahead = p.transform.position + p.transform.forward * 3;
+		ZombieController z = null;
+		PlayerLoop.Build(() => z = kit.Zombie(new Vector3(ahead.x, 0, ahead.z)));
 		zombie = z;
-		aim = a;
-		return gun;
+		aim = p.transform.Find("GunAim").GetComponent<Aim>();
+		for (int i = 0; i < 6; i++) pips[i] = p.transform.Find("Pip" + i).GetComponent<BulletHud>();
+		return p.GetComponentInChildren<Gun>();
+	}
+
+	// R1 on the keyboard: a click of the left mouse button.
+	static void Fire()
+	{
+		Input.SetMouseButton(0, true);
+		PlayerLoop.RunFrame();
+		Input.SetMouseButton(0, false);
 	}
 
 	[Fact]
@@ -255,20 +237,19 @@ public class CombatTests : WorldTest
 	{
 		ZombieController zombie;
 		Aim aim;
-		PlayerResources.player1maxbullet = 7;
 		Gun gun = Sheriff(out zombie, out aim);
+		PlayerResources.player1maxbullet = 7;
 		Assert.True(RunUntil(() => PlayerResources.player1loadedbullet == 6, 100));
 		PlayerLoop.RunFrames(20);
 		Assert.Equal(6, PlayerResources.player1loadedbullet);
 		Assert.Equal(1, PlayerResources.player1maxbullet);
 
-		Players.p1L1 = true;
+		Input.SetKey(KeyCode.LeftAlt, true);
 		PlayerLoop.RunFrames(2);
 		Assert.True(gun.aim.activeSelf && gun.gun.activeSelf && !gun.weapon.activeSelf);
 		Assert.Equal("red", aim.GetComponent<LineRenderer>().material.name);
 
-		Players.p1R1 = true;
-		PlayerLoop.RunFrame();
+		Fire();
 		Assert.False(Players.p1R1);
 		Assert.Equal(5, PlayerResources.player1loadedbullet);
 		PlayerLoop.RunFrame();
@@ -281,8 +262,7 @@ public class CombatTests : WorldTest
 		for (int i = 0; i < 5; i++)
 		{
 			Assert.True(RunUntil(() => gun.canShoot, 30));
-			Players.p1R1 = true;
-			PlayerLoop.RunFrame();
+			Fire();
 		}
 		PlayerLoop.RunFrame();
 		Assert.Equal(6, TrackTotal.shots);
@@ -290,11 +270,9 @@ public class CombatTests : WorldTest
 		// the last carried bullet comes in, then the carried ammo is out
 		Assert.True(RunUntil(() => PlayerResources.player1loadedbullet == 1, 30));
 		Assert.True(RunUntil(() => gun.canShoot, 30));
-		Players.p1R1 = true;
-		PlayerLoop.RunFrame();
+		Fire();
 		Assert.True(RunUntil(() => gun.canShoot, 30));
-		Players.p1R1 = true;
-		PlayerLoop.RunFrame();
+		Fire();
 		Assert.Equal(1, Count("Click(Clone)"));
 		Assert.Equal(7, TrackTotal.shots);
 	}
@@ -392,23 +370,20 @@ public class CombatTests : WorldTest
 		Assert.Equal(2, Count("Arrow(Clone)"));
 	}
 
-	PlayerManager Manager()
-	{
-		PlayerManager pm = new GameObject("PlayerManager").AddComponent<PlayerManager>();
-		pm.enabled = false;
-		return pm;
-	}
-
 	[Fact]
 	public void BitesAndFireHurtFoodHealsAndHoldingTriangleOptsOut()
 	{
-		InControl.InputDevice pad = new InControl.InputDevice("Pad");
-		InControl.InputManager.AttachDevice(pad);
-		Death death = null;
+		GameObject p = Joined(() =>
+		{
+			PlayerHUD h = Character(1).GetComponent<Survivor>().hudScript;
+			h.deathTime = Child(h.gameObject, "OptOutBar");
+			h.opt = Child(h.gameObject, "OptOut");
+			h.opt.SetActive(false);
+		});
+		Death death = p.GetComponent<Death>();
 		ZombieController zombie = null;
 		PlayerLoop.Build(() =>
 		{
-			death = kit.Player(1, Vector3.zero, Manager(), pad);
 			zombie = kit.Zombie(new Vector3(0, 0, 1f));
 			GameObject mouth = Child(zombie.gameObject, "Mouth", typeof(BoxCollider));
 			mouth.GetComponent<BoxCollider>().isTrigger = true;
@@ -422,8 +397,8 @@ public class CombatTests : WorldTest
 		Assert.Equal(11f, death.health);
 		Assert.Equal(11f, PlayerResources.player1health);
 		Assert.True(zombie.bite);
-		Assert.Equal(1, Count("Hurt(Clone)"));
-		PlayerHUD hud = GameObject.Find("Player1HUD").GetComponent<PlayerHUD>();
+		Assert.Equal(1, Count("SurvivorHurt(Clone)"));
+		PlayerHUD hud = p.GetComponent<Survivor>().hudScript;
 		Assert.Equal(1.375f, hud.health.transform.localScale.x, 3);
 		zombie.transform.position = new Vector3(50, 0, 0);
 
@@ -439,7 +414,7 @@ public class CombatTests : WorldTest
 		UnityEngine.Object.Destroy(fire);
 
 		PlayerResources.player1resource = 40;
-		Players.p1Triangle = true;
+		Input.SetKey(KeyCode.Escape, true);
 		PlayerLoop.RunFrames(90);
 		Assert.True(death.deathTime > 1.7f && death.health > 0);
 		Assert.True(hud.opt.activeSelf && !hud.health.activeSelf);
@@ -474,7 +449,7 @@ public class CombatTests : WorldTest
 	}
 
 	// The corpse that Death leaves at a level: Zombify, and the Players and Death that the rising takes on.
-	GameObject Corpse(GameObject risen)
+	static GameObject Corpse(GameObject risen)
 	{
 		GameObject corpse = Prefab("Corpse");
 		AddTable(corpse, "Survivor.csv");
@@ -486,7 +461,7 @@ public class CombatTests : WorldTest
 		return corpse;
 	}
 
-	GameObject Risen()
+	static GameObject Risen()
 	{
 		GameObject z = Prefab("PlayerZombie", typeof(Rigidbody), typeof(BoxCollider));
 		z.tag = "Player";
@@ -512,23 +487,29 @@ public class CombatTests : WorldTest
 		return z;
 	}
 
+	// Player 1 joins the host's camp on a pad (X), then the players are at level 1; the survivor's corpse
+	// rises as the zombie player.
+	static Death JoinOnPadAtALevel(InControl.InputDevice pad)
+	{
+		LoadCamp(() => Character(1).GetComponent<Death>().zombieModel = Corpse(Risen()));
+		InControl.InputManager.AttachDevice(pad);
+		pad.SetControl(InControl.InputControlType.Action1, 1);
+		PlayerLoop.RunFrame();
+		pad.SetControl(InControl.InputControlType.Action1, 0);
+		PlayerLoop.RunFrame();
+		MapManager.currentMap = MapManager.targetMap = 1;
+		TutorialQuest.finished = true;
+		return Player(1).GetComponent<Death>();
+	}
+
 	[Fact]
 	public void ADeadPlayerRisesAsAZombieOnTheSamePadAndBites()
 	{
 		InControl.InputDevice pad = new InControl.InputDevice("Pad");
-		InControl.InputManager.AttachDevice(pad);
-		MapManager.currentMap = MapManager.targetMap = 1;
-		TutorialQuest.finished = true;
+		Cutscene.started = true;
+		Death death = JoinOnPadAtALevel(pad);
 		Players.p1Skin = 2;
-		PlayerManager pm = null;
-		Death death = null;
-		PlayerLoop.Build(() =>
-		{
-			new GameObject("InControl").AddComponent<InControl.InControlManager>();
-			pm = Manager();
-			death = kit.Player(1, new Vector3(3, 0, 3), pm, pad);
-			death.zombieModel = Corpse(Risen());
-		});
+		PlayerManager pm = PlayerManager.instance;
 		PlayerResources.player1maxbullet = 4;
 		PlayerLoop.RunFrame();
 		death.health = 0;
@@ -540,16 +521,17 @@ public class CombatTests : WorldTest
 		Assert.NotNull(corpse.GetComponent<Zombify>());
 		Assert.Equal(4, corpse.GetComponent<Death>().bullets);
 
+		float died = Time.time;
 		Assert.True(RunUntil(() => corpse == null, 250));
-		Assert.True(Time.time > 4f);
+		Assert.True(Time.time > died + 4f);
 		Players zombie = pm.playerslist[0];
 		Assert.Equal("Player1", zombie.name);
 		Assert.Same(pad, zombie.Actions.Device);
 		pad.SetControl(InControl.InputControlType.RightTrigger, 1);
-		PlayerLoop.RunFrame();
+		PlayerLoop.RunFrames(2);
 		Assert.True(zombie.Actions.R2.IsPressed);
 		Assert.Equal("Three", zombie.GetComponentInChildren<SkinnedMeshRenderer>().material.name);
-
+		// the test's zombie player has no controller to hand its Players the player number: R2 by hand
 		Players.p1R2 = true;
 		PlayerLoop.RunFrames(2);
 		Assert.True(zombie.GetComponent<Bite>().teeth.activeSelf);
@@ -568,50 +550,37 @@ public class CombatTests : WorldTest
 	[Fact]
 	public void ACorpseDoesNotRiseWhenThePlayersGoBackToTheCamp()
 	{
-		InControl.InputDevice pad = new InControl.InputDevice("Pad");
-		InControl.InputManager.AttachDevice(pad);
-		MapManager.currentMap = MapManager.targetMap = 1;
-		TutorialQuest.finished = true;
-		PlayerManager pm = null;
-		Death death = null;
-		PlayerLoop.Build(() =>
-		{
-			pm = Manager();
-			death = kit.Player(1, Vector3.zero, pm, pad);
-			death.zombieModel = Corpse(Risen());
-		});
-		PlayerLoop.RunFrame();
+		Cutscene.started = true;
+		Death death = JoinOnPadAtALevel(new InControl.InputDevice("Pad"));
 		death.health = 0;
 		PlayerLoop.RunFrames(2);
-		Players corpse = pm.playerslist[0];
+		Players corpse = PlayerManager.instance.playerslist[0];
 		MapManager.targetMap = 0;
 		PlayerLoop.RunFrames(2);
 		Assert.True(corpse == null);
 		PlayerLoop.RunFrames(250);
-		Assert.Empty(pm.playerslist);
+		Assert.Empty(PlayerManager.instance.playerslist);
 		Assert.Equal(0, Count("Player1"));
 	}
 
 	[Fact]
 	public void DefenceSoftensHitsTheCampHealsSlowlyAndVitalityRaisesTheCap()
 	{
-		Death death = null;
-		PlayerLoop.Build(() => { death = kit.Player(2, Vector3.zero, null, null); });
-		PlayerLoop.RunFrame();
-		PlayerUpgrades.player2Def = true;
+		Death death = Joined(null).GetComponent<Death>();
+		PlayerUpgrades.player1Def = true;
 		death.SendMessage("healthDown", 3f);
 		Assert.Equal(10f, death.health);
 
 		PlayerLoop.RunFrames(240);
 		Assert.Equal(10f, death.health);
 		PlayerLoop.RunFrames(20);
-		Assert.Equal(11f, PlayerResources.player2health);
+		Assert.Equal(11f, PlayerResources.player1health);
 
-		PlayerResources.player2food = 3;
+		PlayerResources.player1food = 3;
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(12f, death.health);
-		PlayerUpgrades.player2Vit = true;
-		PlayerResources.player2food = 3;
+		PlayerUpgrades.player1Vit = true;
+		PlayerResources.player1food = 3;
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(18f, death.health);
 	}
@@ -619,29 +588,24 @@ public class CombatTests : WorldTest
 	[Fact]
 	public void AtTheCampAZombiePlayerLeavesAndItsBodyRisesAsAZombieOfTheHerd()
 	{
-		InControl.InputDevice pad = new InControl.InputDevice("Pad");
-		InControl.InputManager.AttachDevice(pad);
-		PlayerManager pm = null;
-		Players zombie = null;
+		Cutscene.started = true;
+		Death death = JoinOnPadAtALevel(new InControl.InputDevice("Pad"));
 		PlayerLoop.Build(() =>
 		{
-			pm = Manager();
-			GameObject risen = Risen();
 			GameObject npc = Prefab("ZombieNPC");
 			AddTable(npc, "Survivor.csv");
 			Death d = npc.AddComponent<Death>();
 			d.zombie = true;
 			d.health = 1;
 			npc.AddComponent<ZombifyNPC>().zombie = Prefab("HerdZombie");
-			risen.GetComponent<Death>().zombieNPC = npc;
-			zombie = UnityEngine.Object.Instantiate(risen).GetComponent<Players>();
+			death.zombieModel.GetComponent<Zombify>().zombie.GetComponent<Death>().zombieNPC = npc;
 		});
-		zombie.name = "Player1";
-		zombie.pm = zombie.GetComponent<Death>().pm = pm;
-		PlayerActions actions = PlayerActions.CreateWithJoystickBindings();
-		actions.Device = pad;
-		zombie.Actions = actions;
-		pm.playerslist.Add(zombie);
+		death.health = 0;
+		PlayerManager pm = PlayerManager.instance;
+		Assert.True(RunUntil(() => pm.playerslist.Count == 1 && pm.playerslist[0].GetComponent<Bite>() != null, 300));
+		Players zombie = pm.playerslist[0];
+		float left = Time.time;
+		MapManager.currentMap = MapManager.targetMap = 0;
 		PlayerLoop.RunFrames(2);
 		Assert.True(zombie == null);
 		Assert.Empty(pm.playerslist);
@@ -649,7 +613,7 @@ public class CombatTests : WorldTest
 		Assert.Equal(1, Count("Player1ZombieNPC"));
 
 		Assert.True(RunUntil(() => Count("Player1ZombieNPC") == 0, 250));
-		Assert.True(Time.time > 4f);
+		Assert.True(Time.time > left + 4f);
 		Assert.Equal(1, Count("HerdZombie(Clone)"));
 	}
 }
