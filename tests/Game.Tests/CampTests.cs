@@ -32,16 +32,32 @@ static class CampKit
 		public GameObject player, buildBox, errorSound;
 		public BuildSystem build;
 		public Survivor survivor;
+
+		public void Joined(GameObject p, Vector3 at)
+		{
+			player = p;
+			player.transform.position = at;
+			survivor = player.GetComponent<Survivor>();
+			build = survivor.build;
+			buildBox = build.gameObject;
+		}
 	}
 
 	// Player 1 as the host's camp joins it (Return on the keyboard), set at the given spot; the survivor's
-	// prefab gets its build menu first (L2, LeftShift, opens it; its BuildSystem offers the given items),
-	// and extra adds the test's objects to the camp.
+	// prefab gets its build menu first (Menu), and extra adds the test's objects to the camp.
 	public static Controlled Survivor(Vector3 at, GameObject[] items, Action extra)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Controlled c = new Controlled();
-		c.player = WorldTest.JoinCamp(() =>
+		c.Joined(WorldTest.JoinCamp(Menu(c, items, extra)), at);
+		return c;
+	}
+
+	// The camp's extra objects: the survivor's build menu on its prefab (L2, LeftShift, opens it; its
+	// BuildSystem offers the given items), then extra's.
+	public static Action Menu(Controlled c, GameObject[] items, Action extra)
+	{
+		return () =>
 		{
 			c.errorSound = WorldTest.Prefab("ErrorSound");
 			GameObject survivor = GameObject.Find("PlayerManager").GetComponent<PlayerManager>().characters[1];
@@ -68,12 +84,7 @@ static class CampKit
 			h.compass = WorldTest.Child(hud, "Compass");
 			survivor.GetComponent<Survivor>().build = build;
 			if (extra != null) extra();
-		});
-		c.player.transform.position = at;
-		c.survivor = c.player.GetComponent<Survivor>();
-		c.build = c.survivor.build;
-		c.buildBox = c.build.gameObject;
-		return c;
+		};
 	}
 
 	public static void Key(KeyCode key, int frames)
@@ -746,98 +757,132 @@ public class CampTests : WorldTest
 		Assert.Equal(250f, hinge.spring.spring);
 	}
 
-	// J13: a new game's tutorial walks its objectives, each moved on by what the player does, to its
-	// end, which marks the tutorial finished (and so lets the game save).
+	// J13: a new game's tutorial in the host's camp: the opening walks the survivor up to the guide (his
+	// TutorialQuest and its words in his dialog), player 1 joins with Return and does what each objective
+	// asks, to its end, which marks the tutorial finished (and so lets the game save).
 	[Fact]
 	public void TutorialWalksFromFollowMeToFinished()
 	{
 		TutorialQuest quest = null;
-		GameObject player = null, fence = null, spike = null;
-		GameObject[] zombies = new GameObject[6];
-		PlayerLoop.Build(() =>
+		GameObject[] items = new GameObject[18], zombies = new GameObject[6];
+		CampKit.Controlled c = new CampKit.Controlled();
+		Cutscene.started = false;
+		Game.newGame = true;
+		LoadCamp(CampKit.Menu(c, items, () =>
 		{
-			CampKit.World();
-			player = CampKit.Player(1, new Vector3(0, 0, -3));
-			GameObject npc = new GameObject("Mountainman", typeof(Rigidbody), typeof(BoxCollider));
-			TutorialNPC guide = npc.AddComponent<TutorialNPC>();
-			guide.col = npc.AddComponent<SphereCollider>();
-			guide.col.isTrigger = true;
-			guide.speed = 5;
-			guide.anim = npc.AddComponent<SurvivorAnim>();
-			guide.anim.enabled = false;
-			guide.dialog = new GameObject("Dialog");
-			guide.Nodes = new GameObject[] { new GameObject("Node") };
-			guide.Nodes[0].transform.position = new Vector3(0, 0, 6);
-			quest = npc.AddComponent<TutorialQuest>();
-			quest.text = new GameObject("Says", typeof(TextMesh)).GetComponent<TextMesh>();
+			GameObject guide = GameObject.Find("/Cutscene/MountainMan");
+			guide.AddComponent<BoxCollider>();
+			quest = guide.AddComponent<TutorialQuest>();
+			quest.text = Child(guide.GetComponent<TutorialNPC>().dialog, "Says", typeof(TextMesh)).GetComponent<TextMesh>();
 			quest.body = Prefab("Body");
 			quest.blood = Prefab("Blood");
 			quest.saved = Prefab("Saved");
-			quest.bulletBox = new GameObject("BulletBox");
-			quest.buttonoverlay = new GameObject("Overlay");
-			quest.buildhud = new GameObject("BuildHud");
-			quest.attackhud = new GameObject("AttackHud");
-			quest.shoothud = new GameObject("ShootHud");
-			quest.placehud = new GameObject("PlaceHud");
-			for (int i = 0; i < 6; i++)
-			{
-				zombies[i] = new GameObject("Walker" + i);
-				zombies[i].SetActive(false);
-			}
+			quest.bulletBox = Off("BulletBox");
+			quest.buttonoverlay = Off("Overlay");
+			quest.buildhud = Off("BuildHud");
+			quest.attackhud = Off("AttackHud");
+			quest.shoothud = Off("ShootHud");
+			quest.placehud = Off("PlaceHud");
+			for (int i = 0; i < 6; i++) zombies[i] = Off("Walker" + i);
 			quest.zombie = zombies;
-			fence = Prefab("Wood_Fence_Build", typeof(Rigidbody), typeof(BoxCollider));
-			spike = Prefab("Spikes");
+			items[2] = CampKit.Ghost(Prefab("Wood_Fence_Build", typeof(Rigidbody), typeof(BoxCollider)), 2);
+			GameObject spike = Prefab("Spikes");
 			spike.AddComponent<TutorialObjectives>().spike = true;
-		});
+			items[5] = CampKit.Ghost(spike, 5);
+			CampKit.Home(new Vector3(0, 0, -20));
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject gap = CampKit.Box("Gap", new Vector3(20 + 10 * i, 0, -3), Vector3.one, true, null);
+				gap.transform.parent = new GameObject("Opening").transform;
+				gap.AddComponent<TutorialObjectives>().fence = true;
+			}
+			GameObject metal = CampKit.Loot("Scrap", typeof(WorldResources), false);
+			metal.GetComponent<WorldResources>().metal = true;
+			for (int i = 0; i < 9; i++) UnityEngine.Object.Instantiate(metal, new Vector3(-40, 0, 10 * i), Quaternion.identity);
+			GameObject food = CampKit.Loot("Scraps", typeof(Food), true);
+			food.AddComponent<TutorialObjectives>().trap = true;
+			// the bin, a trigger the survivor's blade breaks
+			CampKit.Crate(new Vector3(-20, 0, 0), food).boxcol.isTrigger = true;
+		}));
 		TextMesh says = quest.text;
-		PlayerLoop.RunFrame();
+		Input.SetAxis("P1_Horizontal", 1);
+		Assert.True(RunUntil(() => TutorialQuest.started, 60));
+		Input.SetAxis("P1_Horizontal", 0);
 		Assert.Equal("Quick, Follow Me!", says.text);
+		Assert.True(says.gameObject.activeInHierarchy);
 		Assert.True(RunUntil(() => TutorialQuest.objective == 5, 600));
 		Assert.True(Cutscene.started);
 		PlayerLoop.RunFrame();
 		Assert.Equal("Join Me when\nyou're ready", says.text);
 
-		PlayerManager.playersactive = 1;
-		PlayerLoop.RunFrame();
+		CampKit.Key(KeyCode.Return, 1);
+		c.Joined(Player(1), Player(1).transform.position);
+		GameObject p = c.player;
+		Assert.Equal(9, TutorialQuest.objective);
+		Assert.Equal("Welcome to\nmy camp", says.text);
 		Assert.True(zombies[0].activeSelf);
 		Assert.True(RunUntil(() => TutorialQuest.objective == 12, 1200));
 		PlayerLoop.RunFrame();
 		Assert.Equal("KILL THE BASTARDS!", says.text);
 		foreach (GameObject z in zombies) UnityEngine.Object.Destroy(z);
 		Assert.True(RunUntil(() => TutorialQuest.objective == 13, 3));
+		PlayerLoop.RunFrame();
+		Assert.Equal("Lets Collect some wood\nto repair the walls", says.text);
 
-		PlayerResources.player1resource = 50;
+		// five scraps of metal, ten wood each; the player goes to each
+		for (int i = 0; i < 5; i++)
+		{
+			p.transform.position = GameObject.Find("Scrap(Clone)").transform.position;
+			PlayerLoop.RunFrames(2);
+		}
 		Assert.True(RunUntil(() => TutorialQuest.objective == 15, 3));
-		PlayerLoop.Build(() => CampKit.Home(new Vector3(0, 0, -8)));
-		player.transform.position = new Vector3(0, 0, -5.5f);
+		PlayerLoop.RunFrame();
+		Assert.Equal("Ok Now Store the\nwood at the house\nfor safekeeping", says.text);
+		p.transform.position = new Vector3(0, 0, -17.5f);
 		Assert.True(RunUntil(() => TutorialQuest.objective == 16, 300));
-		player.transform.position = new Vector3(0, 0, -3);
 		Assert.True(RunUntil(() => TutorialQuest.objective == 17, 300));
 		PlayerLoop.RunFrame();
 		Assert.Equal("Hold the Build button\nand navigate to wall", says.text);
 
-		// three walls set down in three gaps, the first from a ghost through Place
+		// three walls from the build menu, set down in the three openings
 		for (int i = 0; i < 3; i++)
 		{
-			Vector3 gap = new Vector3(20 + 10 * i, 0, -3);
-			PlayerLoop.Build(() =>
-			{
-				GameObject g = CampKit.Box("Gap", gap, Vector3.one, true, null);
-				g.transform.parent = new GameObject("GapHolder").transform;
-				g.AddComponent<TutorialObjectives>().fence = true;
-			});
-			player.transform.position = gap + new Vector3(0, 0, -2);
-			PlayerLoop.Build(() => UnityEngine.Object.Instantiate(CampKit.Ghost(fence, 2), gap, Quaternion.identity).name = "Item1");
-			PlayerLoop.RunFrames(2);
-			if (i == 0) Assert.Equal(18, TutorialQuest.objective);
-			Players.p1X = true;
+			p.transform.position = new Vector3(20 + 10 * i, 0, -5);
+			Input.SetKey(KeyCode.LeftShift, true);
 			PlayerLoop.RunFrames(3);
+			if (i == 0)
+			{
+				CampKit.Key(KeyCode.D, 2);
+				CampKit.Key(KeyCode.D, 2);
+			}
+			Assert.Equal("WALL", c.build.label.text);
+			CampKit.Key(KeyCode.Space, 1);
+			Input.SetKey(KeyCode.LeftShift, false);
+			PlayerLoop.RunFrames(2);
+			if (i == 0) Assert.Equal("Place at the opening", says.text);
+			CampKit.Key(KeyCode.Space, 1);
 		}
 		Assert.Equal(20, TutorialQuest.objective);
-		player.transform.position = new Vector3(0, 0, -3);
+		PlayerLoop.RunFrame();
+		Assert.Equal("Build 4\nspikes anywhere\naround the camp", says.text);
 		for (int i = 0; i < 4; i++)
 		{
-			UnityEngine.Object.Instantiate(spike, new Vector3(-10, 0, 3 * i), Quaternion.identity);
+			p.transform.position = new Vector3(20 + 5 * i, 0, 10);
+			Input.SetKey(KeyCode.LeftShift, true);
+			PlayerLoop.RunFrames(3);
+			if (i == 0) for (int k = 0; k < 3; k++) CampKit.Key(KeyCode.D, 2);
+			Assert.Equal("SPIKES", c.build.label.text);
+			CampKit.Key(KeyCode.Space, 1);
+			Input.SetKey(KeyCode.LeftShift, false);
+			PlayerLoop.RunFrames(2);
+			CampKit.Key(KeyCode.Space, 1);
+		}
+		Assert.Equal(21, TutorialQuest.objective);
+		Assert.Equal(15, Home.resource);
+		Assert.Equal("Collect 35 pieces\nof wood\nfrom the trees", says.text);
+		for (int i = 0; i < 4; i++)
+		{
+			p.transform.position = GameObject.Find("Scrap(Clone)").transform.position;
 			PlayerLoop.RunFrames(2);
 		}
 		Assert.Equal(22, TutorialQuest.objective);
@@ -858,29 +903,32 @@ public class CampTests : WorldTest
 			UnityEngine.Object.Destroy(bottle);
 		}
 		Assert.True(RunUntil(() => TutorialQuest.objective == 27, 3));
-		player.transform.position = new Vector3(0, 0, -60);
+
+		// the herd's second level moves him on only with the player near him
+		Vector3 near = quest.transform.position + new Vector3(0, 0, -3);
+		p.transform.position = near + new Vector3(0, 0, -60);
 		HerdSystem.level = 2;
 		PlayerLoop.RunFrames(3);
 		Assert.Equal(27, TutorialQuest.objective);
-		player.transform.position = new Vector3(0, 0, -3);
-		Assert.True(RunUntil(() => TutorialQuest.objective == 33, 1500));
+		p.transform.position = near;
+		Assert.True(RunUntil(() => TutorialQuest.objective == 28, 3));
+		Assert.True(RunUntil(() => { p.transform.position = quest.transform.position + new Vector3(0, 0, -3); return TutorialQuest.objective == 33; }, 1500));
 		PlayerLoop.RunFrame();
 		Assert.Equal("You can find some\nfood in these bins", says.text);
-		PlayerLoop.Build(() =>
-		{
-			GameObject scraps = CampKit.Loot("Scraps", typeof(Food), true);
-			scraps.AddComponent<TutorialObjectives>().trap = true;
-			CampKit.Crate(new Vector3(-20, 0, 0), scraps);
-		});
+
+		// a swing (R2, the mouse) at the bin empties it
+		p.transform.position = new Vector3(-19.2f, 0, 0);
 		PlayerLoop.RunFrame();
 		Assert.Equal(33, TutorialQuest.objective);
-		PlayerLoop.Build(() => CampKit.Box("Bat", new Vector3(-19.2f, 0, 0), Vector3.one, true, "Attack_Max"));
-		Assert.True(RunUntil(() => TutorialQuest.objective == 35, 5));
-		player.transform.position = new Vector3(0, 0, -60);
+		Input.SetMouseButton(0, true);
+		Assert.True(RunUntil(() => TutorialQuest.objective == 35, 30));
+		Input.SetMouseButton(0, false);
+		PlayerLoop.RunFrame();
+		Assert.Equal("Collect some gas\nfor your truck", says.text);
 		TutorialQuest.gas = true;
 		Assert.True(RunUntil(() => TutorialQuest.objective == 36, 3));
 		Assert.False(TutorialQuest.finished);
-		PlayerLoop.Build(() => CampKit.Box("Feral", quest.transform.position, Vector3.one, false, "Zombie"));
+		PlayerLoop.Build(() => CampKit.Box("Feral", quest.transform.position, Vector3.one, false, "Zombie").AddComponent<Rigidbody>());
 		Assert.True(RunUntil(() => TutorialQuest.finished, 10));
 		Assert.Equal(38, TutorialQuest.objective);
 		Assert.Equal(1, Count("Body(Clone)"));
