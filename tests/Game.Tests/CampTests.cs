@@ -783,7 +783,11 @@ public class CampTests : WorldTest
 			quest.attackhud = Off("AttackHud");
 			quest.shoothud = Off("ShootHud");
 			quest.placehud = Off("PlaceHud");
-			for (int i = 0; i < 6; i++) zombies[i] = Off("Walker" + i);
+			for (int i = 0; i < 6; i++)
+			{
+				zombies[i] = new Fighters().Zombie(new Vector3(-30, 0, 5 * i)).gameObject;
+				zombies[i].SetActive(false);
+			}
 			quest.zombie = zombies;
 			items[2] = CampKit.Ghost(Prefab("Wood_Fence_Build", typeof(Rigidbody), typeof(BoxCollider)), 2);
 			GameObject spike = Prefab("Spikes");
@@ -824,7 +828,11 @@ public class CampTests : WorldTest
 		Assert.True(RunUntil(() => TutorialQuest.objective == 12, 1200));
 		PlayerLoop.RunFrame();
 		Assert.Equal("KILL THE BASTARDS!", says.text);
-		foreach (GameObject z in zombies) UnityEngine.Object.Destroy(z);
+		// the player goes to each walker and swings (R2, the mouse) till it falls
+		Input.SetMouseButton(0, true);
+		foreach (GameObject z in zombies)
+			Assert.True(RunUntil(() => { if (z) p.transform.position = z.transform.position; return z == null; }, 300));
+		Input.SetMouseButton(0, false);
 		Assert.True(RunUntil(() => TutorialQuest.objective == 13, 3));
 		PlayerLoop.RunFrame();
 		Assert.Equal("Lets Collect some wood\nto repair the walls", says.text);
