@@ -771,7 +771,7 @@ public class CampTests : WorldTest
 		LoadCamp(CampKit.Menu(c, items, () =>
 		{
 			GameObject guide = GameObject.Find("/Cutscene/MountainMan");
-			guide.AddComponent<BoxCollider>();
+			guide.AddComponent<BoxCollider>(); // his body, for the feral to touch
 			quest = guide.AddComponent<TutorialQuest>();
 			quest.text = Child(guide.GetComponent<TutorialNPC>().dialog, "Says", typeof(TextMesh)).GetComponent<TextMesh>();
 			quest.body = Prefab("Body");
@@ -789,7 +789,11 @@ public class CampTests : WorldTest
 				zombies[i].SetActive(false);
 			}
 			quest.zombie = zombies;
-			items[2] = CampKit.Ghost(Prefab("Wood_Fence_Build", typeof(Rigidbody), typeof(BoxCollider)), 2);
+			// the wall as built: a structure (BuildHealth) the player can upgrade
+			BuildHealth wall = CampKit.Structure("Wood_Fence_Build", Vector3.zero, 5, null);
+			wall.gameObject.AddComponent<Rigidbody>();
+			wall.transform.parent = Prefabs();
+			items[2] = CampKit.Ghost(wall.gameObject, 2);
 			GameObject spike = Prefab("Spikes");
 			spike.AddComponent<TutorialObjectives>().spike = true;
 			items[5] = CampKit.Ghost(spike, 5);
@@ -802,7 +806,7 @@ public class CampTests : WorldTest
 			}
 			GameObject metal = CampKit.Loot("Scrap", typeof(WorldResources), false);
 			metal.GetComponent<WorldResources>().metal = true;
-			for (int i = 0; i < 9; i++) UnityEngine.Object.Instantiate(metal, new Vector3(-40, 0, 10 * i), Quaternion.identity);
+			for (int i = 0; i < 11; i++) UnityEngine.Object.Instantiate(metal, new Vector3(-40, 0, 10 * i), Quaternion.identity);
 			GameObject food = CampKit.Loot("Scraps", typeof(Food), true);
 			food.AddComponent<TutorialObjectives>().trap = true;
 			// the bin, a trigger the survivor's blade breaks
@@ -888,7 +892,8 @@ public class CampTests : WorldTest
 		Assert.Equal(21, TutorialQuest.objective);
 		Assert.Equal(15, Home.resource);
 		Assert.Equal("Collect 35 pieces\nof wood\nfrom the trees", says.text);
-		for (int i = 0; i < 4; i++)
+		// six more scraps: for the walls' upgrades too
+		for (int i = 0; i < 6; i++)
 		{
 			p.transform.position = GameObject.Find("Scrap(Clone)").transform.position;
 			PlayerLoop.RunFrames(2);
@@ -896,8 +901,32 @@ public class CampTests : WorldTest
 		Assert.Equal(22, TutorialQuest.objective);
 		PlayerLoop.RunFrame();
 		Assert.Equal("Upgrade some walls", says.text);
-		TutorialQuest.upgraded = 6;
+
+		// three more walls, then Circle (E) at each of the six upgrades it
+		for (int i = 0; i < 3; i++)
+		{
+			p.transform.position = new Vector3(20 + 10 * i, 0, 20);
+			Input.SetKey(KeyCode.LeftShift, true);
+			PlayerLoop.RunFrames(3);
+			if (i == 0) for (int k = 0; k < 3; k++) CampKit.Key(KeyCode.A, 2);
+			Assert.Equal("WALL", c.build.label.text);
+			CampKit.Key(KeyCode.Space, 1);
+			Input.SetKey(KeyCode.LeftShift, false);
+			PlayerLoop.RunFrames(2);
+			CampKit.Key(KeyCode.Space, 1);
+		}
+		Assert.Equal(6, Count("Item5"));
+		foreach (BuildHealth built in UnityEngine.Object.FindObjectsOfType<BuildHealth>())
+		{
+			if (built.home) continue;
+			p.transform.position = built.transform.position + new Vector3(0, 0, -0.9f);
+			PlayerLoop.RunFrames(3);
+			CampKit.Key(KeyCode.E, 1);
+		}
+		Assert.Equal(6, Count("Wood_Fence_BuildUp(Clone)"));
 		Assert.True(RunUntil(() => TutorialQuest.objective == 24, 300));
+		// no script raises player1health (the fire only feeds), the survivor has no gun to load, and the
+		// herd's clock and the truck's gas are the herd's and the street car's: set as they would be
 		PlayerResources.player1health = 12;
 		Assert.True(RunUntil(() => TutorialQuest.objective == 26, 3));
 		Assert.True(quest.bulletBox.activeSelf);
