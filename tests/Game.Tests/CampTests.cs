@@ -760,6 +760,20 @@ public class CampTests : WorldTest
 	// J13: a new game's tutorial in the host's camp: the opening walks the survivor up to the guide (his
 	// TutorialQuest and its words in his dialog), player 1 joins with Return and does what each objective
 	// asks, to its end, which marks the tutorial finished (and so lets the game save).
+	// Player 1 at the spot holds the build button, moves the menu by the key, checks the item shown, and X
+	// spawns its ghost; the caller's next X sets it down.
+	static void BuildFromMenu(CampKit.Controlled c, Vector3 at, KeyCode move, int moves, string label)
+	{
+		c.player.transform.position = at;
+		Input.SetKey(KeyCode.LeftShift, true);
+		PlayerLoop.RunFrames(3);
+		for (int k = 0; k < moves; k++) CampKit.Key(move, 2);
+		Assert.Equal(label, c.build.label.text);
+		CampKit.Key(KeyCode.Space, 1);
+		Input.SetKey(KeyCode.LeftShift, false);
+		PlayerLoop.RunFrames(2);
+	}
+
 	[Fact]
 	public void TutorialWalksFromFollowMeToFinished()
 	{
@@ -859,18 +873,7 @@ public class CampTests : WorldTest
 		// three walls from the build menu, set down in the three openings
 		for (int i = 0; i < 3; i++)
 		{
-			p.transform.position = new Vector3(20 + 10 * i, 0, -5);
-			Input.SetKey(KeyCode.LeftShift, true);
-			PlayerLoop.RunFrames(3);
-			if (i == 0)
-			{
-				CampKit.Key(KeyCode.D, 2);
-				CampKit.Key(KeyCode.D, 2);
-			}
-			Assert.Equal("WALL", c.build.label.text);
-			CampKit.Key(KeyCode.Space, 1);
-			Input.SetKey(KeyCode.LeftShift, false);
-			PlayerLoop.RunFrames(2);
+			BuildFromMenu(c, new Vector3(20 + 10 * i, 0, -5), KeyCode.D, i == 0 ? 2 : 0, "WALL");
 			if (i == 0) Assert.Equal("Place at the opening", says.text);
 			CampKit.Key(KeyCode.Space, 1);
 		}
@@ -879,14 +882,7 @@ public class CampTests : WorldTest
 		Assert.Equal("Build 4\nspikes anywhere\naround the camp", says.text);
 		for (int i = 0; i < 4; i++)
 		{
-			p.transform.position = new Vector3(20 + 5 * i, 0, 10);
-			Input.SetKey(KeyCode.LeftShift, true);
-			PlayerLoop.RunFrames(3);
-			if (i == 0) for (int k = 0; k < 3; k++) CampKit.Key(KeyCode.D, 2);
-			Assert.Equal("SPIKES", c.build.label.text);
-			CampKit.Key(KeyCode.Space, 1);
-			Input.SetKey(KeyCode.LeftShift, false);
-			PlayerLoop.RunFrames(2);
+			BuildFromMenu(c, new Vector3(20 + 5 * i, 0, 10), KeyCode.D, i == 0 ? 3 : 0, "SPIKES");
 			CampKit.Key(KeyCode.Space, 1);
 		}
 		Assert.Equal(21, TutorialQuest.objective);
@@ -905,14 +901,7 @@ public class CampTests : WorldTest
 		// three more walls, then Circle (E) at each of the six upgrades it
 		for (int i = 0; i < 3; i++)
 		{
-			p.transform.position = new Vector3(20 + 10 * i, 0, 20);
-			Input.SetKey(KeyCode.LeftShift, true);
-			PlayerLoop.RunFrames(3);
-			if (i == 0) for (int k = 0; k < 3; k++) CampKit.Key(KeyCode.A, 2);
-			Assert.Equal("WALL", c.build.label.text);
-			CampKit.Key(KeyCode.Space, 1);
-			Input.SetKey(KeyCode.LeftShift, false);
-			PlayerLoop.RunFrames(2);
+			BuildFromMenu(c, new Vector3(20 + 10 * i, 0, 20), KeyCode.A, i == 0 ? 3 : 0, "WALL");
 			CampKit.Key(KeyCode.Space, 1);
 		}
 		Assert.Equal(6, Count("Item5"));
