@@ -108,7 +108,6 @@ namespace UnityEngine
 			}
 			return l;
 		}
-		public static List<Behaviour> LiveBehavioursInTree(GameObject go) { return LiveBehaviours(go); }
 
 		public static void ActivationChanged(GameObject go, List<Behaviour> before)
 		{
@@ -132,7 +131,6 @@ namespace UnityEngine
 				}
 			}
 		}
-		public static void TreeActivationChanged(GameObject go, List<Behaviour> before) { ActivationChanged(go, before); }
 
 		// ---- messages ----
 		public static MethodInfo FindMethod(Type type, string name) { return FindMethod(type, name, -1); }

@@ -29,7 +29,7 @@ namespace UnityEngine
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;
-			List<Behaviour> before = Engine.LiveBehavioursInTree(gameObject);
+			List<Behaviour> before = Engine.LiveBehaviours(gameObject);
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = p;
 			if (p != null) p.children.Add(this);
@@ -40,7 +40,7 @@ namespace UnityEngine
 				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
 				localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 			}
-			Engine.TreeActivationChanged(gameObject, before);
+			Engine.ActivationChanged(gameObject, before);
 		}
 		static float Div(float a, float b) { return b == 0 ? a : a / b; }
 
