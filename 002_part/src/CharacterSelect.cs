@@ -293,7 +293,6 @@ public class CharacterSelect : MonoBehaviour {
 			}	
 		}		
 		if (Game.newGame) {
-			ReadCSV();
 		}
 	}
 

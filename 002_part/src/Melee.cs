@@ -48,7 +48,6 @@ public class Melee : MonoBehaviour
         {
             weapon.tag = "Attack_Max";
         }
-        ReadCSV();
     }
 
     void ReadCSV()

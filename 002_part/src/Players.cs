@@ -1660,7 +1660,6 @@ public class Players : MonoBehaviour
 				}
 				cs.moved = true;
 	        }
-		}
 			
 		if(Actions.Rotate.Y > 0 && !cs.changed){
 		     		    
@@ -1694,6 +1693,7 @@ public class Players : MonoBehaviour
 			}
 			cs.moved = true;		
 	    }
+		}
 	}
 		 //////Player 2//////
 	if(plyr == 2 && PlayerManager.p2SettingsBox){
@@ -1730,7 +1730,6 @@ public class Players : MonoBehaviour
 			    }
 			    cs.moved = true;		
 		    }
-		}
 		
 		if(Actions.Rotate.Y > 0 && !cs.changed){
 		     		    
@@ -1753,6 +1752,7 @@ public class Players : MonoBehaviour
 				            }		       
 			cs.changed =	true;			             
 	     }
+		}
 	}
 	
 	//////Player 3//////
@@ -1790,7 +1790,6 @@ public class Players : MonoBehaviour
 			    }
 			    cs.moved = true;		
 		    }
-		}
 		
 		if(Actions.Rotate.Y > 0 && !cs.changed){
 		     		    
@@ -1813,6 +1812,7 @@ public class Players : MonoBehaviour
 				            }		       
 			cs.changed =	true;			             
 	     }
+		}
 	}
 	
 	//////Player 4//////
@@ -1850,7 +1850,6 @@ public class Players : MonoBehaviour
 			    }
 			    cs.moved = true;		
 		    }
-		}
 		
 		if(Actions.Rotate.Y > 0 && !cs.changed){
 		     		    
@@ -1873,6 +1872,7 @@ public class Players : MonoBehaviour
 				            }		       
 			cs.changed =	true;			             
 	     }
+		}
 	}
 }
 
@@ -1881,7 +1881,7 @@ public class Players : MonoBehaviour
 			PauseScreen.paused = !PauseScreen.paused;
 		}
 		
-		if(PauseScreen.paused){
+		if(PauseScreen.paused && Actions.Start.WasPressed){
 		    if(plyr == 1){
 				PauseScreen.player = 1;
 			}

@@ -46,6 +46,7 @@ public class Sheriff : MonoBehaviour
 		if (weaponScript != null)
 		{
 			weaponScript.player = player;
+			weaponScript.GetComponent<Melee>().player = player;
 		}
 		if (animScript != null)
 		{

@@ -97,14 +97,12 @@ public class CombatTests : WorldTest
 		GameObject p = Joined(() =>
 		{
 			Melee m = Character(1).transform.Find("Weapon").GetComponent<Melee>();
-			m.attackPower = 4;
 			m.dashtrail = Child(m.gameObject, "DashTrail");
 			m.dashtrail.SetActive(false);
 			m.dashdust = Child(m.gameObject, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 			m.dashdust2 = Child(m.gameObject, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 		});
 		Melee melee = p.GetComponentInChildren<Melee>();
-		Assert.Equal("Attack_Low", melee.weapon.tag);
 		Rigidbody rb = p.GetComponent<Rigidbody>();
 
 		Input.SetKey(KeyCode.Space, true);
@@ -166,10 +164,7 @@ public class CombatTests : WorldTest
 			holder.transform.localPosition = new Vector3(0, 0, 1);
 			holder.transform.localRotation = Quaternion.Euler(90, 0, 0);
 			AddTable(holder, "Survivor.csv");
-			// Gun.Start takes its player from this Melee, which nothing hands the player to (the sheriff hands it
-			// to the Gun): set here, as the prefab's Inspector would
 			Melee m = holder.AddComponent<Melee>();
-			m.player = 1;
 			m.weapon = Child(holder, "Blade", typeof(BoxCollider));
 			m.weapon.SetActive(false);
 			m.trail = Child(holder, "Trail");

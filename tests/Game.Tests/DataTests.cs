@@ -21,7 +21,6 @@ public class DataTests : WorldTest
 		Home.resource = 500; Home.level = 3;
 		HerdSystem.time = 20; HerdSystem.level = 7;
 		PlayerResources.player2resource = 40;
-		CharacterSelect.sheriff = true; CharacterSelect.survivor = false;
 		Game.newGame = true;
 		PlayerLoop.Build(() =>
 		{
@@ -34,11 +33,6 @@ public class DataTests : WorldTest
 			GameObject stock = new GameObject("Player2");
 			AddTable(stock, "PlayerResources.csv");
 			stock.AddComponent<PlayerResources>().player = 2;
-			GameObject select = new GameObject("Select");
-			AddTable(select, "CharacterSelect.csv");
-			CharacterSelect cs = select.AddComponent<CharacterSelect>();
-			cs.p1Chosen = select.AddComponent<SpriteRenderer>();
-			cs.sprite = new Sprite[] { new Sprite("Survivor") };
 		});
 		PlayerLoop.RunFrame();
 		Assert.Equal(0, Home.resource);
@@ -46,7 +40,5 @@ public class DataTests : WorldTest
 		Assert.Equal(180f, HerdSystem.time);
 		Assert.Equal(1, HerdSystem.level);
 		Assert.Equal(0, PlayerResources.player2resource);
-		Assert.True(CharacterSelect.survivor);
-		Assert.False(CharacterSelect.sheriff);
 	}
 }

@@ -125,8 +125,14 @@ public class PlayerTests : WorldTest
 		Assert.Equal(2, cs.chosen);
 		Key(KeyCode.W, 1);
 		Assert.Equal(1, Players.p1Skin);
+		// the confirm respawns the player; nothing is logged (no throw from the removed player's input)
+		System.IO.TextWriter stderr = System.Console.Error;
+		System.IO.StringWriter errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
 		Key(KeyCode.Space, 1);
 		PlayerLoop.RunFrames(3);
+		System.Console.SetError(stderr);
+		Assert.Equal("", errors.ToString());
 		Assert.False(PlayerManager.p1SettingsBox);
 		Assert.Equal(3, PlayerManager.playerOne);
 		GameObject p1 = Player(1);
@@ -221,9 +227,14 @@ public class PlayerTests : WorldTest
 		LoadCamp(null);
 		PauseScreen ps = PauseMenu();
 		Key(KeyCode.Return, 1);
+		// a pad player 2 joins too: the menu is the keyboard's, who paused
+		InputDevice pad = new InputDevice("Xbox Controller");
+		InputManager.AttachDevice(pad);
+		Pad(pad, InputControlType.Action1, 1);
 		PlayerLoop.RunFrames(3);
 		Key(KeyCode.Return, 1);
 		Assert.True(PauseScreen.paused);
+		Assert.Equal(1, PauseScreen.player);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(ps.pause.activeSelf);
 		Assert.Equal("red", ps.resume.GetComponent<Renderer>().material.name);
