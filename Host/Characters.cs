@@ -48,12 +48,51 @@ public static class Characters
 		if (f != null && value != null && f.FieldType.IsInstanceOfType(value)) f.SetValue(c, value);
 	}
 
+	// A placeholder asset (a sound, a particle) that the scripts instantiate, kept under holder.
+	static GameObject Asset(string name, Transform holder, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		go.transform.SetParent(holder);
+		return go;
+	}
+
+	// A striking collider of the weapon, off until a swing: a body's size, where the weapon is.
+	static GameObject Strike(GameObject weapon, string name, string tag)
+	{
+		GameObject go = Child(weapon, name, typeof(BoxCollider));
+		if (tag != null) go.tag = tag;
+		go.SetActive(false);
+		return go;
+	}
+
+	// The weapon's cooldown bar: its HUD script (MeleeHUD, ScytheHUD, ...) and the bar it scales.
+	static T Cooldown<T>(GameObject weapon) where T : Component
+	{
+		T hud = Child(weapon, "Cooldown").AddComponent<T>();
+		Set(hud, "coolBar", Child(hud.gameObject, "Bar", typeof(MeshRenderer)));
+		return hud;
+	}
+
+	// A projectile prefab: body, box, its script with its speed, tag and the hit's sound and particle.
+	static T Projectile<T>(string name, Transform holder, string tag) where T : Component
+	{
+		GameObject go = Asset(name, holder, typeof(Rigidbody), typeof(BoxCollider));
+		go.tag = tag;
+		go.transform.localScale = Vector3.one * 0.2f;
+		T script = go.AddComponent<T>();
+		Set(script, "bulletSpeed", 500f);
+		Set(script, "sound", Asset(name + "Hit", holder));
+		Set(script, "particle", Asset(name + "Spark", holder));
+		return script;
+	}
+
 	// Character n as a prefab under holder: body with Rigidbody, collider, Players, its controller, Death and
 	// the Survivor table; the animation controller on "Model" (Death's character) with the skinned "Rig/Skin";
-	// the dead body prefab; the survivor's Melee on "Weapon" with its "Blade", "Trail" and cooldown bar (the
-	// jock's Tackle there, which gives his speed); the sheriff's and counselor's "Aim"; the PlayerHUD with its
-	// health bar; the PlayerMM with its minimap icon. The other weapons (Gun, Scythe, Bow, Bag) are left to the
-	// combat tests.
+	// the dead body prefab; the weapon its controller names on "Weapon": the survivor's and sheriff's Melee
+	// (blade ahead, "Trail", cooldown bar; no dash trail, so no dash: see CombatTests) with the Gun beside it (bat and revolver, aim
+	// line, bullets), the farmer's Scythe, the counselor's Bow, the housewife's Bag, the jock's Tackle (which
+	// gives his speed); the sheriff's and counselor's "Aim"; the PlayerHUD with its health bar and, for a gun,
+	// its loaded bullets; the PlayerMM with its minimap icon.
 	public static GameObject Character(int n, Transform holder)
 	{
 		GameObject body = new GameObject(names[n]);
@@ -94,36 +133,97 @@ public static class Characters
 		skin.Four = new Material(); skin.Four.name = "Skin3";
 		skin.OneBG = skin.TwoBG = skin.ThreeBG = skin.FourBG = new Material("Background");
 
-		if (controller is Survivor)
+		GameObject weapon = null;
+		Gun gun = null;
+		if (controller is Survivor || controller is Sheriff)
 		{
-			GameObject weapon = Child(body, "Weapon");
-			Scenes.Table(weapon, "Survivor.csv");
-			GameObject blade = Child(weapon, "Blade", typeof(BoxCollider));
-			blade.SetActive(false);
-			GameObject trail = Child(weapon, "Trail");
-			trail.SetActive(false);
-			death.weapon = weapon;
+			weapon = Child(body, "Weapon");
 			Melee melee = weapon.AddComponent<Melee>();
-			melee.weapon = blade;
-			melee.trail = trail;
-			melee.sound = new GameObject(names[n] + "Swing");
-			melee.sound.transform.SetParent(holder);
-			melee.hud = Child(weapon, "Cooldown").AddComponent<MeleeHUD>();
-			melee.hud.coolBar = Child(melee.hud.gameObject, "Bar", typeof(MeshRenderer));
+			melee.weapon = Strike(weapon, "Blade", null);
+			hitSound hit = melee.weapon.AddComponent<hitSound>();
+			hit.sound = Asset(names[n] + "Hit", holder);
+			hit.particle = Asset(names[n] + "Spark", holder);
+			melee.trail = Child(weapon, "Trail");
+			melee.trail.SetActive(false);
+			melee.sound = Asset(names[n] + "Swing", holder);
+			melee.hud = Cooldown<MeleeHUD>(weapon);
 			Set(controller, "weaponScript", melee);
 			Set(anim, "melee", melee);
+
+			gun = weapon.AddComponent<Gun>();
+			gun.reload = 0.1f;
+			gun.coolDown = 0.2f;
+			gun.bullet = Projectile<Bullet>(names[n] + "Bullet", holder, "Attack_Medium").gameObject;
+			gun.gunShot = Asset(names[n] + "GunShot", holder);
+			gun.gunShot.AddComponent<Tracker>().shots = true;
+			gun.muzzle = Asset(names[n] + "Muzzle", holder);
+			gun.click = Asset(names[n] + "Click", holder);
+			gun.weapon = Child(weapon, "Bat");
+			gun.gun = Child(weapon, "Revolver");
+			gun.gun.SetActive(false);
+			gun.aim = Child(body, "GunAim", typeof(LineRenderer));
+			gun.aim.transform.localPosition = new Vector3(0, 0, 1);
+			gun.aim.transform.localRotation = Quaternion.Euler(0, 180, 0);
+			gun.aim.SetActive(false);
+			Aim line = gun.aim.AddComponent<Aim>();
+			line.aim = new Material("aim");
+			line.red = new Material("red");
+			line.green = new Material("green");
+			line.lit = Child(gun.aim, "Lit", typeof(Light)).transform;
+			Set(controller, "weaponScript", gun);
+			Set(anim, "gun", gun);
+		}
+
+		if (controller is Farmer)
+		{
+			weapon = Child(body, "Weapon");
+			Scythe scythe = weapon.AddComponent<Scythe>();
+			scythe.scythe = Strike(weapon, "Scythe", "Attack_High");
+			scythe.trail = Child(weapon, "Trail");
+			scythe.trail.SetActive(false);
+			scythe.hud = Cooldown<ScytheHUD>(weapon);
+			Set(controller, "weaponScript", scythe);
+			Set(anim, "scythe", scythe);
+		}
+
+		if (controller is Camp)
+		{
+			weapon = Child(body, "Weapon");
+			Bow bow = weapon.AddComponent<Bow>();
+			bow.coolDown = 1;
+			bow.bullet = Projectile<Arrow>(names[n] + "Arrow", holder, "Attack_Medium").gameObject;
+			bow.hud = Cooldown<BowHUD>(weapon);
+			Set(controller, "weaponScript", bow);
+			Set(anim, "bow", bow);
+		}
+
+		if (controller is Housewife)
+		{
+			weapon = Child(body, "Weapon");
+			Bag bag = weapon.AddComponent<Bag>();
+			bag.bag = Strike(weapon, "Bag", "Attack_Medium");
+			bag.hud = Cooldown<BagHUD>(weapon);
+			Set(controller, "weaponScript", bag);
+			Set(anim, "bag", bag);
 		}
 
 		if (controller is Jock)
 		{
-			GameObject weapon = Child(body, "Weapon");
+			weapon = Child(body, "Weapon");
 			GameObject tackle = Child(weapon, "Tackle", typeof(BoxCollider));
 			tackle.SetActive(false);
 			Tackle t = weapon.AddComponent<Tackle>();
 			t.tackle = tackle;
-			t.hud = Child(weapon, "Cooldown").AddComponent<TackleHUD>();
-			t.hud.coolBar = Child(t.hud.gameObject, "Bar", typeof(MeshRenderer));
+			t.hud = Cooldown<TackleHUD>(weapon);
 			Set(controller, "weaponScript", t);
+		}
+		death.weapon = weapon;
+		if (weapon != null && !(controller is Jock))
+		{
+			// ahead of the body, reaching what it faces; its up is the body's forward, as the scripts fire,
+			// toss and dash along up
+			weapon.transform.localPosition = new Vector3(0, 0, 1);
+			weapon.transform.localRotation = Quaternion.Euler(90, 0, 0);
 		}
 		Set(controller, "aim", Child(body, "Aim", typeof(MeshRenderer)).GetComponent<Renderer>());
 
@@ -133,6 +233,12 @@ public static class Characters
 		playerHud.DeathScript = death;
 		playerHud.health = health;
 		playerHud.firstbase = Child(hud, "Base");
+		for (int i = 1; gun != null && i <= 6; i++)
+		{
+			BulletHud loaded = Child(hud, "Bullet" + i, typeof(MeshRenderer)).AddComponent<BulletHud>();
+			loaded.hud = playerHud;
+			loaded.bullet = i;
+		}
 		Set(controller, "hudScript", playerHud);
 
 		GameObject icon = new GameObject(names[n] + "Icon", typeof(SpriteRenderer), typeof(MiniMapPlayer));

@@ -228,7 +228,8 @@ public static class Scenes
 		Cutscene cut = cutObj.AddComponent<Cutscene>();
 		cut.tutorial = true;
 		cut.hud = hud.gameObject;
-		cut.cutscenesurvivor = Off(Characters.Character(1, cutObj.transform));
+		cut.cutscenesurvivor = Off(Characters.Character(1, prefabs));
+		cut.cutscenesurvivor.transform.SetParent(cutObj.transform);
 		cut.cutscenesurvivor.transform.position = new Vector3(-2.5f, 1, -3.5f);
 		cut.cutscenesurvivor.GetComponent<Players>().pm = manager;
 		cut.bounds = Obj("Bounds", cutObj.transform);

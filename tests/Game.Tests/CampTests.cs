@@ -87,6 +87,15 @@ static class CampKit
 		};
 	}
 
+	// R2 on the keyboard, the left mouse button, held for a swing.
+	public static void Swing()
+	{
+		Input.SetMouseButton(0, true);
+		PlayerLoop.RunFrames(5);
+		Input.SetMouseButton(0, false);
+		PlayerLoop.RunFrame();
+	}
+
 	public static void Key(KeyCode key, int frames)
 	{
 		Input.SetKey(key, true);
@@ -151,6 +160,8 @@ static class CampKit
 		GameObject go = Box("Crate", at, Vector3.one, false, null);
 		CardboardBox box = go.AddComponent<CardboardBox>();
 		box.boxcol = go.GetComponent<BoxCollider>();
+		// and the trigger that a swing enters
+		go.AddComponent<BoxCollider>().isTrigger = true;
 		box.boxrb = go.AddComponent<Rigidbody>();
 		box.parts = new GameObject("Parts");
 		box.parts.transform.parent = go.transform;
@@ -395,11 +406,11 @@ public class CampTests : WorldTest
 			metal.GetComponent<WorldResources>().metal = true;
 			UnityEngine.Object.Instantiate(metal, new Vector3(0, 0, 20), Quaternion.identity);
 		});
-		p.transform.position = new Vector3(10, 0, 0);
+		// in front of the tree, facing it; a swing (R2, the mouse) reaches it
+		p.transform.position = new Vector3(0, 0, -1.3f);
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(0, Count("Log(Clone)"));
-		PlayerLoop.Build(() => CampKit.Box("Axe", new Vector3(0.8f, 0, 0), Vector3.one, false, "Attack_Low"));
-		PlayerLoop.RunFrames(2);
+		CampKit.Swing();
 		Assert.Null(GameObject.Find("Tree"));
 		Assert.Equal(1, Count("Log(Clone)"));
 		p.transform.position = Vector3.zero;
@@ -422,10 +433,9 @@ public class CampTests : WorldTest
 			UnityEngine.Object.Instantiate(CampKit.Loot("Bone", typeof(Bone), true), new Vector3(0, 0, 20), Quaternion.identity);
 			UnityEngine.Object.Instantiate(CampKit.Loot("Shell", typeof(BulletPickup), true), new Vector3(0, 0, 20), Quaternion.identity);
 		});
-		p.transform.position = new Vector3(10, 0, 0);
+		p.transform.position = new Vector3(0, 0, -1.3f);
 		PlayerLoop.RunFrame();
-		PlayerLoop.Build(() => CampKit.Box("Bat", new Vector3(0.8f, 0, 0), Vector3.one, true, "Attack_Max"));
-		PlayerLoop.RunFrames(2);
+		CampKit.Swing();
 		Assert.Equal(3, Count("Can(Clone)"));
 		Assert.True(box.brokenbox.activeSelf);
 		Assert.False(box.parts.activeSelf);
@@ -445,7 +455,9 @@ public class CampTests : WorldTest
 			PlayerLoop.RunFrames(2);
 		}
 		Assert.Equal(1, PlayerResources.bones);
-		Assert.Equal(1, PlayerResources.player1maxbullet);
+		// the carried bullet goes into the survivor's gun
+		Assert.True(RunUntil(() => PlayerResources.player1loadedbullet == 1, 30));
+		Assert.Equal(0, PlayerResources.player1maxbullet);
 	}
 
 	// A box gives more for a harder hit and less at a higher home level for a light one.
@@ -461,8 +473,8 @@ public class CampTests : WorldTest
 		PlayerLoop.RunFrame();
 		PlayerLoop.Build(() =>
 		{
-			CampKit.Box("Bat", new Vector3(0.8f, 0, 0), Vector3.one, true, "Attack_Max");
-			CampKit.Box("Fist", new Vector3(0.8f, 0, 30), Vector3.one, true, "Attack_Low");
+			CampKit.Box("Bat", new Vector3(0.8f, 0, 0), Vector3.one, false, "Attack_Max");
+			CampKit.Box("Fist", new Vector3(0.8f, 0, 30), Vector3.one, false, "Attack_Low");
 		});
 		PlayerLoop.RunFrames(2);
 		Assert.Equal(4, Count("Can(Clone)"));
@@ -914,13 +926,15 @@ public class CampTests : WorldTest
 		}
 		Assert.Equal(6, Count("Wood_Fence_BuildUp(Clone)"));
 		Assert.True(RunUntil(() => TutorialQuest.objective == 24, 300));
-		// no script raises player1health (the fire only feeds), the survivor has no gun to load, and the
-		// herd's clock and the truck's gas are the herd's and the street car's: set as they would be
+		// no script raises player1health (the fire only feeds), and the herd's clock and the truck's gas are
+		// the herd's and the street car's: set as they would be
 		PlayerResources.player1health = 12;
 		Assert.True(RunUntil(() => TutorialQuest.objective == 26, 3));
 		Assert.True(quest.bulletBox.activeSelf);
-		PlayerResources.player1loadedbullet = 1;
-		PlayerLoop.RunFrames(2);
+		// a bullet from the box, carried: the survivor's gun loads it
+		PlayerResources.player1maxbullet = 1;
+		Assert.True(RunUntil(() => TutorialQuest.shoot, 30));
+		PlayerLoop.RunFrame();
 		Assert.Equal("Try shooting those\nbottles without moving", says.text);
 		for (int i = 0; i < 4; i++)
 		{

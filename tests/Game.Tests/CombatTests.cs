@@ -39,43 +39,28 @@ public class CombatTests : WorldTest
 		return p;
 	}
 
-	// Character n's prefab of the camp's PlayerManager, for the weapon parts the host's builder leaves out.
+	// Character n's prefab of the camp's PlayerManager, for what a test adds to it (the opt-out bar, the corpse).
 	static GameObject Character(int n) { return GameObject.Find("PlayerManager").GetComponent<PlayerManager>().characters[n]; }
-
-	// R2 on the keyboard: the left mouse button.
-	static void Swing(int frames)
-	{
-		Input.SetMouseButton(0, true);
-		PlayerLoop.RunFrames(frames);
-		Input.SetMouseButton(0, false);
-	}
 
 	[Fact]
 	public void MeleeSwingOnR2HitsAZombieByTagAndTheUpgradeKillsIt()
 	{
-		GameObject p = Joined(() =>
-		{
-			GameObject blade = Character(1).transform.Find("Weapon/Blade").gameObject;
-			blade.transform.localPosition = new Vector3(0, 0, 1);
-			hitSound hit = blade.AddComponent<hitSound>();
-			hit.sound = Prefab("HitSound");
-			hit.particle = Prefab("HitSpark");
-		});
+		GameObject p = Joined(null);
 		Melee melee = p.GetComponentInChildren<Melee>();
 		ZombieController zombie = null;
 		PlayerLoop.Build(() => zombie = kit.Zombie(new Vector3(0, 0, 1.5f)));
 		PlayerLoop.RunFrame();
 		Assert.Equal("Attack_Low", melee.weapon.tag);
 
-		Swing(5);
+		CampKit.Swing();
 		Assert.True(melee.weapon.activeSelf);
 		Assert.False(melee.canSwing);
 		Assert.Equal(0.5f, zombie.health, 3);
-		Assert.Equal(1, Count("HitSound(Clone)"));
+		Assert.Equal(1, Count("SurvivorHit(Clone)"));
 		Assert.Equal(0.03f, CameraShake.shakeAmount);
 		Assert.Equal(0.25f, melee.hud.coolBar.GetComponent<Renderer>().material.color.a);
 
-		// the swing ends after Survivor_Attack_Duration, the bar fills by Survivor_Attack_Cooldown
+		// the swing ends after its length, the bar fills by its cooldown
 		Assert.True(RunUntil(() => !melee.weapon.activeSelf, 60));
 		Assert.True(melee.canSwing);
 		Assert.Equal(1f, melee.hud.coolDown);
@@ -85,63 +70,77 @@ public class CombatTests : WorldTest
 		PlayerUpgrades.player1Atk = true;
 		PlayerLoop.RunFrame();
 		Assert.Equal("Attack_High", melee.weapon.tag);
-		Swing(5);
-		PlayerLoop.RunFrame();
+		CampKit.Swing();
 		Assert.True(zombie == null);
 		Assert.Equal(1, Count("Zombie"));
+	}
+
+	// A Melee of player 1's on its own, up its forward, as no character of the host's has it (a dash, a shot).
+	static Melee OwnMelee(GameObject holder)
+	{
+		holder.transform.rotation = Quaternion.Euler(90, 0, 0);
+		Melee melee = holder.AddComponent<Melee>();
+		melee.player = 1;
+		melee.weapon = Off("Blade");
+		melee.trail = Off("Trail");
+		melee.sound = Prefab("Whoosh");
+		melee.hud = Child(holder, "Cooldown").AddComponent<MeleeHUD>();
+		melee.hud.coolBar = Child(melee.hud.gameObject, "Bar", typeof(MeshRenderer));
+		return melee;
 	}
 
 	[Fact]
 	public void MeleeDashOnXPushesThePlayerAndWaitsForItsCooldown()
 	{
-		GameObject p = Joined(() =>
+		Melee melee = null;
+		Rigidbody rb = null;
+		PlayerLoop.Build(() =>
 		{
-			Melee m = Character(1).transform.Find("Weapon").GetComponent<Melee>();
-			m.dashtrail = Child(m.gameObject, "DashTrail");
-			m.dashtrail.SetActive(false);
-			m.dashdust = Child(m.gameObject, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-			m.dashdust2 = Child(m.gameObject, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			rb = new GameObject("Body", typeof(Rigidbody)).GetComponent<Rigidbody>();
+			melee = OwnMelee(Child(rb.gameObject, "Weapon"));
+			melee.dashtrail = Off("DashTrail");
+			melee.dashdust = Child(melee.gameObject, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			melee.dashdust2 = Child(melee.gameObject, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 		});
-		Melee melee = p.GetComponentInChildren<Melee>();
-		Rigidbody rb = p.GetComponent<Rigidbody>();
-
-		Input.SetKey(KeyCode.Space, true);
 		PlayerLoop.RunFrame();
-		Input.SetKey(KeyCode.Space, false);
+		Players.p1X = true;
+		PlayerLoop.RunFrame();
+		Assert.False(Players.p1X);
 		Assert.True(melee.dashtrail.activeSelf);
 		PlayerLoop.RunFrames(4);
-		Assert.True(rb.velocity.y > 1f);
+		Assert.True(rb.velocity.z > 1f);
 
 		// still cooling down: R2 does not swing
-		Input.SetMouseButton(0, true);
+		Players.p1R2 = true;
 		PlayerLoop.RunFrames(2);
 		Assert.False(melee.weapon.activeSelf);
 		Assert.True(RunUntil(() => melee.weapon.activeSelf, 60));
-		Input.SetMouseButton(0, false);
 	}
 
 	[Fact]
 	public void MeleeInShootModeFiresAnArrowThatCarriesTheAttackTag()
 	{
-		GameObject p = Joined(() =>
+		Melee melee = null;
+		ZombieController zombie = null;
+		PlayerLoop.Build(() =>
 		{
-			Melee m = Character(1).transform.Find("Weapon").GetComponent<Melee>();
-			m.shoot = true;
-			m.transform.localPosition = new Vector3(0, 0, 1);
-			m.transform.rotation = Quaternion.Euler(90, 0, 0);
+			GameObject bow = new GameObject("Bow");
+			bow.transform.position = new Vector3(0, 0, 1);
+			melee = OwnMelee(bow);
+			melee.shoot = true;
 			GameObject arrow = Prefab("Arrow", typeof(Rigidbody), typeof(BoxCollider));
 			arrow.transform.localScale = Vector3.one * 0.2f;
 			Arrow a = arrow.AddComponent<Arrow>();
 			a.bulletSpeed = 500;
 			a.sound = Prefab("ArrowHit");
 			a.particle = Prefab("Splinters");
-			m.projectile = arrow;
+			melee.projectile = arrow;
+			zombie = kit.Zombie(new Vector3(0, 0, 3));
 		});
-		Melee melee = p.GetComponentInChildren<Melee>();
-		ZombieController zombie = null;
-		PlayerLoop.Build(() => zombie = kit.Zombie(new Vector3(0, 0, 3)));
 		PlayerLoop.RunFrame();
-		Swing(5);
+		Players.p1R2 = true;
+		PlayerLoop.RunFrames(5);
+		Players.p1R2 = false;
 		Assert.False(melee.weapon.activeSelf);
 		Assert.True(RunUntil(() => zombie.health < 1f, 30));
 		Assert.Equal(0.5f, zombie.health, 3);
@@ -153,60 +152,11 @@ public class CombatTests : WorldTest
 
 	readonly BulletHud[] pips = new BulletHud[6];
 
-	// Player 1 joins as the sheriff (characters[2]) with his revolver on a Weapon holder.
+	// Player 1 joins as the sheriff (characters[2]), his revolver beside his Melee as the host builds him.
 	Gun Sheriff(out ZombieController zombie, out Aim aim)
 	{
 		PlayerManager.playerOne = 2;
-		GameObject p = Joined(() =>
-		{
-			GameObject sheriff = Character(2);
-			GameObject holder = Child(sheriff, "Weapon");
-			holder.transform.localPosition = new Vector3(0, 0, 1);
-			holder.transform.localRotation = Quaternion.Euler(90, 0, 0);
-			AddTable(holder, "Survivor.csv");
-			Melee m = holder.AddComponent<Melee>();
-			m.weapon = Child(holder, "Blade", typeof(BoxCollider));
-			m.weapon.SetActive(false);
-			m.trail = Child(holder, "Trail");
-			m.hud = Child(holder, "Cooldown").AddComponent<MeleeHUD>();
-			m.hud.coolBar = Child(m.hud.gameObject, "Bar", typeof(MeshRenderer));
-			m.sound = Prefab("SwingSound");
-			Gun gun = holder.AddComponent<Gun>();
-			sheriff.GetComponent<Sheriff>().weaponScript = gun;
-			gun.reload = 0.1f;
-			gun.coolDown = 0.2f;
-			GameObject bullet = Prefab("Bullet", typeof(Rigidbody), typeof(BoxCollider));
-			bullet.tag = "Attack_Medium";
-			bullet.transform.localScale = Vector3.one * 0.2f;
-			Bullet b = bullet.AddComponent<Bullet>();
-			b.bulletSpeed = 500;
-			b.sound = Prefab("BulletSound");
-			b.particle = Prefab("Impact");
-			GameObject shot = Prefab("GunShot");
-			shot.AddComponent<Tracker>().shots = true;
-			gun.bullet = bullet;
-			gun.gunShot = shot;
-			gun.muzzle = Prefab("Muzzle");
-			gun.click = Prefab("Click");
-			gun.weapon = Child(sheriff, "Bat");
-			gun.gun = Child(sheriff, "Revolver");
-			gun.gun.SetActive(false);
-			gun.aim = Child(sheriff, "GunAim", typeof(LineRenderer));
-			gun.aim.transform.localPosition = new Vector3(0, 0, 1);
-			gun.aim.transform.rotation = Quaternion.Euler(0, 180, 0);
-			gun.aim.SetActive(false);
-			Aim a = gun.aim.AddComponent<Aim>();
-			a.aim = new Material("aim");
-			a.red = new Material("red");
-			a.green = new Material("green");
-			a.lit = Child(gun.aim, "Lit", typeof(Light)).transform;
-			for (int i = 0; i < 6; i++)
-			{
-				BulletHud pip = Child(sheriff, "Pip" + i, typeof(MeshRenderer)).AddComponent<BulletHud>();
-				pip.player = 1;
-				pip.bullet = i + 1;
-			}
-		});
+		GameObject p = Joined(null);
 		// away from the camp's guide (his sphere would stop the aim's ray); the zombie stands three ahead
 		p.transform.position = new Vector3(0, 0, -30);
 		PlayerLoop.RunFrames(2);
@@ -215,7 +165,7 @@ public class CombatTests : WorldTest
 		PlayerLoop.Build(() => z = kit.Zombie(new Vector3(ahead.x, 0, ahead.z)));
 		zombie = z;
 		aim = p.transform.Find("GunAim").GetComponent<Aim>();
-		for (int i = 0; i < 6; i++) pips[i] = p.transform.Find("Pip" + i).GetComponent<BulletHud>();
+		for (int i = 0; i < 6; i++) pips[i] = p.transform.Find("HUD/Bullet" + (i + 1)).GetComponent<BulletHud>();
 		return p.GetComponentInChildren<Gun>();
 	}
 
@@ -268,54 +218,28 @@ public class CombatTests : WorldTest
 		Fire();
 		Assert.True(RunUntil(() => gun.canShoot, 30));
 		Fire();
-		Assert.Equal(1, Count("Click(Clone)"));
+		Assert.Equal(1, Count("SheriffClick(Clone)"));
 		Assert.Equal(7, TrackTotal.shots);
+	}
+
+	// Action (the legacy button) for players 1 to 4 at once.
+	static void Action()
+	{
+		for (int n = 1; n <= 4; n++) Input.SetButton("P" + n + "_Action", true);
+		PlayerLoop.RunFrame();
+		for (int n = 1; n <= 4; n++) Input.SetButton("P" + n + "_Action", false);
+		PlayerLoop.RunFrame();
 	}
 
 	[Fact]
 	public void SpecialWeaponsFireOnActionAndWaitForTheirCooldowns()
 	{
-		Scythe scythe = null; Bag bag = null; Tackle tackle = null; Bow bow = null; Molotov molotov = null; Sling sling = null;
-		InControl.InputManager.AttachDevice(new InControl.InputDevice("Pad"));
-		TheHerd.started = true;
-		PlayerLoop.Build(() =>
+		// the farmer (keyboard), counselor, housewife and jock (pads) join the host's camp as players 1 to 4;
+		// the drunk's molotov and the girl scout's sling, which no controller names, stand on their own
+		Molotov molotov = null; Sling sling = null;
+		PlayerManager.playerOne = 3; PlayerManager.playerTwo = 4; PlayerManager.playerThree = 6; PlayerManager.playerFour = 7;
+		JoinCamp(() =>
 		{
-			GameObject farmer = new GameObject("Farmer");
-			scythe = farmer.AddComponent<Scythe>();
-			scythe.player = 1;
-			scythe.scythe = Child(farmer, "Blade", typeof(BoxCollider));
-			scythe.trail = Child(farmer, "Trail");
-			scythe.scythe.SetActive(false);
-			scythe.trail.SetActive(false);
-			scythe.hud = Child(farmer, "HUD").AddComponent<ScytheHUD>();
-			scythe.hud.coolBar = Child(scythe.hud.gameObject, "Bar");
-
-			GameObject housewife = new GameObject("Housewife");
-			bag = housewife.AddComponent<Bag>();
-			bag.player = 1;
-			bag.bag = Child(housewife, "Bag");
-			bag.bag.SetActive(false);
-			bag.hud = Child(housewife, "HUD").AddComponent<BagHUD>();
-			bag.hud.coolBar = Child(bag.hud.gameObject, "Bar");
-
-			GameObject jock = new GameObject("Jock");
-			tackle = jock.AddComponent<Tackle>();
-			tackle.player = 1;
-			tackle.tackleLength = 0.5f;
-			tackle.coolDown = 1;
-			tackle.tackle = Child(jock, "Shoulder");
-			tackle.tackle.SetActive(false);
-			tackle.hud = Child(jock, "HUD").AddComponent<TackleHUD>();
-			tackle.hud.coolBar = Child(tackle.hud.gameObject, "Bar");
-
-			GameObject counselor = new GameObject("Counselor");
-			bow = counselor.AddComponent<Bow>();
-			bow.player = 1;
-			bow.coolDown = 1;
-			bow.bullet = Prefab("Arrow");
-			bow.hud = Child(counselor, "HUD").AddComponent<BowHUD>();
-			bow.hud.coolBar = Child(bow.hud.gameObject, "Bar");
-
 			GameObject drunk = new GameObject("Drunk");
 			drunk.transform.position = new Vector3(10, 0, 0);
 			new GameObject("Wall", typeof(BoxCollider)).transform.position = new Vector3(10, 0, -0.5f);
@@ -339,30 +263,45 @@ public class CombatTests : WorldTest
 			rock.AddComponent<Rock>().explosion = Prefab("Dust");
 			sling.bottle = rock;
 		});
+		for (int n = 0; n < 3; n++)
+		{
+			InControl.InputDevice pad = new InControl.InputDevice("Pad" + n);
+			InControl.InputManager.AttachDevice(pad);
+			pad.SetControl(InControl.InputControlType.Action1, 1);
+			PlayerLoop.RunFrame();
+			pad.SetControl(InControl.InputControlType.Action1, 0);
+			PlayerLoop.RunFrame();
+		}
+		for (int n = 1; n <= 4; n++) Player(n).transform.position = new Vector3(20 * n, 0, 40);
+		Scythe scythe = Player(1).GetComponentInChildren<Scythe>();
+		Bow bow = Player(2).GetComponentInChildren<Bow>();
+		Bag bag = Player(3).GetComponentInChildren<Bag>();
+		Tackle tackle = Player(4).GetComponentInChildren<Tackle>();
+		TheHerd.started = true;
 		PlayerLoop.RunFrames(40);
 		Assert.True(tackle.canTackle);
 
-		Press("P1_Action", 1);
+		Action();
 		Assert.True(scythe.scythe.activeSelf && scythe.trail.activeSelf);
 		Assert.True(bag.bag.activeSelf);
 		Assert.True(tackle.tackle.activeSelf);
 		Assert.Equal(tackle.runSpeed, tackle.speed);
-		Assert.Equal(1, Count("Arrow(Clone)"));
+		Assert.Equal(1, Count("CounselorArrow(Clone)"));
 		Assert.Equal(1, Count("Explosion(Clone)"));
 		Assert.Equal(1, Count("Dust(Clone)"));
 		Assert.Equal(0, Count("Bottle(Clone)"));
 		Assert.True(scythe.hud.coolDown < 0.1f && DrunkHUD.coolDown < 0.1f && GirlScoutHUD.coolDown < 0.1f);
 
-		Press("P1_Action", 1);
-		Assert.Equal(1, Count("Arrow(Clone)"));
+		Action();
+		Assert.Equal(1, Count("CounselorArrow(Clone)"));
 		Assert.Equal(1, Count("Dust(Clone)"));
 
-		PlayerLoop.RunFrames(60);
-		Assert.False(tackle.tackle.activeSelf);
+		Assert.True(RunUntil(() => !tackle.tackle.activeSelf, 300));
 		Assert.Equal(tackle.walkspeed, tackle.speed);
 		Assert.True(bow.canShoot && molotov.canToss && sling.canToss);
-		Press("P1_Action", 1);
-		Assert.Equal(2, Count("Arrow(Clone)"));
+		Action();
+		Assert.False(bow.canShoot);
+		Assert.Equal(1, Count("CounselorArrow(Clone)"));
 	}
 
 	[Fact]
