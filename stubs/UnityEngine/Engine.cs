@@ -229,8 +229,7 @@ namespace UnityEngine
 				if (co.advancedFrame == Time.frameCount && !endOfFrame) continue;
 				object w = co.waitingOn;
 				bool ready;
-				if (w is WaitForEndOfFrame) ready = endOfFrame;
-				else if (endOfFrame) ready = false;
+				if (endOfFrame) ready = false;
 				else if (w is WaitForSeconds) ready = Time.time >= co.resumeAt;
 				else if (w is AsyncOperation) ready = ((AsyncOperation)w).isDone;
 				else if (w is Coroutine) ready = ((Coroutine)w).done;

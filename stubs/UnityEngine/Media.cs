@@ -25,7 +25,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material[] mats = new Material[] { new Material() };
 		public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		// A copy of the array, as in the engine: the scripts set it back after changing it.
 		public Material[] materials { get { return (Material[])mats.Clone(); } set { mats = (Material[])value.Clone(); } }
 		public string sortingLayerName = "Default";
@@ -44,9 +43,7 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		Vector3[] points = new Vector3[0];
-		public int positionCount { get { return points.Length; } }
 		public void SetPositions(Vector3[] positions) { points = (Vector3[])positions.Clone(); }
-		public Vector3 GetPosition(int index) { return points[index]; }
 	}
 
 	public class TextMesh : Component
@@ -106,7 +103,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public bool playOnAwake = true;
 		bool playing, paused;
 		float startedAt;
 		public bool isPlaying
@@ -119,7 +115,6 @@ namespace UnityEngine
 			}
 		}
 		public void Play() { playing = true; paused = false; startedAt = Time.time; }
-		public void PlayOneShot(AudioClip c) { }
 		public void Stop() { playing = false; paused = false; }
 		public void Pause() { paused = true; }
 		public void UnPause() { paused = false; }
@@ -149,14 +144,12 @@ namespace UnityEngine
 		}
 		public bool Play(string name) { playing = name; return true; }
 		public void CrossFade(string name) { playing = name; }
-		public bool IsPlaying(string name) { return playing == name; }
 	}
 
 	public class Animator : Behaviour
 	{
 		Dictionary<string, int> ints = new Dictionary<string, int>();
 		public void SetInteger(string name, int value) { ints[name] = value; }
-		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
 	}
 
 	public class ParticleSystem : Component
@@ -184,7 +177,6 @@ namespace UnityEngine
 
 		public EmissionModule emission { get { EmissionModule m = new EmissionModule(); m.system = this; return m; } }
 		public MainModule main { get { MainModule m = new MainModule(); m.system = this; return m; } }
-		public int particleCount { get { return particles.Length; } }
 
 		public int GetParticles(Particle[] into)
 		{
@@ -196,14 +188,6 @@ namespace UnityEngine
 		{
 			particles = new Particle[size];
 			System.Array.Copy(from, particles, size);
-		}
-		public void Emit(int count)
-		{
-			int n = System.Math.Min(maxCount, particles.Length + count);
-			Particle[] p = new Particle[n];
-			System.Array.Copy(particles, p, particles.Length);
-			for (int i = particles.Length; i < n; i++) p[i].position = transform.position;
-			particles = p;
 		}
 		public void Play() { emitting = true; }
 		public void Stop() { emitting = false; }

@@ -25,7 +25,6 @@ namespace UnityEngine
 		public float drag;
 		public float angularDrag = 0.05f;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public RigidbodyConstraints constraints;
 		Vector3 force, torque;
 

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public const float Step = 0.02f;
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get { return Step; } }
 		public static float fixedDeltaTime = Step;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
@@ -37,20 +36,15 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
-
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public bool allowSceneActivation = true;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Console.Error.WriteLine("Exception: " + e); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }

@@ -82,8 +82,6 @@ namespace UnityEngine
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
-		public void Translate(Vector3 d) { position = position + TransformDirection(d); }
-		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
 
 		// A child by name, or a path of names such as "Body/Arm".
 		public Transform Find(string path)
@@ -97,12 +95,6 @@ namespace UnityEngine
 				t = next;
 			}
 			return t;
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true;
-			return false;
 		}
 
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
