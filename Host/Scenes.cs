@@ -87,21 +87,7 @@ public static class Scenes
 		menu.optionbox = Off(Obj("OptionBox", t));
 		Transform box = menu.optionbox.transform;
 		Option(box, "OptionsTitle").option = true;
-		Option(box, "MusicLabel").music = true;
-		box.Find("MusicLabel").GetComponent<Options>().title = true;
-		Option(box, "Music").music = true;
-		Option(box, "SfxLabel").sfx = true;
-		box.Find("SfxLabel").GetComponent<Options>().title = true;
-		Option(box, "Sfx").sfx = true;
-		Option(box, "ShakeLabel").shake = true;
-		box.Find("ShakeLabel").GetComponent<Options>().title = true;
-		Option(box, "Shake").shake = true;
-		Option(box, "BlurLabel").blur = true;
-		box.Find("BlurLabel").GetComponent<Options>().title = true;
-		Option(box, "Blur").blur = true;
-		Option(box, "BloodLabel").blood = true;
-		box.Find("BloodLabel").GetComponent<Options>().title = true;
-		Option(box, "Blood").blood = true;
+		OptionEntries(box, Option, "music", "sfx", "shake", "blur", "blood");
 		Option(box, "Credits").credit = true;
 		Options quit = Option(box, "Quit");
 		quit.quit = true;
@@ -323,24 +309,7 @@ public static class Scenes
 		ps.optionsbox = Off(Obj("OptionsBox", root.transform));
 		Transform box = ps.optionsbox.transform;
 		PauseOption(box, "OptionsTitle").option = true;
-		PauseOption(box, "MusicLabel").music = true;
-		box.Find("MusicLabel").GetComponent<PauseOptions>().title = true;
-		PauseOption(box, "Music").music = true;
-		PauseOption(box, "SfxLabel").sfx = true;
-		box.Find("SfxLabel").GetComponent<PauseOptions>().title = true;
-		PauseOption(box, "Sfx").sfx = true;
-		PauseOption(box, "ShakeLabel").shake = true;
-		box.Find("ShakeLabel").GetComponent<PauseOptions>().title = true;
-		PauseOption(box, "Shake").shake = true;
-		PauseOption(box, "BlurLabel").blur = true;
-		box.Find("BlurLabel").GetComponent<PauseOptions>().title = true;
-		PauseOption(box, "Blur").blur = true;
-		PauseOption(box, "BloodLabel").blood = true;
-		box.Find("BloodLabel").GetComponent<PauseOptions>().title = true;
-		PauseOption(box, "Blood").blood = true;
-		PauseOption(box, "LanguageLabel").language = true;
-		box.Find("LanguageLabel").GetComponent<PauseOptions>().title = true;
-		PauseOption(box, "Language").language = true;
+		OptionEntries(box, PauseOption, "music", "sfx", "shake", "blur", "blood", "language");
 	}
 
 	static PauseOptions PauseOption(Transform parent, string name)
@@ -406,6 +375,20 @@ public static class Scenes
 		o.lit = new Material("lit");
 		o.notlit = new Material("notlit");
 		return o;
+	}
+
+	// For each flag of an option box (Options or PauseOptions), in this order: "<Flag>Label", a title, then
+	// "<Flag>"; add makes each, and the field the flag names (music, sfx, ...) is set on both.
+	static void OptionEntries<T>(Transform box, Func<Transform, string, T> add, params string[] flags) where T : Component
+	{
+		foreach (string flag in flags)
+		{
+			string name = char.ToUpperInvariant(flag[0]) + flag.Substring(1);
+			T label = add(box, name + "Label");
+			typeof(T).GetField(flag).SetValue(label, true);
+			typeof(T).GetField("title").SetValue(label, true);
+			typeof(T).GetField(flag).SetValue(add(box, name), true);
+		}
 	}
 
 	// A menu sound: plays once at the CSV's volume, then follows the sfx level, then goes.
