@@ -7,8 +7,8 @@ using UnityEngine;
 public static class Characters
 {
 	// characters[n] of PlayerManager: 1 survivor, 2 sheriff, 3 farmer, 4 counselor, 5 drunk, 6 housewife,
-	// 7 jock, 8 nurse, 9 girlscout, 10 gravedigger, 11 mountainman, 12 grimkey. The last four have no
-	// controller of their own in the scripts; they are built on the survivor's.
+	// 7 jock, 8 nurse, 9 girlscout, 10 gravedigger, 11 mountainman, 12 grimkey. The nurse, gravedigger,
+	// mountain man and grimkey have no controller of their own in the scripts; they are built on the survivor's.
 	static readonly Type[][] kinds = {
 		null,
 		new[] { typeof(Survivor), typeof(SurvivorAnim) },

@@ -489,16 +489,23 @@ public class ArenaTests : WorldTest
 			l.player = LobbyPlayer("Player", false, mark, out l.playerCam);
 			l.hostPlayer = LobbyPlayer("HostPlayer", true, mark, out l.hostCam);
 			l.pick.player = l.player;
-			WatcherSwitch view = new GameObject("View").AddComponent<WatcherSwitch>();
-			view.full = l.full = Off("FullView");
-			view.cam1 = new GameObject("Cam1");
-			view.cam2 = new GameObject("Cam2");
-			view.cam3 = new GameObject("Cam3");
-			view.cam4 = new GameObject("Cam4");
-			view.border = new GameObject("Border");
-			view.zombies = new GameObject("Zombies");
+			l.full = View().full;
 		});
 		return l;
+	}
+
+	// The watcher's view switch: the full view (off) and the four cameras, the border and the zombies.
+	static WatcherSwitch View()
+	{
+		WatcherSwitch view = new GameObject("View").AddComponent<WatcherSwitch>();
+		view.full = Off("FullView");
+		view.cam1 = new GameObject("Cam1");
+		view.cam2 = new GameObject("Cam2");
+		view.cam3 = new GameObject("Cam3");
+		view.cam4 = new GameObject("Cam4");
+		view.border = new GameObject("Border");
+		view.zombies = new GameObject("Zombies");
+		return view;
 	}
 
 	static GameObject LobbyPlayer(string name, bool host, GameObject mark, out Camera cam)
@@ -587,14 +594,7 @@ public class ArenaTests : WorldTest
 		PlayerLoop.Build(() =>
 		{
 			new GameObject("WatcherSystem").AddComponent<WatcherSystem>();
-			view = new GameObject("View").AddComponent<WatcherSwitch>();
-			view.full = Off("FullView");
-			view.cam1 = new GameObject("Cam1");
-			view.cam2 = new GameObject("Cam2");
-			view.cam3 = new GameObject("Cam3");
-			view.cam4 = new GameObject("Cam4");
-			view.border = new GameObject("Border");
-			view.zombies = new GameObject("Zombies");
+			view = View();
 			count = new GameObject("Units", typeof(TextMesh), typeof(MeshRenderer), typeof(UnitCount)).GetComponent<TextMesh>();
 			zombieBar = new GameObject("ZombieBar").AddComponent<ButtonCooldowns>();
 			zombieBar.zombie = true;

@@ -222,6 +222,16 @@ public class CombatTests : WorldTest
 		Assert.Equal(7, TrackTotal.shots);
 	}
 
+	// The pad is attached and its X joins the next player.
+	static void JoinPad(InControl.InputDevice pad)
+	{
+		InControl.InputManager.AttachDevice(pad);
+		pad.SetControl(InControl.InputControlType.Action1, 1);
+		PlayerLoop.RunFrame();
+		pad.SetControl(InControl.InputControlType.Action1, 0);
+		PlayerLoop.RunFrame();
+	}
+
 	// Action (the legacy button) for players 1 to 4 at once.
 	static void Action()
 	{
@@ -263,15 +273,7 @@ public class CombatTests : WorldTest
 			rock.AddComponent<Rock>().explosion = Prefab("Dust");
 			sling.bottle = rock;
 		});
-		for (int n = 0; n < 3; n++)
-		{
-			InControl.InputDevice pad = new InControl.InputDevice("Pad" + n);
-			InControl.InputManager.AttachDevice(pad);
-			pad.SetControl(InControl.InputControlType.Action1, 1);
-			PlayerLoop.RunFrame();
-			pad.SetControl(InControl.InputControlType.Action1, 0);
-			PlayerLoop.RunFrame();
-		}
+		for (int n = 0; n < 3; n++) JoinPad(new InControl.InputDevice("Pad" + n));
 		for (int n = 1; n <= 4; n++) Player(n).transform.position = new Vector3(20 * n, 0, 40);
 		Scythe scythe = Player(1).GetComponentInChildren<Scythe>();
 		Bow bow = Player(2).GetComponentInChildren<Bow>();
@@ -426,11 +428,7 @@ public class CombatTests : WorldTest
 	static Death JoinOnPadAtALevel(InControl.InputDevice pad)
 	{
 		LoadCamp(() => Character(1).GetComponent<Death>().zombieModel = Corpse(Risen()));
-		InControl.InputManager.AttachDevice(pad);
-		pad.SetControl(InControl.InputControlType.Action1, 1);
-		PlayerLoop.RunFrame();
-		pad.SetControl(InControl.InputControlType.Action1, 0);
-		PlayerLoop.RunFrame();
+		JoinPad(pad);
 		MapManager.currentMap = MapManager.targetMap = 1;
 		TutorialQuest.finished = true;
 		return Player(1).GetComponent<Death>();

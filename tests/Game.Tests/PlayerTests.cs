@@ -264,6 +264,7 @@ public class PlayerTests : WorldTest
 		Assert.Equal("red", ps.save.GetComponent<Renderer>().material.name);
 		Key(KeyCode.Space, 1);
 		Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_Slot_A.sav"));
+		Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_SaveA.sav"));
 		Assert.False(PauseScreen.paused);
 		PlayerLoop.RunFrame();
 		Assert.Equal(1f, Time.timeScale);
@@ -465,8 +466,9 @@ public class PlayerTests : WorldTest
 	}
 
 	[Fact]
-	public void PauseRefusesToSaveBeforeTheTutorialEndsAndShowsTheControls()
+	public void PauseRefusesToSaveBeforeTheTutorialEndsAndOnPS4AndShowsTheControls()
 	{
+		Game.saveA = true;
 		LoadCamp(null);
 		PauseScreen ps = PauseMenu();
 		Key(KeyCode.Return, 1);
@@ -482,6 +484,11 @@ public class PlayerTests : WorldTest
 		Assert.Equal("grey", ps.save.GetComponent<Renderer>().material.name);
 		Key(KeyCode.Space, 1);
 		Assert.False(SaveLoadMenu.save);
+		Assert.True(PauseScreen.paused);
+		TutorialQuest.finished = true;
+		Platform.PS4 = true;
+		Key(KeyCode.Space, 1);
+		Assert.False(System.IO.File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_Slot_A.sav"));
 		Assert.True(PauseScreen.paused);
 	}
 

@@ -80,17 +80,6 @@ public class SaveTests : WorldTest
 	}
 
 	[Fact]
-	public void PauseMenuSaveWritesTheSlotSummaryAndTheWorldSave()
-	{
-		NewCamp();
-		Pause(2);
-		Assert.True(File.Exists(Saved("DBMB_Slot_A.sav")));
-		Assert.True(File.Exists(Saved("DBMB_SaveA.sav")));
-		Assert.False(SaveLoadMenu.save);
-		Assert.False(PauseScreen.paused);
-	}
-
-	[Fact]
 	public void ContinuingASlotLandsInTheCampWithTheSavedState()
 	{
 		NewCamp();
@@ -183,21 +172,6 @@ public class SaveTests : WorldTest
 		Assert.False(File.Exists(Saved("DBMB_SaveA.sav")));
 		Assert.Null(Menu().slot1.transform.Find("PC"));
 		Assert.True(Menu().empty1.activeSelf);
-	}
-
-	[Fact]
-	public void PauseSaveIsRefusedBeforeTheTutorialEndsAndOnPS4()
-	{
-		NewCamp();
-		TutorialQuest.finished = false;
-		Pause(2);
-		Assert.False(File.Exists(Saved("DBMB_Slot_A.sav")));
-		TutorialQuest.finished = true;
-		Platform.PS4 = true;
-		Players.p1X = true;
-		PlayerLoop.RunFrames(2);
-		Assert.False(File.Exists(Saved("DBMB_Slot_A.sav")));
-		Assert.False(File.Exists(Saved("DBMB_SaveA.sav")));
 	}
 
 	[Fact]
