@@ -48,7 +48,8 @@ public static class Characters
 		if (f != null && value != null && f.FieldType.IsInstanceOfType(value)) f.SetValue(c, value);
 	}
 
-	// A placeholder asset (a sound, a particle) that the scripts instantiate, kept under holder.
+	// An object kept under holder: the character's body, or a placeholder asset (a sound, a particle, a
+	// projectile) that the scripts instantiate.
 	static GameObject Asset(string name, Transform holder, params Type[] components)
 	{
 		GameObject go = new GameObject(name, components);
@@ -89,14 +90,13 @@ public static class Characters
 	// Character n as a prefab under holder: body with Rigidbody, collider, Players, its controller, Death and
 	// the Survivor table; the animation controller on "Model" (Death's character) with the skinned "Rig/Skin";
 	// the dead body prefab; the weapon its controller names on "Weapon": the survivor's and sheriff's Melee
-	// (blade ahead, "Trail", cooldown bar; no dash trail, so no dash: see CombatTests) with the Gun beside it (bat and revolver, aim
-	// line, bullets), the farmer's Scythe, the counselor's Bow, the housewife's Bag, the jock's Tackle (which
-	// gives his speed); the sheriff's and counselor's "Aim"; the PlayerHUD with its health bar and, for a gun,
-	// its loaded bullets; the PlayerMM with its minimap icon.
+	// (blade ahead, "Trail", cooldown bar; no dash trail, so no dash: see CombatTests) with the Gun beside it
+	// (bat and revolver, aim line, bullets), the farmer's Scythe, the counselor's Bow, the housewife's Bag, the
+	// jock's Tackle (which gives his speed); the sheriff's and counselor's "Aim"; the PlayerHUD with its health
+	// bar and, for a gun, its loaded bullets; the PlayerMM with its minimap icon.
 	public static GameObject Character(int n, Transform holder)
 	{
-		GameObject body = new GameObject(names[n]);
-		body.transform.SetParent(holder);
+		GameObject body = Asset(names[n], holder);
 		body.tag = "Player";
 		body.layer = 8;
 		Rigidbody rb = body.AddComponent<Rigidbody>();
@@ -116,13 +116,9 @@ public static class Characters
 		GameObject model = Child(body, "Model", typeof(Animator), typeof(Animation), typeof(AudioSource));
 		Component anim = model.AddComponent(kinds[n][1]);
 		death.character = model;
-		death.deadModel = new GameObject(names[n] + "Body");
-		death.deadModel.transform.SetParent(holder);
-		death.blood = new GameObject(names[n] + "Blood");
-		death.blood.transform.SetParent(holder);
-		GameObject hurt = new GameObject(names[n] + "Hurt");
-		hurt.transform.SetParent(holder);
-		Set(controller, "sound", new GameObject[] { hurt });
+		death.deadModel = Asset(names[n] + "Body", holder);
+		death.blood = Asset(names[n] + "Blood", holder);
+		Set(controller, "sound", new GameObject[] { Asset(names[n] + "Hurt", holder) });
 		Set(controller, "animScript", anim);
 		GameObject mesh = Child(Child(model, "Rig"), "Skin", typeof(MeshRenderer));
 		mesh.GetComponent<MeshRenderer>().materials = new Material[2];
@@ -210,10 +206,8 @@ public static class Characters
 		if (controller is Jock)
 		{
 			weapon = Child(body, "Weapon");
-			GameObject tackle = Child(weapon, "Tackle", typeof(BoxCollider));
-			tackle.SetActive(false);
 			Tackle t = weapon.AddComponent<Tackle>();
-			t.tackle = tackle;
+			t.tackle = Strike(weapon, "Tackle", null);
 			t.hud = Cooldown<TackleHUD>(weapon);
 			Set(controller, "weaponScript", t);
 		}
@@ -241,8 +235,7 @@ public static class Characters
 		}
 		Set(controller, "hudScript", playerHud);
 
-		GameObject icon = new GameObject(names[n] + "Icon", typeof(SpriteRenderer), typeof(MiniMapPlayer));
-		icon.transform.SetParent(holder);
+		GameObject icon = Asset(names[n] + "Icon", holder, typeof(SpriteRenderer), typeof(MiniMapPlayer));
 		body.AddComponent<PlayerMM>().minimap = icon;
 		return body;
 	}
