@@ -90,7 +90,7 @@ public static class Characters
 	// Character n as a prefab under holder: body with Rigidbody, collider, Players, its controller, Death and
 	// the Survivor table; the animation controller on "Model" (Death's character) with the skinned "Rig/Skin";
 	// the dead body prefab; the weapon its controller names on "Weapon": the survivor's and sheriff's Melee
-	// (blade ahead, "Trail", cooldown bar; no dash trail, so no dash: see CombatTests) with the Gun beside it
+	// (blade ahead, "Trail", cooldown bar, the dash's trail and dust) with the Gun beside it
 	// (bat and revolver, aim line, bullets), the farmer's Scythe, the counselor's Bow, the housewife's Bag, the
 	// jock's Tackle (which gives his speed); the sheriff's and counselor's "Aim"; the PlayerHUD with its health
 	// bar and, for a gun, its loaded bullets; the PlayerMM with its minimap icon.
@@ -143,6 +143,10 @@ public static class Characters
 			melee.trail.SetActive(false);
 			melee.sound = Asset(names[n] + "Swing", holder);
 			melee.hud = Cooldown<MeleeHUD>(weapon);
+			melee.dashtrail = Child(weapon, "DashTrail");
+			melee.dashtrail.SetActive(false);
+			melee.dashdust = Child(weapon, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+			melee.dashdust2 = Child(weapon, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 			Set(controller, "weaponScript", melee);
 			Set(anim, "melee", melee);
 

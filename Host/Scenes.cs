@@ -12,6 +12,8 @@ public static class Scenes
 
 	public static void Register()
 	{
+		// Players runs after the other scripts, so an open menu reads a button before the player's weapon takes it.
+		PlayerLoop.SetExecutionOrder(typeof(Players), 100);
 		UnityEngine.SceneManagement.SceneManager.RegisterScene(Splash, BuildSplash);
 		UnityEngine.SceneManagement.SceneManager.RegisterScene(Title, BuildTitle);
 		UnityEngine.SceneManagement.SceneManager.RegisterScene(Intro, BuildIntro);

@@ -1,7 +1,9 @@
-// Stand-in for the Unity engine: the world of objects and the player loop that drives the scripts.
+// Stand-in for the Unity engine: the world of objects and the player loop that drives the scripts,
+// each message sent to the scripts in their execution order (the host's), then in creation order.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -14,6 +16,8 @@ namespace UnityEngine
 		// Objects created inside build are awoken together at its end, as a loaded scene is.
 		public static void Build(Action build) { Engine.Build(build); }
 		public static void Reset() { Engine.Reset(); }
+		// The project's Script Execution Order: a type's scripts run after those of a lower order (0 when not set).
+		public static void SetExecutionOrder(Type type, int order) { Engine.executionOrder[type] = order; }
 	}
 
 	internal static class Engine
@@ -26,6 +30,7 @@ namespace UnityEngine
 		static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static float fixedAccumulator;
+		public static Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
 
 		class InvokeEntry { public MonoBehaviour owner; public string name; public float at; public float repeat; }
 
@@ -35,6 +40,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();
+			executionOrder.Clear();
 			building = 0;
 			fixedAccumulator = 0;
 			Time.Reset();
@@ -273,7 +279,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components) if (c is MonoBehaviour && ((MonoBehaviour)c).enabledFlag && !c.destroyed) l.Add((MonoBehaviour)c);
 			}
-			return l;
+			return new List<MonoBehaviour>(l.OrderBy(b => { int o; executionOrder.TryGetValue(b.GetType(), out o); return o; }));
 		}
 
 		static void Each(string message, bool startedOnly)

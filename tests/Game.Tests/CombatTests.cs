@@ -75,7 +75,7 @@ public class CombatTests : WorldTest
 		Assert.Equal(1, Count("Zombie"));
 	}
 
-	// A Melee of player 1's on its own, up its forward, as no character of the host's has it (a dash, a shot).
+	// A Melee of player 1's on its own, up its forward, as no character of the host's has it (a shot).
 	static Melee OwnMelee(GameObject holder)
 	{
 		holder.transform.rotation = Quaternion.Euler(90, 0, 0);
@@ -92,26 +92,17 @@ public class CombatTests : WorldTest
 	[Fact]
 	public void MeleeDashOnXPushesThePlayerAndWaitsForItsCooldown()
 	{
-		Melee melee = null;
-		Rigidbody rb = null;
-		PlayerLoop.Build(() =>
-		{
-			rb = new GameObject("Body", typeof(Rigidbody)).GetComponent<Rigidbody>();
-			melee = OwnMelee(Child(rb.gameObject, "Weapon"));
-			melee.dashtrail = Off("DashTrail");
-			melee.dashdust = Child(melee.gameObject, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-			melee.dashdust2 = Child(melee.gameObject, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		});
-		PlayerLoop.RunFrame();
-		Players.p1X = true;
-		PlayerLoop.RunFrame();
+		GameObject p = Joined(null);
+		Melee melee = p.GetComponentInChildren<Melee>();
+		Vector3 at = p.transform.position;
+		CampKit.Key(KeyCode.Space, 1);
 		Assert.False(Players.p1X);
 		Assert.True(melee.dashtrail.activeSelf);
 		PlayerLoop.RunFrames(4);
-		Assert.True(rb.velocity.z > 1f);
+		Assert.True(Vector3.Dot(p.transform.position - at, p.transform.forward) > 0.5f);
 
 		// still cooling down: R2 does not swing
-		Players.p1R2 = true;
+		Input.SetMouseButton(0, true);
 		PlayerLoop.RunFrames(2);
 		Assert.False(melee.weapon.activeSelf);
 		Assert.True(RunUntil(() => melee.weapon.activeSelf, 60));
@@ -175,6 +166,7 @@ public class CombatTests : WorldTest
 		Input.SetMouseButton(0, true);
 		PlayerLoop.RunFrame();
 		Input.SetMouseButton(0, false);
+		PlayerLoop.RunFrame();
 	}
 
 	[Fact]
@@ -190,7 +182,7 @@ public class CombatTests : WorldTest
 		Assert.Equal(1, PlayerResources.player1maxbullet);
 
 		Input.SetKey(KeyCode.LeftAlt, true);
-		PlayerLoop.RunFrames(2);
+		PlayerLoop.RunFrames(3);
 		Assert.True(gun.aim.activeSelf && gun.gun.activeSelf && !gun.weapon.activeSelf);
 		Assert.Equal("red", aim.GetComponent<LineRenderer>().material.name);
 

@@ -238,6 +238,9 @@ public class PlayerTests : WorldTest
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(ps.pause.activeSelf);
 		Assert.Equal("red", ps.resume.GetComponent<Renderer>().material.name);
+		// Space chooses: the survivor who paused does not dash
+		GameObject survivor = Player(1);
+		Vector3 at = survivor.transform.position;
 
 		Key(KeyCode.S, 1);
 		Key(KeyCode.S, 1);
@@ -268,6 +271,8 @@ public class PlayerTests : WorldTest
 		Assert.False(PauseScreen.paused);
 		PlayerLoop.RunFrame();
 		Assert.Equal(1f, Time.timeScale);
+		Assert.False(survivor.GetComponentInChildren<Melee>().dashtrail.activeSelf);
+		Assert.Equal(at, survivor.transform.position);
 
 		Key(KeyCode.Return, 1);
 		Key(KeyCode.W, 1);
