@@ -62,8 +62,7 @@ public static class Characters
 	{
 		GameObject go = Child(weapon, name, typeof(BoxCollider));
 		if (tag != null) go.tag = tag;
-		go.SetActive(false);
-		return go;
+		return Scenes.Off(go);
 	}
 
 	// The weapon's cooldown bar: its HUD script (MeleeHUD, ScytheHUD, ...) and the bar it scales.
@@ -139,12 +138,10 @@ public static class Characters
 			hitSound hit = melee.weapon.AddComponent<hitSound>();
 			hit.sound = Asset(names[n] + "Hit", holder);
 			hit.particle = Asset(names[n] + "Spark", holder);
-			melee.trail = Child(weapon, "Trail");
-			melee.trail.SetActive(false);
+			melee.trail = Scenes.Off(Child(weapon, "Trail"));
 			melee.sound = Asset(names[n] + "Swing", holder);
 			melee.hud = Cooldown<MeleeHUD>(weapon);
-			melee.dashtrail = Child(weapon, "DashTrail");
-			melee.dashtrail.SetActive(false);
+			melee.dashtrail = Scenes.Off(Child(weapon, "DashTrail"));
 			melee.dashdust = Child(weapon, "Dust", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 			melee.dashdust2 = Child(weapon, "Dust2", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 			Set(controller, "weaponScript", melee);
@@ -159,12 +156,10 @@ public static class Characters
 			gun.muzzle = Asset(names[n] + "Muzzle", holder);
 			gun.click = Asset(names[n] + "Click", holder);
 			gun.weapon = Child(weapon, "Bat");
-			gun.gun = Child(weapon, "Revolver");
-			gun.gun.SetActive(false);
-			gun.aim = Child(body, "GunAim", typeof(LineRenderer));
+			gun.gun = Scenes.Off(Child(weapon, "Revolver"));
+			gun.aim = Scenes.Off(Child(body, "GunAim", typeof(LineRenderer)));
 			gun.aim.transform.localPosition = new Vector3(0, 0, 1);
 			gun.aim.transform.localRotation = Quaternion.Euler(0, 180, 0);
-			gun.aim.SetActive(false);
 			Aim line = gun.aim.AddComponent<Aim>();
 			line.aim = new Material("aim");
 			line.red = new Material("red");
@@ -179,8 +174,7 @@ public static class Characters
 			weapon = Child(body, "Weapon");
 			Scythe scythe = weapon.AddComponent<Scythe>();
 			scythe.scythe = Strike(weapon, "Scythe", "Attack_High");
-			scythe.trail = Child(weapon, "Trail");
-			scythe.trail.SetActive(false);
+			scythe.trail = Scenes.Off(Child(weapon, "Trail"));
 			scythe.hud = Cooldown<ScytheHUD>(weapon);
 			Set(controller, "weaponScript", scythe);
 			Set(anim, "scythe", scythe);

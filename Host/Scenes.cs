@@ -431,7 +431,8 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Off(GameObject go)
+	// The object, inactive.
+	internal static GameObject Off(GameObject go)
 	{
 		go.SetActive(false);
 		return go;
