@@ -21,6 +21,7 @@ public class Aim : MonoBehaviour {
 		line.material = aim;
 		Vector3[] points = new Vector3[2];
 		points [0] = transform.position;
+		points [1] = transform.position;
 		RaycastHit hit;
 		if (Physics.Raycast (transform.position, -transform.forward, out hit)) {
 			points [1] = hit.point;
@@ -43,6 +44,7 @@ public class Aim : MonoBehaviour {
 	void Update () {
 		Vector3[] points = new Vector3[2];
 		points [0] = transform.position;
+		points [1] = transform.position;
 		RaycastHit hit;
 		if (Physics.Raycast (transform.position, -transform.forward, out hit)) {
 			points [1] = hit.point;
