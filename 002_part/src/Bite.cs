@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class Bite : MonoBehaviour
 {
@@ -31,24 +32,24 @@ public class Bite : MonoBehaviour
         if (table) //If it does, run these scripts . . .
         {
             //Use these words to find the values in the table
-            swingLength = (float.Parse(table.Find_id("Zombie_Bite_Duration").value));
-            coolDown = (float.Parse(table.Find_id("Zombie_Bite_Cooldown").value));
-            biteStrength = (float.Parse(table.Find_id("Zombie_Bite_Strength").value));
+            swingLength = (float.Parse(table.Find_id("Zombie_Bite_Duration").value, CultureInfo.InvariantCulture));
+            coolDown = (float.Parse(table.Find_id("Zombie_Bite_Cooldown").value, CultureInfo.InvariantCulture));
+            biteStrength = (float.Parse(table.Find_id("Zombie_Bite_Strength").value, CultureInfo.InvariantCulture));
 
-            if (float.Parse(table.Find_id("Zombie_Bite_Strength").value) == 1)
+            if (float.Parse(table.Find_id("Zombie_Bite_Strength").value, CultureInfo.InvariantCulture) == 1)
             {
                 teeth.tag = "Attack_Low";
             }
 
-            else if (float.Parse(table.Find_id("Zombie_Bite_Strength").value) == 2)
+            else if (float.Parse(table.Find_id("Zombie_Bite_Strength").value, CultureInfo.InvariantCulture) == 2)
             {
                 teeth.tag = "Attack_Medium";
             }
-            else if (float.Parse(table.Find_id("Zombie_Bite_Strength").value) == 3)
+            else if (float.Parse(table.Find_id("Zombie_Bite_Strength").value, CultureInfo.InvariantCulture) == 3)
             {
                 teeth.tag = "Attack_High";
             }
-            else if (float.Parse(table.Find_id("Zombie_Bite_Strength").value) == 4)
+            else if (float.Parse(table.Find_id("Zombie_Bite_Strength").value, CultureInfo.InvariantCulture) == 4)
             {
                 teeth.tag = "Attack_Max";
             }
