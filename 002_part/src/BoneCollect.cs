@@ -18,7 +18,7 @@ public class BoneCollect : MonoBehaviour {
     void OnCollisionEnter(Collision other)
     {
 
-        if (other.gameObject.tag == "BigBone")
+        if (other.gameObject.tag == "BigBone" && shopkeeper != null)
         {
             Instantiate(npc, shopkeeper.transform.position, Quaternion.identity);
             transform.parent = null;
