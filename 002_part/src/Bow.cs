@@ -21,7 +21,7 @@ public class Bow : NetworkBehaviour {
 	void Update () {
 		if(TheHerd.started||TheHerd.practice){
 		if(player==1){
-				InputDevice device = InputManager.Devices[0];
+				InputDevice device = InputManager.Devices.Count > 0 ? InputManager.Devices[0] : null;
 				if (device != null) {
 					if (canShoot && (device.RightBumper.WasPressed||device.RightTrigger.WasPressed)) {
 						Fire();
@@ -31,7 +31,7 @@ public class Bow : NetworkBehaviour {
 				}
 			}
 			if(player==2){
-				InputDevice device = InputManager.Devices[1];
+				InputDevice device = InputManager.Devices.Count > 1 ? InputManager.Devices[1] : null;
 				if (device != null) {
 					if (canShoot && (device.RightBumper.WasPressed||device.RightTrigger.WasPressed)) {
 						Fire();
@@ -41,7 +41,7 @@ public class Bow : NetworkBehaviour {
 				}
 			}
 			if(player==3){
-				InputDevice device = InputManager.Devices[2];
+				InputDevice device = InputManager.Devices.Count > 2 ? InputManager.Devices[2] : null;
 				if (device != null) {
 					if (canShoot && (device.RightBumper.WasPressed||device.RightTrigger.WasPressed)) {
 						Fire();
@@ -51,7 +51,7 @@ public class Bow : NetworkBehaviour {
 				}
 			}
 			if(player==4){
-				InputDevice device = InputManager.Devices[3];
+				InputDevice device = InputManager.Devices.Count > 3 ? InputManager.Devices[3] : null;
 				if (device != null) {
 					if (canShoot && (device.RightBumper.WasPressed||device.RightTrigger.WasPressed)) {
 						Fire();
