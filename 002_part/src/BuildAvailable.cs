@@ -189,9 +189,10 @@ public class BuildAvailable : MonoBehaviour {
 		}
 		else if (obj == 14){
 			resource = int.Parse(csv.Find_id("Wood_Tower02_Cost").value);
+			resourcePrice = resource;
 			if (resourceCost){
-				// In this branch and in 15, 17 and 18, resourcePrice changes only when
-				// resourceCost is assigned. Otherwise it keeps its Inspector value.
+				// In this branch and in 15, 17 and 18, resourcePrice is set again from the same
+				// row when resourceCost is assigned.
 				int price = int.Parse(csv.Find_id("Wood_Tower02_Cost").value);
 				resourceCost.text = price.ToString();
 				resourcePrice = price;
@@ -202,6 +203,7 @@ public class BuildAvailable : MonoBehaviour {
 		}
 		else if (obj == 15){
 			resource = int.Parse(csv.Find_id("Wood_Tower03_Cost").value);
+			resourcePrice = resource;
 			if (resourceCost){
 				int price = int.Parse(csv.Find_id("Wood_Tower03_Cost").value);
 				resourceCost.text = price.ToString();
@@ -219,6 +221,7 @@ public class BuildAvailable : MonoBehaviour {
 		}
 		else if (obj == 17){
 			resource = int.Parse(csv.Find_id("Metal_Tower02_Cost").value);
+			resourcePrice = resource;
 			if (resourceCost){
 				int price = int.Parse(csv.Find_id("Metal_Tower02_Cost").value);
 				resourceCost.text = price.ToString();
@@ -228,6 +231,7 @@ public class BuildAvailable : MonoBehaviour {
 		}
 		else if (obj == 18){
 			resource = int.Parse(csv.Find_id("Metal_Tower03_Cost").value);
+			resourcePrice = resource;
 			if (resourceCost){
 				int price = int.Parse(csv.Find_id("Metal_Tower03_Cost").value);
 				resourceCost.text = price.ToString();				
@@ -293,7 +297,7 @@ public class BuildAvailable : MonoBehaviour {
 				Home.level >= level){
 				
 				// Material
-				if (rend.material != lit){
+				if (rend.sharedMaterial != lit){
 					rend.material = lit;
 				}
 				if (upgrade && !arrow.activeSelf){
@@ -308,7 +312,7 @@ public class BuildAvailable : MonoBehaviour {
             } else {
 				
 				// Material
-				if (rend.material == lit){
+				if (rend.sharedMaterial == lit){
 					rend.material = unlit;
 				}
 				if (upgrade && arrow.activeSelf){
@@ -340,7 +344,7 @@ public class BuildAvailable : MonoBehaviour {
 			Home.level >= level){
 				
 			// Material
-			if (rend.material != lit){
+			if (rend.sharedMaterial != lit){
 				rend.material = lit;
 			}
 			if (upgrade && !arrow.activeSelf){
@@ -355,7 +359,7 @@ public class BuildAvailable : MonoBehaviour {
 		} else {
 			
 			// Material
-			if (rend.material == lit){
+			if (rend.sharedMaterial == lit){
 				rend.material = unlit;
 			}
 			if (upgrade && arrow.activeSelf){
@@ -390,7 +394,7 @@ public class BuildAvailable : MonoBehaviour {
 			Home.level >= level && TutorialQuest.objective > 21 || obj == 5 && TutorialQuest.objective < 20 || obj == 3 && TutorialQuest.objective == 20){
 				
 			// Material
-			if (rend.material != lit){
+			if (rend.sharedMaterial != lit){
 				rend.material = lit;
 			}
 			if (upgrade && !arrow.activeSelf){
@@ -405,7 +409,7 @@ public class BuildAvailable : MonoBehaviour {
 		} else {
 			
 			// Material
-			if (rend.material == lit){
+			if (rend.sharedMaterial == lit){
 				rend.material = unlit;
 			}
 			if (upgrade && arrow.activeSelf){
@@ -439,7 +443,7 @@ public class BuildAvailable : MonoBehaviour {
 			Home.level >= level && TutorialQuest.objective > 21 || obj == 5 && TutorialQuest.objective < 20 || obj == 3 && TutorialQuest.objective == 20){
 				
 			// Material
-			if (rend.material != lit){
+			if (rend.sharedMaterial != lit){
 				rend.material = lit;
 			}
 			if (upgrade && !arrow.activeSelf){
@@ -454,7 +458,7 @@ public class BuildAvailable : MonoBehaviour {
 		} else {
 			
 			// Material
-			if (rend.material == lit){
+			if (rend.sharedMaterial == lit){
 				rend.material = unlit;
 			}
 			if (upgrade && arrow.activeSelf){
@@ -483,7 +487,7 @@ public class BuildAvailable : MonoBehaviour {
 			Home.level >= level && TutorialQuest.objective > 21 || obj == 5 && TutorialQuest.objective < 20 || obj == 3 && TutorialQuest.objective == 20){
 				
 			// Material
-			if (rend.material != lit){
+			if (rend.sharedMaterial != lit){
 				rend.material = lit;
 			}
 			if (upgrade && !arrow.activeSelf){
@@ -498,7 +502,7 @@ public class BuildAvailable : MonoBehaviour {
 		} else {
 			
 			// Material
-			if (rend.material == lit){
+			if (rend.sharedMaterial == lit){
 				rend.material = unlit;
 			}
 			if (upgrade && arrow.activeSelf){
@@ -527,7 +531,7 @@ public class BuildAvailable : MonoBehaviour {
 			Home.level >= level && TutorialQuest.objective > 21 || obj == 5 && TutorialQuest.objective < 20 || obj == 3 && TutorialQuest.objective == 20){
 				
 			// Material
-			if (rend.material != lit){
+			if (rend.sharedMaterial != lit){
 				rend.material = lit;
 			}
 			if (upgrade && !arrow.activeSelf){
@@ -542,7 +546,7 @@ public class BuildAvailable : MonoBehaviour {
 		} else {
 			
 			// Material
-			if (rend.material == lit){
+			if (rend.sharedMaterial == lit){
 				rend.material = unlit;
 			}
 			if (upgrade && arrow.activeSelf){

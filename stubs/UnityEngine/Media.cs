@@ -25,6 +25,8 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material[] mats = new Material[] { new Material() };
 		public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
+		// The stand-in makes no copy per renderer, so the shared material is the same one.
+		public Material sharedMaterial { get { return material; } set { material = value; } }
 		// A copy of the array, as in the engine: the scripts set it back after changing it.
 		public Material[] materials { get { return (Material[])mats.Clone(); } set { mats = (Material[])value.Clone(); } }
 		public string sortingLayerName = "Default";
