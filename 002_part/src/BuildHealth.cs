@@ -308,7 +308,7 @@ public class BuildHealth : MonoBehaviour
 				upgradeCost = int.Parse(csv.Find_id("Metal_Hut_Cost").value);
 			}
 
-			else if (item == 21)
+			else if (item == 22)
 			{ //metal hut to x hut upgrade
 				resource = int.Parse(csv.Find_id("Metal_Hut_Cost").value);
 				health = float.Parse(csv.Find_id("Metal_Hut_Health").value);
@@ -497,6 +497,8 @@ public class BuildHealth : MonoBehaviour
                         else if (!bed)
                         {
                             Return();
+                            if (survivor)
+                                survivor.GetComponent<TowerNPC>().nobody = true;
                             Destroy(gameObject);
                             GameObject i = (GameObject)Instantiate(move, transform.position, Quaternion.identity);
                             i.transform.name = "Item" + player;
@@ -539,6 +541,8 @@ public class BuildHealth : MonoBehaviour
                         else if (!bed)
                         {
                             Return();
+                            if (survivor)
+                                survivor.GetComponent<TowerNPC>().nobody = true;
                             Destroy(gameObject);
                             GameObject i = (GameObject)Instantiate(move, transform.position, Quaternion.identity);
                             i.transform.name = "Item" + player;
@@ -581,6 +585,8 @@ public class BuildHealth : MonoBehaviour
                         else if (!bed)
                         {
                             Return();
+                            if (survivor)
+                                survivor.GetComponent<TowerNPC>().nobody = true;
                             Destroy(gameObject);
                             GameObject i = (GameObject)Instantiate(move, transform.position, Quaternion.identity);
                             i.transform.name = "Item" + player;
@@ -1109,15 +1115,19 @@ public class BuildHealth : MonoBehaviour
                     Destroy(gameObject);
 
 					GameObject tower = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
-                    survivor.GetComponent<TowerNPC>().tower = tower;
-                    survivor.transform.position = new Vector3(survivor.transform.position.x, 5.5f, survivor.transform.position.z);
+                    if (survivor)
+                    {
+                        survivor.GetComponent<TowerNPC>().tower = tower;
+                        survivor.transform.position = new Vector3(survivor.transform.position.x, 5.5f, survivor.transform.position.z);
+                    }
                     tower.GetComponent<BuildHealth>().survivor = survivor;
                     tower.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
 				}
                 else
 				{
-                    survivor.GetComponent<TowerNPC>().tower = gameObject;
+                    if (survivor)
+                        survivor.GetComponent<TowerNPC>().tower = gameObject;
 					if(Home.level >= level)
 					{
                         if (Game.language <= 1)
@@ -1151,15 +1161,19 @@ public class BuildHealth : MonoBehaviour
                     Destroy(gameObject);
 
 					GameObject tower = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
-                    survivor.GetComponent<TowerNPC>().tower = tower;
-                    survivor.transform.position = new Vector3(survivor.transform.position.x, 5.5f, survivor.transform.position.z);
+                    if (survivor)
+                    {
+                        survivor.GetComponent<TowerNPC>().tower = tower;
+                        survivor.transform.position = new Vector3(survivor.transform.position.x, 5.5f, survivor.transform.position.z);
+                    }
                     tower.GetComponent<BuildHealth>().survivor = survivor;
                     tower.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
                 }
                 else
 				{
-                    survivor.GetComponent<TowerNPC>().tower = gameObject;
+                    if (survivor)
+                        survivor.GetComponent<TowerNPC>().tower = gameObject;
 					if(Home.level >= level)
 					{
                         if (Game.language <= 1)
@@ -1193,15 +1207,19 @@ public class BuildHealth : MonoBehaviour
                     Destroy(gameObject);
 
 					GameObject tower = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
-                    survivor.GetComponent<TowerNPC>().tower = tower;
-                    survivor.transform.position = new Vector3(survivor.transform.position.x, 5.5f, survivor.transform.position.z);
+                    if (survivor)
+                    {
+                        survivor.GetComponent<TowerNPC>().tower = tower;
+                        survivor.transform.position = new Vector3(survivor.transform.position.x, 5.5f, survivor.transform.position.z);
+                    }
                     tower.GetComponent<BuildHealth>().survivor = survivor;
                     tower.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
                 }
                 else
 				{
-                    survivor.GetComponent<TowerNPC>().tower = gameObject;
+                    if (survivor)
+                        survivor.GetComponent<TowerNPC>().tower = gameObject;
                     if (Home.level >= level)
 					{
                         if (Game.language <= 1)
@@ -1235,15 +1253,19 @@ public class BuildHealth : MonoBehaviour
                     Destroy(gameObject);
 
                     GameObject tower = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
-                    survivor.GetComponent<TowerNPC>().tower = tower;
-                    survivor.transform.position = new Vector3(survivor.transform.position.x, 5.5f, survivor.transform.position.z);
+                    if (survivor)
+                    {
+                        survivor.GetComponent<TowerNPC>().tower = tower;
+                        survivor.transform.position = new Vector3(survivor.transform.position.x, 5.5f, survivor.transform.position.z);
+                    }
                     tower.GetComponent<BuildHealth>().survivor = survivor;
                     tower.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
 				}
                 else
 				{
-                    survivor.GetComponent<TowerNPC>().tower = gameObject;
+                    if (survivor)
+                        survivor.GetComponent<TowerNPC>().tower = gameObject;
                     if (Home.level >= level)
 					{
                         if (Game.language <= 1)
