@@ -2,6 +2,7 @@
  * Logs the Sound_Volume value of this object's CSVTable as a float; a missing id makes Find_id
  * return null, so reading value throws.
  */
+using System.Globalization;
 using UnityEngine;
 
 public class CSVTest : MonoBehaviour {
@@ -15,7 +16,7 @@ public class CSVTest : MonoBehaviour {
         CSVTable csvt = transform.GetComponent<CSVTable>();
 
         if(csvt) {
-            Debug.Log(float.Parse(csvt.Find_id("Sound_Volume").value));
+            Debug.Log(float.Parse(csvt.Find_id("Sound_Volume").value, CultureInfo.InvariantCulture));
         }
     }
 
