@@ -323,6 +323,7 @@ public class CameraPan : MonoBehaviour {
 				{
 					targetRotation.eulerAngles = new Vector3(30, 0, 0);
 					istopdown = true;
+					break;
 				}
 				else
 				{
@@ -336,7 +337,7 @@ public class CameraPan : MonoBehaviour {
 			{
 				//Check if player is about to exit screen and on zoom out mode
  				if ((player + 12f - (transform.position.z - offset) < 15f) && HerdSystem.time > 15.0f &&
-					zoom && SaveOptions.blur)
+					!zoom && SaveOptions.blur)
  				{
  					toggle.localPosition = new Vector3(toggle.localPosition.x, 12f, toggle.localPosition.z);
  				}
