@@ -54,7 +54,7 @@ public class Camp : MonoBehaviour {
 
 	void Update () {
 		if(player==1){
-			InputDevice device = InputManager.Devices[0];
+			InputDevice device = InputManager.Devices.Count > 0 ? InputManager.Devices[0] : null;
 			if (device != null) {
 				if (device.Action3.WasPressed) {
 					deathScript.health=0;
@@ -63,7 +63,7 @@ public class Camp : MonoBehaviour {
 			}
 		}
 		if(player==2){
-			InputDevice device = InputManager.Devices[1];
+			InputDevice device = InputManager.Devices.Count > 1 ? InputManager.Devices[1] : null;
 			if (device != null) {
 				if (device.Action3.WasPressed) {
 					deathScript.health=0;
@@ -72,7 +72,7 @@ public class Camp : MonoBehaviour {
 			}
 		}
 		if(player==3){
-			InputDevice device = InputManager.Devices[2];
+			InputDevice device = InputManager.Devices.Count > 2 ? InputManager.Devices[2] : null;
 			if (device != null) {
 				if (device.Action3.WasPressed) {
 					deathScript.health=0;
@@ -81,7 +81,7 @@ public class Camp : MonoBehaviour {
 			}
 		}
 		if(player==4){
-			InputDevice device = InputManager.Devices[3];
+			InputDevice device = InputManager.Devices.Count > 3 ? InputManager.Devices[3] : null;
 			if (device != null) {
 				if (device.Action3.WasPressed) {
 					deathScript.health=0;
