@@ -768,7 +768,7 @@ public class Campfire : MonoBehaviour {
     {
 		
 		
-	if (hit.gameObject.CompareTag("Player") && active == false)
+	if (hit.gameObject.CompareTag("Player") && active == true)
 	{
 		
 			menu = false;
