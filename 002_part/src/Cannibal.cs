@@ -106,7 +106,7 @@ public class Cannibal : NetworkBehaviour
     void followSound()
     {
         seesPlayer = true;
-        StartCoroutine("StopF");
+        StartCoroutine("StopF", followMe);
     }
 
     IEnumerator StopF(GameObject audio) //Wait for seconds then stop following
