@@ -15,15 +15,15 @@ public class CantMove : MonoBehaviour {
 	
         if(HerdSystem.time > 9)
         {
-            if(rend.material != lit)
+            if(rend.sharedMaterial != lit)
             {
-                rend.material = lit;
+                rend.sharedMaterial = lit;
             }
         } else
         {
-            if(rend.material != unlit)
+            if(rend.sharedMaterial != unlit)
             {
-                rend.material = unlit;
+                rend.sharedMaterial = unlit;
             }
         }
 
