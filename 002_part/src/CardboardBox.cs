@@ -28,7 +28,7 @@ public class CardboardBox : MonoBehaviour
     {
         if (hit.gameObject.CompareTag("Attack_Max"))
         {
-            if(Home.level==1)
+            if(Home.level==1 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex <= 9)
             {
                 if (obj!=null)
                 {
@@ -55,7 +55,7 @@ public class CardboardBox : MonoBehaviour
                     go.transform.parent = this.transform.parent;
                 }
             }
-            if(Home.level==2)
+            if(Home.level==2 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex <= 9)
             {
                 if (obj!=null)
                 {
