@@ -57,7 +57,7 @@ public class ChosenDeath : MonoBehaviour
 			HUD.SetActive (false);
 			
 			//Model
-			Instantiate (deadModel[ChosenOne.choice], transform.position,  Quaternion.Euler(7.514282f,transform.position.y + 0.1f,transform.position.z));
+			Instantiate (deadModel[ChosenOne.choice], transform.position,  Quaternion.Euler(7.514282f,transform.eulerAngles.y + 0.1f,transform.eulerAngles.z));
 			
 			dead = true;
 		}
