@@ -5,7 +5,7 @@ public class Coffin : MonoBehaviour
 {
     private void OnDestroy()
     {
-        if (Coffin.coffinplaced)
+        if (this.ownsflag && Coffin.coffinplaced)
         {
             Coffin.coffinplaced = false;
         }
@@ -16,6 +16,7 @@ public class Coffin : MonoBehaviour
         if (!Coffin.coffinplaced || CharacterSelect.gravedigger)
         {
             Coffin.coffinplaced = true;
+            this.ownsflag = true;
             return;
         }
         UnityEngine.Object.Destroy(this.transform.parent.gameObject);
@@ -138,4 +139,6 @@ public class Coffin : MonoBehaviour
     public GameObject fx;
 
     public static bool coffinplaced;
+
+    private bool ownsflag;
 }
