@@ -79,7 +79,7 @@ public class CounselorQuest : MonoBehaviour
             }
             if (Game.language == 2)
             {
-                text.text = "!Recoja leña!5";
+                text.text = "!Recoja leña!";
             }
             if (wood >= 1)
             {
