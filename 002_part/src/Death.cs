@@ -211,7 +211,7 @@ public class Death : MonoBehaviour {
 				if (playerNPC) {
 					if (!dead) { //dead body npc prefab
 						Vector3 tester = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-						GameObject temp = Instantiate (deadModel, tester,Quaternion.Euler(7.514282f,transform.position.y + 0.1f,transform.position.z));
+						GameObject temp = Instantiate (deadModel, tester,Quaternion.Euler(7.514282f,transform.eulerAngles.y + 0.1f,transform.eulerAngles.z));
 						temp.name = gameObject.name;
 						dead = true;
 						Destroy (transform.parent.gameObject);
@@ -226,7 +226,7 @@ public class Death : MonoBehaviour {
 				}
 				if (!dead) { //dead body
 					Vector3 tester = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-					GameObject temp = Instantiate (deadModel, tester,Quaternion.Euler(7.514282f,transform.position.y + 0.1f,transform.position.z));
+					GameObject temp = Instantiate (deadModel, tester,Quaternion.Euler(7.514282f,transform.eulerAngles.y + 0.1f,transform.eulerAngles.z));
 					temp.name = gameObject.name;
 
 					if (bullet) {
@@ -331,7 +331,7 @@ public class Death : MonoBehaviour {
 				if (optsound) {
 					Instantiate (optsound, transform.position, transform.rotation);
 				}
-				deadBody = Instantiate (deadModel, tester, Quaternion.Euler(7.514282f,transform.position.y + 0.1f,transform.position.z));
+				deadBody = Instantiate (deadModel, tester, Quaternion.Euler(7.514282f,transform.eulerAngles.y + 0.1f,transform.eulerAngles.z));
 				deadBody.name = gameObject.name + "body";
 				if (transform.name == "Player1") {
 					PlayerResources.player1resource = 0;
