@@ -44,7 +44,7 @@ public class GasPickup : MonoBehaviour {
 	    {
             
             if (Gas.res4 == true)
-            { Destroy(gameObject); }
+            { Destroy(gameObject); return; }
 
 
 		if (gas == false)
