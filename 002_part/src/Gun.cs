@@ -18,6 +18,7 @@ public class Gun : MonoBehaviour
     public GameObject aim;
     public bool canShoot = true;
     private float timer;
+    private bool reloading;
 
     // Use this for initialization
     void Start()
@@ -25,6 +26,11 @@ public class Gun : MonoBehaviour
         melee = GetComponent<Melee>();
         player = melee.player;
         StartCoroutine("Cool");
+    }
+
+    void OnDisable()
+    {
+        reloading = false;
     }
 
     // Update is called once per frame
@@ -95,7 +101,7 @@ public class Gun : MonoBehaviour
                 }
             }
 
-            if (timer > 10f || PlayerResources.player1loadedbullet <= 0) 
+            if (!reloading && (timer > 10f || PlayerResources.player1loadedbullet <= 0)) 
             {
                 StartCoroutine("Cool");
                 shots = 0;
@@ -170,7 +176,7 @@ public class Gun : MonoBehaviour
                 }
             }
 
-            if (timer > 10f || PlayerResources.player2loadedbullet <= 0) 
+            if (!reloading && (timer > 10f || PlayerResources.player2loadedbullet <= 0)) 
             {
                 StartCoroutine("Cool");
                 shots = 0;
@@ -244,7 +250,7 @@ public class Gun : MonoBehaviour
                 }
             }
 
-            if (timer > 10f || PlayerResources.player3loadedbullet <= 0) 
+            if (!reloading && (timer > 10f || PlayerResources.player3loadedbullet <= 0)) 
             {
                 StartCoroutine("Cool");
                 shots = 0;
@@ -318,7 +324,7 @@ public class Gun : MonoBehaviour
                 }
             }
 
-            if (timer > 10f || PlayerResources.player4loadedbullet <= 0) 
+            if (!reloading && (timer > 10f || PlayerResources.player4loadedbullet <= 0)) 
             {
                 StartCoroutine("Cool");
                 shots = 0;
@@ -344,6 +350,7 @@ public class Gun : MonoBehaviour
 
     IEnumerator Cool()
     {
+        reloading = true;
         timer = 0;
         yield return new WaitForSeconds(reload);
         if (player == 1)
@@ -538,11 +545,13 @@ public class Gun : MonoBehaviour
 
         canShoot = true;
         timer = 0;
+        reloading = false;
     }
 
     IEnumerator Coolito()
     {
         StopCoroutine("Cool");
+        reloading = false;
         timer = 0;
         yield return new WaitForSeconds(coolDown);
         canShoot = true;

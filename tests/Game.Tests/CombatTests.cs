@@ -176,6 +176,10 @@ public class CombatTests : WorldTest
 		Aim aim;
 		Gun gun = Sheriff(out zombie, out aim);
 		PlayerResources.player1maxbullet = 7;
+		// one bullet each reload (0.1 s), not one each frame
+		Assert.True(RunUntil(() => PlayerResources.player1loadedbullet == 1, 100));
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(1, PlayerResources.player1loadedbullet);
 		Assert.True(RunUntil(() => PlayerResources.player1loadedbullet == 6, 100));
 		PlayerLoop.RunFrames(20);
 		Assert.Equal(6, PlayerResources.player1loadedbullet);
