@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
@@ -112,8 +113,8 @@ public class HerdSystem : MonoBehaviour
         CSVTable table = transform.GetComponent<CSVTable>();
         if (table)
         {
-            time = float.Parse(table.Find_id("Herd_Time").value);
-            cooldown = float.Parse(table.Find_id("Herd_Speed").value);
+            time = float.Parse(table.Find_id("Herd_Time").value, CultureInfo.InvariantCulture);
+            cooldown = float.Parse(table.Find_id("Herd_Speed").value, CultureInfo.InvariantCulture);
             level = int.Parse(table.Find_id("Herd_Level").value);
             zomAmount = int.Parse(table.Find_id("Herd_Zombie_Amount").value);
 
