@@ -78,7 +78,8 @@ public class Incubator : NetworkBehaviour
                 Destroy(gameObject);
             }
 
-            WatcherSystem.zunitGen += 5;
+            if (lowerZunitRate)
+                WatcherSystem.zunitGen += 5;
         }
     }
 
