@@ -216,7 +216,7 @@ public class MapManager : MonoBehaviour
                         }
                     }
                 }
-                if (size == 1)
+                else if (size == 1)
                 {
                     GameObject g = GameObject.Find("Entry");
                     if (straights < randomize)
