@@ -73,17 +73,17 @@ public class NPCController : MonoBehaviour
             ClearTarget();
         }
 
-        if (target.name == "Player2" && MapChooser.player2Dead)
+        else if (target.name == "Player2" && MapChooser.player2Dead)
         {
             ClearTarget();
         }
 
-        if (target.name == "Player3" && MapChooser.player3Dead)
+        else if (target.name == "Player3" && MapChooser.player3Dead)
         {
             ClearTarget();
         }
 
-        if (target.name == "Player4" && MapChooser.player4Dead)
+        else if (target.name == "Player4" && MapChooser.player4Dead)
         {
             ClearTarget();
         }
