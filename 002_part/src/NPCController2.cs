@@ -38,13 +38,20 @@ public class NPCController2 : MonoBehaviour
 
     private bool completed;
     private bool currentactive;
+    private bool placedself;
 
     private CameraPan campan;
 
     void OnDestroy()
     {
-        nurseplaced = false;
-        diggerplaced = false;
+        if (placedself && character == 7)
+        {
+            nurseplaced = false;
+        }
+        if (placedself && character == 9)
+        {
+            diggerplaced = false;
+        }
         active = false;
     }
 
@@ -113,6 +120,7 @@ public class NPCController2 : MonoBehaviour
             else
             {
                 nurseplaced = true;
+                placedself = true;
             }
         }
 
@@ -125,6 +133,7 @@ public class NPCController2 : MonoBehaviour
             else
             {
                 diggerplaced = true;
+                placedself = true;
             }
         }
         transform.name = "NPC";
