@@ -637,6 +637,8 @@ public class PauseScreen : MonoBehaviour {
 					}
 
 					sure = false;
+					Players.p1Circle = false;
+					Players.p1Triangle = false;
 
 				} else if (optionson == true) {
 
@@ -812,7 +814,7 @@ public class PauseScreen : MonoBehaviour {
 						}
 
 						if (menu == 2) {
-							if (SceneManager.GetActiveScene ().buildIndex == 2 && TutorialQuest.finished == true) {
+							if (SceneManager.GetActiveScene ().buildIndex == 2 && TutorialQuest.finished == true && Platform.PS4 == false) {
 								paused = false;
 								SaveLoadMenu.save = true;
 							}
@@ -878,6 +880,8 @@ public class PauseScreen : MonoBehaviour {
 					}
 
 					sure = false;
+					Players.p2Circle = false;
+					Players.p2Triangle = false;
 
 				} else if (optionson == true) {
 
@@ -1053,7 +1057,7 @@ public class PauseScreen : MonoBehaviour {
 						}
 
 						if (menu == 2) {
-							if (SceneManager.GetActiveScene ().buildIndex == 2 && TutorialQuest.finished == true) {
+							if (SceneManager.GetActiveScene ().buildIndex == 2 && TutorialQuest.finished == true && Platform.PS4 == false) {
 								paused = false;
 								SaveLoadMenu.save = true;
 							}
@@ -1119,6 +1123,8 @@ public class PauseScreen : MonoBehaviour {
 					}
 
 					sure = false;
+					Players.p3Circle = false;
+					Players.p3Triangle = false;
 
 				} else if (optionson == true) {
 
@@ -1294,7 +1300,7 @@ public class PauseScreen : MonoBehaviour {
 						}
 
 						if (menu == 2) {
-							if (SceneManager.GetActiveScene ().buildIndex == 2 && TutorialQuest.finished == true) {
+							if (SceneManager.GetActiveScene ().buildIndex == 2 && TutorialQuest.finished == true && Platform.PS4 == false) {
 								paused = false;
 								SaveLoadMenu.save = true;
 							}
@@ -1362,6 +1368,8 @@ public class PauseScreen : MonoBehaviour {
 					}
 
 					sure = false;
+					Players.p4Circle = false;
+					Players.p4Triangle = false;
 
 				} else if (optionson == true) {
 
