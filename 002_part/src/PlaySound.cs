@@ -25,7 +25,7 @@ public class PlaySound : MonoBehaviour {
 		CSVTable reader = transform.GetComponent<CSVTable>();
 		if (reader)
 		{
-			volume = float.Parse(reader.Find_id("Sound_Volume").value);
+			volume = float.Parse(reader.Find_id("Sound_Volume").value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 
