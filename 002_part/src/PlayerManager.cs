@@ -454,6 +454,8 @@ public class PlayerManager :MonoBehaviour
 		if (player.Actions.Device == null) {
 			keyboardListener.Destroy ();
 			keyboardListener = PlayerActions.CreateWithKeyboardBindings ();
+		} else {
+			player.Actions.Destroy ();
 		}
 		player.Actions = null;
 
@@ -640,16 +642,19 @@ public class PlayerManager :MonoBehaviour
 				if (p1 != null) {
 					InputDevice p1controller = p1.GetComponent<Players> ().Actions.Device;
 					RemovePlayer (p1.GetComponent<Players> ());
+					P1 = null;
 					CreatePlayer (p1controller);
 				}
 				if (p2 != null) {
 					InputDevice p2controller = p2.GetComponent<Players> ().Actions.Device;
 					RemovePlayer (p2.GetComponent<Players> ());
+					P2 = null;
 					CreatePlayer (p2controller);
 				}
 				if (p3 != null) {
 					InputDevice p3controller = p3.GetComponent<Players> ().Actions.Device;
 					RemovePlayer (p3.GetComponent<Players> ());
+					P3 = null;
 					CreatePlayer (p3controller);
 				}
 				if (p4 != null) {
@@ -842,7 +847,7 @@ public class PlayerManager :MonoBehaviour
 			if (destroyP3 != null) {
 				Destroy (destroyP3);
 			}
-			if (playerOne != 0 && players >= 3) {
+			if (playerThree != 0 && players >= 3) {
 				P3 = Instantiate (characters [playerThree], spawnPosition, spawnRotation) as GameObject;
 				P3.name = "Player3";
 				P3.transform.parent = playerParent.transform;
@@ -855,7 +860,7 @@ public class PlayerManager :MonoBehaviour
 			if (destroyP3 != null) {
 				Destroy (destroyP3);
 			}
-			if (playerOne != 0 && players >= 3) {
+			if (playerThree != 0 && players >= 3) {
 				P3 = Instantiate (characters [playerThree], spawnPosition, spawnRotation) as GameObject;
 				P3.name = "Player3";
 				P3.transform.parent = playerParent.transform;
@@ -872,7 +877,7 @@ public class PlayerManager :MonoBehaviour
 			if (destroyP4 != null) {
 				Destroy (destroyP4);
 			}
-			if (playerOne != 0 && players >= 4) {
+			if (playerFour != 0 && players >= 4) {
 				P4 = Instantiate (characters [playerFour], spawnPosition, spawnRotation) as GameObject;
 				P4.name = "Player4";
 				P4.transform.parent = playerParent.transform;
@@ -885,7 +890,7 @@ public class PlayerManager :MonoBehaviour
 			if (destroyP4 != null) {
 				Destroy (destroyP4);
 			}
-			if (playerOne != 0 && players >= 4) {
+			if (playerFour != 0 && players >= 4) {
 				P4 = Instantiate (characters [playerFour], spawnPosition, spawnRotation) as GameObject;
 				P4.name = "Player4";
 				P4.transform.parent = playerParent.transform;

@@ -421,6 +421,14 @@ public class PlayerTests : WorldTest
 		Assert.Equal(4, PlayerManager.playersactive);
 		for (int n = 1; n <= 4; n++) Assert.NotNull(Player(n));
 		Assert.Null(Player(1).GetComponent<Players>().Actions.Device);
+
+		// a reset (the failed wave's) builds the four again, each on its own controller
+		PlayerManager.reset = true;
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(4, PlayerManager.playersactive);
+		for (int n = 1; n <= 4; n++) Assert.NotNull(Player(n));
+		Assert.Null(Player(1).GetComponent<Players>().Actions.Device);
+		Assert.NotNull(Player(4).GetComponent<Players>().Actions.Device);
 	}
 
 	[Fact]
