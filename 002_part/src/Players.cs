@@ -1705,6 +1705,9 @@ public class Players : MonoBehaviour
 			PlayerManager.p2SettingsBox = false;
 		}
 		if(Actions != null){
+		    if(Actions.Rotate.Y == 0 && cs.changed){
+			    cs.changed = false;
+	        }
 		    if(Actions.Rotate.X == 0 && cs.moved){
 			    cs.moved = false;
 	        }
@@ -1765,6 +1768,9 @@ public class Players : MonoBehaviour
 			PlayerManager.p3SettingsBox = false;
 		}
 		if(Actions != null){
+		    if(Actions.Rotate.Y == 0 && cs.changed){
+			    cs.changed = false;
+	        }
 		    if(Actions.Rotate.X == 0 && cs.moved){
 			    cs.moved = false;
 	        }
@@ -1825,6 +1831,9 @@ public class Players : MonoBehaviour
 			PlayerManager.p4SettingsBox = false;
 		}
 		if(Actions != null){
+		    if(Actions.Rotate.Y == 0 && cs.changed){
+			    cs.changed = false;
+	        }
 		    if(Actions.Rotate.X == 0 && cs.moved){
 			    cs.moved = false;
 	        }
@@ -2134,6 +2143,7 @@ public void Move(int player, float moveSpeed, float rotateSpeed) {
 		if(!Cutscene.started){
 		Vector3 movement = new Vector3(p1LeftStickX, 0.0f, p1LeftStickY);
 	    movement = movement.normalized * Time.deltaTime * moveSpeed * 3;
+		walk = movement;
 		
 		GetComponent<Rigidbody>().AddForce(movement); 
 		
@@ -2152,6 +2162,7 @@ public void Move(int player, float moveSpeed, float rotateSpeed) {
 		if (Actions != null) {
 			Vector3 movement = new Vector3 (Actions.Rotate.X, 0.0f, Actions.Rotate.Y);
 			movement = movement.normalized * Time.deltaTime * moveSpeed * 3;
+			walk = TutorialQuest.talking ? Vector3.zero : movement;
             if(!TutorialQuest.talking){
 			GetComponent<Rigidbody>().AddForce(movement); 
 			}
