@@ -6,6 +6,7 @@ public class RandomWall : MonoBehaviour {
 	public bool chance;
 	public bool hide;
 	private GameObject target;
+	private bool noWall;
 
 	public int choice;
 
@@ -24,6 +25,7 @@ public class RandomWall : MonoBehaviour {
 					}
 				}
 			} else {
+				noWall = true;
 				for (int i = 0; i < wall.Length; i++) {
 					wall [i].SetActive (false);
 				}
@@ -41,7 +43,7 @@ public class RandomWall : MonoBehaviour {
 	}
 
 	void Update () {
-		if (hide) {
+		if (hide && !noWall) {
 			if (transform.position.z < target.transform.position.z && transform.position.x > target.transform.position.x - 11 && transform.position.x < target.transform.position.x + 11) {
 				if (wall [choice].activeSelf) {
 					wall [choice].SetActive (false);
