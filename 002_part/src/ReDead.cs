@@ -114,7 +114,7 @@ public class ReDead : NetworkBehaviour
 		{
 			followNoise = true;
 			seesPlayer = true;
-			StartCoroutine("StopF");
+			StartCoroutine("StopF", followMe);
 		}
 	}
 
