@@ -146,6 +146,8 @@ public class SceneTransition : MonoBehaviour
 
     void LateUpdate()
     {
+        saved = false;
+
         //AUTOSAVE ON SHARD GRAB
         if (SceneManager.GetActiveScene().buildIndex == 2 && Shards.cave && !cave && slu && !saved && !Platform.PS4)
         {

@@ -187,6 +187,11 @@ public class SaveTests : WorldTest
 		Assert.True(File.Exists(Saved("DBMB_Slot_A.sav")));
 		Assert.True(File.Exists(Saved("DBMB_SaveA.sav")));
 		Assert.True(SceneTransition.cave);
+		// a second shard in the same visit saves again
+		File.Delete(Saved("DBMB_Slot_A.sav"));
+		Shards.crypt = true;
+		PlayerLoop.RunFrame();
+		Assert.True(File.Exists(Saved("DBMB_Slot_A.sav")));
 
 		File.Delete(Saved("DBMB_Slot_A.sav"));
 		File.Delete(Saved("DBMB_SaveA.sav"));
