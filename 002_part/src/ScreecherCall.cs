@@ -63,7 +63,8 @@ public class ScreecherCall : MonoBehaviour
         if (timer >= cooldown)
         {
             timer = 0;
-            crying = true;
+            if (started)
+                crying = false;
         }
         if (!crying && HerdSystem.time > 23f) //Scream if cooldown is elapsed
         {
