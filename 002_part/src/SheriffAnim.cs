@@ -20,6 +20,8 @@ public class SheriffAnim : NetworkBehaviour
 	public bool npc;
 
 	AudioSource aud;
+
+	bool actionPressed;
 		
 	// Use this for initialization
 	void Start () 
@@ -35,8 +37,18 @@ public class SheriffAnim : NetworkBehaviour
 		GetComponent<Animation>()["attack"].AddMixingTransform(shootableTransform);
 	}
 	
+	void Update ()
+	{
+		if (Input.GetButtonDown("P" + player + "_Action"))
+		{
+			actionPressed = true;
+		}
+	}
+	
 	void FixedUpdate () 
 	{
+		bool pressed = actionPressed;
+		actionPressed = false;
 	
 	if ((player == 1 && PlayerManager.p1SettingsBox == false) ||
 	    (player == 2 && PlayerManager.p2SettingsBox == false) ||
@@ -113,7 +125,7 @@ public class SheriffAnim : NetworkBehaviour
                 animState = 0;
             }
         }
-        if (Input.GetButtonDown("P" + player + "_Action"))
+        if (pressed)
         {
             if (gun.canShoot)
             {
