@@ -24,6 +24,7 @@ public class ShopKeeperController : MonoBehaviour {
 	public GameObject bonesCost;
 
 	bool bought = false;
+	bool started = false;
 
 	void Start () {
 		smoothRotate = transform.rotation;
@@ -35,6 +36,15 @@ public class ShopKeeperController : MonoBehaviour {
 			Instantiate(bone, boneSpots[Random.Range(0,boneSpots.Length)].transform.position, Quaternion.identity);
 		}
 		currentNode = 0;
+		started = true;
+	}
+
+	void OnEnable()
+	{
+		if(started)
+		{
+			OnEnabled();
+		}
 	}
 
 	void OnEnabled()
