@@ -50,7 +50,7 @@ public class SpawnHerd : MonoBehaviour {
             {
                 zom = Instantiate(abom, transform.position, Quaternion.identity) as GameObject;
             }
-            else if (chance == 5 && feral != null && shardCount > 3 && FPSCounter.fps > 10 && HerdSystem.zomAmount > 30)
+            else if (chance == 5 && feral != null && shardCount >= 3 && FPSCounter.fps > 10 && HerdSystem.zomAmount > 30)
             {
                 zom = Instantiate(feral, transform.position, Quaternion.identity) as GameObject;
             }
