@@ -114,7 +114,7 @@ void Update()
 
                 if (random)
                 {
-					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
+					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
                 }
 				activespawn = PlayerManager.playersactive;
             }
@@ -138,7 +138,7 @@ void Update()
 
                 if (random)
                 {
-					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
+					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
                 }
 				activespawn = PlayerManager.playersactive;
             }
@@ -165,8 +165,8 @@ void Update()
 
                 if (random)
                 {
-					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
-					bs.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
+					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
+					bs.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
                 }
 				activespawn = PlayerManager.playersactive;
             }
@@ -195,9 +195,9 @@ void Update()
 
                 if (random)
                 {
-					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
-					gus.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
-					wen.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
+					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
+					gus.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
+					wen.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
                 }
 				activespawn = PlayerManager.playersactive;
             }             
