@@ -31,9 +31,10 @@ public class Store : MonoBehaviour {
 	private int player;
 	/// <summary>
 	/// Per-instance flag for the open menu. It is set together with the static active flag and
-	/// cleared by any player-tagged exit from this stand.
+	/// cleared when the claiming body leaves this stand.
 	/// </summary>
 	private bool menu;
+	private GameObject claimer;
 	/// <summary>
 	/// Static, so it is shared by every Store in the scene. While any stand has it set, no other
 	/// stand accepts a new player, and idle stands stop resetting their text.
@@ -1532,6 +1533,7 @@ public class Store : MonoBehaviour {
 				// Menu and active are both set after the name checks, so an unmatched
 				// Player-tagged body still opens the menu with the previous player number.
 				menu = true;
+				claimer = hit.gameObject;
 				// Setting the shared flag here stops every stand, this one included, from
 				// accepting a new player until an exit clears it.
 				active = true;
@@ -1545,12 +1547,12 @@ public class Store : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Releases the stand when any Player-tagged body stops touching it. The code does not compare
-	/// the leaving body with the stored player number.
+	/// Releases the stand when the Player-tagged body that claimed it stops touching it, while
+	/// its menu is open.
 	/// </summary>
 	void OnCollisionExit(Collision hit)
 	{
-		if(hit.gameObject.tag == "Player")
+		if(hit.gameObject.tag == "Player" && menu && hit.gameObject == claimer)
 		{
 			// Clearing the static flag lets every stand accept a player again, and idle stands go
 			// back to showing the greeting on their next Update.
