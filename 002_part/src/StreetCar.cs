@@ -280,6 +280,7 @@ public class StreetCar : MonoBehaviour {
                             {
                                 DrunkQuest.gas = true;
                             }
+                            TutorialQuest.gas = true;
                         }
 
                     }
