@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -120,6 +121,11 @@ public class Survivor : MonoBehaviour
 		{
 			resources.player = player;
 		}
+		//Set build system player number based on player number
+		if (build != null) 
+		{
+			build.player = player;
+		}
     }
 
 	void ReadCSV()
@@ -127,21 +133,21 @@ public class Survivor : MonoBehaviour
 		CSVTable table = GetComponent<CSVTable> ();
 		if (table) 
 		{
-			timerSpeed = float.Parse (table.Find_id("Stats_Timer").value);
-			timer = float.Parse (table.Find_id("Stats_Timer").value);
+			timerSpeed = float.Parse (table.Find_id("Stats_Timer").value, CultureInfo.InvariantCulture);
+			timer = float.Parse (table.Find_id("Stats_Timer").value, CultureInfo.InvariantCulture);
 
 			if (zombie) 
 			{
-				deathScript.health = float.Parse (table.Find_id("Survivor_Zombie_Health").value);
-				speed = float.Parse (table.Find_id("Survivor_Zombie_Speed").value);
-				rotateSpeed = float.Parse (table.Find_id("Survivor_Zombie_Turn").value);
-				rb.mass = float.Parse (table.Find_id("Survivor_Zombie_Weight").value);
-				rb.drag = float.Parse (table.Find_id("Survivor_Zombie_Drag").value);
-				zom.health = float.Parse (table.Find_id("Survivor_Zombie_Health").value);
-				zom.zombieSpeed = float.Parse (table.Find_id("Survivor_Zombie_Idle_Speed").value);
-				zom.zombieTurn = float.Parse (table.Find_id("Survivor_Zombie_Idle_Turn").value);
-				rb.mass = float.Parse (table.Find_id("Survivor_Zombie_Weight").value);
-				rb.drag = float.Parse (table.Find_id("Survivor_Zombie_Drag").value);
+				deathScript.health = float.Parse (table.Find_id("Survivor_Zombie_Health").value, CultureInfo.InvariantCulture);
+				speed = float.Parse (table.Find_id("Survivor_Zombie_Speed").value, CultureInfo.InvariantCulture);
+				rotateSpeed = float.Parse (table.Find_id("Survivor_Zombie_Turn").value, CultureInfo.InvariantCulture);
+				rb.mass = float.Parse (table.Find_id("Survivor_Zombie_Weight").value, CultureInfo.InvariantCulture);
+				rb.drag = float.Parse (table.Find_id("Survivor_Zombie_Drag").value, CultureInfo.InvariantCulture);
+				zom.health = float.Parse (table.Find_id("Survivor_Zombie_Health").value, CultureInfo.InvariantCulture);
+				zom.zombieSpeed = float.Parse (table.Find_id("Survivor_Zombie_Idle_Speed").value, CultureInfo.InvariantCulture);
+				zom.zombieTurn = float.Parse (table.Find_id("Survivor_Zombie_Idle_Turn").value, CultureInfo.InvariantCulture);
+				rb.mass = float.Parse (table.Find_id("Survivor_Zombie_Weight").value, CultureInfo.InvariantCulture);
+				rb.drag = float.Parse (table.Find_id("Survivor_Zombie_Drag").value, CultureInfo.InvariantCulture);
 			}
 		}
 	}
