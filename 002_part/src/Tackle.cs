@@ -31,6 +31,7 @@ public class Tackle : MonoBehaviour
                 if (canTackle == true)
                 {
                     Tackle_();
+                    StopCoroutine("TackleTime");
                     StartCoroutine("TackleTime");
                     canTackle = false;
                 }
