@@ -92,7 +92,7 @@ public class TestZombie : NetworkBehaviour {
 		if (followPlayer == false) {
 			followNoise = true;
 			seesPlayer = true;
-			StartCoroutine ("StopF");
+			StartCoroutine ("StopF", followMe);
 		}
 	}
 
