@@ -8,7 +8,7 @@ public class TestseePlayer : MonoBehaviour {
 	private GameObject target;
 
 	void OnTriggerEnter (Collider player){
-		if (player.CompareTag ("Player")) {
+		if (player.CompareTag ("Player") && target == null) {
 			target = player.gameObject;
 			SendMessageUpwards ("setTarget", target);
 			TestZombie zomScript = transform.parent.GetComponent<TestZombie> ();
@@ -22,6 +22,7 @@ public class TestseePlayer : MonoBehaviour {
 			TestZombie zomScript = transform.parent.GetComponent<TestZombie> ();
 			zomScript.seesPlayer = false;
 			zomScript.followPlayer = false;
+			target = null;
 		}
 	}
 }
