@@ -12,6 +12,7 @@ public class TheEnd : MonoBehaviour {
 	public static bool fin = false;
 	private bool end;
 	private bool credits;
+	private bool ending;
 	public Transition overlay;
 	public GameObject creds;
 
@@ -324,8 +325,9 @@ public class TheEnd : MonoBehaviour {
 				hud.SetActive (false);
 			}
 
-			if (!end && MapManager.currentMap==0) {
+			if (!end && !ending && MapManager.currentMap==0) {
 				fin = true;
+				ending = true;
 				StartCoroutine("Ender");
 
 			}
