@@ -5,6 +5,7 @@
  */
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class TimedDelete : MonoBehaviour {
 	public float wait;
@@ -21,16 +22,16 @@ public class TimedDelete : MonoBehaviour {
 		CSVTable data = transform.GetComponent<CSVTable>();
 		if (data) {
 			if (home == true) {
-				wait = float.Parse(data.Find_id("Home_Destroy_Time").value);
+				wait = float.Parse(data.Find_id("Home_Destroy_Time").value, CultureInfo.InvariantCulture);
 			}
 			if (fence == true) {
-				wait = float.Parse(data.Find_id("Fence_Destroy_Time").value);
+				wait = float.Parse(data.Find_id("Fence_Destroy_Time").value, CultureInfo.InvariantCulture);
 			}
 			if (tower == true) {
-				wait = float.Parse(data.Find_id("Tower_Destroy_Time").value);
+				wait = float.Parse(data.Find_id("Tower_Destroy_Time").value, CultureInfo.InvariantCulture);
 			}
 			if (trap == true) {
-				wait = float.Parse(data.Find_id("Trap_Destroy_Time").value);
+				wait = float.Parse(data.Find_id("Trap_Destroy_Time").value, CultureInfo.InvariantCulture);
 			}
 		}
 	}
