@@ -998,7 +998,7 @@ public class TitleMenu : MonoBehaviour
 			}
 		}
 		if (Input.GetButtonDown("P1_Triangle")) {
-			if (!saveselect && optionselect && option == 6) {
+			if (sure && !saveselect && optionselect && option == 6) {
 				print ("Quit");
 				Application.Quit ();
 			}
@@ -1063,10 +1063,12 @@ public class TitleMenu : MonoBehaviour
 						}
 						if (!file1) {
 							Game.newGame = true;
+							Cutscene.started = false;
 							Game.saveA = true;
 							saveselect = false;
 							StartCoroutine(LoadALevel(16));
 						} else {
+							Cutscene.started = true;
 							Game.saveA = true;
 							saveselect = false;
 							StartCoroutine(LoadALevel(2));
@@ -1083,10 +1085,12 @@ public class TitleMenu : MonoBehaviour
 						}
 						if (!file2) {
 							Game.newGame = true;
+							Cutscene.started = false;
 							Game.saveB = true;
 							saveselect = false;
 							StartCoroutine(LoadALevel(16));
 						} else {
+							Cutscene.started = true;
 							Game.saveB = true;
 							saveselect = false;
 							StartCoroutine(LoadALevel(2));
@@ -1103,10 +1107,12 @@ public class TitleMenu : MonoBehaviour
 						}
 						if (!file3) {
 							Game.newGame = true;
+							Cutscene.started = false;
 							Game.saveC = true;
 							saveselect = false;
 							StartCoroutine(LoadALevel(16));
 						} else {
+							Cutscene.started = true;
 							Game.saveC = true;
 							saveselect = false;
 							StartCoroutine(LoadALevel(2));
@@ -1178,8 +1184,17 @@ public class TitleMenu : MonoBehaviour
 		if (File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_Slot_A.sav")) {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open (Application.persistentDataPath + "/Saved Games/DBMB_Slot_A.sav", FileMode.Open);
-			SaveData data = (SaveData)bf.Deserialize (file);
-			file.Close ();
+			SaveData data = default(SaveData);
+			bool read = false;
+			try {
+				data = (SaveData)bf.Deserialize (file);
+				read = true;
+			} catch (System.Exception e) {
+				Debug.LogWarning (e);
+			} finally {
+				file.Close ();
+			}
+			if (read) {
 			file1 = true;
 			Aresource = data.resource;
 			Afood = data.food;
@@ -1206,12 +1221,22 @@ public class TitleMenu : MonoBehaviour
 			Agas3 = data.gas3;
 			Agas4 = data.gas4;
 			Acar = data.car;
+			}
 		}
 		if (File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_Slot_B.sav")) {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open (Application.persistentDataPath + "/Saved Games/DBMB_Slot_B.sav", FileMode.Open);
-			SaveData data = (SaveData)bf.Deserialize (file);
-			file.Close ();
+			SaveData data = default(SaveData);
+			bool read = false;
+			try {
+				data = (SaveData)bf.Deserialize (file);
+				read = true;
+			} catch (System.Exception e) {
+				Debug.LogWarning (e);
+			} finally {
+				file.Close ();
+			}
+			if (read) {
 			file2 = true;
 			Bresource = data.resource;
 			Bfood = data.food;
@@ -1238,12 +1263,22 @@ public class TitleMenu : MonoBehaviour
 			Bgas3 = data.gas3;
 			Bgas4 = data.gas4;
 			Bcar = data.car;
+			}
 		}
 		if (File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_Slot_C.sav")) {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open (Application.persistentDataPath + "/Saved Games/DBMB_Slot_C.sav", FileMode.Open);
-			SaveData data = (SaveData)bf.Deserialize (file);
-			file.Close ();
+			SaveData data = default(SaveData);
+			bool read = false;
+			try {
+				data = (SaveData)bf.Deserialize (file);
+				read = true;
+			} catch (System.Exception e) {
+				Debug.LogWarning (e);
+			} finally {
+				file.Close ();
+			}
+			if (read) {
 			file3 = true;
 			Cresource = data.resource;
 			Cfood = data.food;
@@ -1270,6 +1305,7 @@ public class TitleMenu : MonoBehaviour
 			Cgas3 = data.gas3;
 			Cgas4 = data.gas4;
 			Ccar = data.car;
+			}
 		}
 	}
 }

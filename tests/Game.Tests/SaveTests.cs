@@ -132,6 +132,8 @@ public class SaveTests : WorldTest
 		Gas.res2 = true;
 		SaveLoadMenu.save = true;
 		PlayerLoop.RunFrames(2);
+		// a slot file that can't be read shows as empty and the others still show
+		File.WriteAllText(Saved("DBMB_Slot_C.sav"), "not a save");
 
 		QuitToSlots();
 		PlayerLoop.RunFrame();
@@ -148,6 +150,7 @@ public class SaveTests : WorldTest
 		Assert.True(a.gas2.activeSelf);
 		Assert.True(Menu().empty2.activeSelf);
 		Assert.False(Menu().save2.activeSelf);
+		Assert.True(Menu().empty3.activeSelf);
 	}
 
 	[Fact]
