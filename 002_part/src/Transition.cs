@@ -37,7 +37,7 @@ public class Transition : MonoBehaviour {
         }
 
 
-        if (move.x == 3)
+        if (Mathf.Approximately(move.x, 3f))
         {
 
             reset = true;
