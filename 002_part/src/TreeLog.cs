@@ -27,8 +27,9 @@ public class TreeLog : MonoBehaviour
 			}
 		} 
 		
-		if(hit.gameObject.CompareTag("Attack_Max")) //If the incoming object has a tag of Attack
+		if(hit.gameObject.CompareTag("Attack_Max") && landed == false) //If the incoming object has a tag of Attack
 		{
+			landed = true;
 			if(tree != null)
 			{
 				Instantiate(tree, transform.position , transform.rotation);
@@ -42,8 +43,9 @@ public class TreeLog : MonoBehaviour
 				Destroy (transform.parent.gameObject); // destroy the parent object
 			}
 		}
-		if(hit.gameObject.CompareTag("Attack_High")) //If the incoming object has a tag of Attack
+		if(hit.gameObject.CompareTag("Attack_High") && landed == false) //If the incoming object has a tag of Attack
 		{
+			landed = true;
 			if(tree != null)
 			{
 				Instantiate(tree, transform.position , transform.rotation);
@@ -57,8 +59,9 @@ public class TreeLog : MonoBehaviour
 				Destroy (transform.parent.gameObject); // destroy the parent object
 			}
 		}
-		if(hit.gameObject.CompareTag("Attack_Medium")) //If the incoming object has a tag of Attack
+		if(hit.gameObject.CompareTag("Attack_Medium") && landed == false) //If the incoming object has a tag of Attack
 		{
+			landed = true;
 			if(tree != null)
 			{
 				Instantiate(tree, transform.position , transform.rotation);
@@ -72,8 +75,9 @@ public class TreeLog : MonoBehaviour
 				Destroy (transform.parent.gameObject); // destroy the parent object
 			}
 		}
-		if(hit.gameObject.CompareTag("Attack_Low")) //If the incoming object has a tag of Attack
+		if(hit.gameObject.CompareTag("Attack_Low") && landed == false) //If the incoming object has a tag of Attack
 		{
+			landed = true;
 			if(tree != null)
 			{
 				Instantiate(tree, transform.position , transform.rotation);
