@@ -139,7 +139,7 @@ public class TutorialNPC : MonoBehaviour
 			if (target)
 			{
         		smoothRotate.eulerAngles = new Vector3(0, transform.eulerAngles.y,0);
-        		Quaternion targetRotation = Quaternion.LookRotation(transform.position - target.transform.position); 
+        		Quaternion targetRotation = Quaternion.LookRotation(target.transform.position - transform.position); 
         		targetRotation.eulerAngles = new Vector3(0, targetRotation.eulerAngles.y,0);
         		transform.rotation = Quaternion.Slerp(smoothRotate, targetRotation,0.08f);
 			}
