@@ -813,7 +813,9 @@ public class TutorialQuest : MonoBehaviour {
 				if (!talking){
 					finished = true;
 				}
-				StartCoroutine("MapRemind");
+				if (campan){
+					campan.StartCoroutine(MapRemind());
+				}
 			}
 			if (objective == 39){
 				Instantiate(saved, transform.position, transform.rotation);
@@ -821,7 +823,9 @@ public class TutorialQuest : MonoBehaviour {
 				if (!talking){
 					finished = true;
 				}
-				StartCoroutine("MapRemind");
+				if (campan){
+					campan.StartCoroutine(MapRemind());
+				}
 			}
 		}
 	}
