@@ -33,8 +33,6 @@ public class ZombieAnim : MonoBehaviour {
 			animState = 4;
 		}
 
-		animState = 1;
-
 		if (GetComponent<Animator>() != null) {
 			GetComponent<Animator>().SetInteger("state", animState);
 		}
