@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class ZombieController : MonoBehaviour
 {
@@ -95,16 +96,16 @@ public class ZombieController : MonoBehaviour
 	void ReadCSV(){
 		CSVTable table = transform.GetComponent<CSVTable> ();
 		if (table) {
-			attackLow = float.Parse(table.Find_id ("Attack_Low").value);
-			attackMid = float.Parse(table.Find_id ("Attack_Medium").value);
-			attackHigh = float.Parse(table.Find_id ("Attack_High").value);
-			attackMax = float.Parse(table.Find_id ("Attack_Max").value);
+			attackLow = float.Parse(table.Find_id ("Attack_Low").value, CultureInfo.InvariantCulture);
+			attackMid = float.Parse(table.Find_id ("Attack_Medium").value, CultureInfo.InvariantCulture);
+			attackHigh = float.Parse(table.Find_id ("Attack_High").value, CultureInfo.InvariantCulture);
+			attackMax = float.Parse(table.Find_id ("Attack_Max").value, CultureInfo.InvariantCulture);
 			if (!player) { // only change these if not the player
-				health = float.Parse (table.Find_id ("Zombie_Health").value);
-				speed = float.Parse(table.Find_id ("Zombie_Speed").value);
-				rb.mass = float.Parse(table.Find_id ("Zombie_Weight").value);
-				rb.drag = float.Parse(table.Find_id ("Zombie_Drag").value);
-				dropRate = int.Parse (table.Find_id ("Zombie_DropRate").value);
+				health = float.Parse (table.Find_id ("Zombie_Health").value, CultureInfo.InvariantCulture);
+				speed = float.Parse(table.Find_id ("Zombie_Speed").value, CultureInfo.InvariantCulture);
+				rb.mass = float.Parse(table.Find_id ("Zombie_Weight").value, CultureInfo.InvariantCulture);
+				rb.drag = float.Parse(table.Find_id ("Zombie_Drag").value, CultureInfo.InvariantCulture);
+				dropRate = int.Parse (table.Find_id ("Zombie_DropRate").value, CultureInfo.InvariantCulture);
 			}
 		}
 	}
