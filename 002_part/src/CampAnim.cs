@@ -10,6 +10,7 @@ public class CampAnim : MonoBehaviour {
 	public Zombie zom;
 	public bool zombie;
 	public bool isZombie;
+	bool actionPressed;
 		void Start () {
 		aud=GetComponent<AudioSource>();
 			GetComponent<Animation> ()["idle"].layer = 0;
@@ -18,7 +19,14 @@ public class CampAnim : MonoBehaviour {
 			Transform spine = transform.Find ("Root9/Spine");
 			GetComponent<Animation> ()["attack"].AddMixingTransform(spine);
 	}
+	void Update () {
+		if (Input.GetButtonDown("P" + player + "_Action")||Input.GetButtonDown("P" + player + "_X")||Input.GetButtonDown("P" + player + "_Square")||Input.GetButtonDown("P" + player + "_Circle")){
+			actionPressed = true;
+		}
+	}
 	void FixedUpdate () {
+		bool pressed = actionPressed;
+		actionPressed = false;
 		if((player==1&&!PlayerManager.p1SettingsBox)||(player==2&&!PlayerManager.p2SettingsBox)||(player==3&&!PlayerManager.p3SettingsBox)||(player==4&&!PlayerManager.p4SettingsBox)){
 		if(transform.parent.name == "Player1"){
 			player = 1;	
@@ -73,7 +81,7 @@ public class CampAnim : MonoBehaviour {
 			}
 		}
 		
-		if (Input.GetButtonDown("P" + player + "_Action")||Input.GetButtonDown("P" + player + "_X")||Input.GetButtonDown("P" + player + "_Square")||Input.GetButtonDown("P" + player + "_Circle")){
+		if (pressed){
 			if(bow.canShoot){
 				animState=2;
 			}

@@ -13,12 +13,21 @@ public class FarmerAnim : NetworkBehaviour {
 	public bool isZombie;
 	public bool npc;
 	AudioSource aud;
+	bool actionPressed;
 	
 	void Start () {
 		aud = GetComponent<AudioSource> ();
 	}
 
+	void Update () {
+		if (Input.GetButtonDown ("P" + player.ToString () + "_Action") || Input.GetButtonDown ("P" + player.ToString () + "_X") || Input.GetButtonDown ("P" + player.ToString () + "_Square") || Input.GetButtonDown ("P" + player.ToString () + "_Circle")) {
+			actionPressed = true;
+		}
+	}
+
 	void FixedUpdate () {
+		bool pressed = actionPressed;
+		actionPressed = false;
 		if ((player == 1 && !PlayerManager.p1SettingsBox) || (player == 2 && !PlayerManager.p2SettingsBox) || (player == 3 && !PlayerManager.p3SettingsBox) || (player == 4 && !PlayerManager.p4SettingsBox)) { 
 			if (scythe != null) {
 				if (scythe.canSwing) {
@@ -70,7 +79,7 @@ public class FarmerAnim : NetworkBehaviour {
 			}
 
 			if (canSwing) {
-				if (Input.GetButtonDown ("P" + player.ToString () + "_Action") || Input.GetButtonDown ("P" + player.ToString () + "_X") || Input.GetButtonDown ("P" + player.ToString () + "_Square") || Input.GetButtonDown ("P" + player.ToString () + "_Circle")) {
+				if (pressed) {
 					animState = 2;
 				}
 			}

@@ -11,6 +11,7 @@ public class JockAnim : MonoBehaviour
     public bool isZombie;
     public bool npc;
     AudioSource aud;
+    bool actionPressed;
 
     void Start()
     {
@@ -23,8 +24,19 @@ public class JockAnim : MonoBehaviour
         GetComponent<Animation>()["attack"].AddMixingTransform(shoulders);
     }
 
+    void Update()
+    {
+        if (Input.GetButtonDown("P" + player + "_Action") || Input.GetButtonDown("P" + player + "_X") ||
+            Input.GetButtonDown("P" + player + "_Square") || Input.GetButtonDown("P" + player + "_Circle"))
+        {
+            actionPressed = true;
+        }
+    }
+
     void FixedUpdate()
     {
+        bool pressed = actionPressed;
+        actionPressed = false;
         if (player == 1 && PlayerManager.p1SettingsBox == false ||
             player == 2 && PlayerManager.p2SettingsBox == false ||
             player == 3 && PlayerManager.p3SettingsBox == false ||
@@ -111,8 +123,7 @@ public class JockAnim : MonoBehaviour
                     animState = 0;
                 }
             }
-            if (Input.GetButtonDown("P" + player + "_Action") || Input.GetButtonDown("P" + player + "_X") ||
-            Input.GetButtonDown("P" + player + "_Square") || Input.GetButtonDown("P" + player + "_Circle"))
+            if (pressed)
             {
                 if (tackle != null)
                 {
