@@ -103,7 +103,7 @@ void Update()
 				}else if(r >= 7 && abom && z > 2 && FPSCounter.fps > 24 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 12 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 14)
 				{
 					zom = Instantiate(abom, transform.position, Quaternion.identity);				
-				}else if (r == 5 && incubator && z > 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
+				}else if (r == 5 && incubator && z >= 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
 				{
 					zom = Instantiate(incubator, transform.position, Quaternion.identity);
 				}else{
@@ -128,7 +128,7 @@ void Update()
 				}else if(r >= 7 && abom && z > 2 && FPSCounter.fps > 24 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 12 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 14)
 				{
 					zom = Instantiate(abom, transform.position, Quaternion.identity);				
-				}else if (r == 5 && incubator && z > 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
+				}else if (r == 5 && incubator && z >= 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
 				{
 					zom = Instantiate(incubator, transform.position, Quaternion.identity);
 				}else{
@@ -152,7 +152,7 @@ void Update()
 				}else if(r >= 7 && abom && z > 2 && FPSCounter.fps > 24 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 12 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 14)
 				{
 					zom = Instantiate(abom, transform.position, Quaternion.identity);				
-				}else if (r == 5 && incubator && z > 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
+				}else if (r == 5 && incubator && z >= 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
 				{
 					zom = Instantiate(incubator, transform.position, Quaternion.identity);
 				}else{
@@ -180,7 +180,7 @@ void Update()
 				}else if(r >= 7 && abom && z > 2 && FPSCounter.fps > 24 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 12 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 14)
 				{
 					zom = Instantiate(abom, transform.position, Quaternion.identity);				
-				}else if (r == 5 && incubator && z > 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
+				}else if (r == 5 && incubator && z >= 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
 				{
 					zom = Instantiate(incubator, transform.position, Quaternion.identity);
 				}else{

@@ -308,15 +308,14 @@ public class ZombieTests : WorldTest
 		Assert.Equal(3, spawner.transform.childCount);
 		Assert.True(Count("Walker(Clone)") >= 2);
 
-		// each change in the number of players spawns again: normal, prego and abomination, no incubator
+		// each change in the number of players spawns again: normal, prego, abomination and incubator
 		for (int i = 0; i < 60; i++)
 		{
 			PlayerManager.playersactive = 1 + i % 2;
 			PlayerLoop.RunFrames(2);
 		}
 		Assert.Equal(63, spawner.transform.childCount);
-		Assert.True(Count("Prego(Clone)") > 0 && Count("Abom(Clone)") > 0);
-		Assert.Equal(0, Count("Incubator(Clone)"));
+		Assert.True(Count("Prego(Clone)") > 0 && Count("Abom(Clone)") > 0 && Count("Incubator(Clone)") > 0);
 
 		// back to the camp: the group hides and its zombies go
 		MapManager.currentMap = 0;
