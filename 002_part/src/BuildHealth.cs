@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class BuildHealth : MonoBehaviour
 {
@@ -195,123 +196,123 @@ public class BuildHealth : MonoBehaviour
 			{
 				level = int.Parse(csv.Find_id("Wood_Fence_Level").value);
 				resource = int.Parse(csv.Find_id("Wood_Fence_Cost").value);
-				health = float.Parse(csv.Find_id("Wood_Fence_Health").value);
+				health = float.Parse(csv.Find_id("Wood_Fence_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Wood_Reinforced_Cost").value);
 			}
 			else if(item == 6)//level 1 fence
 			{
 				level = int.Parse(csv.Find_id("Wood_Fence_Level").value);
 				resource = int.Parse(csv.Find_id("Wood_Fence_Cost").value);
-				health = float.Parse(csv.Find_id("Wood_Fence_Health").value);
+				health = float.Parse(csv.Find_id("Wood_Fence_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Wood_Reinforced_Cost").value);
 			}
 			else if(item == 7)//level 2 fence
 			{
 				level = int.Parse(csv.Find_id("Wood_Reinforced_Level").value);
 				resource = int.Parse(csv.Find_id("Wood_Reinforced_Cost").value);
-				health = float.Parse(csv.Find_id("Wood_Reinforced_Health").value);
+				health = float.Parse(csv.Find_id("Wood_Reinforced_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Chainlink_Cost").value);
 			}
 			else if(item == 8)//level 2 fence
 			{
 				level = int.Parse(csv.Find_id("Wood_Reinforced_Level").value);
 				resource = int.Parse(csv.Find_id("Wood_Reinforced_Cost").value);
-				health = float.Parse(csv.Find_id("Wood_Reinforced_Health").value);
+				health = float.Parse(csv.Find_id("Wood_Reinforced_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Chainlink_Cost").value);
 			}
 			else if(item == 9)//level 3 fence
 			{
 				level = int.Parse(csv.Find_id("Metal_Chainlink_Level").value);
 				resource = int.Parse(csv.Find_id("Metal_Chainlink_Cost").value);
-				health = float.Parse(csv.Find_id("Metal_Chainlink_Health").value);
+				health = float.Parse(csv.Find_id("Metal_Chainlink_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Wall_Cost").value);
 			}
 			else if(item == 10)//level 3 fence
 			{
                 level = int.Parse(csv.Find_id("Metal_Chainlink_Level").value);
 				resource = int.Parse(csv.Find_id("Metal_Chainlink_Cost").value);
-				health = float.Parse(csv.Find_id("Metal_Chainlink_Health").value);
+				health = float.Parse(csv.Find_id("Metal_Chainlink_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Wall_Cost").value);
 			}
 			else if(item == 11)//level 4 fence
 			{
 				level = int.Parse(csv.Find_id("Metal_Wall_Level").value);
 				resource = int.Parse(csv.Find_id("Metal_Wall_Cost").value);
-				health = float.Parse(csv.Find_id("Metal_Wall_Health").value);
+				health = float.Parse(csv.Find_id("Metal_Wall_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Wall_Cost").value);
 			}
 			else if(item == 12)//level 4 fence
 			{
 				level = int.Parse(csv.Find_id("Metal_Wall_Level").value);
 				resource = int.Parse(csv.Find_id("Metal_Wall_Cost").value);
-				health = float.Parse(csv.Find_id("Metal_Wall_Health").value);
+				health = float.Parse(csv.Find_id("Metal_Wall_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Wall_Cost").value);
 			}
 			else if(item == 13)
 			{
 				level = int.Parse(csv.Find_id("Wood_Tower01_Level").value);
 				resource = int.Parse(csv.Find_id("Wood_Tower01_Cost").value);
-				health = float.Parse(csv.Find_id("Wood_Tower01_Health").value);
+				health = float.Parse(csv.Find_id("Wood_Tower01_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Wood_Tower02_Cost").value);
 			}
 			else if(item == 14)
 			{
 				level = int.Parse(csv.Find_id("Wood_Tower02_Level").value);
 				resource = int.Parse(csv.Find_id("Wood_Tower02_Cost").value);
-				health = float.Parse(csv.Find_id("Wood_Tower02_Health").value);
+				health = float.Parse(csv.Find_id("Wood_Tower02_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Wood_Tower03_Cost").value);
 			}
 			else if(item == 15)
 			{
 				level = int.Parse(csv.Find_id("Wood_Tower03_Level").value);
 				resource = int.Parse(csv.Find_id("Wood_Tower03_Cost").value);
-				health = float.Parse(csv.Find_id("Wood_Tower03_Health").value);
+				health = float.Parse(csv.Find_id("Wood_Tower03_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Tower01_Cost").value);
 			}
 			else if(item == 16)
 			{
 				level = int.Parse(csv.Find_id("Metal_Tower01_Level").value);
 				resource = int.Parse(csv.Find_id("Metal_Tower01_Cost").value);
-				health = float.Parse(csv.Find_id("Metal_Tower01_Health").value);
+				health = float.Parse(csv.Find_id("Metal_Tower01_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Tower02_Cost").value);
 			}
 			else if(item == 17)
 			{
 				level = int.Parse(csv.Find_id("Metal_Tower02_Level").value);
 				resource = int.Parse(csv.Find_id("Metal_Tower02_Cost").value);
-				health = float.Parse(csv.Find_id("Metal_Tower02_Health").value);
+				health = float.Parse(csv.Find_id("Metal_Tower02_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Tower03_Cost").value);
 			}
 			else if(item == 18)
 			{
                 level = int.Parse(csv.Find_id("Metal_Tower03_Level").value);
                 resource = int.Parse(csv.Find_id("Metal_Tower03_Cost").value);
-				health = float.Parse(csv.Find_id("Metal_Tower03_Health").value);
+				health = float.Parse(csv.Find_id("Metal_Tower03_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Tower03_Cost").value);
 			}
 			else if(item == 19)
 			{ //bed to tent upgrade
-				health = float.Parse(csv.Find_id("Bed_Health").value);
+				health = float.Parse(csv.Find_id("Bed_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Wood_Tent_Cost").value);
 			}
 
 			else if(item == 20)
 			{// tent to hut upgrade
 				resource = int.Parse(csv.Find_id("Wood_Tent_Cost").value);
-				health = float.Parse(csv.Find_id("Wood_Tent_Health").value);
+				health = float.Parse(csv.Find_id("Wood_Tent_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Wood_Hut_Cost").value);
 			}
 			else if(item == 21)
 			{ //hut to metal hut upgrade
 				resource = int.Parse(csv.Find_id("Wood_Hut_Cost").value);
-				health = float.Parse(csv.Find_id("Wood_Hut_Health").value);
+				health = float.Parse(csv.Find_id("Wood_Hut_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Hut_Cost").value);
 			}
 
 			else if (item == 22)
 			{ //metal hut to x hut upgrade
 				resource = int.Parse(csv.Find_id("Metal_Hut_Cost").value);
-				health = float.Parse(csv.Find_id("Metal_Hut_Health").value);
+				health = float.Parse(csv.Find_id("Metal_Hut_Health").value, CultureInfo.InvariantCulture);
 				upgradeCost = int.Parse(csv.Find_id("Metal_Hut_Cost").value);
 			}
 		}

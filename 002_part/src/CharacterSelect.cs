@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 public class CharacterSelect : MonoBehaviour {
 	public static bool survivor = true;
@@ -47,62 +48,62 @@ public class CharacterSelect : MonoBehaviour {
 		CSVTable table = transform.GetComponent<CSVTable>();
 		
 		if (table) {
-			if (float.Parse (table.Find_id ("Survivor").value) > 0) {
+			if (float.Parse (table.Find_id ("Survivor").value, CultureInfo.InvariantCulture) > 0) {
 				survivor = true;
 			} else {
 				survivor = false;
 			}
-			if (float.Parse (table.Find_id ("Sheriff").value) > 0) {
+			if (float.Parse (table.Find_id ("Sheriff").value, CultureInfo.InvariantCulture) > 0) {
 				sheriff = true;
 			} else {
 				sheriff = false;
 			} 
-			if (float.Parse (table.Find_id ("Farmer").value) > 0) {
+			if (float.Parse (table.Find_id ("Farmer").value, CultureInfo.InvariantCulture) > 0) {
 				farmer = true;
 			} else {
 				farmer = false;
 			} 
-			if (float.Parse (table.Find_id ("Counselor").value) > 0) {
+			if (float.Parse (table.Find_id ("Counselor").value, CultureInfo.InvariantCulture) > 0) {
 				counselor = true;
 			} else {
 				counselor = false;
 			} 
-			if (float.Parse (table.Find_id ("Drunk").value) > 0) {
+			if (float.Parse (table.Find_id ("Drunk").value, CultureInfo.InvariantCulture) > 0) {
 				drunk = true;
 			} else {
 				drunk = false;
 			} 
-			if (float.Parse (table.Find_id ("Housewife").value) > 0) {
+			if (float.Parse (table.Find_id ("Housewife").value, CultureInfo.InvariantCulture) > 0) {
 				housewife = true;
 			} else {
 				housewife = false;
 			} 
-			if (float.Parse (table.Find_id ("Jock").value) > 0) {
+			if (float.Parse (table.Find_id ("Jock").value, CultureInfo.InvariantCulture) > 0) {
 				jock = true;
 			} else {
 				jock = false;
 			} 
-			if (float.Parse (table.Find_id ("Nurse").value) > 0) {
+			if (float.Parse (table.Find_id ("Nurse").value, CultureInfo.InvariantCulture) > 0) {
 				nurse = true;
 			} else {
 				nurse = false;
 			} 
-			if (float.Parse (table.Find_id ("GirlScout").value) > 0) {
+			if (float.Parse (table.Find_id ("GirlScout").value, CultureInfo.InvariantCulture) > 0) {
 				girlscout = true;
 			} else {
 				girlscout = false;
 			} 
-			if (float.Parse (table.Find_id ("Gravedigger").value) > 0) {
+			if (float.Parse (table.Find_id ("Gravedigger").value, CultureInfo.InvariantCulture) > 0) {
 				gravedigger = true;
 			} else {
 				gravedigger = false;
 			} 
-			if (float.Parse (table.Find_id ("MountainMan").value) > 0) {
+			if (float.Parse (table.Find_id ("MountainMan").value, CultureInfo.InvariantCulture) > 0) {
 				mountainman = true;
 			} else {
 				mountainman = false;
 			} 
-			if (float.Parse (table.Find_id ("Grimkey").value) > 0) {
+			if (float.Parse (table.Find_id ("Grimkey").value, CultureInfo.InvariantCulture) > 0) {
 				grimkey = true;
 			} else {
 				grimkey = false;

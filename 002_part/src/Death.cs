@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class Death : MonoBehaviour {
 
@@ -68,9 +69,9 @@ public class Death : MonoBehaviour {
 		CSVTable attr = transform.GetComponent<CSVTable>();
 		if (attr) 
 		{
-			attackLow = float.Parse(attr.Find_id("Attack_Low").value);
-			attackHigh = float.Parse(attr.Find_id("Attack_High").value);
-			attackMax = float.Parse(attr.Find_id("Attack_Max").value);
+			attackLow = float.Parse(attr.Find_id("Attack_Low").value, CultureInfo.InvariantCulture);
+			attackHigh = float.Parse(attr.Find_id("Attack_High").value, CultureInfo.InvariantCulture);
+			attackMax = float.Parse(attr.Find_id("Attack_Max").value, CultureInfo.InvariantCulture);
 		}
 	}
 

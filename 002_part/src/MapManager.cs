@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using System.Globalization;
 
 
 public class MapManager : MonoBehaviour
@@ -308,7 +309,7 @@ public class MapManager : MonoBehaviour
         CSVTable tb = transform.GetComponent<CSVTable>();
         if (tb)
         {
-            if (float.Parse(tb.Find_id("Players_Reset").value) > 0)
+            if (float.Parse(tb.Find_id("Players_Reset").value, CultureInfo.InvariantCulture) > 0)
             {
                 playerReset = true;
             }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class Melee : MonoBehaviour
 {
@@ -55,21 +56,21 @@ public class Melee : MonoBehaviour
         var CSV = transform.GetComponent<CSVTable>();
         if (CSV)
         {
-            swingLength = float.Parse(CSV.Find_id("Survivor_Attack_Duration").value);
-            coolDown = float.Parse(CSV.Find_id("Survivor_Attack_Cooldown").value);
-            if (float.Parse(CSV.Find_id("Survivor_Attack_Power").value) == 1)
+            swingLength = float.Parse(CSV.Find_id("Survivor_Attack_Duration").value, CultureInfo.InvariantCulture);
+            coolDown = float.Parse(CSV.Find_id("Survivor_Attack_Cooldown").value, CultureInfo.InvariantCulture);
+            if (float.Parse(CSV.Find_id("Survivor_Attack_Power").value, CultureInfo.InvariantCulture) == 1)
             {
                 weapon.tag = "Attack_Low";
             }
-            else if (float.Parse(CSV.Find_id("Survivor_Attack_Power").value) == 2)
+            else if (float.Parse(CSV.Find_id("Survivor_Attack_Power").value, CultureInfo.InvariantCulture) == 2)
             {
                 weapon.tag = "Attack_Medium";
             }
-            else if (float.Parse(CSV.Find_id("Survivor_Attack_Power").value) == 3)
+            else if (float.Parse(CSV.Find_id("Survivor_Attack_Power").value, CultureInfo.InvariantCulture) == 3)
             {
                 weapon.tag = "Attack_High";
             }
-            else if (float.Parse(CSV.Find_id("Survivor_Attack_Power").value) == 4)
+            else if (float.Parse(CSV.Find_id("Survivor_Attack_Power").value, CultureInfo.InvariantCulture) == 4)
             {
                 weapon.tag = "Attack_Max";
             }

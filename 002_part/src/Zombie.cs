@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class Zombie : MonoBehaviour {
 
@@ -36,17 +37,17 @@ public class Zombie : MonoBehaviour {
 	void ReadCSV(){
 		CSVTable csv = GetComponent<CSVTable> ();
 		if (csv) {
-			attackLow = float.Parse(csv.Find_id ("Attack_Low").value);
-			attackMid = float.Parse (csv.Find_id ("Attack_Medium").value);
-			attackHigh = float.Parse (csv.Find_id ("Attack_High").value);
-			attackMax = float.Parse (csv.Find_id ("Attack_Max").value);
+			attackLow = float.Parse(csv.Find_id ("Attack_Low").value, CultureInfo.InvariantCulture);
+			attackMid = float.Parse (csv.Find_id ("Attack_Medium").value, CultureInfo.InvariantCulture);
+			attackHigh = float.Parse (csv.Find_id ("Attack_High").value, CultureInfo.InvariantCulture);
+			attackMax = float.Parse (csv.Find_id ("Attack_Max").value, CultureInfo.InvariantCulture);
 
 			if (!player) {
-				health = float.Parse (csv.Find_id ("Zombie_Health").value);
-				zombieSpeed = float.Parse (csv.Find_id ("Zombie_Speed").value);
-				zombieTurn = float.Parse (csv.Find_id ("Zombie_Turn").value);
-				rb.mass = float.Parse (csv.Find_id ("Zombie_Weight").value);
-				rb.drag = float.Parse (csv.Find_id ("Zombie_Drag").value);
+				health = float.Parse (csv.Find_id ("Zombie_Health").value, CultureInfo.InvariantCulture);
+				zombieSpeed = float.Parse (csv.Find_id ("Zombie_Speed").value, CultureInfo.InvariantCulture);
+				zombieTurn = float.Parse (csv.Find_id ("Zombie_Turn").value, CultureInfo.InvariantCulture);
+				rb.mass = float.Parse (csv.Find_id ("Zombie_Weight").value, CultureInfo.InvariantCulture);
+				rb.drag = float.Parse (csv.Find_id ("Zombie_Drag").value, CultureInfo.InvariantCulture);
 			}
 		}
 		

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class ZombieBite : MonoBehaviour {
 
@@ -18,9 +19,9 @@ public class ZombieBite : MonoBehaviour {
 	void ReadCSV(){
 		CSVTable csv = GetComponent<CSVTable> ();
 		if (csv) {
-			swingLength = float.Parse(csv.Find_id ("Zombie_Bite_Duration").value);
-			coolDown = float.Parse (csv.Find_id ("Zombie_Bite_Cooldown").value);
-			biteStrength = float.Parse (csv.Find_id ("Zombie_Bite_Strength").value);
+			swingLength = float.Parse(csv.Find_id ("Zombie_Bite_Duration").value, CultureInfo.InvariantCulture);
+			coolDown = float.Parse (csv.Find_id ("Zombie_Bite_Cooldown").value, CultureInfo.InvariantCulture);
+			biteStrength = float.Parse (csv.Find_id ("Zombie_Bite_Strength").value, CultureInfo.InvariantCulture);
 		}
 		
 	}

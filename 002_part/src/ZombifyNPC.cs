@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class ZombifyNPC : MonoBehaviour
 {
@@ -22,7 +23,7 @@ public class ZombifyNPC : MonoBehaviour
         CSVTable table = transform.GetComponent<CSVTable>();
         if (table != null)
         {
-            cooldown = float.Parse(table.Find_id("Player_Resurection_Time").value);
+            cooldown = float.Parse(table.Find_id("Player_Resurection_Time").value, CultureInfo.InvariantCulture);
         }
     }
 

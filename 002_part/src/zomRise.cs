@@ -4,6 +4,7 @@
  */
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class zomRise : MonoBehaviour {
 
@@ -28,7 +29,7 @@ public class zomRise : MonoBehaviour {
 	void ReadCSV(){
 		CSVTable data = transform.GetComponent<CSVTable>();
 		if (data) {
-			riseSpeed = float.Parse (data.Find_id ("Zombie_Rise_Speed").value);
+			riseSpeed = float.Parse (data.Find_id ("Zombie_Rise_Speed").value, CultureInfo.InvariantCulture);
 		}
 	}
 	
