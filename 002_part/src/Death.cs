@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class Death : MonoBehaviour {
 
@@ -68,9 +69,9 @@ public class Death : MonoBehaviour {
 		CSVTable attr = transform.GetComponent<CSVTable>();
 		if (attr) 
 		{
-			attackLow = float.Parse(attr.Find_id("Attack_Low").value);
-			attackHigh = float.Parse(attr.Find_id("Attack_High").value);
-			attackMax = float.Parse(attr.Find_id("Attack_Max").value);
+			attackLow = float.Parse(attr.Find_id("Attack_Low").value, CultureInfo.InvariantCulture);
+			attackHigh = float.Parse(attr.Find_id("Attack_High").value, CultureInfo.InvariantCulture);
+			attackMax = float.Parse(attr.Find_id("Attack_Max").value, CultureInfo.InvariantCulture);
 		}
 	}
 
@@ -211,7 +212,7 @@ public class Death : MonoBehaviour {
 				if (playerNPC) {
 					if (!dead) { //dead body npc prefab
 						Vector3 tester = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-						GameObject temp = Instantiate (deadModel, tester,Quaternion.Euler(7.514282f,transform.position.y + 0.1f,transform.position.z));
+						GameObject temp = Instantiate (deadModel, tester,Quaternion.Euler(7.514282f,transform.eulerAngles.y + 0.1f,transform.eulerAngles.z));
 						temp.name = gameObject.name;
 						dead = true;
 						Destroy (transform.parent.gameObject);
@@ -226,7 +227,7 @@ public class Death : MonoBehaviour {
 				}
 				if (!dead) { //dead body
 					Vector3 tester = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-					GameObject temp = Instantiate (deadModel, tester,Quaternion.Euler(7.514282f,transform.position.y + 0.1f,transform.position.z));
+					GameObject temp = Instantiate (deadModel, tester,Quaternion.Euler(7.514282f,transform.eulerAngles.y + 0.1f,transform.eulerAngles.z));
 					temp.name = gameObject.name;
 
 					if (bullet) {
@@ -331,7 +332,7 @@ public class Death : MonoBehaviour {
 				if (optsound) {
 					Instantiate (optsound, transform.position, transform.rotation);
 				}
-				deadBody = Instantiate (deadModel, tester, Quaternion.Euler(7.514282f,transform.position.y + 0.1f,transform.position.z));
+				deadBody = Instantiate (deadModel, tester, Quaternion.Euler(7.514282f,transform.eulerAngles.y + 0.1f,transform.eulerAngles.z));
 				deadBody.name = gameObject.name + "body";
 				if (transform.name == "Player1") {
 					PlayerResources.player1resource = 0;

@@ -103,7 +103,7 @@ void Update()
 				}else if(r >= 7 && abom && z > 2 && FPSCounter.fps > 24 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 12 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 14)
 				{
 					zom = Instantiate(abom, transform.position, Quaternion.identity);				
-				}else if (r == 5 && incubator && z > 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
+				}else if (r == 5 && incubator && z >= 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
 				{
 					zom = Instantiate(incubator, transform.position, Quaternion.identity);
 				}else{
@@ -114,7 +114,7 @@ void Update()
 
                 if (random)
                 {
-					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
+					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
                 }
 				activespawn = PlayerManager.playersactive;
             }
@@ -128,7 +128,7 @@ void Update()
 				}else if(r >= 7 && abom && z > 2 && FPSCounter.fps > 24 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 12 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 14)
 				{
 					zom = Instantiate(abom, transform.position, Quaternion.identity);				
-				}else if (r == 5 && incubator && z > 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
+				}else if (r == 5 && incubator && z >= 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
 				{
 					zom = Instantiate(incubator, transform.position, Quaternion.identity);
 				}else{
@@ -138,7 +138,7 @@ void Update()
 
                 if (random)
                 {
-					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
+					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
                 }
 				activespawn = PlayerManager.playersactive;
             }
@@ -152,7 +152,7 @@ void Update()
 				}else if(r >= 7 && abom && z > 2 && FPSCounter.fps > 24 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 12 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 14)
 				{
 					zom = Instantiate(abom, transform.position, Quaternion.identity);				
-				}else if (r == 5 && incubator && z > 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
+				}else if (r == 5 && incubator && z >= 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
 				{
 					zom = Instantiate(incubator, transform.position, Quaternion.identity);
 				}else{
@@ -165,8 +165,8 @@ void Update()
 
                 if (random)
                 {
-					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
-					bs.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
+					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
+					bs.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
                 }
 				activespawn = PlayerManager.playersactive;
             }
@@ -180,7 +180,7 @@ void Update()
 				}else if(r >= 7 && abom && z > 2 && FPSCounter.fps > 24 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 12 || r <= 3 && abom && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 14)
 				{
 					zom = Instantiate(abom, transform.position, Quaternion.identity);				
-				}else if (r == 5 && incubator && z > 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
+				}else if (r == 5 && incubator && z >= 3 && FPSCounter.fps > 24 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 13 || r <= 3 && incubator && FPSCounter.fps > 24 && SceneManager.GetActiveScene().buildIndex == 15)
 				{
 					zom = Instantiate(incubator, transform.position, Quaternion.identity);
 				}else{
@@ -195,9 +195,9 @@ void Update()
 
                 if (random)
                 {
-					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
-					gus.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
-					wen.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.position.y, Random.Range(minZ, maxZ));
+					zom.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
+					gus.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
+					wen.transform.localPosition = new Vector3(Random.Range(minX, maxX), zom.transform.localPosition.y, Random.Range(minZ, maxZ));
                 }
 				activespawn = PlayerManager.playersactive;
             }             

@@ -132,6 +132,8 @@ public class SaveTests : WorldTest
 		Gas.res2 = true;
 		SaveLoadMenu.save = true;
 		PlayerLoop.RunFrames(2);
+		// a slot file that can't be read shows as empty and the others still show
+		File.WriteAllText(Saved("DBMB_Slot_C.sav"), "not a save");
 
 		QuitToSlots();
 		PlayerLoop.RunFrame();
@@ -148,6 +150,7 @@ public class SaveTests : WorldTest
 		Assert.True(a.gas2.activeSelf);
 		Assert.True(Menu().empty2.activeSelf);
 		Assert.False(Menu().save2.activeSelf);
+		Assert.True(Menu().empty3.activeSelf);
 	}
 
 	[Fact]
@@ -187,6 +190,11 @@ public class SaveTests : WorldTest
 		Assert.True(File.Exists(Saved("DBMB_Slot_A.sav")));
 		Assert.True(File.Exists(Saved("DBMB_SaveA.sav")));
 		Assert.True(SceneTransition.cave);
+		// a second shard in the same visit saves again
+		File.Delete(Saved("DBMB_Slot_A.sav"));
+		Shards.crypt = true;
+		PlayerLoop.RunFrame();
+		Assert.True(File.Exists(Saved("DBMB_Slot_A.sav")));
 
 		File.Delete(Saved("DBMB_Slot_A.sav"));
 		File.Delete(Saved("DBMB_SaveA.sav"));
