@@ -690,7 +690,7 @@ public class ArenaTests : WorldTest
 			maps.safeZone = new GameObject("SafeZone");
 			follow = new GameObject("HandCam").AddComponent<HandSmoothFollow2D>();
 		});
-		// The four have joined (J10), which marks them alive.
+		// The four have joined, which marks them alive.
 		MapChooser.player1Dead = MapChooser.player2Dead = MapChooser.player3Dead = MapChooser.player4Dead = false;
 		Load(2);
 		PlayerLoop.RunFrames(150);

@@ -261,7 +261,7 @@ static class CampKit
 
 public class CampTests : WorldTest
 {
-	// J17: hold L2, the stick picks the wall, X spawns its ghost "Item1"; X where a CantPlace object
+	// Hold L2, the stick picks the wall, X spawns its ghost "Item1"; X where a CantPlace object
 	// touches it does nothing, X elsewhere sets the wall down and pays its cost.
 	[Fact]
 	public void BuildMenuPicksAWallAndItsGhostIsSetDownAwayFromCantPlace()
@@ -312,7 +312,7 @@ public class CampTests : WorldTest
 		Assert.Equal(17, Home.resource);
 	}
 
-	// J16: a player touching the home hands over carried wood and food one unit a tick, its particles
+	// A player touching the home hands over carried wood and food one unit a tick, its particles
 	// flowing meanwhile; the boards show the stock.
 	[Fact]
 	public void TouchingHomeMovesCarriedWoodAndFoodIntoItsStock()
@@ -390,7 +390,7 @@ public class CampTests : WorldTest
 		Assert.Equal("7", food.text);
 	}
 
-	// J14: a hit on a tree drops a log; the player touching it carries one more wood (metal: ten).
+	// A hit on a tree drops a log; the player touching it carries one more wood (metal: ten).
 	[Fact]
 	public void HittingATreeDropsALogThePlayerPicksUp()
 	{
@@ -422,7 +422,7 @@ public class CampTests : WorldTest
 		Assert.Equal(11, PlayerResources.player1resource);
 	}
 
-	// J15: smashing a box drops its loot; touching food, a bone and a bullet adds to the player's stock.
+	// Smashing a box drops its loot; touching food, a bone and a bullet adds to the player's stock.
 	[Fact]
 	public void SmashedBoxDropsFoodAndTouchingLootAddsToStock()
 	{
@@ -498,7 +498,7 @@ public class CampTests : WorldTest
 		Assert.True(Time.time > 1f + 20 * 0.2f);
 	}
 
-	// J21: the wave clock counts down; under 15 s the herd comes; killing it all raises the level,
+	// The wave clock counts down; under 15 s the herd comes; killing it all raises the level,
 	// restores the clock and shows the save icon on the way to the autosave.
 	[Fact]
 	public void HerdWaveComesAndKillingItRaisesTheLevel()
@@ -567,7 +567,7 @@ public class CampTests : WorldTest
 		Assert.True(MapChooser.player1Dead && MapChooser.player4Dead);
 	}
 
-	// J18: touching a wall shows its menu; Circle upgrades it and pays; Square refunds another wall
+	// Touching a wall shows its menu; Circle upgrades it and pays; Square refunds another wall
 	// and hands its player a ghost to move it.
 	[Fact]
 	public void WallMenuUpgradesAndRefundsIntoAMove()
@@ -666,7 +666,7 @@ public class CampTests : WorldTest
 		Assert.Equal(5f, wall.health);
 	}
 
-	// J20: past objective 23 a hurt player at the fire eats with Square, carried food first, then the
+	// Past objective 23 a hurt player at the fire eats with Square, carried food first, then the
 	// home's, and heals three a meal; at full health its menu closes and Square does nothing; away from it an arrow points there while health is low.
 	[Fact]
 	public void HurtPlayerEatsAtTheCampfireAndHeals()
@@ -710,7 +710,7 @@ public class CampTests : WorldTest
 		Assert.Equal(4, Home.food);
 	}
 
-	// J19: a tower with an unlocked survivor gets its gunner, who fires at a zombie in range; a mine's
+	// A tower with an unlocked survivor gets its gunner, who fires at a zombie in range; a mine's
 	// blast grows and goes; a door a zombie hits shuts hard on its spring.
 	[Fact]
 	public void DefencesActOnZombies()
@@ -769,7 +769,7 @@ public class CampTests : WorldTest
 		Assert.Equal(250f, hinge.spring.spring);
 	}
 
-	// J13: a new game's tutorial in the host's camp: the opening walks the survivor up to the guide (his
+	// A new game's tutorial in the host's camp: the opening walks the survivor up to the guide (his
 	// TutorialQuest and its words in his dialog), player 1 joins with Return and does what each objective
 	// asks, to its end, which marks the tutorial finished (and so lets the game save).
 	// Player 1 at the spot holds the build button, moves the menu by the key, checks the item shown, and X

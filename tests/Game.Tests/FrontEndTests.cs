@@ -40,7 +40,7 @@ public class FrontEndTests : WorldTest
 	static bool Shown(string path) { GameObject go = GameObject.Find(path); return go != null && go.activeInHierarchy; }
 	static string Text(string path) { return GameObject.Find(path).GetComponent<TextMesh>().text; }
 
-	// ---- J01 boot splash ----
+	// ---- boot splash ----
 	[Fact]
 	public void SplashGoesToTheTitleWhenStartIsPressed()
 	{
@@ -75,7 +75,7 @@ public class FrontEndTests : WorldTest
 		Assert.True(Time.time < 5f);
 	}
 
-	// ---- J02 pick language ----
+	// ---- pick language ----
 	[Fact]
 	public void TitlePicksSpanishAndTheMenuSpeaksIt()
 	{
@@ -110,7 +110,7 @@ public class FrontEndTests : WorldTest
 		Assert.False(Shown("TitleMenu/Start"));
 	}
 
-	// ---- J03 new game in an empty slot ----
+	// ---- new game in an empty slot ----
 	[Fact]
 	public void NewGameInAnEmptySlotPlaysTheIntroThenStartsTheCamp()
 	{
@@ -134,7 +134,7 @@ public class FrontEndTests : WorldTest
 		Assert.True(Shown("Cutscene/Player1"));
 	}
 
-	// ---- J07 options on the title menu ----
+	// ---- options on the title menu ----
 	[Fact]
 	public void TitleOptionsChangeTheSettingsAndQuitEndsTheGame()
 	{
@@ -192,7 +192,7 @@ public class FrontEndTests : WorldTest
 		Assert.True(Application.isQuitting);
 	}
 
-	// ---- J08 intro cinematic ----
+	// ---- intro cinematic ----
 	[Fact]
 	public void IntroRunsItsShotsToTheEndThenAsksForTheCamp()
 	{
@@ -222,7 +222,7 @@ public class FrontEndTests : WorldTest
 		Assert.Equal(2, st.targetScene);
 	}
 
-	// ---- J09 scene transition ----
+	// ---- scene transition ----
 	[Fact]
 	public void TransitionDropsTheCurtainLoadsTheSceneAndLiftsIt()
 	{
@@ -251,7 +251,7 @@ public class FrontEndTests : WorldTest
 		Assert.Equal(0f, GameObject.Find("/Cameras/HUD CAM/SceneTransition/Load/Bar").transform.localScale.x);
 	}
 
-	// ---- J51 audio ----
+	// ---- audio ----
 	[Fact]
 	public void MusicLivesAcrossLoadsFollowsTheOptionsFadesInTheCampAndGoesAtTheSplash()
 	{

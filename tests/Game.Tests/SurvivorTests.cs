@@ -171,7 +171,7 @@ public class SurvivorTests : WorldTest
 	}
 
 	[Fact]
-	public void J28_RescuedSurvivorFollowsThePlayerHomeAndUnlocksItsCharacter()
+	public void RescuedSurvivorFollowsThePlayerHomeAndUnlocksItsCharacter()
 	{
 		CharacterSelect.sheriff = true;
 		NPCController2 farmer = null, sheriff = null;
@@ -220,7 +220,7 @@ public class SurvivorTests : WorldTest
 	}
 
 	[Fact]
-	public void J29_FarmerQuestClearsTheDeadFixesTheFenceHarvestsAndGoesHome()
+	public void FarmerQuestClearsTheDeadFixesTheFenceHarvestsAndGoesHome()
 	{
 		NPCController2 npc = null;
 		GameObject fence = null;
@@ -278,7 +278,7 @@ public class SurvivorTests : WorldTest
 	}
 
 	[Fact]
-	public void J30_SheriffQuestFindsThePartnerADonutBuildsATowerAndGoesHome()
+	public void SheriffQuestFindsThePartnerADonutBuildsATowerAndGoesHome()
 	{
 		NPCController2 npc = null;
 		GameObject tower = null;
@@ -320,7 +320,7 @@ public class SurvivorTests : WorldTest
 	}
 
 	[Fact]
-	public void J31_CounselorQuestGathersWoodAMushroomSavesTheKidsAndGoesHome()
+	public void CounselorQuestGathersWoodAMushroomSavesTheKidsAndGoesHome()
 	{
 		NPCController2 npc = null;
 		GameObject wood = null, buskids = null;
@@ -368,7 +368,7 @@ public class SurvivorTests : WorldTest
 	}
 
 	[Fact]
-	public void J32_DrunkQuestGathersGasFindsPizzaSmashesBottlesAndGoesHome()
+	public void DrunkQuestGathersGasFindsPizzaSmashesBottlesAndGoesHome()
 	{
 		TutorialQuest.objective = 31;
 		NPCController2 npc = null;
@@ -427,7 +427,7 @@ public class SurvivorTests : WorldTest
 	}
 
 	[Fact]
-	public void J33_JockNurseAndGravediggerAreRescuedOnce()
+	public void JockNurseAndGravediggerAreRescuedOnce()
 	{
 		CharacterSelect.housewife = true;
 		NPCController jock = null, housewife = null;
@@ -502,7 +502,7 @@ public class SurvivorTests : WorldTest
 	}
 
 	[Fact]
-	public void J40_FriendlyNpcAndTowerNpcShootZombiesInRange()
+	public void FriendlyNpcAndTowerNpcShootZombiesInRange()
 	{
 		NPCController2 npc = null;
 		TowerNPC guard = null;
@@ -545,7 +545,7 @@ public class SurvivorTests : WorldTest
 	}
 
 	[Fact]
-	public void J40_ShopKeeperAndTutorialGuideWalkTheirNodesAndStopForThePlayer()
+	public void ShopKeeperAndTutorialGuideWalkTheirNodesAndStopForThePlayer()
 	{
 		ShopKeeperController keeper = null;
 		GameObject[] nodes = new GameObject[3];

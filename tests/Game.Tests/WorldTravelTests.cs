@@ -116,7 +116,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		PlayerLoop.RunFrame();
 	}
 
-	// J22: the living player in the exit trigger sends the camera target to tile 1, where a cleared
+	// The living player in the exit trigger sends the camera target to tile 1, where a cleared
 	// obstacle opens its objective; dead, the party goes home after 3 seconds.
 	[Fact]
 	public void PlayerInAnExitTravelsToTheNextTileAndAnAllDeadPartyGoesHome()
@@ -187,7 +187,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		return st;
 	}
 
-	// J23: reaching the cave's entrance tile loads scene 3 with player 1 at its entrance; its exit
+	// Reaching the cave's entrance tile loads scene 3 with player 1 at its entrance; its exit
 	// brings the party back to scene 2 at the cave's tile, where the cave's kept root hides.
 	[Fact]
 	public void EnteringTheCaveAndLeavingItBringsThePartyBackToItsTile()
@@ -281,7 +281,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		return m;
 	}
 
-	// J24: a crypt level builds its chain of tiles from the entrance until no socket is left, then
+	// A crypt level builds its chain of tiles from the entrance until no socket is left, then
 	// lifts the loading curtain; a room seals its door while an enemy is left in it.
 	[Fact]
 	public void ADungeonLevelBuildsItsTilesUntilNoSocketIsLeftThenLiftsTheCurtain()
@@ -363,7 +363,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		return car;
 	}
 
-	// J25: player 1 in the truck's door gets in with Square, drives with W until the truck rams a
+	// Player 1 in the truck's door gets in with Square, drives with W until the truck rams a
 	// zombie at full speed, burning gas, and gets out with Circle.
 	[Fact]
 	public void APlayerGetsInTheTruckDrivesIntoAZombieAndGetsOut()
@@ -408,7 +408,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		NoErrors();
 	}
 
-	// J26: holding Square at a roadside car siphons fuel into the truck up to 100; a reserve tank
+	// Holding Square at a roadside car siphons fuel into the truck up to 100; a reserve tank
 	// adds 25 and a fourth of the gauge, a can adds 25 more, and its marker on the map goes out.
 	[Fact]
 	public void SiphoningAndPickupsFillTheTruckUpToItsCapsAndTheReserveTanks()
@@ -479,7 +479,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		NoErrors();
 	}
 
-	// J27: near the shopkeeper, Circle and X buy defence and speed for 10 bones each into the first
+	// Near the shopkeeper, Circle and X buy defence and speed for 10 bones each into the first
 	// free slots; Square finds too few bones left; the upgrades are flagged for the players.
 	[Fact]
 	public void BonesBuyUpgradesFromTheShopkeeperIntoTheFirstFreeSlots()
@@ -557,7 +557,7 @@ public class WorldTravelTests : WorldTest, IDisposable
 		return end;
 	}
 
-	// J46: a weapon takes the three shards, the player wakes the monolith at home, and the ending
+	// A weapon takes the three shards, the player wakes the monolith at home, and the ending
 	// stops the clock, shows the stats, the "complete" badge and the credits; X goes back to scene 0.
 	[Fact]
 	public void TheThreeShardsWakeTheMonolithAndTheEndingGoesBackToTheSplash()
