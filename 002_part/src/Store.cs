@@ -3,8 +3,8 @@
  * touching player-tagged body claims the stand through the static active flag, which every stand
  * shares, so only one stand is engaged at a time. While engaged, Update shows the boost name and
  * calls the matching buy method every frame. That method acts only when the claiming player's
- * button flag is set, then always clears it, so one press gives at most one purchase. Leaving
- * contact releases the stand.
+ * button flag is set, then always clears it, so one press gives at most one purchase. The
+ * claiming body leaving contact releases the stand.
  */
 using UnityEngine;
 
@@ -85,7 +85,7 @@ public class Store : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Menu is true only between a claiming touch and a player-tagged exit, so this branch
+		// Menu is true only between a claiming touch and that body's exit, so this branch
 		// drives purchases every frame while the player stands there.
 		if (menu) 
 		{
