@@ -1182,19 +1182,8 @@ public class TitleMenu : MonoBehaviour
 
 	void LoadSlots() {
 		if (File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_Slot_A.sav")) {
-			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open (Application.persistentDataPath + "/Saved Games/DBMB_Slot_A.sav", FileMode.Open);
-			SaveData data = default(SaveData);
-			bool read = false;
-			try {
-				data = (SaveData)bf.Deserialize (file);
-				read = true;
-			} catch (System.Exception e) {
-				Debug.LogWarning (e);
-			} finally {
-				file.Close ();
-			}
-			if (read) {
+			SaveData data = ReadSlot (Application.persistentDataPath + "/Saved Games/DBMB_Slot_A.sav");
+			if (data != null) {
 			file1 = true;
 			Aresource = data.resource;
 			Afood = data.food;
@@ -1224,19 +1213,8 @@ public class TitleMenu : MonoBehaviour
 			}
 		}
 		if (File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_Slot_B.sav")) {
-			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open (Application.persistentDataPath + "/Saved Games/DBMB_Slot_B.sav", FileMode.Open);
-			SaveData data = default(SaveData);
-			bool read = false;
-			try {
-				data = (SaveData)bf.Deserialize (file);
-				read = true;
-			} catch (System.Exception e) {
-				Debug.LogWarning (e);
-			} finally {
-				file.Close ();
-			}
-			if (read) {
+			SaveData data = ReadSlot (Application.persistentDataPath + "/Saved Games/DBMB_Slot_B.sav");
+			if (data != null) {
 			file2 = true;
 			Bresource = data.resource;
 			Bfood = data.food;
@@ -1266,19 +1244,8 @@ public class TitleMenu : MonoBehaviour
 			}
 		}
 		if (File.Exists(Application.persistentDataPath + "/Saved Games/DBMB_Slot_C.sav")) {
-			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open (Application.persistentDataPath + "/Saved Games/DBMB_Slot_C.sav", FileMode.Open);
-			SaveData data = default(SaveData);
-			bool read = false;
-			try {
-				data = (SaveData)bf.Deserialize (file);
-				read = true;
-			} catch (System.Exception e) {
-				Debug.LogWarning (e);
-			} finally {
-				file.Close ();
-			}
-			if (read) {
+			SaveData data = ReadSlot (Application.persistentDataPath + "/Saved Games/DBMB_Slot_C.sav");
+			if (data != null) {
 			file3 = true;
 			Cresource = data.resource;
 			Cfood = data.food;
@@ -1306,6 +1273,20 @@ public class TitleMenu : MonoBehaviour
 			Cgas4 = data.gas4;
 			Ccar = data.car;
 			}
+		}
+	}
+
+	// A slot file that can't be read counts as no save.
+	SaveData ReadSlot(string path) {
+		BinaryFormatter bf = new BinaryFormatter();
+		FileStream file = File.Open (path, FileMode.Open);
+		try {
+			return (SaveData)bf.Deserialize (file);
+		} catch (System.Exception e) {
+			Debug.LogWarning (e);
+			return null;
+		} finally {
+			file.Close ();
 		}
 	}
 }
