@@ -90,7 +90,7 @@ public class NPCController2 : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        else if ((character == 7 && CharacterSelect.nurse) || (character == 7 && !savednurse && SceneManager.GetActiveScene().buildIndex == 2) || (SceneManager.GetActiveScene().buildIndex > 9))
+        else if ((character == 7 && CharacterSelect.nurse) || (character == 7 && !savednurse && SceneManager.GetActiveScene().buildIndex == 2) || (character == 7 && SceneManager.GetActiveScene().buildIndex > 9))
         {
             Destroy(gameObject);
         }
@@ -98,7 +98,7 @@ public class NPCController2 : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        else if ((character == 9 && CharacterSelect.gravedigger) || (character == 9 && !saveddigger && SceneManager.GetActiveScene().buildIndex == 2) || (SceneManager.GetActiveScene().buildIndex > 9))
+        else if ((character == 9 && CharacterSelect.gravedigger) || (character == 9 && !saveddigger && SceneManager.GetActiveScene().buildIndex == 2) || (character == 9 && SceneManager.GetActiveScene().buildIndex > 9))
         {
             Destroy(gameObject);
         }

@@ -669,6 +669,22 @@ public class SurvivorTests : WorldTest
 		Assert.False(CharacterSelect.girlscout);
 	}
 
+	// On a map past build index nine a survivor still to be found stays; the nurse (as the digger) does not come there.
+	[Fact]
+	public void OnALateMapASurvivorStillToBeFoundStaysAndTheNurseLeaves()
+	{
+		NPCController2 sheriff = null, nurse = null;
+		SceneManager.RegisterScene(10, () =>
+		{
+			sheriff = SurvivorScene.NoQuestNpc("Sheriff", 1, new Vector3(10, 1, 0));
+			nurse = SurvivorScene.NoQuestNpc("Nurse", 7, new Vector3(-10, 1, 0));
+		});
+		SceneManager.LoadScene(10);
+		PlayerLoop.RunFrames(3);
+		Assert.True(sheriff != null);
+		Assert.True(nurse == null);
+	}
+
 	[Fact]
 	public void ATowerNpcWhoseTowerFallsLeavesItsPostAndABody()
 	{
