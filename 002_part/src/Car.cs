@@ -576,10 +576,10 @@ public class Car : MonoBehaviour {
         if(TutorialQuest.objective < 3){
             gas = 0;
         }
-        if (transform.eulerAngles.x > 90f || transform.eulerAngles.x < -90f) {
+        if (transform.eulerAngles.x > 90f && transform.eulerAngles.x < 270f) {
             transform.eulerAngles = new Vector3(0f, transform.eulerAngles.y, transform.eulerAngles.z);
         }
-        if (transform.eulerAngles.z > 90f || transform.eulerAngles.z < -90f) {
+        if (transform.eulerAngles.z > 90f && transform.eulerAngles.z < 270f) {
             transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 0f);
         }
 
@@ -963,7 +963,6 @@ public class Car : MonoBehaviour {
                         p1.transform.localScale = new Vector3(1, 1, 1);
                         p1 = null;
                         p1incar = false;
-                        driver = 0;
                         Players.p1L1 = false;
                         Players.p1L2 = false;
                         Players.p1Square = false;
@@ -992,7 +991,6 @@ public class Car : MonoBehaviour {
                         p3.transform.localScale = new Vector3(1, 1, 1);
                         p3 = null;
                         p3incar = false;
-                        driver = 0;
                         Players.p3L1 = false;
                         Players.p3L2 = false;
                         Players.p3Square = false;
@@ -1020,7 +1018,6 @@ public class Car : MonoBehaviour {
                         p4.transform.localScale = new Vector3(1, 1, 1);
                         p4 = null;
                         p4incar = false;
-                        driver = 0;
                         Players.p4L1 = false;
                         Players.p4L2 = false;
                         Players.p4Square = false;
@@ -1105,7 +1102,6 @@ public class Car : MonoBehaviour {
                         p1.transform.localScale = new Vector3(1, 1, 1);
                         p1 = null;
                         p1incar = false;
-                        driver = 0;
                         Players.p1L1 = false;
                         Players.p1L2 = false;
                         Players.p1Square = false;
@@ -1134,7 +1130,6 @@ public class Car : MonoBehaviour {
                         p2.transform.localScale = new Vector3(1, 1, 1);
                         p2 = null;
                         p2incar = false;
-                        driver = 0;
                         Players.p2L1 = false;
                         Players.p2L2 = false;
                         Players.p2Square = false;
@@ -1162,7 +1157,6 @@ public class Car : MonoBehaviour {
                         p4.transform.localScale = new Vector3(1, 1, 1);
                         p4 = null;
                         p4incar = false;
-                        driver = 0;
                         Players.p4L1 = false;
                         Players.p4L2 = false;
                         Players.p4Square = false;
@@ -1249,7 +1243,6 @@ public class Car : MonoBehaviour {
                         p1.transform.localScale = new Vector3(1, 1, 1);
                         p1 = null;
                         p1incar = false;
-                        driver = 0;
                         Players.p1L1 = false;
                         Players.p1L2 = false;
                         Players.p1Square = false;
@@ -1277,7 +1270,6 @@ public class Car : MonoBehaviour {
                         p2.transform.localScale = new Vector3(1, 1, 1);
                         p2 = null;
                         p2incar = false;
-                        driver = 0;
                         Players.p2L1 = false;
                         Players.p2L2 = false;
                         Players.p2Square = false;
@@ -1305,7 +1297,6 @@ public class Car : MonoBehaviour {
                         p3.transform.localScale = new Vector3(1, 1, 1);
                         p3 = null;
                         p3incar = false;
-                        driver = 0;
                         Players.p3L1 = false;
                         Players.p3L2 = false;
                         Players.p3Square = false;

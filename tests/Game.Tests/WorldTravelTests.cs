@@ -408,6 +408,49 @@ public class WorldTravelTests : WorldTest, IDisposable
 		NoErrors();
 	}
 
+	// With player 2 driving, player 1 rides in the back; when the passenger dies he is let out and
+	// the driver drives on. A slight tilt on a slope stays; a tipped truck is set back on its wheels.
+	[Fact]
+	public void APassengerWhoDiesIsLetOutAndTheDriverDrivesOn()
+	{
+		Car car = null;
+		TutorialQuest.objective = 50;
+		Car.gas = 30;
+		GameObject p1 = JoinCamp(() =>
+		{
+			Fader();
+			car = Truck(Vector3.zero);
+			car.slot1 = Obj("Back", car.transform, Vector3.zero).transform;
+			car.exit2 = Obj("Exit2", car.transform, new Vector3(-15, 0, 0)).transform;
+		});
+		p1.transform.position = new Vector3(30, 0, 0);
+		InControl.InputDevice pad = new InControl.InputDevice("Xbox Controller");
+		InControl.InputManager.AttachDevice(pad);
+		Pad(pad, InControl.InputControlType.Action1, 1);
+		GameObject p2 = Player(2);
+		p2.transform.position = new Vector3(2.5f, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Pad(pad, InControl.InputControlType.Action2, 1);
+		Assert.Equal(2, Car.driver);
+		p1.transform.position = new Vector3(-2.5f, 0, 0);
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(car.slot1.position, p1.transform.position);
+
+		MapChooser.player1Dead = true;
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(car.exit2.position, p1.transform.position);
+		Assert.Equal(2, Car.driver);
+		Assert.Equal(car.slotD.position, p2.transform.position);
+
+		car.transform.eulerAngles = new Vector3(-5, 0, -5);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(355f, car.transform.eulerAngles.x, 1);
+		Assert.Equal(355f, car.transform.eulerAngles.z, 1);
+		car.transform.eulerAngles = new Vector3(0, 0, 120);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(0f, car.transform.eulerAngles.z, 1);
+	}
+
 	// Holding Square at a roadside car siphons fuel into the truck up to 100; a reserve tank
 	// adds 25 and a fourth of the gauge, a can adds 25 more, and its marker on the map goes out.
 	[Fact]
