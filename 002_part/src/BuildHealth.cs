@@ -663,8 +663,6 @@ public class BuildHealth : MonoBehaviour
             survivor.GetComponent<TowerNPC>().nobody = true;
             survivor.GetComponent<TowerNPC>().tower = null;
         }
-        if (!TutorialQuest.finished)
-            TutorialQuest.upgraded++;
 		if (item == 1)
 		{
             if (player == 1)
@@ -684,6 +682,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -712,6 +712,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -741,6 +743,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -770,6 +774,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -802,6 +808,8 @@ public class BuildHealth : MonoBehaviour
 							GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                             upgraded.transform.parent = buildparent.transform;
                             Instantiate(upgradeSound, transform.position, transform.rotation);
+                            if (!TutorialQuest.finished)
+                                TutorialQuest.upgraded++;
 				}
                 else
 				{
@@ -841,6 +849,8 @@ public class BuildHealth : MonoBehaviour
 
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -880,6 +890,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -918,6 +930,8 @@ public class BuildHealth : MonoBehaviour
 					GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -959,6 +973,8 @@ public class BuildHealth : MonoBehaviour
 					GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -999,6 +1015,8 @@ public class BuildHealth : MonoBehaviour
 
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -1038,6 +1056,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -1077,6 +1097,8 @@ public class BuildHealth : MonoBehaviour
 					GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
@@ -1124,11 +1146,16 @@ public class BuildHealth : MonoBehaviour
                     tower.GetComponent<BuildHealth>().survivor = survivor;
                     tower.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
 				}
                 else
 				{
                     if (survivor)
+                    {
                         survivor.GetComponent<TowerNPC>().tower = gameObject;
+                        survivor.GetComponent<TowerNPC>().nobody = false;
+                    }
 					if(Home.level >= level)
 					{
                         if (Game.language <= 1)
@@ -1170,11 +1197,16 @@ public class BuildHealth : MonoBehaviour
                     tower.GetComponent<BuildHealth>().survivor = survivor;
                     tower.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
                     if (survivor)
+                    {
                         survivor.GetComponent<TowerNPC>().tower = gameObject;
+                        survivor.GetComponent<TowerNPC>().nobody = false;
+                    }
 					if(Home.level >= level)
 					{
                         if (Game.language <= 1)
@@ -1216,11 +1248,16 @@ public class BuildHealth : MonoBehaviour
                     tower.GetComponent<BuildHealth>().survivor = survivor;
                     tower.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
 				{
                     if (survivor)
+                    {
                         survivor.GetComponent<TowerNPC>().tower = gameObject;
+                        survivor.GetComponent<TowerNPC>().nobody = false;
+                    }
                     if (Home.level >= level)
 					{
                         if (Game.language <= 1)
@@ -1262,11 +1299,16 @@ public class BuildHealth : MonoBehaviour
                     tower.GetComponent<BuildHealth>().survivor = survivor;
                     tower.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
 				}
                 else
 				{
                     if (survivor)
+                    {
                         survivor.GetComponent<TowerNPC>().tower = gameObject;
+                        survivor.GetComponent<TowerNPC>().nobody = false;
+                    }
                     if (Home.level >= level)
 					{
                         if (Game.language <= 1)
@@ -1292,6 +1334,8 @@ public class BuildHealth : MonoBehaviour
             GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
             upgraded.transform.parent = buildparent.transform;
             Instantiate(upgradeSound, transform.position, transform.rotation);
+            if (!TutorialQuest.finished)
+                TutorialQuest.upgraded++;
         }
         else if (item == 20)
         {
@@ -1314,6 +1358,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
                 {
@@ -1344,6 +1390,8 @@ public class BuildHealth : MonoBehaviour
 
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
                 {
@@ -1373,6 +1421,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
                 {
@@ -1412,6 +1462,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
                 {
@@ -1444,6 +1496,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
                 {
@@ -1474,6 +1528,8 @@ public class BuildHealth : MonoBehaviour
 
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
                 {
@@ -1503,6 +1559,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
                 {
@@ -1532,6 +1590,8 @@ public class BuildHealth : MonoBehaviour
                     GameObject upgraded = (GameObject)Instantiate(upgrade, transform.position, transform.rotation);
                     upgraded.transform.parent = buildparent.transform;
                     Instantiate(upgradeSound, transform.position, transform.rotation);
+                    if (!TutorialQuest.finished)
+                        TutorialQuest.upgraded++;
                 }
                 else
                 {

@@ -615,10 +615,41 @@ public class CampTests : WorldTest
 		CampKit.Key(KeyCode.E, 1);
 		Assert.Equal(1, Count("NeedWood(Clone)"));
 		Assert.Equal(0, Count("ReinforcedUp(Clone)"));
+		Assert.Equal(0, TutorialQuest.upgraded);
 		Home.resource = 20;
 		CampKit.Key(KeyCode.E, 1);
 		Assert.Equal(1, Count("ReinforcedUp(Clone)"));
 		Assert.Equal(0, Home.resource);
+		Assert.Equal(1, TutorialQuest.upgraded);
+	}
+
+	// A tower whose upgrade can't be paid keeps its guard, who leaves a body when the tower falls.
+	[Fact]
+	public void ATowerWhoseUpgradeFailsKeepsItsGuard()
+	{
+		CharacterSelect.sheriff = true;
+		BuildHealth tower = null;
+		CampKit.Survivor(Vector3.zero, new GameObject[18], () =>
+		{
+			tower = CampKit.Structure("Tower", new Vector3(0, 0, 0.9f), 13, null);
+			tower.tower = true;
+			GameObject guard = Prefab("Guard", typeof(SphereCollider), typeof(SurvivorAnim), typeof(TowerNPC));
+			guard.GetComponent<TowerNPC>().character = 1;
+			guard.GetComponent<TowerNPC>().cooldown = 1;
+			guard.GetComponent<TowerNPC>().anim = guard.GetComponent<SurvivorAnim>();
+			guard.GetComponent<TowerNPC>().body = Prefab("Body");
+			tower.survivors = new GameObject[] { null, guard };
+		});
+		HerdSystem.time = 100;
+		TutorialQuest.objective = 22;
+		PlayerLoop.RunFrames(3);
+		Assert.Equal(1, Count("Guard(Clone)"));
+		CampKit.Key(KeyCode.E, 1);
+		Assert.Equal(1, Count("Error(Clone)"));
+		UnityEngine.Object.Destroy(tower.gameObject);
+		PlayerLoop.RunFrames(2);
+		Assert.Equal(0, Count("Guard(Clone)"));
+		Assert.Equal(1, Count("Body(Clone)"));
 	}
 
 	// Upgrading the tent raises Home's level; the new home stands with six health.
